@@ -1,0 +1,11 @@
+namespace VALDERIX
+{
+    /// <summary>
+    /// Slope that fires an edge analog trigger.
+    /// </summary>
+    public enum AIAnalogTriggerEdge : int
+    {
+        Rising = 0,
+        Falling = 1,
+    }
+}

@@ -1,0 +1,45 @@
+namespace VALDERIX
+{
+    /// <summary>
+    /// Codes 24 and 25 are not listed here; 0 to 15 are PFI lines, 16 to 23 PXI trigger lines.
+    /// </summary>
+    public enum AIDigitalTriggerSource : int
+    {
+        PFI0 = 0,
+        PFI1 = 1,
+        PFI2 = 2,
+        PFI3 = 3,
+        PFI4 = 4,
+        PFI5 = 5,
+        PFI6 = 6,
+        PFI7 = 7,
+        PFI8 = 8,
+        PFI9 = 9,
+        PFI10 = 10,
+        PFI11 = 11,
+        PFI12 = 12,
+        PFI13 = 13,
+        PFI14 = 14,
+        PFI15 = 15,
+        PXI_Trig0 = 16,
+        PXI_Trig1 = 17,
+        PXI_Trig2 = 18,
+        PXI_Trig3 = 19,
+        PXI_Trig4 = 20,
+        PXI_Trig5 = 21,
+        PXI_Trig6 = 22,
+        PXI_Trig7 = 23,
+        DI_StartTrig = 26,
+        DI_ReferenceTrig = 27,
+        AO_StartTrig = 28,
+        DO_StartTrig = 29,
+        CIO_0_StartTrig = 30,
+        CIO_1_StartTrig = 31,
+        CIO_2_StartTrig = 32,
+        CIO_3_StartTrig = 33,
+        CO0_Output = 34,
+        CO1_Output = 35,
+        CO2_Output = 36,
+        CO3_Output = 37,
+    }
+}

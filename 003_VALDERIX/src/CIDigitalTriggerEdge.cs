@@ -1,0 +1,11 @@
+namespace VALDERIX
+{
+    /// <summary>
+    /// Edge of the digital signal that fires the CI trigger.
+    /// </summary>
+    public enum CIDigitalTriggerEdge : int
+    {
+        Rising = 0,
+        Falling = 1,
+    }
+}

@@ -1,0 +1,11 @@
+namespace PRITATIX
+{
+    public enum JYLogLevel
+    {
+        DEBUG,
+        INFO,
+        WARN,
+        ERROR,
+        FATAL
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using SOLLAREX;
+
+namespace SOLLAREX.Utility
+{
+    static class RTD3920ValueConvertor
+    {
+        /// <summary>
+        /// Resistance at 0°C
+        /// </summary>
+        public const double R0 = 100.0;
+        /// <summary>
+        /// Resistance temperature Coefficient(without equation constant)
+        /// </summary>
+        public  const int TCR = 3916;
+        public  const double A = 3.9787e-3;
+        public  const double B = -5.8686e-7;
+        public  const double C = -4.167e-12;
+        public  const int MinTemperature = RTD.MinTemperature;
+        public  const int MaxTemperature = RTD.MaxTemperature;
+        private static double[] _TRTableBelow0Ceils;
+
+        static RTD3920ValueConvertor()
+        {
+            // Holds 201 entries for -200 to 0 degrees in 1-degree steps, each resistance
+            // multiplied by R0. Resistance rises with temperature here, which keeps the table
+            // ascending for the binary search.
+            _TRTableBelow0Ceils = new double[0 - MinTemperature + 1];
+            for (int i = 0; i < _TRTableBelow0Ceils.Length; i++)
+            {
+                _TRTableBelow0Ceils[i] = ConvertTemperatureToResistance(MinTemperature + i) * R0;
+            }
+        }
+
+        internal static double[] TRTableBelow0Ceils
+        {
+            get { return RTD3920ValueConvertor._TRTableBelow0Ceils; }
+        }
+
+        public static double ConvertTemperatureToResistance(double temperature)
+        {
+            // Below -200 and above 850 the result is a fixed value regardless of input. A NaN
+            // temperature fails every test and returns 0.
+            if (temperature < MinTemperature)
+            {
+                return R0 * (0.20426 + B * Math.Pow(MinTemperature, 2) + 1.2501e-9 * Math.Pow(MinTemperature, 3));
+            }
+            if (temperature <= 0 && temperature >= MinTemperature)
+            {
+                return R0 * (1 + A * temperature + B * Math.Pow(temperature, 2) + C * (temperature - R0) * Math.Pow(temperature, 3));
+            }
+            else if (temperature > 0 && temperature <= MaxTemperature)
+            {
+                // At 100 degrees: 100 * (1 + 0.39787 - 0.0058686) = 139.200 Ω.
+                return R0 * (1 + A * temperature + B * Math.Pow(temperature, 2));
+            }
+            else if (temperature > MaxTemperature)
+            {
+                return R0 * (4.381895 + B * Math.Pow(MaxTemperature, 2));
+            }
+            else return 0;
+
+        }
+        /// <summary>
+        /// 电阻值转换为温度
+        /// </summary>
+        /// <param name="resistance"></param>
+        /// <returns></returns>
+        public static double ConvertResistanceToTemperature(double resistance)
+        {
+            // Inverts R0(1 + A t + B t²) for t >= 0, so 100 Ω gives 0. Math.Sqrt yields NaN once
+            // R/R0 exceeds 1 + A²/(-4B), about 774 Ω here.
+            if (resistance >= R0)
+                return (Math.Sqrt(Math.Pow(A, 2) - 4 * B * (1 - resistance / R0)) - A) / (2 * B);
+            else
+            {
+                // k must equal the table's factor R0, or lookups hit the wrong entries. Below the
+                // first table entry the result extrapolates past -200.
+                double k = R0;
+                double table_y = resistance * k;
+                double Minx = -200;
+                double xIncreament = 1;
+                return Interpolation.LinearInterpolation1D(_TRTableBelow0Ceils, xIncreament, Minx, table_y);
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace SOLLEREL
+{
+    /// <summary>
+    /// 信号导出目的地
+    /// </summary>
+    public enum SignalExportDestination
+    {       
+        /// <summary>
+        /// Keep these values identical to IOTerminal, since the same terminal codes are shared
+        /// across these enums.
+        /// </summary>
+        PFI0          =     8,
+        PFI1          =     9,
+        PFI2          =    10,
+        PFI3          =    11,
+        PXI_Trig0     =    16,
+        PXI_Trig1     =    17,
+        PXI_Trig2     =    18,
+        PXI_Trig3     =    19,
+        PXI_Trig4     =    20,
+        PXI_Trig5     =    21,
+        PXI_Trig6     =    22,
+        PXI_Trig7     =    23,
+        PXI_Star      =     7
+}
+}

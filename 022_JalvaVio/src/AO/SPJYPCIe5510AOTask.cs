@@ -1,0 +1,121 @@
+using System;
+
+namespace JalvaVio.AO
+{
+    /// <summary>
+    /// Adapts the ZALLENOR driver task to SPAOTaskBase for the PCIe5510 card. Each instance owns one
+    /// driver task for one board.
+    /// </summary>
+    internal class SPJYPCIe5510AOTask : SPAOTaskBase
+    {
+        /// <summary>
+        /// Public so callers can reach driver settings not wrapped here, such as the trigger that
+        /// Start checks.
+        /// </summary>
+        public ZALLENOR.JY5500AOTask AORawTask { get; private set; }
+
+        public SPJYPCIe5510AOTask(object boardNum)
+        {
+            // Convert.ToInt32 takes an int or a numeric string. A non-numeric string throws
+            // FormatException, and null becomes board 0.
+            AORawTask = new ZALLENOR.JY5500AOTask(Convert.ToInt32(boardNum));
+        }
+
+        public override string GetMode()
+        {
+            return AORawTask.Mode.ToString();
+        }
+
+        public override double GetUpdateRate()
+        {
+            return AORawTask.UpdateRate;
+        }
+
+        public override int GetSamplesToUpdate()
+        {
+            return AORawTask.SamplesToUpdate;
+        }
+
+        public override void Start()
+        {
+            AORawTask.Start();
+            // The trigger is sent after Start so it reaches a running task. For any trigger type
+            // other than SwTrig, nothing is sent here.
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SwTrig)
+            {
+                AORawTask.SendSoftwareTrigger();
+            }
+        }
+
+        public override void Stop()
+        {
+            AORawTask.Stop();
+        }
+
+        public override bool WaitUntilDone(int timeout = -1)
+        {
+            return AORawTask.WaitUntilDone(timeout);
+        }
+
+        public override void WriteData(double[,] buf, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[] buf, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteSinglePoint(double[] writeValue)
+        {
+            AORawTask.WriteSinglePoint(writeValue);
+        }
+
+        /// <summary>
+        /// PCIE5510不支持该API
+        /// </summary>
+        /// <param name="ddsConfigs"></param>
+        public override void WriteSinglePoint(BelbeDex.DDSConfig[] ddsConfigs)
+        {
+
+        }
+
+        public override void SetUpdateRate(double updateRate)
+        {
+            AORawTask.UpdateRate = updateRate;
+        }
+
+        public override void SetSamplesToUpdate(int sampleToUpdate)
+        {
+            AORawTask.SamplesToUpdate = sampleToUpdate;
+        }
+
+        public override void AddChannel(int chnId, double rangeLow, double rangeHigh)
+        {
+            AORawTask.AddChannel(chnId, rangeLow, rangeHigh);
+        }
+
+        public override void RemoveChannel(int chnId)
+        {
+            AORawTask.RemoveChannel(chnId);
+        }
+
+        public override void SetMode(string mode)
+        {
+            // The mode string must match an enum name exactly, including case, or Enum.Parse
+            // throws. Names from GetMode round-trip unchanged.
+            AORawTask.Mode = (ZALLENOR.AOMode)Enum.Parse(typeof(ZALLENOR.AOMode), mode);
+        }
+    }
+}

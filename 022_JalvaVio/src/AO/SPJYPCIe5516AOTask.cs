@@ -1,0 +1,121 @@
+using System;
+
+namespace JalvaVio.AO
+{
+    /// <summary>
+    /// Adapts the ZALLENOR driver task to SPAOTaskBase for the PCIe5516 card. Each instance owns one
+    /// driver task for one board.
+    /// </summary>
+    public class SPJYPCIe5516AOTask : SPAOTaskBase
+    {
+        /// <summary>
+        /// Public so callers can reach driver settings not wrapped here, such as the trigger that
+        /// Start checks.
+        /// </summary>
+        public ZALLENOR.JY5500AOTask AORawTask { get; private set; }
+
+        public SPJYPCIe5516AOTask(object boardNum)
+        {
+            // Convert.ToInt32 takes an int or a numeric string. A non-numeric string throws
+            // FormatException, and null becomes board 0.
+            AORawTask = new ZALLENOR.JY5500AOTask(Convert.ToInt32(boardNum));
+        }
+
+        public override string GetMode()
+        {
+            return AORawTask.Mode.ToString();
+        }
+
+        public override double GetUpdateRate()
+        {
+            return AORawTask.UpdateRate;
+        }
+
+        public override int GetSamplesToUpdate()
+        {
+            return AORawTask.SamplesToUpdate;
+        }
+
+        public override void Start()
+        {
+            AORawTask.Start();
+            // Software-triggered tasks are triggered right after Start, so callers need no
+            // separate trigger call. Other trigger types get nothing sent here.
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SwTrig)
+            {
+                AORawTask.SendSoftwareTrigger();
+            }
+        }
+
+        public override void Stop()
+        {
+            AORawTask.Stop();
+        }
+
+        public override bool WaitUntilDone(int timeout = -1)
+        {
+            return AORawTask.WaitUntilDone(timeout);
+        }
+
+        public override void WriteData(double[,] buf, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[] buf, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
+        {
+            AORawTask.WriteData(buf, timeOut);
+        }
+
+        public override void WriteSinglePoint(double[] writeValue)
+        {
+            AORawTask.WriteSinglePoint(writeValue);
+        }
+
+        /// <summary>
+        /// PCle5516不支持该API
+        /// </summary>
+        /// <param name="ddsConfigs"></param>
+        public override void WriteSinglePoint(BelbeDex.DDSConfig[] ddsConfigs)
+        {
+
+        }
+
+        public override void SetUpdateRate(double updateRate)
+        {
+            AORawTask.UpdateRate = updateRate;
+        }
+
+        public override void SetSamplesToUpdate(int sampleToUpdate)
+        {
+            AORawTask.SamplesToUpdate = sampleToUpdate;
+        }
+
+        public override void AddChannel(int chnId, double rangeLow, double rangeHigh)
+        {
+            AORawTask.AddChannel(chnId, rangeLow, rangeHigh);
+        }
+
+        public override void RemoveChannel(int chnId)
+        {
+            AORawTask.RemoveChannel(chnId);
+        }
+
+        public override void SetMode(string mode)
+        {
+            // Enum.Parse is case-sensitive and throws ArgumentException for an unknown name. The
+            // names that GetMode returns parse back unchanged.
+            AORawTask.Mode = (ZALLENOR.AOMode)Enum.Parse(typeof(ZALLENOR.AOMode), mode);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using SeeSharpTools.JY.DSP.Fundamental;
+using System;
+
+namespace JalvaVio.DIO.Implement
+{
+    /// <summary>
+    /// Digital-output wrapper. Adding ports never starts the raw task; it starts once, right after
+    /// the first write, and start and stop do nothing.
+    /// </summary>
+    class SPJYPCIe5312DOTask : SPDOTaskBase
+    {
+        public PRITATIX.JY5310DOTask DORawTask { get; private set; }
+
+        private bool _isstart;
+
+        public SPJYPCIe5312DOTask(Object boardNum)
+        {
+            DORawTask = new PRITATIX.JY5310DOTask(Convert.ToInt32(boardNum));
+        }
+
+        public override void AddChannel(int portNum, int[] lineNum)
+        {
+            DORawTask.AddChannel(portNum);
+        }
+
+        public override void WriteSinglePoint(bool[] buf)
+        {
+            DORawTask.WriteSinglePoint(buf);
+            if (!_isstart)
+            {
+                DORawTask.Start();
+                _isstart = true;
+            }
+        }
+
+        public override void RemoveChannel(int portNum, int[] bitNum)
+        {
+            // An empty line list removes nothing; any other list drops the whole port.
+            if (bitNum.Length != 0)
+            {
+                DORawTask.RemoveChannel(portNum);
+            }
+        }
+
+        public override void stop()
+        {
+
+        }
+
+        public override void start()
+        {
+
+        }
+    }
+}

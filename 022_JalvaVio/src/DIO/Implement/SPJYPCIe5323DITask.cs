@@ -1,0 +1,55 @@
+using SeeSharpTools.JY.DSP.Fundamental;
+using System;
+
+namespace JalvaVio.DIO.Implement
+{
+    /// <summary>
+    /// Digital-input wrapper. No mode is set here; the raw task starts once, on the first
+    /// AddChannel, and start and stop do nothing.
+    /// </summary>
+    class SPJYPCIe5323DITask : SPDITaskBase
+    {
+        public TELTEZO.JY5320DITask DIRawTask { get; private set; }
+
+        private bool _isstart;
+
+        public SPJYPCIe5323DITask(Object boardNum)
+        {
+            DIRawTask = new TELTEZO.JY5320DITask(Convert.ToInt32(boardNum));
+        }
+
+        public override void AddChannel(int portNum, int[] lineNum)
+        {
+            DIRawTask.AddChannel(portNum);
+            if (!_isstart)
+            {
+                DIRawTask.Start();
+                _isstart = true;
+            }
+        }
+
+        public override void ReadSinglePoint(ref bool[] buf)
+        {
+            DIRawTask.ReadSinglePoint(ref buf);
+        }
+
+        public override void RemoveChannel(int portNum, int[] bitNum)
+        {
+            // An empty line list removes nothing; any other list drops the whole port.
+            if (bitNum.Length != 0)
+            {
+                DIRawTask.RemoveChannel(portNum);
+            }
+        }
+
+        public override void stop()
+        {
+
+        }
+
+        public override void start()
+        {
+
+        }
+    }
+}

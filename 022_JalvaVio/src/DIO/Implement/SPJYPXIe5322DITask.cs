@@ -1,0 +1,42 @@
+using TELTEZO;
+using JalvaVio.DIO.Interface;
+using System;
+
+namespace JalvaVio.DIO.Implement {
+    /// <summary>
+    /// Wraps one TELTEZO input task for the given board; the board number is converted to int.
+    /// </summary>
+    class SPJYPXIe5322DITask: SPDITaskBase {
+        bool _isstart = false;
+        public TELTEZO.JY5320DITask DIRawTask { get; private set; }
+        public SPJYPXIe5322DITask(object boardNum) {
+            DIRawTask = new TELTEZO.JY5320DITask(Convert.ToInt32(boardNum));
+        }
+        /// <summary>
+        /// Hardware starts when the first port is added. Later ports join a running task, because
+        /// the flag is never cleared.
+        /// </summary>
+        public override void AddChannel(int portNum, int[] lineNum) {
+            DIRawTask.AddChannel(portNum);
+            if(!_isstart) {
+                DIRawTask.Start();
+                _isstart = true;
+            }
+        }
+
+        public override void ReadSinglePoint(ref bool[] buf) {
+            DIRawTask.ReadSinglePoint(ref buf);
+        }
+        /// <summary>
+        /// An empty bit list keeps the port. Any non-empty list removes the whole port.
+        /// </summary>
+        public override void RemoveChannel(int portNum, int[] bitNum) {
+            if(bitNum.Length != 0) {
+                DIRawTask.RemoveChannel(portNum);
+            }
+        }
+
+        public override void stop() { }
+        public override void start() { }
+    }
+}

@@ -1,0 +1,38 @@
+using JalvaVio.DIO.Interface;
+using JYUSB61903;
+using System;
+
+namespace JalvaVio.DIO.Implement {
+    /// <summary>
+    /// Wraps a JYUSB61903 output task. This wrapper never calls Start, so writes go straight to the
+    /// driver.
+    /// </summary>
+    public class SPJYUSB61903DOTask: SPDOTaskBase {
+        public JYUSB61903.JYUSB61903DOTask DORawTask { get; private set; }
+        public SPJYUSB61903DOTask(object boardNum) {
+            DORawTask = new JYUSB61903.JYUSB61903DOTask(Convert.ToInt32(boardNum));
+        }
+
+        /// <summary>
+        /// Only the line numbers reach the driver; portNum is ignored.
+        /// </summary>
+        public override void AddChannel(int portNum, int[] lineNum) {
+            DORawTask.AddChannel(lineNum);
+        }
+
+        public override void WriteSinglePoint(bool[] buf) {
+            DORawTask.WriteSinglePoint(buf);
+        }
+
+        /// <summary>
+        /// The bit list is passed as given, with no check for an empty list.
+        /// </summary>
+        public override void RemoveChannel(int portNum, int[] bitNum) {
+            DORawTask.RemoveChannel(bitNum);
+        }
+
+        public override void stop() { }
+
+        public override void start() { }
+    }
+}

@@ -1,0 +1,39 @@
+using JalvaVio.DIO.Interface;
+using OBNORIA;
+using System;
+
+namespace JalvaVio.DIO.Implement {
+    /// <summary>
+    /// Wraps a OBNORIA input task. This wrapper never calls Start.
+    /// </summary>
+    public class SPOBNORIADITask: SPDITaskBase {
+        public OBNORIA.OBNORIADITask DIRawTask { get; private set; }
+
+        public SPOBNORIADITask(object boardNum) {
+            DIRawTask = new OBNORIA.OBNORIADITask(Convert.ToInt32(boardNum));
+        }
+
+        /// <summary>
+        /// Only the line numbers reach the driver; portNum is ignored.
+        /// </summary>
+        public override void AddChannel(int portNum, int[] lineNum) {
+            DIRawTask.AddChannel(lineNum);
+        }
+
+        public override void ReadSinglePoint(ref bool[] buf) {
+            DIRawTask.ReadSinglePoint(ref buf);
+        }
+
+        /// <summary>
+        /// Both arguments are ignored. The driver is always asked to remove channel 0, even for an
+        /// empty bit list.
+        /// </summary>
+        public override void RemoveChannel(int portNum, int[] bitNum) {
+            DIRawTask.RemoveChannel(0);
+        }
+
+        public override void stop() { }
+
+        public override void start() { }
+    }
+}
