@@ -8,7 +8,7 @@ namespace VALDERIX
     /// touches the indices or the count runs under lock(this), so producers and consumers may call
     /// it from different threads.
     /// </summary>
-    internal class CircularBufferEx<T>
+    public class CircularBufferEx<T>
     {
         /// <summary>
         /// This is the size of one element in bytes. Every index is multiplied by it to get a byte

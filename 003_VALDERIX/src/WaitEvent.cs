@@ -7,7 +7,7 @@ namespace VALDERIX
     /// <summary>
     /// 事件按先后进队列 等待 按照加入先后 来逐一唤醒 IsEnabled为false,不会插入队列中
     /// </summary>
-    internal class WaitEvent
+    public class WaitEvent
     {
         /// <summary> 通知事件对象 </summary>
         private AutoResetEvent _autoEvent;

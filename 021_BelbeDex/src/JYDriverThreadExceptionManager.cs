@@ -4,7 +4,7 @@ namespace BelbeDex
     /// Holds one chain linked through FollowingException and takes no locks, so each thread needs
     /// its own instance.
     /// </summary>
-    internal class JYDriverThreadExceptionManager
+    public class JYDriverThreadExceptionManager
     {
         private JYDriverException _headException = null;
         private JYDriverException _currentException = null;
