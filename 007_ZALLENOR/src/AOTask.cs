@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JYLog;
-using JYLog.UserObj;
 
 namespace ZALLENOR
 {
@@ -667,7 +666,7 @@ namespace ZALLENOR
             // A second Start while running is logged and ignored rather than reconfiguring.
             if (_aoStarted)
             {
-                JYLog.JYLog.Print(JYLogLevel.DEBUG, "AO已经启动，忽略Start的调用");
+                JYLog.JYLog.Print(JYLog.JYLogLevel.DEBUG, "AO已经启动，忽略Start的调用");
                 return;
             }
 

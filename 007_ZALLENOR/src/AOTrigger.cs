@@ -1,4 +1,3 @@
-using AutomaticLib;
 using System;
 
 namespace ZALLENOR

@@ -4,6 +4,7 @@ namespace ZALLENOR
     using System.Collections.Generic;
     using System.IO;
     using System.Threading;
+    using VALDERIX;
 
     /// <summary>
     /// 创建AI任务
@@ -36,7 +37,7 @@ namespace ZALLENOR
         /// <summary>
         /// This exists only after Start in Record mode.
         /// </summary>
-        private CircularBuffer<double> _circularBuffer;
+        private CircularBufferEx<double> _circularBuffer;
         private Thread _thdWriteDataFile;
 
         private FileStream _fs;
@@ -408,7 +409,7 @@ namespace ZALLENOR
 
             if (chnId == -1)
             {
-                JYLog.Print(JYLogLevel.DEBUG, "Clear All AI Channels!");
+                JYLog.JYLog.Print(JYLog.JYLogLevel.DEBUG, "Clear All AI Channels!");
                 Channels.Clear();
             }
             else
@@ -607,7 +608,7 @@ namespace ZALLENOR
 
             if (Mode != AIMode.Record)
             {
-                JYLog.Print("Not Record Mode cannot call this Method...");
+                JYLog.JYLog.Print("Not Record Mode cannot call this Method...");
                 throw new JYDriverException(JYDriverExceptionPublic.OnlySupportRecordMode, "OnlySupportRecordMode。");
             }
             if (!_aiStarted)
@@ -622,7 +623,7 @@ namespace ZALLENOR
 
             if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) < Channels.Count)
             {
-                JYLog.Print(JYLogLevel.ERROR, "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}",
+                JYLog.JYLog.Print(JYLog.JYLogLevel.ERROR, "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}",
                     buf.GetLength(0), buf.GetLength(1));
 
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
@@ -644,7 +645,7 @@ namespace ZALLENOR
 
             if (Mode != AIMode.Record)
             {
-                JYLog.Print("Not Record Mode cannot call this Method...");
+                JYLog.JYLog.Print("Not Record Mode cannot call this Method...");
                 throw new JYDriverException(JYDriverExceptionPublic.OnlySupportRecordMode, "OnlySupportRecordMode。");
             }
 
@@ -660,7 +661,7 @@ namespace ZALLENOR
 
             if (buf.Length < samplesPerChannel * Channels.Count)
             {
-                JYLog.Print("GetRecordPreviewData:参数buf长度不足");
+                JYLog.JYLog.Print("GetRecordPreviewData:参数buf长度不足");
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer。");
             }
             _circularBuffer.Dequeue(ref buf, buf.Length);
@@ -885,7 +886,7 @@ namespace ZALLENOR
             {
                 // The preview buffer holds one second of data for all channels. At 30000 Hz with 4
                 // channels that is 120000 values.
-                _circularBuffer = new CircularBuffer<double>((int)SampleRate * Channels.Count);
+                _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
                 // One block is a tenth of a second per channel, for example 3000 samples at 30000
                 // Hz.
                 _recordBlockSize = (int)Math.Floor(SampleRate / 10);
@@ -949,7 +950,7 @@ namespace ZALLENOR
                     if (!_thdWriteDataFile.Join(30000))
                     {
                         _thdWriteDataFile.Abort();
-                        JYLog.Print(JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
+                        JYLog.JYLog.Print(JYLog.JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
                     }
                 }
             }
@@ -1196,9 +1197,9 @@ namespace ZALLENOR
             {
                 _result = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
 
-                // HassleFree stops by itself at the record length, while the other mode writes
+                // Finite stops by itself at the record length, while the other mode writes
                 // every block until Stop.
-                if (Record.Mode == AIRecordMode.HassleFree)
+                if (Record.Mode == RecordMode.Finite)
                 {
                     if (availableSamples >= (ulong)_recordBlockSize)
                     {

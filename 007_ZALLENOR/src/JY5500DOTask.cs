@@ -282,32 +282,32 @@ namespace ZALLENOR
             // code, so a failure stops the sequence at that step.
             int nResult = 0;
             nResult = ConfigChannels();
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
             nResult = ConfigMode();
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
             nResult = ConfigSampleRate();
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
             nResult = ConfigSampleToAcquire();
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
             nResult = ConfigTigger();
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
             nResult = JY5500Import.ZALLENOR_DO_SetOutputCompleteState(_devHandle.Handle, (int)CompleteState);
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
@@ -318,13 +318,13 @@ namespace ZALLENOR
                 // In Single mode, values staged by WriteSinglePoint before Start are written to
                 // all ports here, before the task runs.
                 nResult = JY5500Import.ZALLENOR_DO_WriteSinglePoint(_devHandle.Handle, _writeAllPoint, -1);
-                if (nResult != JYDriverExceptionPublic.ErrorNone)
+                if (nResult != SolbeNor.Sucess)
                 {
                     throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
                 }
             }
             nResult = JY5500Import.ZALLENOR_DO_Start(_devHandle.Handle);
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
@@ -348,7 +348,7 @@ namespace ZALLENOR
             if (_isStart)
             {
                 nResult = JY5500Import.ZALLENOR_DO_SendSoftTrigger(_devHandle.Handle);
-                if (nResult != JYDriverExceptionPublic.ErrorNone)
+                if (nResult != SolbeNor.Sucess)
                 {
                     throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
                 }
@@ -368,7 +368,7 @@ namespace ZALLENOR
             SignalExport.Reset();
             Device.RemoveRuningTask(this.GetHashCode());
             nRetVal = JY5500Import.ZALLENOR_DO_Stop(_devHandle.Handle);
-            if (nRetVal != JYDriverExceptionPublic.ErrorNone)
+            if (nRetVal != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nRetVal, SolbeNor.GetErrorCodeMessage(nRetVal));
             }
@@ -385,7 +385,7 @@ namespace ZALLENOR
             // A negative timeout waits without limit. The return value is false when the timeout
             // passes first.
             nRetVal = JY5500Import.ZALLENOR_DO_WaitUntilDone(_devHandle.Handle, out done, timeout);
-            if (nRetVal != JYDriverExceptionPublic.ErrorNone)
+            if (nRetVal != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nRetVal, SolbeNor.GetErrorCodeMessage(nRetVal));
             }
@@ -417,7 +417,7 @@ namespace ZALLENOR
                 if (_isStart)
                 {
                     nResult = JY5500Import.ZALLENOR_DO_WriteSinglePoint(_devHandle.Handle, _writeSinglePoint, port);
-                    if (nResult != JYDriverExceptionPublic.ErrorNone)
+                    if (nResult != SolbeNor.Sucess)
                     {
                         throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
                     }
@@ -452,7 +452,7 @@ namespace ZALLENOR
             if (_isStart)
             {
                 nResult = JY5500Import.ZALLENOR_DO_WriteSinglePoint(_devHandle.Handle, _writeAllPoint, -1);
-                if (nResult != JYDriverExceptionPublic.ErrorNone)
+                if (nResult != SolbeNor.Sucess)
                 {
                     throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
                 }
@@ -479,7 +479,7 @@ namespace ZALLENOR
             }
             // The number of samples the driver actually accepted is not reported to the caller.
             nResult = JY5500Import.ZALLENOR_DO_WriteData(_devHandle.Handle, dataBuffer, samplesToUpdate, timeOut, out nSamplesActualUpdated);
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
@@ -513,7 +513,7 @@ namespace ZALLENOR
                 orignalData[ii] = (uint)dataBuffer[ii] << (Channels[0].PortNum * 8);
             }
             nResult = JY5500Import.ZALLENOR_DO_WriteData(_devHandle.Handle, orignalData, samplesToUpdate, timeOut, out nSamplesActualUpdated);
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }
@@ -546,7 +546,7 @@ namespace ZALLENOR
                 }
             }
             nResult = JY5500Import.ZALLENOR_DO_WriteData(_devHandle.Handle, orignalData, samplesToUpdate, timeOut, out nSamplesActualUpdated);
-            if (nResult != JYDriverExceptionPublic.ErrorNone)
+            if (nResult != SolbeNor.Sucess)
             {
                 throw new JYDriverException(nResult, SolbeNor.GetErrorCodeMessage(nResult));
             }

@@ -25,7 +25,7 @@ namespace ZALLENOR
 			get { 
 				// The driver fills the fixed ten-byte buffer declared below, so the serial number
 				// can never be longer than ten bytes.
-				int ret = JY5500Import.ZALLENOR_GetDeviceSerialNumber(_handle, _serialNumber,(uint)_serialNumber.Length);
+				int ret = JY5500Import.ZALLENOR_GetDeviceSerialNumber(_handle, _serialNumber,_serialNumber.Length);
 				if(ret != JYDriver.SUCCESS)
 				{
 					throw new JYDriverException(ret,SolbeNor.GetErrorCodeMessage(ret));
@@ -313,7 +313,7 @@ namespace ZALLENOR
                 }
                 catch (Exception ex)
                 {
-                    JYLog.Print("硬件初始化失败，cardNum = {0}, Msg={1}", cardNum, ex.Message);
+                    JYLog.JYLog.Print("硬件初始化失败，cardNum = {0}, Msg={1}", cardNum, ex.Message);
                     // Any constructor failure is logged and rethrown as a JYDriverException, with
                     // the original exception kept as the inner exception.
                     throw new JYDriverException(string.Format("硬件初始化失败，cardNum = {0}, Msg={1}", cardNum, ex.Message), ex);
@@ -349,7 +349,7 @@ namespace ZALLENOR
                 }
                 catch (Exception ex)
                 {
-                    JYLog.Print("Device Inital Failed，cardNum = {0}, Msg={1}", cardName, ex.Message);
+                    JYLog.JYLog.Print("Device Inital Failed，cardNum = {0}, Msg={1}", cardName, ex.Message);
                     throw new JYDriverException(string.Format("Device Inital Failed，cardNum = {0}, Msg={1}", cardName, ex.Message), ex);
                 }
                 if (_listThisInst == null)
@@ -420,7 +420,7 @@ namespace ZALLENOR
 			// failure, so the exception propagates out of the finalizer.
 			if (ret < JYDriver.SUCCESS)
 			{
-				JYLog.Print(JYLogLevel.ERROR, "Device Close Failed! Error Code:{0}", ret);
+				JYLog.JYLog.Print(JYLog.JYLogLevel.ERROR, "Device Close Failed! Error Code:{0}", ret);
                 throw new JYDriverException(ret);
             }			
             _handle = IntPtr.Zero;

@@ -379,6 +379,8 @@ namespace ZALLENOR
         /// </summary>
         UnKnown = 0,
 
+        Success = 0,
+
         #region Device 操作失败
         /// <summary>
         /// 打开设备失败。未找到设备或设备被占用

@@ -22,7 +22,7 @@ namespace BelbeDex
             // rejected before any driver call is made.
             if (_routeMapping.ContainsKey(destination))
             {
-                throw new JYDriverException(JYDriverExceptionPublic.SignalExportDestinationInvalid, "SignalExportDestinationInvalid。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.SignalExportDestinationInvalid, "SignalExportDestinationInvalid。");
             }
 
             _routeMapping.Add(destination,source);
@@ -48,7 +48,7 @@ namespace BelbeDex
             // already taken.
             if (destinations.Any(destination => _routeMapping.ContainsKey(destination)))
             {
-                throw new JYDriverException(JYDriverExceptionPublic.SignalExportDestinationInvalid, "SignalExportDestinationInvalid。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.SignalExportDestinationInvalid, "SignalExportDestinationInvalid。");
             }
 
             foreach (var destination in destinations)

@@ -52,7 +52,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance((ushort)slotNum);
             if (_devHandle == null)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
 
             this._writeBufferPtr = IntPtr.Zero;
@@ -87,7 +87,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance(boardName);
             if (_devHandle == null)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
 
             this._writeBufferPtr = IntPtr.Zero;
@@ -143,7 +143,7 @@ namespace BelbeDex
             if (updateRate < 31.25e6
                 || updateRate > 250e6)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter,
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter,
                     "UpdateRate should be in range [31.25M, 250M]");
             }
         }
@@ -156,7 +156,7 @@ namespace BelbeDex
             {
                 if (this.Channels.Count <= 0)
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded");
                 }
                 // The fixed total of 33554432 samples is shared among the channels, for example
                 // 16777216 per channel when both are added.
@@ -262,7 +262,7 @@ namespace BelbeDex
             }
             else
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
         }
@@ -287,8 +287,8 @@ namespace BelbeDex
             }
             else
             {
-                JYLog.Print(JYLogLevel.ERROR, "Add Channels Error.");
-                throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                JYLog.Print(JYLogLevel.ERROR + ": Add Channels Error.");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
         }
@@ -313,8 +313,8 @@ namespace BelbeDex
             }
             else
             {
-                JYLog.Print(JYLogLevel.ERROR, "Add Channels Error.");
-                throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                JYLog.Print(JYLogLevel.ERROR + ": Add Channels Error.");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
         }
@@ -327,13 +327,13 @@ namespace BelbeDex
         {
             if (_aoStarted)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.TaskHasStartedCannotPerformTheSetOperation,
+                throw new JYDriverException((int)JYDriverExceptionPublic.TaskHasStartedCannotPerformTheSetOperation,
                    "TaskHasStartedCannotPerformTheSetOperation");
             }
 
             if (chnId == -1)
             {
-                JYLog.Print(JYLogLevel.DEBUG, "Clear All AO Channels!");
+                JYLog.Print(JYLogLevel.DEBUG + ": Clear All AO Channels!");
                 Channels.Clear();
             }
             else
@@ -345,7 +345,7 @@ namespace BelbeDex
                 }
                 else
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                         "ChannelNumberParameterInvalid");
                 }
             }
@@ -384,7 +384,7 @@ namespace BelbeDex
                 // fraction of it, e.g. 1.0 V on a 5 V range gives 0.2.
                 if (ddsConfig.Amplitude > channel.RangeHigh)
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter,
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter,
                         "The DDS waveform amplitude should not greater than channel range.");
                 }
                 double ddsAmp = ddsConfig.Amplitude / channel.RangeHigh;
@@ -600,14 +600,14 @@ namespace BelbeDex
         {
             if (_aoStarted)
             {
-                JYLog.Print(JYLogLevel.DEBUG, "AO已经启动，忽略Start的调用");
+                JYLog.Print(JYLogLevel.DEBUG + ": AO已经启动，忽略Start的调用");
                 return;
             }
 
             // AOReserved is checked first, so a reserved card never gets a commit or start.
             if (_devHandle.AOReserved)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.HardwareResourceIsReserved,
+                throw new JYDriverException((int)JYDriverExceptionPublic.HardwareResourceIsReserved,
                     "HardwareResourceIsReserved!");
             }
 
@@ -632,7 +632,7 @@ namespace BelbeDex
 
             BelbeDexImport.JY9702Core_DisableCalibration(_devHandle.CardID, this.DisableCalibration);
 
-            if (this.Sync.Topology == TopologyType.Independent)
+            if (this.Sync.Topology == SyncTopology.Independent)
             {
                 BelbeDexImport.JY9702Core_AWG_ConfigMultiBoardSync(Device.CardID, 0);
                 // 重要，多卡并行使用中，stop后再start，内部时钟源丢失问题 
@@ -756,7 +756,7 @@ namespace BelbeDex
         {
             if (Channels.Count <= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded!");
+                throw new JYDriverException((int)JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded!");
             }
 
             // 默认双通道都使能
@@ -972,7 +972,7 @@ namespace BelbeDex
         {
             if (this.Channels.Count <= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
         }
@@ -980,7 +980,7 @@ namespace BelbeDex
         private void CheckMode(params AOMode[] availableModes)
         {
             if (!availableModes.Contains(this.Mode))
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidOperation,
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidOperation,
                     string.Format("Mode <{0}> does not support current operation.", this.Mode));
         }
 
@@ -989,13 +989,13 @@ namespace BelbeDex
             const string CheckBufferLengthFailured = "The column count of buffer should equal to channel count.";
             if (channelCount != this.Channels.Count)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.CheckBufferFailed, CheckBufferLengthFailured);
+                throw new JYDriverException((int)JYDriverExceptionPublic.CheckBufferFailed, CheckBufferLengthFailured);
             }
 
             // After Start, only ContinuousNoWrapping accepts more data.
             if (this._aoStarted && Mode != AOMode.ContinuousNoWrapping)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidOperation, "This Operation is illegal when AO started.");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidOperation, "This Operation is illegal when AO started.");
             }
         }
 
@@ -1003,7 +1003,7 @@ namespace BelbeDex
         {
             if (this.Channels.Count != expectedChannelCount)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid,
+                throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
         }
@@ -1024,7 +1024,7 @@ namespace BelbeDex
         {
             if (this._aoStarted)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidOperation,
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidOperation,
                     "This Operation is illegal when AO started.");
             }
         }

@@ -27,7 +27,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance((ushort)slotNum);         
             if (_devHandle == null)
             {
-                throw new JYDriverException("Board number Invalid", JYDriverExceptionPublic.OpenDeviceFailed);
+                throw new JYDriverException((int)JYDriverExceptionPublic.OpenDeviceFailed, "Board number Invalid");
             }
             Channels = new List<DIChannel>();
         }
@@ -42,7 +42,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance(aliasName);
             if (_devHandle == null)
             {
-                throw new JYDriverException("Board number Invalid", JYDriverExceptionPublic.OpenDeviceFailed);
+                throw new JYDriverException((int)JYDriverExceptionPublic.OpenDeviceFailed, "Board number Invalid");
             }
             Channels = new List<DIChannel>();
         }
@@ -70,7 +70,7 @@ namespace BelbeDex
             // Accepts 0..7, with -1 meaning all lines.
             if (lineNum < -1 | lineNum > 7)
             {
-                throw new  JYDriverException (JYDriverExceptionPublic.InvalidParameter,  "Line Number Invalid");
+                throw new  JYDriverException((int)JYDriverExceptionPublic.InvalidParameter,  "Line Number Invalid");
             }
             if (lineNum == -1)
             {
@@ -101,7 +101,7 @@ namespace BelbeDex
             {
                 if (linesNum[i] < 0 | linesNum[i] > 7 )
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
                 }
                 if (Channels.FindIndex(t => t.LineNum == linesNum[i]) < 0)
                 {
@@ -121,7 +121,7 @@ namespace BelbeDex
         {
             if (lineNum < -1 | lineNum > 7)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
             }
             if (lineNum == -1)
             {
@@ -190,7 +190,7 @@ namespace BelbeDex
             // The line does not need to be in Channels. Any line from 0..7 can be read.
             if (lineNum < 0 | lineNum > 7)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
             }
 
             error=BelbeDexImport.JY9702_DI_ReadSinglePoint(_devHandle.CardID, regValue, lineNum);
@@ -217,7 +217,7 @@ namespace BelbeDex
             // untouched.
             if (buf.Length < Channels.Count)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "Array size does not match the number of enabled channels");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidUserDataBuffer, "Array size does not match the number of enabled channels");
             }
 
 

@@ -29,7 +29,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance((ushort)slotNum);
             if (_devHandle == null)
             {
-                throw new JYDriverException("Board number Invalid", JYDriverExceptionPublic.InvalidParameter);
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Board number Invalid");
             }
             Channels = new List<DOChannel>();
         }
@@ -44,7 +44,7 @@ namespace BelbeDex
             _devHandle = BelbeDexDevice.GetInstance(aliasName);
             if (_devHandle == null)
             {
-                throw new JYDriverException("Board number Invalid", JYDriverExceptionPublic.InvalidParameter);
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Board number Invalid");
             }
             Channels = new List<DOChannel>();
         }
@@ -72,7 +72,7 @@ namespace BelbeDex
             // Accepts 0..7, with -1 meaning all lines.
             if (lineNum < -1 | lineNum > 7)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
             }
 
             if (lineNum == -1)
@@ -105,7 +105,7 @@ namespace BelbeDex
             {
                 if (linesNum[i] < 0 | linesNum[i] > 7)
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
                 }
 
                 if (Channels.FindIndex(t => t.LineNum == linesNum[i]) < 0)
@@ -126,7 +126,7 @@ namespace BelbeDex
         {
             if (lineNum < -1 | lineNum > 7)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
             }
             if (lineNum == -1)
             {
@@ -223,7 +223,7 @@ namespace BelbeDex
             else
             {
                 // A line that has not been added throws, even if it is within 0..7.
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, "Line Number Invalid");
             }
         }
 
@@ -240,7 +240,7 @@ namespace BelbeDex
             // Extra values past Channels.Count are ignored.
             if (writeValues.Length < Channels.Count)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "Array size does not match the number of enabled channels");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidUserDataBuffer, "Array size does not match the number of enabled channels");
 
             }
 

@@ -70,12 +70,13 @@ namespace BelbeDex
         /// <summary>
         /// 数字触发
         /// </summary>
-        Digital = 2,
+        Digital = 1,
 
         /// <summary>
         /// 软件触发
+        /// The value 2 is not defined; these values go to the driver as ints.
         /// </summary>
-        Soft = 1,
+        Soft = 3,
     }
 
 
@@ -218,6 +219,14 @@ namespace BelbeDex
         Independent = 0,   // 不同步
         Master = 1,        // 主卡
         Slave = 3,         // 从卡
+    }
+
+    /// <summary>
+    /// 同步时钟模式（AISync 的主卡/从卡传 1）
+    /// </summary>
+    public enum DeviceClockSyncMode
+    {
+        Internal = 0,
     }
 
     /// <summary>

@@ -59,7 +59,7 @@ namespace BelbeDex
         {
             if (value < rangeLow || value > rangeHigh)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, string.Format("The property of {0} should be in range [{1}, {2}].", name, rangeLow, rangeHigh));
+                throw new JYDriverException((int)JYDriverExceptionPublic.InvalidParameter, string.Format("The property of {0} should be in range [{1}, {2}].", name, rangeLow, rangeHigh));
             }
         }
 

@@ -8,7 +8,7 @@ namespace BelbeDex
     /// GetErrorCodeMessage returns. The lookups find codes by reflecting over these fields, so
     /// adding a public static int field here also makes it a lookup result.
     /// </summary>
-    class SolbeNor
+    public class SolbeNor
     {
         /// <summary>
         /// A result of 0 maps back to this field, so callers get the name "Sucess" rather than an
