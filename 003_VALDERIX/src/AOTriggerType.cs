@@ -8,5 +8,8 @@ namespace VALDERIX
         Immediate = 0,
         Digital = 1,
         Soft = 3,
+        // The program's names for Immediate and Soft.
+        None = Immediate,
+        SwTrig = Soft,
     }
 }

@@ -23,5 +23,6 @@ namespace VALDERIX
         /// On-Demand digital output generation.
         /// </summary>
         Single = 3,
+        OnDemand = Single,
     }
 }

@@ -1023,12 +1023,12 @@ namespace VALDERIX
                 _recordBlockSize = (int)Math.Floor(SampleRate / 10);
                 // The preview ring is created for 0.1 s of all channels, about one block (40000
                 // values in the example above).
-                _circularBuffer = new CircularBufferList<Int16>((int)(SampleRate * Channels.Count * 0.1));
+                _circularBuffer = new CircularBufferEx<Int16>((int)(SampleRate * Channels.Count * 0.1));
                 _blockBuffer = new Int16[_recordBlockSize * Channels.Count];
 
                 // The file queue is created for 2 s of all channels: 100000 * 4 * 2 = 800000
                 // values in the example.
-                _dataBuffer = new CircularBufferList<Int16>((int)(SampleRate) * Channels.Count * 2);
+                _dataBuffer = new CircularBufferEx<Int16>((int)(SampleRate) * Channels.Count * 2);
                 // The target is in samples per channel: a Record.Length of 5 at 100 kHz gives
                 // 500000. GetRecordStatus divides back by the requested rate.
                 _recordDataLength = (ulong)(SampleRate * Record.Length);
@@ -1162,8 +1162,8 @@ namespace VALDERIX
         private ulong _writeDateLength;
         private bool _disableCalibration;
 
-        private CircularBufferList<Int16> _circularBuffer;
-        private CircularBufferList<Int16> _dataBuffer;
+        private CircularBufferEx<Int16> _circularBuffer;
+        private CircularBufferEx<Int16> _dataBuffer;
         private Int16[] _blockBuffer;
 
         //异步IO变量;
@@ -1199,33 +1199,33 @@ namespace VALDERIX
         {
             if (Channels.Count <= 0)
             {
-                throw new JYDriverException(SolbeNorCode.ErrorParam, "The number of channels cannot be less than or equal to 0");
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "The number of channels cannot be less than or equal to 0");
             }
             // A task takes at most 64 channels.
             if (Channels.Count > 64)
             {
-                throw new JYDriverException(SolbeNorCode.ErrorParam, "The number of channels cannot be greater than 64");
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "The number of channels cannot be greater than 64");
             }
             if (_adjustedSampleRate <= 0.0)
             {
-                throw new JYDriverException(SolbeNorCode.ErrorParam, "Sampling rate cannot be less than 0");
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Sampling rate cannot be less than 0");
             }
             if (_adjustedSampleRate > _deviceHandle.MaxSampleRate)
             {
-                throw new JYDriverException(SolbeNorCode.ErrorParam, "Sampling rate exceeds limit");
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Sampling rate exceeds limit");
             }
 
             if (Mode == AIMode.Finite)
             {
                 if (SamplesToAcquire <= 0)
                 {
-                    throw new JYDriverException(SolbeNorCode.ErrorParam, "Finite mode sampleToAcquire cannot be zero");
+                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Finite mode sampleToAcquire cannot be zero");
                 }
                 // In finite mode all channels must fit in the device buffer. Example: with 4
                 // channels and a 1,000,000-sample buffer, at most 250000 samples per channel.
                 if (SamplesToAcquire * Channels.Count > (long)_deviceHandle.AIBufferSize)
                 {
-                    throw new JYDriverException(SolbeNorCode.ErrorParam, "Finite mode sampleToAcquire exceeds limit");
+                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Finite mode sampleToAcquire exceeds limit");
                 }
             }
 
@@ -1246,7 +1246,7 @@ namespace VALDERIX
             // Pre-trigger samples must not exceed SamplesToAcquire. This is checked in every mode.
             if ((long)(ulong)(Trigger.PreTriggerSamples) > SamplesToAcquire)
             {
-                throw new JYDriverException(SolbeNorCode.ErrorParam, "The number of pre trigger points cannot be greater than the limited number of acquisition points");
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "The number of pre trigger points cannot be greater than the limited number of acquisition points");
             }
         }
  

@@ -359,7 +359,7 @@ namespace VALDERIX
                     // Only edge counting can produce a non-zero reversal value: 0 for a Rising
                     // active edge, 1 for any other edge. Every other type sends 0 to
                     // SetSignalReverse.
-                    countDir = (this.EdgeCounting.ActiveEdge == CountEdge.Rising ? 0 : 1);
+                    countDir = (this.EdgeCounting.ActiveEdge == EdgeType.Rising ? 0 : 1);
                     pulseStartEdge = EdgeType.Rising;
                     srcTerminalID = (int)this.EdgeCounting.InputTerminal;
                     gateTerminalID = (int)this.EdgeCounting.Pause.Terminal;

@@ -57,7 +57,7 @@ namespace VALDERIX
             {
                 // Queries the driver on every read instead of caching, so each access needs a
                 // valid open handle.
-                Int32 status = JY5113Import.VALDERIX_GetDeviceSerialNumber(_handle, _serialNumber, (UInt32)_serialNumber.Length);
+                Int32 status = JY5113Import.VALDERIX_GetDeviceSerialNumber(_handle, _serialNumber, _serialNumber.Length);
                 if (status != SolbeNor.NOError)
                     throw new JYDriverException(status, SolbeNor.GetErrorCodeMessage(status));
                 // Decodes with the system ANSI code page and drops NUL padding, so a shorter

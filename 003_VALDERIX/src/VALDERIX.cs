@@ -331,7 +331,7 @@ namespace VALDERIX
         /// The default file name is stamped with the time the object was built, not the time
         /// recording starts. Two objects built in the same second get the same path.
         /// </summary>
-        internal AIRecord()
+        public AIRecord()
         {
             FilePath = Environment.CurrentDirectory + "\\" + DateTime.Now.ToString("yyyy-MM-dd_HHmmss") + ".bin";
             FileFormat = FileFormat.Bin;

@@ -158,7 +158,7 @@ namespace BelbeDex
             int ret = BelbeDexImport.JY9702Core_Close(_cardID);
             if (ret < 0)
             {
-                JYLog.Print(JYLogLevel.ERROR + ": Device Close Failed! Error Code:{0}", ret);
+                JYLog.Print(JYLogLevel.ERROR, "Device Close Failed! Error Code:{0}", ret);
                 // A failed close throws and leaves the card ID unchanged, so a later Release
                 // retries the close.
                 throw new JYDriverException(ret);

@@ -287,7 +287,7 @@ namespace BelbeDex
             }
             else
             {
-                JYLog.Print(JYLogLevel.ERROR + ": Add Channels Error.");
+                JYLog.Print(JYLogLevel.ERROR, "Add Channels Error.");
                 throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
@@ -313,7 +313,7 @@ namespace BelbeDex
             }
             else
             {
-                JYLog.Print(JYLogLevel.ERROR + ": Add Channels Error.");
+                JYLog.Print(JYLogLevel.ERROR, "Add Channels Error.");
                 throw new JYDriverException((int)JYDriverExceptionPublic.ChannelNumberParameterInvalid,
                     "ChannelNumberParameterInvalid");
             }
@@ -333,7 +333,7 @@ namespace BelbeDex
 
             if (chnId == -1)
             {
-                JYLog.Print(JYLogLevel.DEBUG + ": Clear All AO Channels!");
+                JYLog.Print(JYLogLevel.DEBUG, "Clear All AO Channels!");
                 Channels.Clear();
             }
             else
@@ -600,7 +600,7 @@ namespace BelbeDex
         {
             if (_aoStarted)
             {
-                JYLog.Print(JYLogLevel.DEBUG + ": AO已经启动，忽略Start的调用");
+                JYLog.Print(JYLogLevel.DEBUG, "AO已经启动，忽略Start的调用");
                 return;
             }
 

@@ -25,7 +25,7 @@ namespace JYLog
             Console.Error.WriteLine(args == null || args.Length == 0 ? format : string.Format(format, args));
         }
 
-        public static void Print(JYLogLevel level, string format, params object[] args)
+        public static void Print(Enum level, string format, params object[] args)
         {
             Print(level + ": " + format, args);
         }

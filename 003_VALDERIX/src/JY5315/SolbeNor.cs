@@ -64,6 +64,8 @@ namespace JY5315
         #region 通用错误码
         [Description("NOError")]
         public static readonly int NOError = 0x00000000;
+        [Description("NOError")]
+        public static readonly int Sucess = 0x00000000;
         [Description("Error_OpenCardFailed")]
         public static readonly int Error_OpenCardFailed = -10001;
         [Description("Error_CloseCardFailed")]
