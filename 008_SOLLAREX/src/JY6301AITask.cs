@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Reflection;
+using VALDERIX;
 namespace SOLLAREX
 {
     /// <summary>
@@ -329,7 +330,7 @@ namespace SOLLAREX
                 // The preview buffer holds about one second of data across all channels. For
                 // example, 10 S/s with 4 channels gives 40 elements. Requests for preview data
                 // larger than this are rejected.
-                _circularBuffer = new CircularBuffer<double>((int)SampleRate * Channels.Count);
+                _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
                 // Each file write block is one tenth of a second of samples per channel, with a
                 // minimum of 1. At 5 S/s, Floor(0.5) is 0, which is raised to 1.
                 _recordBlockSize = (int)Math.Floor(SampleRate / 10);
@@ -1269,7 +1270,7 @@ namespace SOLLAREX
             }
             else
             {
-                if (SampleClock.Source == AISampleClockSource.Onboard)
+                if (SampleClock.Source == AISampleClockSource.Internal)
                 {
                     _result = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, _sampleRate, (int)PowerLineRejection.Frequency, 0, out _actualSampleRate, out _pwrRejOn);
                     return errStatus;
@@ -1364,7 +1365,7 @@ namespace SOLLAREX
         private ulong _recordDataLength;
         private ulong  _writeDateLength;
         private bool _recordRuning;
-        private CircularBuffer<double> _circularBuffer;
+        private CircularBufferEx<double> _circularBuffer;
         private Thread _thdWriteDataFile;
         private FileStream _fs;
         private int _recordBlockSize;
@@ -1408,7 +1409,7 @@ namespace SOLLAREX
                     // On the last partial block in SpecificLength mode, only the remaining samples
                     // for each channel are written. For example, 7 remaining samples with 4
                     // channels is 7×4×8 = 224 bytes.
-                    if (Record.Mode == RecordMode.SpecificLength && (_recordDataLength - _writeDateLength) < (ulong)_recordBlockSize)
+                    if (Record.Mode == AIRecordMode.Finite && (_recordDataLength - _writeDateLength) < (ulong)_recordBlockSize)
                     {
                         WriteDataToFile(t_writeData, 0, (int)(_recordDataLength - _writeDateLength) * Channels.Count * Marshal.SizeOf(typeof(double)));
                         _writeDateLength = _recordDataLength;
@@ -1424,7 +1425,7 @@ namespace SOLLAREX
                     // written to the file.
                     _circularBuffer.Enqueue(t_data);
                     //Verify if record is completed.
-                    if (Record.Mode == RecordMode.SpecificLength && _recordDataLength == _writeDateLength)
+                    if (Record.Mode == AIRecordMode.Finite && _recordDataLength == _writeDateLength)
                     {
                         _recordRuning = false;
                     }

@@ -25,7 +25,7 @@ namespace SOLLEREL
 		private ulong _recordDataLength;
 		private ulong _writeDateLength;
 		private bool _recordRuning;
-		private CircularBuffer<double> _circularBuffer;
+		private CircularBufferEx<double> _circularBuffer;
 		private Thread _thdWriteDataFile;
 		private FileStream _fs;
 		private int _recordBlockSize;
@@ -1156,7 +1156,7 @@ namespace SOLLEREL
 				// each write covers about 100 ms and is rounded up to a multiple of 2, for example
 				// 35 S/s gives floor(3.5)=3, which rounds up to 4. SampleRate is read again here,
 				// which recomputes the actual rate from the driver.
-				_circularBuffer = new CircularBuffer<double>((int)SampleRate * Channels.Count); //preview data define
+				_circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count); //preview data define
 				//to fit 100ms persample, configure 
 				_recordBlockSize = (int)Math.Floor(SampleRate / 10);
 				//make sure record persample cannot be 0
@@ -1260,8 +1260,8 @@ namespace SOLLEREL
 					// In start mode both the advance and the start soft triggers are sent. Only
 					// when both report not-waiting is it a state mismatch. Otherwise a negative
 					// code from either one throws.
-					result1 = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, (int)AISoftTriggerSource.Advanced);
-					result = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, (int)AISoftTriggerSource.Start);
+					result1 = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, JY6302Import.SOLLEREL_TriggerSel_Advance);
+					result = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, JY6302Import.SOLLEREL_TriggerSel_Start);
 					if(result == SolbeNor.Error_Trg_NotWaitingForSoftwareTrigger && result1 == SolbeNor.Error_Trg_NotWaitingForSoftwareTrigger)
 					{
 						throw new JYDriverException(JYDriverExceptionPublic.TriggerStateNotMatch, "Trigger state not match. It may not cuurently wait for the soft trigger signal.");
@@ -1276,7 +1276,7 @@ namespace SOLLEREL
 					}
 					break;
 				case AITriggerMode.Reference:
-					result = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, (int)AISoftTriggerSource.Reference);
+					result = JY6302Import.SOLLEREL_AI_SendSoftTrigger(Device.Handle, JY6302Import.SOLLEREL_TriggerSel_Reference);
 					if(result == SolbeNor.Error_Trg_NotWaitingForSoftwareTrigger)
 					{
 						throw new JYDriverException(JYDriverExceptionPublic.TriggerStateNotMatch, "Trigger state not match. It may not cuurently wait for the soft trigger signal.");
@@ -1426,16 +1426,16 @@ namespace SOLLEREL
 			switch (_currentMode)
 			{
 				case AIMode.Continuous:
-					mode = (UInt32)JY6302XInfo.AIMode.ContinuousHW;
+					mode = (UInt32)JY6302Import.SOLLEREL_AI_Continuous;
 					break;
 				case AIMode.Record:
-					mode = (UInt32)JY6302XInfo.AIMode.ContinuousHW;
+					mode = (UInt32)JY6302Import.SOLLEREL_AI_Continuous;
 					break;
 				case AIMode.Finite:
-					mode = (UInt32)JY6302XInfo.AIMode.Finite;
+					mode = (UInt32)JY6302Import.SOLLEREL_AI_Finite;
 					break;
 				case AIMode.Single:
-					mode = (UInt32)JY6302XInfo.AIMode.SinglePoint;
+					mode = (UInt32)JY6302Import.SOLLEREL_AI_Single;
 					break;
 			}
 			return JY6302Import.SOLLEREL_AI_SetSampleMode(_device.Handle, mode);
@@ -1462,7 +1462,7 @@ namespace SOLLEREL
 				_result = JY6302Import.SOLLEREL_AI_SetSampleRate(_device.Handle,
 					SampleClock.External.ExpectedRate,
 					(int)this.PowerLineRejection.Frequency, 
-					(uint)AISampleClockSource.External, out _actualSampleRate,out _pwrRejOn);
+					(int)AISampleClockSource.External, out _actualSampleRate,out _pwrRejOn);
 				
 				// The result of SetSampleRate is overwritten here, so only the terminal call's
 				// status is returned.

@@ -34,7 +34,7 @@ namespace SOLLEREL
         {
             // Rejected before the lookup, so a non-PXIe device gets this error rather than a
             // reservation or not-found error.
-            if (_isPXIeDevice == false && itemType == OnboardItemType.IOTerminal && itemID == (int)IOTerminal.PXI_STAR)
+            if (_isPXIeDevice == false && itemType == OnboardItemType.IOTerminal && itemID == (int)IOTerminal.PXI_Star)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.NotSupportOperationForCurrentDevice,
                     "Non-PXIe devices are not allowed to use PXI_Star.");

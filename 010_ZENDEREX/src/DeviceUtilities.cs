@@ -466,8 +466,8 @@ namespace ZENDEREX
             get
             {
                 // Any status other than Success throws. Each read queries the driver again.
-                if ((JYDriverStatusCodes)JY9516Import.ZENDEREX_GetBoardTemperature(
-                    this._deviceHandle, out this._FPGATemperature) != JYDriverStatusCodes.Success)
+                if (JY9516Import.ZENDEREX_GetBoardTemperature(
+                    this._deviceHandle, out this._FPGATemperature) != SolbeNor.Success)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.QueryTemperatureFailed,
                         "Query Board Temperature Failed.");

@@ -42,7 +42,7 @@ namespace ZENDEREX
             // The buffer is sized to exactly one FirmDriveInfo, so ByteToStructure reads it whole.
             var infoBytes = new byte[Marshal.SizeOf(typeof(FirmDriveInfo))];
             var result = JY9516Import.ZENDEREX_GetDeviceInfo(hDevice, infoBytes);
-            if (result != (int)JYDriverStatusCodes.Success)
+            if (result != SolbeNor.Success)
             {
                 throw new Exception(SolbeNor.GetErrorCodeMessage(result, System.Reflection.MethodInfo.GetCurrentMethod()));
             }

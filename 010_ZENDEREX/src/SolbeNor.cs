@@ -11,7 +11,7 @@ namespace ZENDEREX
     /// reflection, so each new public static int field with a distinct value can be looked up with
     /// no other change.
     /// </summary>
-    class SolbeNor
+    public class SolbeNor
     {
         /// <summary>
         /// Returns the first public static field whose value equals errorCode, or null if none
@@ -105,6 +105,8 @@ namespace ZENDEREX
         //The success code is 0,
         [Description ("Success")]
         public static readonly int Success = 0;
+        // Callers spell it SUCCESS; internal, so the code lookup above only finds Success.
+        internal static readonly int SUCCESS = Success;
         #endregion
 
         #region Device

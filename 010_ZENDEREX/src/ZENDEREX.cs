@@ -18,6 +18,29 @@ namespace ZENDEREX
         Window = 2,
     }
 
+    /// <summary>
+    /// Each value is the channel index, 0 to 15.
+    /// </summary>
+    public enum AIAnalogTriggerSource
+    {
+        Channel_0 = 0,
+        Channel_1 = 1,
+        Channel_2 = 2,
+        Channel_3 = 3,
+        Channel_4 = 4,
+        Channel_5 = 5,
+        Channel_6 = 6,
+        Channel_7 = 7,
+        Channel_8 = 8,
+        Channel_9 = 9,
+        Channel_10 = 10,
+        Channel_11 = 11,
+        Channel_12 = 12,
+        Channel_13 = 13,
+        Channel_14 = 14,
+        Channel_15 = 15,
+    }
+
     public enum AIAnalogTriggerEdge
     {
         Rising = 0,
@@ -55,35 +78,6 @@ namespace ZENDEREX
         Finite = 0,
         Continuous = 1,
         Single = 2,
-    }
-
-    /// <summary>
-    /// Numeric values run opposite to the span: 0 is the narrowest range and 5 the widest, so don't
-    /// compare members numerically to mean "larger range".
-    /// </summary>
-    public enum AIRange
-    {
-        /// <summary>
-        /// The Description text is what a user sees for each range; keep it in step with the
-        /// numeric value passed to the driver.
-        /// </summary>
-        [Description("±10V")]
-        _10V = 5,
-
-        [Description("±5V")]
-        _5V = 4,
-
-        [Description("±2.5V")]
-        _2p5V = 3,
-
-        [Description("±1.25V")]
-        _1p25V = 2,
-
-        [Description("±0.625V")]
-        _0p625V = 1,
-
-        [Description("±0.3125V")]
-        _0p3125V = 0,
     }
 
     public enum AITriggerMode

@@ -1,0 +1,37 @@
+using System;
+
+namespace ZENDEREX
+{
+    /// <summary>
+    /// Raised for errors found by the driver and for error codes returned by the card library.
+    /// </summary>
+    public sealed class JYDriverException : System.ApplicationException
+    {
+        public int ErrorCode;
+
+        public JYDriverExceptionPublic ExceptionName = JYDriverExceptionPublic.Unknown;
+
+        public JYDriverException(int errorCode)
+            : base("Driver internal error, ErrorCode=" + errorCode)
+        {
+            this.ErrorCode = errorCode;
+        }
+
+        public JYDriverException(JYDriverExceptionPublic exceptionCode, string msg, params object[] args)
+            : this((int)exceptionCode, msg, args)
+        {
+            this.ExceptionName = exceptionCode;
+        }
+
+        public JYDriverException(int errorCode, string msg, params object[] args)
+            : base(string.Format(msg, args))
+        {
+            this.ErrorCode = errorCode;
+        }
+
+        public JYDriverException(string msg, Exception innerException)
+            : base(msg, innerException)
+        {
+        }
+    }
+}

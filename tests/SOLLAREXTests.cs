@@ -1,0 +1,108 @@
+using System;
+using SOLLAREX;
+using SOLLAREX.Utility;
+using Xunit;
+using RTDType = SOLLAREX.RTDType;
+
+namespace Tests
+{
+    public class SOLLAREXTests
+    {
+        // The stand-in's waveform (stubs/native/JY6301Core.c): degrees C of channel c at sample k.
+        static double Temperature(int k, int channel) => 25 + 5.0 * (channel + 1) * Math.Sin(2 * Math.PI * (k % 100) / 100);
+
+        [Theory]
+        [InlineData(RTDType.TCR3851)]
+        [InlineData(RTDType.TCR3916)]
+        [InlineData(RTDType.TCR3920)]
+        [InlineData(RTDType.TCR3911)]
+        [InlineData(RTDType.TCR3928)]
+        public void RTDAcquisitionReadsTemperatureAndResistance(RTDType type)
+        {
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.RTDType = type;
+            task.AddChannel(new[] { 0, 19 });
+            task.Mode = AIMode.Finite;
+            task.SampleRate = 10;
+            task.SamplesToAcquire = 100;
+            task.Start();
+            var temperatures = new double[50, 2];
+            task.ReadData(ref temperatures, 50, 1000);
+            // The second half of the period takes channel 19 down to -75 degrees.
+            var resistances = new double[50, 2];
+            task.ReadRawData(ref resistances, 50, 1000);
+            Assert.True(task.WaitUntilDone(1000));
+            task.Stop();
+            for (int j = 0; j < 50; j++)
+            {
+                for (int c = 0; c < 2; c++)
+                {
+                    int id = task.Channels[c].ChannelID;
+                    Assert.Equal(Temperature(j, id), temperatures[j, c], 9);
+                    double converted = RTD.ConvertResistanceToTemperature(resistances[j, c], (SOLLAREX.Utility.RTDType)(int)type);
+                    Assert.Equal(Temperature(50 + j, id), converted, 1e-3);
+                }
+            }
+        }
+
+        // Each convertor's resistance at 100 degrees as its file states it, and back to temperature
+        // on both sides of 0 degrees.
+        [Theory]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3851, R0.R100ohm, 138.5055)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3851, R0.R1000ohm, 1385.055)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3916, R0.R100ohm, 139.152)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3920, R0.R100ohm, 139.200)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3911, R0.R100ohm, 139.107)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3928, R0.R100ohm, 139.297)]
+        [InlineData(SOLLAREX.Utility.RTDType.TCR3750, R0.R1000ohm, 1374.98)]
+        public void ConvertorsGiveTheirResistanceAndConvertBack(SOLLAREX.Utility.RTDType type, R0 r0, double at100)
+        {
+            Assert.Equal(at100, RTD.ConvertTemperatureToResistance(100, type, r0), 0.001);
+            foreach (double t in new[] { -150.5, -40, 0, 100, 600 })
+            {
+                Assert.Equal(t, RTD.ConvertResistanceToTemperature(RTD.ConvertTemperatureToResistance(t, type, r0), type, r0), 1e-3);
+            }
+        }
+
+        [Fact]
+        public void AbsentBoardIsRefused()
+        {
+            Assert.Throws<JYDriverException>(() => new JY6301AITask(1, RTDTerminal.FourWire));
+        }
+
+        [Theory]
+        [InlineData("sample rate below 0.275")]
+        [InlineData("channel 20 on 4-wire")]
+        [InlineData("32 channels changed to 4-wire")]
+        [InlineData("reference trigger in continuous mode")]
+        public void WrongSettingIsRefused(string setting)
+        {
+            var task = new JY6301AITask(0, RTDTerminal.TwoWire);
+            Action act;
+            switch (setting)
+            {
+                case "sample rate below 0.275":
+                    act = () => task.SampleRate = 0.2;
+                    break;
+                case "channel 20 on 4-wire":
+                    task.RTDTerminal = RTDTerminal.FourWire;
+                    act = () => task.AddChannel(20);
+                    break;
+                case "32 channels changed to 4-wire":
+                    task.AddChannel(-1);
+                    task.RTDTerminal = RTDTerminal.FourWire;
+                    act = task.Start;
+                    break;
+                default:
+                    task.AddChannel(0);
+                    task.Mode = AIMode.Continuous;
+                    task.Trigger.Type = AITriggerType.Digital;
+                    task.Trigger.Mode = AITriggerMode.Reference;
+                    act = task.Start;
+                    break;
+            }
+            var e = Assert.Throws<JYDriverException>(act);
+            Assert.Equal(JYDriverExceptionPublic.ErrorParam, e.ExceptionName);
+        }
+    }
+}
