@@ -12,11 +12,16 @@ namespace SeldaTec.JY.DataLogger.FileIO
         public string Name { get; set; }
 
         private Group _parent;
+        [System.Xml.Serialization.XmlIgnore]
         public Group Parent
         {
             get
             {
                 return _parent;
+            }
+            internal set
+            {
+                _parent = value;
             }
         }
         private string resource;

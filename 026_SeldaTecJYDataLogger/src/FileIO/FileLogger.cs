@@ -150,7 +150,7 @@ namespace SeldaTec.JY.DataLogger.FileIO
                 AnalogWaveformFile anaWfmHandle = anaWfmHandleCollection.Find(x => x.ArchiveInformation.DataGroupID == groupName);
                 if (anaWfmHandle == null)
                 {
-                    string filePath = _project.Directory + @"\" + groupName + ".wvf";
+                    string filePath = Path.Combine(_project.Directory, groupName + ".wvf");
                     if (!System.IO.File.Exists(filePath))
                     {
                         MessageBox.Show("路径未建立，请先创建路径");
@@ -339,7 +339,7 @@ namespace SeldaTec.JY.DataLogger.FileIO
                     for (int i = 0; i < project.Groups.Count; i++)
                     {
                         FileInfo fileInfo = new FileInfo(project.Path);
-                        string path = fileInfo.Directory + "\\" + project.Groups[i].Name + ".wvf";
+                        string path = Path.Combine(fileInfo.DirectoryName, project.Groups[i].Name + ".wvf");
                         AnalogWaveformFile anaWfmHandle;
                         FileOperation anaWfmFileOperation = accessMode == AccessMode.Read ? FileOperation.OpenOrCreateForRead : FileOperation.OpenOrCreateForReadWrite;
 

@@ -9,6 +9,7 @@ namespace SeldaTec.JY.DataLogger.FileIO
         /// 函数正常返回
         /// </summary>
         public static int NoError = 0;
+        public static int Success = 0; // the name some drivers give NoError
         /// <summary>
         /// 超时
         /// </summary>
