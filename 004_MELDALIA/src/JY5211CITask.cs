@@ -789,7 +789,7 @@ namespace MELDALIA
             {
                 throw new JYDriverException(JYDriverExceptionPublic.PLLUnlocked, "The PLL is unlocked. Please check the reference clock configuration");
             }
-            if (Sync.Topology != SyncTopology.StandAlone && Device.ReferenceClock.ActualSource != ReferenceClockSource.PXIe_Clk100)
+            if (Sync.Topology != SyncTopology.Independent && Device.ReferenceClock.ActualSource != ReferenceClockSource.PXIe_Clk100)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.SyncParameterInvalid, "To enable multi-card synchronization, PXIe_Clk100 must be used as the reference clock source");
             }

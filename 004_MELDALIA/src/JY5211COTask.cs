@@ -743,7 +743,7 @@ namespace MELDALIA
             {
                 throw new JYDriverException(JYDriverExceptionPublic.PLLUnlocked, "The PLL is unlocked. Please check the reference clock configuration");
             }
-            if (this.Sync.Topology != SyncTopology.Disabled)
+            if (this.Sync.Topology != SyncTopology.Independent)
             {
                 // Multi-card sync in any topology other than Disabled requires the backplane 100
                 // MHz reference.

@@ -172,7 +172,7 @@ namespace MELDALIA
 
             // Only RisingEdge maps to 0. Every other EdgeType value, whether defined or not, maps
             // to 1.
-            Int32 iEdge =  (ActiveEdge == EdgeType.RisingEdge) ? 0 : 1 ;
+            Int32 iEdge =  (ActiveEdge == EdgeType.Rising) ? 0 : 1 ;
 
             if (JY5211Import.MELDALIA_CI_SetSignalReverse(Device.Handle, ChannelID, iEdge) != 0)
             {
@@ -400,7 +400,7 @@ namespace MELDALIA
             // code 1. ReadData relies on this same split.
             Int32 iSampleMode = 0;
 
-            if (Mode == CIMode.SinglePoint)
+            if (Mode == CIMode.Single)
             {
                 iSampleMode = 2;    //独立计数
             }
@@ -485,7 +485,7 @@ namespace MELDALIA
             {
                 frequency = 0;
             }
-            else if (Mode == CIMode.SinglePoint || (Mode != CIMode.SinglePoint && SampleClkSource == CISampleClockSource.Implicit))
+            else if (Mode == CIMode.Single || (Mode != CIMode.Single && SampleClkSource == CISampleClockSource.Implicit))
             {
                 frequency = 1 / (highPeriod + lowPeriod);
             }
@@ -503,7 +503,7 @@ namespace MELDALIA
         /// </summary>
         internal void ReadData(ref double[] bufFrequency, Int32 samplesToAcquire, Int32 timeout = 10000)
         {
-            if (Mode == CIMode.SinglePoint)
+            if (Mode == CIMode.Single)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.MethodNotPermitedToCallWhenCurrentStatus);
             }
@@ -609,7 +609,7 @@ namespace MELDALIA
 
             // The same mode split as FrequencyMeas: code 2 for single-point or implicit-clock
             // reads, and code 1 otherwise.
-            if (Mode == CIMode.SinglePoint)
+            if (Mode == CIMode.Single)
             {
                 iSampleMode = 2;    //独立计数
             }
@@ -686,7 +686,7 @@ namespace MELDALIA
                         string.Format("Read data failed, error code: {0}.", erro));
             }
 
-            if (Mode == CIMode.SinglePoint || (Mode != CIMode.SinglePoint && SampleClkSource == CISampleClockSource.Implicit))
+            if (Mode == CIMode.Single || (Mode != CIMode.Single && SampleClkSource == CISampleClockSource.Implicit))
             {
                 frequency = (highPeriod + lowPeriod);
                 
@@ -704,7 +704,7 @@ namespace MELDALIA
         /// </summary>
         internal void ReadData(ref double[] bufPeriod, Int32 samplesToAcquire, Int32 timeout = 10000)
         {
-            if (Mode == CIMode.SinglePoint)
+            if (Mode == CIMode.Single)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.MethodNotPermitedToCallWhenCurrentStatus);
             }

@@ -48,13 +48,13 @@ namespace MELDALIA
             }
         }
 
-        internal int ActualSource
+        internal ReferenceClockSource ActualSource
         {
             get
             {
                 int ret = 0;
                 JY5211Import.MELDALIA_GetCurrentReferenceClock(_deviceHandle, out ret);
-                return ret;
+                return (ReferenceClockSource)ret;
             }
         }
 

@@ -193,7 +193,9 @@ namespace MELDALIA
         ///<summary>Uses the internal timebase of the device as the reference clock source for the PXI Express chassis, which is a 10 MHz signal.</summary>
         Internal = 0,
         ///<summary>Receives a 10 MHz Sinewave on the PXIe_DStarA line and outputs a 100 MHz Referenece Clock signal outputs to the PXIe_CLK100 line after the processing of an onboard PLL. The Referenece Clock signal is measured between the two pins and must have a peak-to-peak amplitude between 250 mV and 2.4 Vpp.</summary>
-        External = 1
+        External = 1,
+        ///<summary>Driver code of the current reference clock when it comes from the backplane 100 MHz line.</summary>
+        PXIe_Clk100 = 2
     };
 
     /// <summary>Enumerates the backplane terminals with which the source clock to be outputted by the device.</summary>
@@ -203,7 +205,10 @@ namespace MELDALIA
         PXIe_Clk100 = 0,
 
         ///<summary>Specifies the line where the device receives the clock source from.</summary>
-        PXIe_DStarA = 1
+        PXIe_DStarA = 1,
+
+        ///<summary>Specifies the PXI star trigger line as the clock source.</summary>
+        StarTrig = 2
     };
 
     ///<summary>Enumerates the I/O terminals of the device.</summary>
@@ -486,6 +491,18 @@ namespace MELDALIA
         PXI_Trig5 = 45,
         PXI_Trig6 = 46,
         PXI_Trig7 = 47,
+        /// <summary>
+        /// Source signals of counters 0 to 7 (COSignalExportSource.CO_Source), numbered after the
+        /// destinations so they never share a name with one.
+        /// </summary>
+        CO_Src0 = 48,
+        CO_Src1 = 49,
+        CO_Src2 = 50,
+        CO_Src3 = 51,
+        CO_Src4 = 52,
+        CO_Src5 = 53,
+        CO_Src6 = 54,
+        CO_Src7 = 55,
     };
 
     ///<summary>Enumerates the role of the device in a synchronized system.</summary>

@@ -75,7 +75,9 @@ namespace MELDALIA
     public enum COSignalExportSource
     {
         ///<summary>Start Trigger Signals.</summary>
-        StartTrig = 0
+        StartTrig = 0,
+        ///<summary>Source signal of the counter.</summary>
+        CO_Source = 1
     };
 
     ///<summary>Specifies the mode of counter output task.</summary>
@@ -111,6 +113,15 @@ namespace MELDALIA
         SecondToFirst = 1,
         ///<summary>Both directions.</summary>
         Both = 2
+    };
+
+    ///<summary>Counter type codes of MELDALIA_CI_SetCounterType.</summary>
+    internal enum CounterFunctionType
+    {
+        ///<summary>Two-edge separation measurement.</summary>
+        TwoEdgeSep = JY5211Import.MELDALIA_CI_Measure_EdgeSeparation,
+        ///<summary>Two-pulse encoder.</summary>
+        TwoPulseEncoder = JY5211Import.MELDALIA_CI_EncoderTwoPulse
     };
 
     #endregion

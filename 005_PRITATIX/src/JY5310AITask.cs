@@ -41,8 +41,8 @@ namespace PRITATIX
         private UInt64 _RecordDataLength = 0;        
         private UInt64 _WriteDateLength = 0;       
         private bool RecordDone = false;        
-        private CircularBufferList<Int16> _circularBuffer = null;       
-        private CircularBufferList<Int16> _dataBuffer = null;       
+        private VALDERIX.CircularBufferEx<Int16> _circularBuffer = null;       
+        private VALDERIX.CircularBufferEx<Int16> _dataBuffer = null;       
         private Int16[] _blockBuffer = null;       
         private Thread _thdWriteDataFile = null;        
         private Thread _thdReadData = null;        
@@ -984,7 +984,7 @@ namespace PRITATIX
                 // 100,000 Hz that is 10,000 samples per channel per block.
                 _recordBlockSize = (int)(Math.Floor(this.SampleRate / 10));
                 //创建为预览数据创建的节流缓存
-                _circularBuffer = new CircularBufferList<Int16>((int)this.SampleRate * Channels.Count * 2); //预览数据，留足两秒的数据量
+                _circularBuffer = new VALDERIX.CircularBufferEx<Int16>((int)this.SampleRate * Channels.Count * 2); //预览数据，留足两秒的数据量
                 // This is counted in samples per channel: Record.Length in seconds times the rate.
                 // For example, 5 s at 100,000 Hz is 500,000.
                 this._RecordDataLength = (UInt64)(this.SampleRate * Record.Length);            //需要记录的数据长度
@@ -997,7 +997,7 @@ namespace PRITATIX
 
                 _blockBuffer = new Int16[_recordBlockSize * Channels.Count];
                 // The file queue holds one second of interleaved samples for all channels.
-                _dataBuffer = new CircularBufferList<Int16>((int)this.SampleRate * Channels.Count);
+                _dataBuffer = new VALDERIX.CircularBufferEx<Int16>((int)this.SampleRate * Channels.Count);
                 // Both record threads loop only while this is true, so it must be set before they
                 // start.
                 RecordDone = true;           
@@ -1545,7 +1545,7 @@ namespace PRITATIX
                     {
                         Thread.Sleep(1);
                     }
-                    if (Record.Mode == AIRecordMode.FiniteSamples && hasRecordedLength >= this._RecordDataLength)
+                    if (Record.Mode == RecordMode.Finite && hasRecordedLength >= this._RecordDataLength)
                     {
                         needRecorded = false;
                     }
@@ -1576,9 +1576,9 @@ namespace PRITATIX
             // record completes or by Stop.
             while (RecordDone)
             {        
-                if (Record.Mode == AIRecordMode.FiniteSamples)         //记录数量结束后退出
+                if (Record.Mode == RecordMode.Finite)         //记录数量结束后退出
                 {
-                    if (_dataBuffer.NumOfElement >= (ulong)_recordBlockSize * (ulong)Channels.Count)
+                    if ((ulong)_dataBuffer.NumOfElement >= (ulong)_recordBlockSize * (ulong)Channels.Count)
                     {
                         _dataBuffer.Dequeue(pDataToDequeue, 0, _recordBlockSize * Channels.Count);
                         WriteDataToFile(tempBuffer, 0, _recordBlockSize * Channels.Count * 2);
@@ -1594,7 +1594,7 @@ namespace PRITATIX
                 }
                 else                //外部采集停止方式，继续循环读文件缓存                   
                 {
-                    if (_dataBuffer.NumOfElement >= (ulong)(_recordBlockSize * Channels.Count))
+                    if ((ulong)_dataBuffer.NumOfElement >= (ulong)(_recordBlockSize * Channels.Count))
                     {
                         _dataBuffer.Dequeue(pDataToDequeue, 0, _recordBlockSize * Channels.Count);
                         WriteDataToFile(tempBuffer, 0, _recordBlockSize * Channels.Count * 2);

@@ -31,10 +31,10 @@ namespace TELTEZO
         /// </summary>
         private bool _recordDone;
 
-        private CircularBufferList<int> _circularBuffer_U32;//硬盘数据回放时预览的数据缓冲区
-        private CircularBufferList<int> _dataBuffer_U32;//外部数据缓冲区
-        private CircularBufferList<short> _circularBuffer_U16;//硬盘数据回放时预览的数据缓冲区
-        private CircularBufferList<short> _dataBuffer_U16;//外部数据缓冲区
+        private VALDERIX.CircularBufferEx<int> _circularBuffer_U32;//硬盘数据回放时预览的数据缓冲区
+        private VALDERIX.CircularBufferEx<int> _dataBuffer_U32;//外部数据缓冲区
+        private VALDERIX.CircularBufferEx<short> _circularBuffer_U16;//硬盘数据回放时预览的数据缓冲区
+        private VALDERIX.CircularBufferEx<short> _dataBuffer_U16;//外部数据缓冲区
         private int[] _blockBuffer_U32;//数据块缓冲区
         private short[] _blockBuffer_U16;//数据块缓冲区
         private Thread _thdWriteDataFile;//实时存盘线程
@@ -1034,7 +1034,7 @@ namespace TELTEZO
                 // is chosen. The PLL reference pulse is routed out in every master case.
                 if (Trigger.Mode == AITriggerMode.Start & Sync.TriggerRouting != SyncTriggerRouting.NONE)
                 {
-                    result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (uint)AISignalRouting.AI_START_TRIGGER_OUT, (int)Sync.TriggerRouting - 8);
+                    result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (int)AISignalRouting.AI_START_TRIGGER_OUT, (int)Sync.TriggerRouting - 8);
                     if (result < 0)
                     {
                         throw new JYDriverException(result);
@@ -1042,13 +1042,13 @@ namespace TELTEZO
                 }
                 else if (Trigger.Mode == AITriggerMode.Reference & Sync.TriggerRouting != SyncTriggerRouting.NONE)
                 {
-                    result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (uint)AISignalRouting.AI_REFERENCE_TRIGGER_OUT, (int)Sync.TriggerRouting - 8);
+                    result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (int)AISignalRouting.AI_REFERENCE_TRIGGER_OUT, (int)Sync.TriggerRouting - 8);
                     if (result < 0)
                     {
                         throw new JYDriverException(result);
                     }
                 }
-                result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (uint)AISignalRouting.AI_PLL_RERERENCE_OUT, (int)Sync.PulseRouting - 8);
+                result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (int)AISignalRouting.AI_PLL_RERERENCE_OUT, (int)Sync.PulseRouting - 8);
                 if (result < 0)
                 {
                     throw new JYDriverException(result);
@@ -1073,7 +1073,7 @@ namespace TELTEZO
                 }
                 // A slave takes its PLL reference from the line in Sync.PulseRouting. Note the
                 // argument order is reversed relative to the master's routing calls.
-                result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (int)Sync.PulseRouting, (uint)AISignalRouting.AI_PLL_SWITCHOVER_IN);
+                result = JY5320Import.TELTEZO_SignalRouting(_deviceHandle.Handle, (int)Sync.PulseRouting, (int)AISignalRouting.AI_PLL_SWITCHOVER_IN);
                 if (result < 0)
                 {
                     throw new JYDriverException(result);
@@ -1111,16 +1111,16 @@ namespace TELTEZO
                 {
                     // The preview buffer holds about 0.1 s of interleaved samples, roughly one
                     // block. The disk queue below holds about 2 s, which absorbs slow file writes.
-                    this._circularBuffer_U32 = new CircularBufferList<int>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
+                    this._circularBuffer_U32 = new VALDERIX.CircularBufferEx<int>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
                     this._blockBuffer_U32 = new int[_recordBlockSize * Channels.Count];
-                    this._dataBuffer_U32 = new CircularBufferList<int>((int)this.SampleRate * Channels.Count * 2);//2秒
+                    this._dataBuffer_U32 = new VALDERIX.CircularBufferEx<int>((int)this.SampleRate * Channels.Count * 2);//2秒
 
                 }
                 else
                 {
-                    this._circularBuffer_U16 = new CircularBufferList<short>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
+                    this._circularBuffer_U16 = new VALDERIX.CircularBufferEx<short>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
                     this._blockBuffer_U16 = new short[_recordBlockSize*Channels.Count];
-                    this._dataBuffer_U16 = new CircularBufferList<short>((int)this.SampleRate * Channels.Count * 2);//2秒
+                    this._dataBuffer_U16 = new VALDERIX.CircularBufferEx<short>((int)this.SampleRate * Channels.Count * 2);//2秒
                 }
                
                 // Target length in samples per channel, using the coerced rate from SampleRate.

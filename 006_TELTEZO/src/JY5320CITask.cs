@@ -455,7 +455,7 @@ namespace TELTEZO
             {
                 double expectedRate = 0.0;
                 bool ignoreFirstSampleClock = true;
-                if (SampleClock.Source == CISampleClockSource.None)
+                if (SampleClock.Source == CISampleClockSource.Implicit)
                 {
                     expectedRate = SampleClock.Implicit.ExpectedRate;
                     ignoreFirstSampleClock = false;

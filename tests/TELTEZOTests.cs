@@ -1,0 +1,107 @@
+using System;
+using TELTEZO;
+using Xunit;
+
+namespace Tests
+{
+    public class TELTEZOTests
+    {
+        // The stand-in (stubs/native/JY5320Core.c), a 24-bit card: raw code of channel c at sample n,
+        // read in the upper 16 of 32 bits.
+        static int Raw(int n, int channel) => (1000 * (channel + 1) + n % 1000) << 16;
+
+        [Fact]
+        public void FiniteAIScalesThe32BitCodesByTheRangeGain()
+        {
+            var task = new JY5320AITask(0);
+            task.AddChannel(new[] { 1, 30 }, new[] { -10.0, -1.0 }, new[] { 10.0, 1.0 }, new[] { AIBandWidth._25KHz, AIBandWidth._220KHz });
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 100;
+            task.Start();
+            Assert.Equal(100UL, task.AvailableSamples);
+            var buf = new double[100, 2];
+            task.ReadData(ref buf, 100);
+            task.Stop();
+            for (int n = 0; n < 100; n++)
+            {
+                Assert.Equal(Raw(n, 1) / (double)0x7FFFFFFF * 10.0, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 30) / (double)0x7FFFFFFF * 1.0, buf[n, 1], 9);
+            }
+        }
+
+        [Fact]
+        public void CounterInputCountsAndMeasures()
+        {
+            var task = new JY5320CITask(0, 0);
+            task.Type = CIType.EdgeCounting;
+            task.Mode = CIMode.Finite;
+            task.SamplesToAcquire = 4;
+            task.EdgeCounting.InitialCount = 50;
+            task.EdgeCounting.Direction = CountDirection.Down;
+            task.Start();
+            var counts = new uint[4];
+            task.ReadData(ref counts);
+            task.Stop();
+            Assert.Equal(new uint[] { 49, 48, 47, 46 }, counts);
+            // Period takes the stand-in's second value, 0.0006 s on counter 0.
+            task.Type = CIType.Period;
+            task.Mode = CIMode.Single;
+            task.Start();
+            double period = 0;
+            task.ReadSinglePoint(ref period);
+            task.Stop();
+            Assert.Equal(0.0006, period, 9);
+        }
+
+        [Fact]
+        public void FinitePulseTrainSendsEveryWrittenPulse()
+        {
+            var task = new JY5320COTask(0, 1);
+            task.Mode = COMode.Finite;
+            task.WriteData(new[] { new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 4), new COPulse(COPulseType.HighLowTick, 20, 30, 6) }, 2);
+            task.Start();
+            Assert.True(task.WaitUntilDone(1000));
+            Assert.Equal(2UL, task.TransferedSamples);
+            Assert.Equal(10U, task.TransferedPulses);
+            task.Stop();
+        }
+
+        [Fact]
+        public void DigitalInputReadsWhatOutputWrote()
+        {
+            var output = new JY5320DOTask(0);
+            output.AddChannel(new[] { 5, 6 });
+            output.Start();
+            output.WriteSinglePoint(new[] { true, false, false, true });
+            output.Stop();
+            var input = new JY5320DITask(0);
+            input.AddChannel(new[] { 6, 5 });
+            input.Start();
+            var port = new bool[2];
+            input.ReadSinglePoint(ref port, 5);
+            var all = new bool[4];
+            input.ReadSinglePoint(ref all);
+            input.Stop();
+            Assert.Equal(new[] { true, false }, port);
+            Assert.Equal(new[] { false, true, true, false }, all);
+        }
+
+        [Fact]
+        public void ChannelOutsideTheCardIsRefused()
+        {
+            var task = new JY5320AITask(0);
+            var e = Assert.Throws<JYDriverException>(() => task.AddChannel(32));
+            Assert.Equal(JYDriverExceptionPublic.ErrorParam, e.ExceptionName);
+        }
+
+        [Fact]
+        public void SinglePointReadNeedsSingleMode()
+        {
+            var task = new JY5320AITask(0);
+            task.AddChannel(0);
+            double value = 0;
+            var e = Assert.Throws<JYDriverException>(() => task.ReadSinglePoint(ref value, 0));
+            Assert.Equal(JYDriverExceptionPublic.ErrorParam, e.ExceptionName);
+        }
+    }
+}
