@@ -44,7 +44,7 @@ namespace JYPXI62022
             if (portNum != 0)
             {
                 JYLog.Print("Error PortNumber, portNum={0}", portNum);
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "只有一个DIO端口，portNum只能是0。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "只有一个DIO端口，portNum只能是0。");
             }
             if (bitNum != null && bitNum.Length != 0)
             {
@@ -53,7 +53,7 @@ namespace JYPXI62022
                 if (bitNum.Max() >= 4 || bitNum.Min() < 0)
                 {
                     JYLog.Print("Error LineNumber, Min lineNum={0}, Max LineNum={1}", bitNum.Min(), bitNum.Max());
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "线号的索引是0-3。");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "线号的索引是0-3。");
                 }
             }
 
@@ -111,7 +111,7 @@ namespace JYPXI62022
             if (portNum != 0)
             {
                 JYLog.Print("Error PortNumber, portNum={0}", portNum);
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "只有一个DI端口，portNum只能是0。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "只有一个DI端口，portNum只能是0。");
             }
             //RemoveChannel
             //通过特定的端口及线号，可以从集合中删除关联的通道。若线号为空，则删除关联的端口上面的所有线。
@@ -165,7 +165,7 @@ namespace JYPXI62022
                 {
                     JYLog.Print("User buffer error...bit count={0}, user buffer length={1}",
                         channel.BitNum.Length, buf.Length);
-                    throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "用户缓冲区不足");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.UserBufferError, "用户缓冲区不足");
                 }
 
                 foreach (int bitNum in channel.BitNum)
@@ -183,7 +183,7 @@ namespace JYPXI62022
                     if (errCode < 0)
                     {
                         JYLog.Print("D2K_DO_WriteLine failed.Error code={0}", errCode);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
             }
@@ -200,7 +200,7 @@ namespace JYPXI62022
             if (_channels.Count <= 0)
             {
                 JYLog.Print("当前没有添加DI通道");
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder, "当前没有添加DI通道。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder, "当前没有添加DI通道。");
             }
             DOChannel channel = _channels[0];
             foreach (int lineNum in channel.BitNum)
@@ -210,7 +210,7 @@ namespace JYPXI62022
                 if (_deviceHandle.DIOLineReserved[lineNum])
                 {
                     JYLog.Print("DI资源已被占用，DILineNumber={0}", lineNum);
-                    throw new JYDriverException(JYDriverExceptionPublic.HardwareResourceReserved, "DI资源已被占用。");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.HardwareResourceReserved, "DI资源已被占用。");
                 }
             }
 
@@ -228,7 +228,7 @@ namespace JYPXI62022
                     if (errCode < 0)
                     {
                         JYLog.Print("DI Line配置失败，DILineNumber={0}, Error code={1}", lineNum, errCode);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
             }
@@ -253,7 +253,7 @@ namespace JYPXI62022
             if (_channels.Count <= 0)
             {
                 JYLog.Print("当前没有添加DI通道");
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder, "当前没有添加DI通道。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder, "当前没有添加DI通道。");
             }
 
             //资源释放
@@ -385,6 +385,7 @@ namespace JYPXI62022
         /// 单点捕获方式
         /// </summary>
         Single = 0,
+        SinglePoint = 0,
         /// <summary>
         /// 获取指定样点数据，捕获后任务停止。
         /// </summary>

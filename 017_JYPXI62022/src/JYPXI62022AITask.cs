@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using VALDERIX;
 
 namespace JYPXI62022
 {
@@ -91,7 +92,7 @@ namespace JYPXI62022
         private bool _aiStarted = false;
 
         //本地缓冲
-        private CircularBufferList<short> _localBuffer;
+        private CircularBufferEx<short> _localBuffer;
 
         // 线程
         private Thread _thdAcquireData;
@@ -204,7 +205,7 @@ namespace JYPXI62022
 
             _bufLenInSamples = 0;
 
-            _localBuffer = new CircularBufferList<Int16>(10);
+            _localBuffer = new CircularBufferEx<Int16>(10);
             _samplesFetchedPerChannel = 0;
             // Each entry at index n-1 has length n. The channel, range and value tables can then
             // return an array of exactly the current channel count without allocating on each
@@ -382,12 +383,12 @@ namespace JYPXI62022
         {
             if (_aiStarted)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder, "AITask已经开始，不能添加通道。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder, "AITask已经开始，不能添加通道。");
             }
             if (GetVendorRange(rangeLow, rangeHigh) < 0)
             {
                 JYLog.Print("Range Check Error.");
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "量程检查错误。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "量程检查错误。");
             }
             // Channel -1 replaces the list with every differential channel at the given range.
             if (channelID == -1)
@@ -402,11 +403,11 @@ namespace JYPXI62022
             }
             else if(channelID < 0 || channelID >= _devHandle.DiffChannelCount)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"通道物理序号，差分0-15。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"通道物理序号，差分0-15。");
             }
             else if (_channels.FindIndex((t) => t.ChannelID == channelID) >= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "同步卡不允许通道重复。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "同步卡不允许通道重复。");
             }
             else
             {
@@ -424,18 +425,18 @@ namespace JYPXI62022
         {
             if (_aiStarted)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder, "AITask已经开始，不能添加通道。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder, "AITask已经开始，不能添加通道。");
             }
             if (GetVendorRange(rangeLow, rangeHigh) < 0)
             {
                 JYLog.Print("Range Check Error.");
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "量程检查错误。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "量程检查错误。");
             }
             if (channelsID == null ||
                 (channelsID.Length > 0 && (channelsID.Max() >= _devHandle.DiffChannelCount || channelsID.Min() < 0)))
             {
                 JYLog.Print("Add Channels Error.");
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "通道物理序号，差分0-15。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "通道物理序号，差分0-15。");
             }
 
             // An empty array likewise selects every channel. A duplicate, either already in the
@@ -459,7 +460,7 @@ namespace JYPXI62022
                     if (_channels.FindIndex((t) => t.ChannelID == channelID) >= 0 ||
                         newChannelsList.FindIndex((t) => t.ChannelID == channelID) >= 0)
                     {
-                        throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "同步卡不允许通道重复。");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "同步卡不允许通道重复。");
                     }
                     var newChannel = new AIChannel(channelID, rangeLow, rangeHigh);
                     newChannelsList.Add(newChannel);
@@ -487,7 +488,7 @@ namespace JYPXI62022
                 _channels.RemoveAt(chanIdx);
                 return;
             }
-            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"通道物理序号，差分0-15。");
+            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"通道物理序号，差分0-15。");
         }
 
         /// <summary>
@@ -503,7 +504,7 @@ namespace JYPXI62022
             _threadException.ReportThreadExceptions();
             if (Channels.Count <= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "通道数要大于0。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "通道数要大于0。");
             }
 
             var errCode = SolbeNorCode.NoError;
@@ -522,7 +523,7 @@ namespace JYPXI62022
                 if (errCode < 0)
                 {
                     JYLog.Print("ScaleRawData Failed,Error Code = {0}", errCode);
-                    throw new JYDriverException("ReadData:ScaleRawData Failed", JYDriverExceptionPublic.ErrorParam);
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "ReadData:ScaleRawData Failed");
                 }
             }
             finally
@@ -545,7 +546,7 @@ namespace JYPXI62022
             if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) != _channels.Count)
             {
                 JYLog.Print("User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}",buf.GetLength(0),buf.GetLength(1));
-                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError,"用户缓冲区错误!缓冲区的行={0}, 缓冲区的列={1}",buf.GetLength(0),buf.GetLength(1));
+                throw new JYDriverException((int)JYDriverExceptionPublic.UserBufferError,"用户缓冲区错误!缓冲区的行={0}, 缓冲区的列={1}",buf.GetLength(0),buf.GetLength(1));
             }
 
             short[,] rawData = new short[samplesPerChannel, _channels.Count];
@@ -568,7 +569,7 @@ namespace JYPXI62022
             if (buf == null)
             {
                 JYLog.Print(JYLogLevel.ERROR, "User Buffer is NULL!");
-                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError,"用户缓冲区为空。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.UserBufferError,"用户缓冲区为空。");
             }
             ReadData(ref buf, buf.GetLength(0), timeout);
         }
@@ -610,7 +611,7 @@ namespace JYPXI62022
             if (buf == null)
             {
                 JYLog.Print(JYLogLevel.ERROR, "User Buffer is NULL!");
-                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError,"用户缓冲区为空。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.UserBufferError,"用户缓冲区为空。");
             }
             // Samples per channel are derived from buf.Length / channel count, so buf is filled
             // scan by scan.
@@ -640,19 +641,19 @@ namespace JYPXI62022
             }
             if (Mode == AIMode.SinglePoint)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.CannotCall);
+                throw new JYDriverException((int)JYDriverExceptionPublic.CannotCall);
             }
 
             // Once the task is done, asking for more than is buffered can never be satisfied, so
             // it fails at once instead of waiting.
             if (_taskDone && samplesPerChannel > AvailableSamples)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder);
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder);
             }
 
             if (samplesPerChannel <= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam);
             }
 
             int retSamples = samplesPerChannel;
@@ -676,7 +677,7 @@ namespace JYPXI62022
                 else if(timeOut)
                 {
                     JYLog.Print(JYLogLevel.ERROR, "读取超时，需要返回确定性结果！");
-                    throw new JYDriverException(JYDriverExceptionPublic.TimeOut);
+                    throw new JYDriverException((int)JYDriverExceptionPublic.TimeOut);
                 }
                 // The count is in interleaved values, that is samples per channel times channels.
                 _localBuffer.Dequeue(buf, 0, retSamples * Channels.Count);
@@ -686,7 +687,7 @@ namespace JYPXI62022
             if (_isOverflow)
             {
                 _isOverflow = false;
-                throw new JYDriverException(JYDriverExceptionPublic.BufferOverflow);
+                throw new JYDriverException((int)JYDriverExceptionPublic.BufferOverflow);
             }
         }
         /// <summary>
@@ -710,21 +711,21 @@ namespace JYPXI62022
             }
             if (Mode == AIMode.SinglePoint)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.CannotCall,"单点模式不能调用ReadRawData（）方法。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.CannotCall,"单点模式不能调用ReadRawData（）方法。");
             }
             if (_taskDone && samplesPerChannel > AvailableSamples)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.IncorrectCallOrder,"任务结束不需要判断用户缓冲区能容纳的每通道样点数是否大于缓冲区内可以读取的点数。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.IncorrectCallOrder,"任务结束不需要判断用户缓冲区能容纳的每通道样点数是否大于缓冲区内可以读取的点数。");
             }
 
             if (samplesPerChannel <= 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"用户缓冲区能容纳的每通道样点数要大于0。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"用户缓冲区能容纳的每通道样点数要大于0。");
             }
 
             if (buf.GetLength(1) < _channels.Count || buf.GetLength(0) < samplesPerChannel)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError,"用户缓冲区不足。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.UserBufferError,"用户缓冲区不足。");
             }
 
             bool timeOut = false;
@@ -747,7 +748,7 @@ namespace JYPXI62022
                     else if(timeOut)
                     {
                         JYLog.Print("读取超时，需要返回确定性结果！");
-                        throw new JYDriverException(JYDriverExceptionPublic.TimeOut,"读取超时，需要返回确定性结果！");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.TimeOut,"读取超时，需要返回确定性结果！");
                     }
 
                     _localBuffer.Dequeue(ref buf, retSamples * _channels.Count);
@@ -878,7 +879,7 @@ namespace JYPXI62022
                 }
                 else
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.CannotCall,
+                    throw new JYDriverException((int)JYDriverExceptionPublic.CannotCall,
                         " 只有单点模式能调用ReadSinglePoint（）方法。");
                 }
             }
@@ -914,7 +915,7 @@ namespace JYPXI62022
             if (_devHandle.AIReserved)
             {
                 JYLog.Print("AI已被占用！");
-                throw new JYDriverException(JYDriverExceptionPublic.CannotCall,"AI已被占用！");
+                throw new JYDriverException((int)JYDriverExceptionPublic.CannotCall,"AI已被占用！");
             }
 
             _isOverflow = false;
@@ -941,7 +942,7 @@ namespace JYPXI62022
             else if (BufLenInSamples < (int)(SampleRate / 2))
             {
                 JYLog.Print("缓冲区设置太小！");
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
             }
             if (_acqMode == AIMode.Finite && _enableRetrigger)
             {
@@ -970,7 +971,7 @@ namespace JYPXI62022
                 // The local ring holds interleaved values, so its capacity is the per-channel
                 // length times the channel count. It is rebuilt only when that product changes.
                 if (_localBuffer.CurrentCapacity != _bufLenInSamples * _channels.Count)
-                    _localBuffer = new CircularBufferList<Int16>(_bufLenInSamples * _channels.Count);
+                    _localBuffer = new CircularBufferEx<Int16>(_bufLenInSamples * _channels.Count);
             }
 
             // 创建采集数据线程
@@ -1001,7 +1002,7 @@ namespace JYPXI62022
                 // as "occupied".
                 _devHandle.AIReserved = false;
                 JYLog.Print("AI Started Failed, Error Code={0}", errCode);
-                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
             }
         }
         /// <summary>
@@ -1022,7 +1023,7 @@ namespace JYPXI62022
             if ((errCode = PXI62022Import.D2K_SoftTrigGen(_devHandle.CardID, 0)) < 0)
             {
                 JYLog.Print("D2K_SoftTrigGen Error! Error Code={0}",errCode);
-                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
             }
         }
         /// <summary>
@@ -1077,7 +1078,7 @@ namespace JYPXI62022
                             if (errCode < 0)
                             {
                                 JYLog.Print("D2K_AI_AsyncClear Failed! Error Code:{0}",errCode);
-                                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                             }
                             JYLog.Print("D2K_AI_AsyncClear OK...");
                         }
@@ -1087,7 +1088,7 @@ namespace JYPXI62022
                             if (errCode < 0)
                             {
                                 JYLog.Print("D2K_AI_ContBufferReset Failed! Error Code:{0}",errCode);
-                                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                             }
                         }
 
@@ -1100,7 +1101,7 @@ namespace JYPXI62022
                             if (errCode < 0)
                             {
                                 JYLog.Print(JYLogLevel.DEBUG, "D2K_Signal_DisConn Failed! Error Code:{0}",errCode);
-                                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                             }
                             JYLog.Print(JYLogLevel.DEBUG, "D2K_Signal_DisConn OK...");
                         }
@@ -1157,7 +1158,7 @@ namespace JYPXI62022
                 catch (Exception e)
                 {
                     _threadException.AppendThreadException(
-                        new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
+                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
                 }
             };
             try
@@ -1181,7 +1182,7 @@ namespace JYPXI62022
                             catch (Exception e)
                             {
                                 _threadException.AppendThreadException(
-                                    new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
+                                    new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
                             }
                             JYLog.Print("Retrigger: Enqueue {0}Samples, _samplesFetchedPerChannel={1}",
                                 _samplesToAcquire, _samplesFetchedPerChannel);
@@ -1196,7 +1197,7 @@ namespace JYPXI62022
                             catch (Exception e)
                             {
                                 _threadException.AppendThreadException(
-                                    new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
+                                    new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
                             }
                             JYLog.Print("Enqueue {0}Samples, _samplesFetchedPerChannel={1}", _samplesToAcquire,
                                 _samplesFetchedPerChannel);
@@ -1214,7 +1215,7 @@ namespace JYPXI62022
                                 catch (Exception e)
                                 {
                                     _threadException.AppendThreadException(
-                                        new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
+                                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
                                 }
                             }
                             else
@@ -1226,7 +1227,7 @@ namespace JYPXI62022
                                 catch (Exception e)
                                 {
                                     _threadException.AppendThreadException(
-                                        new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
+                                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
                                 }
                             }
                             // FetchBuffer returns a value count across all channels, not bytes.
@@ -1443,7 +1444,7 @@ namespace JYPXI62022
             if (scaleRange.Length != rawData.GetLength(1))
             {
                 JYLog.Print("scale range error!");
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"scale长度错误。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"scale长度错误。");
             }
 
             // The channel count comes from the array shape here, and rows are limited to the
@@ -1468,7 +1469,7 @@ namespace JYPXI62022
                         }
                         break;
                     default:
-                        throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"幅值只能选择10V和2.5V。");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"幅值只能选择10V和2.5V。");
                 }
             }
         }
@@ -1521,7 +1522,7 @@ namespace JYPXI62022
                     : _devHandle.MaxSampleRateSingleChannel / _channels.Count;
                 if (_adjustedSampleRate > chanMaxSampFreq)
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "采样速率大于最大采样率。");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "采样速率大于最大采样率。");
                 }
 
                 if (Sync.Topology != SyncTopology.Independent)
@@ -1532,7 +1533,7 @@ namespace JYPXI62022
                         Sync.TriggerRouting != SyncTriggerRouting.NONE)
                     {
                         JYLog.Print("Sync.TimeBaseRouting can not equal with Sync.TriggerRouting");
-                        throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "时钟路由不等于触发路由。");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, "时钟路由不等于触发路由。");
                     }
                 }
 
@@ -1619,7 +1620,7 @@ namespace JYPXI62022
                         break;
                     default:
                         JYLog.Print("AD Clock Source Param Error. param = {0}",ClockSource);
-                        throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"AD时钟源参数错误。");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"AD时钟源参数错误。");
                 }
                 //开始触发模式
                 if (_triggerParam.Type != AITriggerType.Immediate)
@@ -1657,7 +1658,7 @@ namespace JYPXI62022
                         else
                         {
                             JYLog.Print("Start Trigger, TriggerDelay={0} Config Error!",_triggerParam.Delay);
-                            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"触发延时应该大于等于0。");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"触发延时应该大于等于0。");
                         }
                     }
                     else if (_triggerParam.Mode == AITriggerMode.Reference)
@@ -1665,13 +1666,13 @@ namespace JYPXI62022
                         if (_acqMode == AIMode.Continuous)
                         {
                             JYLog.Print("Countinuous Mode Not Support ReferenceTrigger!");
-                            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"连续模式不支持参考触发。");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"连续模式不支持参考触发。");
                         }
 
                         if (_triggerParam.PreTriggerSamples <= 0)
                         {
                             JYLog.Print("Reference Trigger, PreTriggerSamples={0} Config Error!",_triggerParam.PreTriggerSamples);
-                            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"预触发点数应该大于等于0。");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"预触发点数应该大于等于0。");
                         }
 
                         //采集量调整为块大小的整数倍
@@ -1704,12 +1705,12 @@ namespace JYPXI62022
                         else
                         {
                             JYLog.Print("参数错误，预触发的点数必须小于等于SamplesToAcquire，当前配置的值为{0}",_triggerParam.PreTriggerSamples);
-                            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"参数错误，预触发的点数必须小于等于SamplesToAcquire。");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"参数错误，预触发的点数必须小于等于SamplesToAcquire。");
                         }
                     }
                 }
 
-                if (_triggerParam.Digital.Edge == AITriggerDigitalEdge.Rising)
+                if (_triggerParam.Digital.Edge == AIDigitalTriggerEdge.Rising)
                 {
                     trigDir |= 0x0;
                 }
@@ -1739,7 +1740,7 @@ namespace JYPXI62022
                 else if (_acqMode == AIMode.Continuous && _triggerParam.ReTriggerCount != 0)
                 {
                     JYLog.Print("Continuous ");
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"连续模式不支持重触发。");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"连续模式不支持重触发。");
                 }
 
 
@@ -1748,7 +1749,7 @@ namespace JYPXI62022
                     if (_acqMode == AIMode.Continuous)
                     {
                         JYLog.Print("连续采集模式不支持重触发采集!");
-                        throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"连续模式不支持重触发。");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"连续模式不支持重触发。");
                     }
                 }
 
@@ -1779,7 +1780,7 @@ namespace JYPXI62022
                         trigDir |= (uint)Trigger.Digital.Source;
                     }
 
-                    trigDir |= (Trigger.Digital.Edge == AITriggerDigitalEdge.Rising)
+                    trigDir |= (Trigger.Digital.Edge == AIDigitalTriggerEdge.Rising)
                         ? 0u
                         : 0x1000u;
                 }
@@ -1835,7 +1836,7 @@ namespace JYPXI62022
                                     trigDir |= 0x3;
                                     break;
                                 default:
-                                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"数字触发源只能是Trig_IO，AFI0，AFI1，AFI2，AFI3，AFI4，AFI5，AFI6，AFI7，PXIStar。");
+                                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"数字触发源只能是Trig_IO，AFI0，AFI1，AFI2，AFI3，AFI4，AFI5，AFI6，AFI7，PXIStar。");
                             }
                             break;
                     }
@@ -1851,14 +1852,14 @@ namespace JYPXI62022
                 {
                     
                     JYLog.Print("D2K_AI_CH_Config Error, Ret Code={0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
             }
             if (0 > (errCode = PXI62022Import.D2K_AI_ConfigEx(_devHandle.CardID, clkSrc, trigDir,
                                     delayClks, afterTriggerCount, retriggerCount, true)))
             {
                 JYLog.Print("D2K_AI_ConfigEx Error, Ret Code={0}",errCode);
-                throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
             }
 
 
@@ -1877,7 +1878,7 @@ namespace JYPXI62022
                                     : (ushort)5, (ushort)(Sync.Topology == SyncTopology.Master ? 1 : 0))) < 0)
                         {
                             JYLog.Print(JYLogLevel.ERROR, "D2K_Route_Signal Error, error code={0}",errCode);
-                            throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                         }
                     }
                     if ((Sync.TimeBaseRouting != SyncTimeBaseRouting.NONE && Sync.Topology == SyncTopology.Master) ||
@@ -1889,7 +1890,7 @@ namespace JYPXI62022
                                     : (ushort)1, (ushort)(Sync.Topology == SyncTopology.Master ? 1 : 0))) < 0)
                         {
                             JYLog.Print(JYLogLevel.ERROR, "D2K_Route_Signal Error, error code={0}",errCode);
-                            throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                         }
                     }
                     break;
@@ -1904,7 +1905,7 @@ namespace JYPXI62022
 
             if (_acqMode == AIMode.SinglePoint)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.CannotCall," 单点模式不能调用 ConfigContAcq()。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.CannotCall," 单点模式不能调用 ConfigContAcq()。");
             }
             short errCode;
             uint halfBufLenInSamples;
@@ -1939,7 +1940,7 @@ namespace JYPXI62022
                         if (BufLenInSamples > 0 && BufLenInSamples < (int)(SampleRate / 2))
                         {
                             JYLog.Print("缓冲区设置太小！");
-                            throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
                         }
                         // Infinite retrigger uses a local buffer of 20 seconds of samples at the
                         // adjusted rate. This overwrites any value the user set that passed the
@@ -1967,7 +1968,7 @@ namespace JYPXI62022
                 if (BufLenInSamples > 0 && BufLenInSamples < (int)(SampleRate / 2))
                 {
                     JYLog.Print("缓冲区设置太小！");
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam,"缓冲区设置太小！");
                 }
                 // Continuous mode always sizes the local buffer to 20 seconds of samples, for
                 // example 100,000 at 5000 Hz, whatever BufLenInSamples held before.
@@ -2005,7 +2006,7 @@ namespace JYPXI62022
                 if (errCode < 0)
                 {
                     JYLog.Print("1:D2K_AI_ContBufferSetup Failed, error code{0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
 
                 errCode = PXI62022Import.D2K_AI_ContBufferSetup(_devHandle.CardID, _readbufferAligned1,
@@ -2013,7 +2014,7 @@ namespace JYPXI62022
                 if (errCode < 0)
                 {
                     JYLog.Print("2:D2K_AI_ContBufferSetup Failed, error code{0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
             }
             else
@@ -2031,7 +2032,7 @@ namespace JYPXI62022
                 if (errCode < 0)
                 {
                     JYLog.Print("D2K_AI_ContBufferSetup Failed, error code{0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
             }
         }
@@ -2080,7 +2081,7 @@ namespace JYPXI62022
                     {
                         retbuffer = IntPtr.Zero;
                         JYLog.Print("D2K_AI_AsyncReTrigNextReadyEx Error, Code = {0}",errCode);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                     }
 
                     // In double-buffer retrigger mode, infinite retrigger returns whichever buffer
@@ -2125,7 +2126,7 @@ namespace JYPXI62022
                         {
                             retbuffer = IntPtr.Zero;
                             JYLog.Print("D2K_AI_AsyncDblBufferHalfReady failed! Error code={0}",errCode);
-                            throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                            throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                         }
 
                     }
@@ -2195,7 +2196,7 @@ namespace JYPXI62022
                     }
                     retbuffer = IntPtr.Zero;
                     JYLog.Print("UD_AI_AsyncReTrigNextReady Error, code = {0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
 
                 
@@ -2203,7 +2204,7 @@ namespace JYPXI62022
                 {
                     retbuffer = IntPtr.Zero;
                     JYLog.Print("D2K_AI_AsyncCheck failed! Error code={0}",errCode);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError," API调用异常（内部错误）");
                 }
                 // Without double buffering, data is handed over only once the card reports that
                 // the whole acquisition has stopped.

@@ -27,7 +27,7 @@ namespace JYPXI62022
             set { _rangeHigh = value; }
         }
 
-        internal AIChannel(int chnID, double rangeLow, double rangeHi)
+        public AIChannel(int chnID, double rangeLow, double rangeHi)
         {
             ChannelID = chnID;
             _rangeLow = rangeLow;
@@ -162,13 +162,13 @@ namespace JYPXI62022
             if (!_ciStarted)
             {
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.IncorrectCallOrder,
+                    (int)JYDriverExceptionPublic.IncorrectCallOrder,
                     "CITask开始，才能调用ReadCounter（）方法。");
             }
 
             if (PXI62022Import.D2K_GCTR_Read(_devHandle.CardID, (ushort)_channelID, out buf) < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
         }
 
@@ -184,7 +184,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("当前应用类型不允许调用该方法！");
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.CannotCall,
+                    (int)JYDriverExceptionPublic.CannotCall,
                     "计数模式不能调用ReadMeasure（）方法。");
             }
 
@@ -257,14 +257,14 @@ namespace JYPXI62022
                 if (err < 0)
                 {
                     JYLog.Print("UD_GPTC_Control IntENABLE 0 Error,Code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
                 err = PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 2, 1);
                 if (err < 0)
                 {
                     JYLog.Print("UD_GPTC_Control IntENABLE 1 Error,Code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
                 if (_counterParam.GateSource == CIGateSource.Internal && _applicationType == CIMode.Counter)
@@ -273,7 +273,7 @@ namespace JYPXI62022
                     if (err < 0)
                     {
                         JYLog.Print("UD_GPTC_Control IntGate 1 Error,Code={0}", err);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
 
@@ -326,13 +326,13 @@ namespace JYPXI62022
             else
             {
                 JYLog.Print("GPTC Number {0} Is Invalid!", _channelID);
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, " 通道ID只能是0和1。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, " 通道ID只能是0和1。");
             }
 
             err = PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 2, 0);
             if (err < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
 
             if (_counterParam.GateSource == CIGateSource.Internal && _applicationType == CIMode.Counter)
@@ -341,7 +341,7 @@ namespace JYPXI62022
                 if (err < 0)
                 {
                     JYLog.Print("UD_GPTC_Control IntGate 0 Error,Code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
             }
 
@@ -350,7 +350,7 @@ namespace JYPXI62022
             if (err < 0)
             {
                 JYLog.Print("D2K_GCTR_Reset Error,Code={0}", err);
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
         }
 
@@ -365,7 +365,7 @@ namespace JYPXI62022
                 if (_devHandle.TimerReserved[0])
                 {
                     throw new JYDriverException(
-                        JYDriverExceptionPublic.HardwareResourceReserved,
+                        (int)JYDriverExceptionPublic.HardwareResourceReserved,
                         " 通道ID0已经被占用。");
                 }
 
@@ -376,7 +376,7 @@ namespace JYPXI62022
                 if (_devHandle.TimerReserved[1])
                 {
                     throw new JYDriverException(
-                        JYDriverExceptionPublic.HardwareResourceReserved,
+                        (int)JYDriverExceptionPublic.HardwareResourceReserved,
                         " 通道ID1已经被占用。");
                 }
 
@@ -385,7 +385,7 @@ namespace JYPXI62022
             else
             {
                 JYLog.Print("GPTC Number {0} Is Invalid!", _channelID);
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, " 通道ID只能是0和1。");
+                throw new JYDriverException((int)JYDriverExceptionPublic.ErrorParam, " 通道ID只能是0和1。");
             }
 
             ushort cfg1 = 0;
@@ -482,7 +482,7 @@ namespace JYPXI62022
                 initCounter,
                 0) < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
 
             // Direction is written only for Up (1) or Down (0). Any other value leaves the
@@ -498,7 +498,7 @@ namespace JYPXI62022
 
                 if (PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 0x01, dir) < 0)
                 {
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
             }
         }
@@ -617,7 +617,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("Task has not been Started...");
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.IncorrectCallOrder,
+                    (int)JYDriverExceptionPublic.IncorrectCallOrder,
                     "COTask没有开始，不能调用ApplyParam()方法。");
             }
 
@@ -648,7 +648,7 @@ namespace JYPXI62022
                     if (err < 0)
                     {
                         JYLog.Print("D2K_GCTR_Control IntGate 1 Error,Code={0}", err);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
 
@@ -656,14 +656,14 @@ namespace JYPXI62022
                 if (err < 0)
                 {
                     JYLog.Print("D2K_GCTR_Control IntENABLE 0 Error,Code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
                 err = PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 2, 1);
                 if (err < 0)
                 {
                     JYLog.Print("D2K_GCTR_Control IntENABLE 1 Error,Code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
                 if (_gateSettings.Source == COGateSource.Internal)
@@ -672,7 +672,7 @@ namespace JYPXI62022
                     if (err < 0)
                     {
                         JYLog.Print("D2K_GCTR_Control IntGate 1 Error,Code={0}", err);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
 
@@ -758,14 +758,14 @@ namespace JYPXI62022
             {
                 JYLog.Print("GPTC Number {0} Is Invalid!", _channelID);
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "GPIO引脚索引只能是0和1。");
             }
 
             err = PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 2, 0);
             if (err < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
         }
 
@@ -779,7 +779,7 @@ namespace JYPXI62022
             if (_clkSetting.Source == COClockSource.External && _pulseParams.Type != COPulseType.HighLowTick)
             {
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "外部时钟时，只允许按照Tick配置脉冲参数。");
             }
 
@@ -788,7 +788,7 @@ namespace JYPXI62022
                 if (_devHandle.TimerReserved[0])
                 {
                     throw new JYDriverException(
-                        JYDriverExceptionPublic.HardwareResourceReserved,
+                        (int)JYDriverExceptionPublic.HardwareResourceReserved,
                         "DIO引脚0已被占用。");
                 }
 
@@ -799,7 +799,7 @@ namespace JYPXI62022
                 if (_devHandle.TimerReserved[1])
                 {
                     throw new JYDriverException(
-                        JYDriverExceptionPublic.HardwareResourceReserved,
+                        (int)JYDriverExceptionPublic.HardwareResourceReserved,
                         "DIO引脚1已被占用。");
                 }
 
@@ -809,7 +809,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("GPTC Number {0} Is Invalid!", _channelID);
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "DIO引脚索引只能是0和1。");
             }
 
@@ -876,7 +876,7 @@ namespace JYPXI62022
                             _pulseParams.Time.Low,
                             _pulseParams.Time.High);
                         throw new JYDriverException(
-                            JYDriverExceptionPublic.ErrorParam,
+                            (int)JYDriverExceptionPublic.ErrorParam,
                             "脉冲参数设置高低时间都应该大于0。");
                     }
 
@@ -894,7 +894,7 @@ namespace JYPXI62022
                             _pulseParams.Tick.Low,
                             _pulseParams.Tick.High);
                         throw new JYDriverException(
-                            JYDriverExceptionPublic.ErrorParam,
+                            (int)JYDriverExceptionPublic.ErrorParam,
                             "脉冲参数设置高低Tick都应该大于0。");
                     }
 
@@ -915,7 +915,7 @@ namespace JYPXI62022
                             _pulseParams.DutyCycleFrequency.DutyCycle,
                             _pulseParams.DutyCycleFrequency.Frequency);
                         throw new JYDriverException(
-                            JYDriverExceptionPublic.ErrorParam,
+                            (int)JYDriverExceptionPublic.ErrorParam,
                             "脉冲参数设置占空比应该大于0小于1，频率应该大于0。");
                     }
 
@@ -958,14 +958,14 @@ namespace JYPXI62022
                     pulse_HighTime //脉冲宽度
                 ) < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
 
             // Uses control code 1 with value 0, the same pair ConfigCI writes for a Down count
             // direction.
             if (PXI62022Import.D2K_GCTR_Control(_devHandle.CardID, (ushort)_channelID, 1, 0) < 0)
             {
-                throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
             }
         }
     }
@@ -1106,7 +1106,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("Error PortNumber, portNum={0}", portNum);
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "只有一个DIO端口，portNum只能是0。");
             }
 
@@ -1116,7 +1116,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("Error LineNumber, Min lineNum={0}, Max LineNum={1}", bitNum.Min(), bitNum.Max());
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "线号的索引为0-3。");
             }
 
@@ -1169,7 +1169,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("Error PortNumber, portNum={0}", portNum);
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.ErrorParam,
+                    (int)JYDriverExceptionPublic.ErrorParam,
                     "只有一个DIO端口，portNum只能是0。");
             }
 
@@ -1214,7 +1214,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("User buffer error...bit count={0}, user buffer length={1}", idx.BitNum.Length, buf.Length);
                 throw new JYDriverException(
-                 JYDriverExceptionPublic.UserBufferError,
+                 (int)JYDriverExceptionPublic.UserBufferError,
                  "用户缓冲区不足。");
             }
 
@@ -1227,7 +1227,7 @@ namespace JYPXI62022
                 if (err1 < 0)
                 {
                     JYLog.Print("D2K_DI_ReadLine failed.Error code={0}", err);
-                    throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                    throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
                 buf[ctr++] = value == 1;
@@ -1248,7 +1248,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("当前没有添加DI通道");
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.IncorrectCallOrder,
+                    (int)JYDriverExceptionPublic.IncorrectCallOrder,
                     "当前没有添加DI通道。");
             }
 
@@ -1259,7 +1259,7 @@ namespace JYPXI62022
                 {
                     JYLog.Print("DI资源已被占用，DILineNumber={0}", bit);
                     throw new JYDriverException(
-                        JYDriverExceptionPublic.HardwareResourceReserved,
+                        (int)JYDriverExceptionPublic.HardwareResourceReserved,
                         " DI资源已被占用");
                 }
             }
@@ -1277,7 +1277,7 @@ namespace JYPXI62022
                     if (err1 < 0)
                     {
                         JYLog.Print("DI Line配置失败，DILineNumber={0}, Error code={1}", bit, err);
-                        throw new JYDriverException(JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
+                        throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                     }
                 }
             }
@@ -1303,7 +1303,7 @@ namespace JYPXI62022
             {
                 JYLog.Print("当前没有添加DI通道");
                 throw new JYDriverException(
-                    JYDriverExceptionPublic.IncorrectCallOrder,
+                    (int)JYDriverExceptionPublic.IncorrectCallOrder,
                     "当前没有添加DI通道。");
             }
 

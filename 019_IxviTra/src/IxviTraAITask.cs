@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
+using VALDERIX;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.IO;
@@ -16,8 +17,8 @@ namespace IxviTra
         private const double _doubleBufferLengthInSecond = 0.2;
         private const int FILE_FLAG_NO_BUFFERING = 0x20000000;
         private bool _enableMultiRecInOneBuffer;
-        private CircularBufferList<short> _localBuffer;
-        private CircularBufferList<short> _localPreviewBuffer;
+        private CircularBufferEx<short> _localBuffer;
+        private CircularBufferEx<short> _localPreviewBuffer;
         private Mutex _previewBufferLock;
         private short[,] _previewDataConvertBuffer;
         private int _recordBlockSize;
@@ -74,8 +75,8 @@ namespace IxviTra
             Trigger = new AITrigger();
             Record = new AIRecord();
             _threadException = new JYDriverThreadExceptionManager();
-            _localBuffer = new CircularBufferList<short>(10);
-            _localPreviewBuffer = new CircularBufferList<short>(10);
+            _localBuffer = new CircularBufferEx<short>(10);
+            _localPreviewBuffer = new CircularBufferEx<short>(10);
             _previewDataConvertBuffer = null;
             _samplesFetchedPerChannel = 0;
             _taskDone = true;
@@ -1015,14 +1016,14 @@ namespace IxviTra
                 // The local ring is sized up to a multiple of both double-buffer halves, so whole
                 // halves always fit on enqueue.
                 dmaSize = this.GetNearestOfMBlocksize(dmaSize, (uint)(2 * _AIDoubleBuffSize * Channels.Count));
-                _localBuffer = new CircularBufferList<short>((int)dmaSize);
+                _localBuffer = new CircularBufferEx<short>((int)dmaSize);
                 if (Mode == AIMode.Record)
                 {
                     // Record blocks cover about 50 ms of data, rounded to a power of two, and
                     // never less than 4096 samples. Example: 1e7/20 × 2 = 1e6 rounds to 1,048,576.
                     _recordBlockSize = (int)Math.Max(GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count), 4096);
 
-                    _localPreviewBuffer = new CircularBufferList<short>(_recordBlockSize);
+                    _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     CreateRecordFile();
 
                     _previewBufferLock = new Mutex();

@@ -8,7 +8,7 @@ namespace IxviTra
     /// compare with the two stored check bytes. Subclasses supply the addresses by writing these
     /// fields in their constructors.
     /// </summary>
-    internal abstract class WDDaskProtectorRW
+    public abstract class WDDaskProtectorRW
     {
         internal byte EERPOMConstStartAddress;
         internal byte EEPROMConstEndAddress;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using VALDERIX;
 using Microsoft.Win32.SafeHandles;
 
 namespace JYUSB61210

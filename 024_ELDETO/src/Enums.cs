@@ -118,6 +118,14 @@ namespace ELDETO
     /// </summary>
     public enum ChannelType
     {
+        // Bases of the thermocouple and RTD groups below (the high byte); AI_Volt and
+        // DifferentialAndSingleEnd are the plain voltage input.
+        AI_Volt = 0,
+        DifferentialAndSingleEnd = 0,
+        AI_Thermo_BASE = 0x100,
+        AI_RTD_PT100_BASE = 0x200,
+        AI_RTD_PT1000_BASE = 0x300,
+
         Voltage = 0,
         //ADC Voltage
         Current = 0x0002,
@@ -349,5 +357,65 @@ namespace ELDETO
 
         //高电平有效
         HighActive = 0
+    }
+
+    /// <summary>
+    /// Sensor of a temperature channel: the thermocouple kinds are the low byte of their ChannelType.
+    /// </summary>
+    public enum ThermoType
+    {
+        Invalid = 0,
+        ThermoCouple_B_Type = 0x1,
+        ThermoCouple_C_Type = 0x2,
+        ThermoCouple_E_Type = 0x3,
+        ThermoCouple_K_Type = 0x4,
+        ThermoCouple_R_Type = 0x5,
+        ThermoCouple_S_Type = 0x6,
+        ThermoCouple_T_Type = 0x7,
+        ThermoCouple_J_Type = 0x8,
+        ThermoCouple_N_Type = 0x9,
+        RTD_PT100 = 0x200,
+        RTD_PT1000 = 0x300
+    }
+
+    public enum MovingAverageStage
+    {
+        Disable = 0
+    }
+
+    // Codes of UD_GPTC_Control: 0 gate, 1 count direction, 2 arm/disarm, 3 reset.
+    internal enum GPTCCtrlCode
+    {
+        CTRL_CMD_SET = 2,
+        CTRL_CMD_RESET = 3
+    }
+
+    internal enum GPTCCtrlSetOption
+    {
+        CTRL_OPTION_DISARM = 0,
+        CTRL_OPTION_ARM = 1
+    }
+
+    internal enum GPTCCtrlResetOption
+    {
+        CTRL_OPTION_OUTPUT_CTRL = 0
+    }
+
+    // Direction settings of the 16 DIO lines for UD_DIO_2401_Config.
+    internal enum DigitalIOChannelConfig
+    {
+        Total16Line_ALLIN = 0,
+        Per8Line_OUT_8LINE_IN = 1
+    }
+
+    internal enum DigitalIOPorts
+    {
+        Port0 = 0
+    }
+
+    internal enum AIParameterUnionUsedParams
+    {
+        APGA_1X = 0,
+        BPGA_x2 = 1
     }
 }

@@ -17,12 +17,19 @@ namespace JYLog
     {
         public static void Print(string msg)
         {
-            Console.Error.WriteLine(msg);
+            // Device finalizers log while the AppDomain unloads, when the error stream is already closed.
+            try
+            {
+                Console.Error.WriteLine(msg);
+            }
+            catch (NotSupportedException)
+            {
+            }
         }
 
         public static void Print(string format, params object[] args)
         {
-            Console.Error.WriteLine(args == null || args.Length == 0 ? format : string.Format(format, args));
+            Print(args == null || args.Length == 0 ? format : string.Format(format, args));
         }
 
         public static void Print(Enum level, string format, params object[] args)

@@ -2,6 +2,7 @@ using System.Linq;
 using ELDETO.AITask;
 using ELDETO.Source.Task.AITask;
 using System;
+using VALDERIX;
 
 namespace ELDETO.AITask
 {
@@ -215,7 +216,7 @@ namespace ELDETO.AITask
             }
         }
 
-        internal void CheckBufferSize(CircularBuffer<short> _localBuffer)
+        internal void CheckBufferSize(CircularBufferEx<short> _localBuffer)
         {
             // Needs at least 512 elements and a whole number of samples per channel. Example: 3
             // channels with 513 elements passes, with 512 fails.

@@ -1,4 +1,5 @@
 using System;
+using VALDERIX;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;

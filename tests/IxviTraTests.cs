@@ -1,0 +1,59 @@
+using System;
+using IxviTra;
+using Xunit;
+using JYDriverException = VALDERIX.JYDriverException;
+
+namespace Tests
+{
+    // Jobs of 019 on the stand-in stubs/native/WD-Dask64.c.
+    public class IxviTraTests
+    {
+        // The stand-in's raw sample n of channel c (1/4 full scale sine plus c/32 full scale).
+        static short Raw(int n, int c) => (short)Math.Round(8192.0 * Math.Sin(2 * Math.PI * (n % 100) / 100.0) + 1024.0 * c, MidpointRounding.AwayFromZero);
+
+        [Fact]
+        public void FiniteAIScalesEachChannelByItsRange()
+        {
+            var task = new IxviTraAITask(0);
+            task.AddChannel(1, -10, 10);
+            task.AddChannel(3, -1, 1);
+            task.SampleRate = 1e6;
+            task.SamplesToAcquire = 1000;
+            task.Start();
+            var buf = new double[1000, 2];
+            task.ReadData(ref buf, 1000, 5000);
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+            for (int n = 0; n < 1000; n++)
+            {
+                Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 3) / 32768.0 * 1, buf[n, 1], 9);
+            }
+        }
+
+        [Fact]
+        public void SquareWaveIsMeasured()
+        {
+            // 10 kHz at 1 MS/s, high for 30 of every 100 samples
+            var wave = new double[1000];
+            for (int n = 0; n < wave.Length; n++)
+            {
+                wave[n] = n % 100 < 30 ? 2.5 : -0.5;
+            }
+            SquareWaveResult result = new IxviTraAITask(0).MeasureSquareWave(wave, 1e6);
+            Assert.Equal(2.5, result.Max);
+            Assert.Equal(-0.5, result.Min);
+            Assert.Equal(1e4, result.Frequency, 6);
+            Assert.Equal(0.3, result.PositiveDutyCycle, 9);
+        }
+
+        [Fact]
+        public void AIRefusesFiftyOhmsOnTheTenVoltRangeAndAnEmptyTask()
+        {
+            var task = new IxviTraAITask(0);
+            Assert.Throws<JYDriverException>(() => task.AddChannel(0, -10, 10, AIImpedance.Impedance50));
+            Assert.Throws<JYDriverException>(() => task.Start());
+            task.AddChannel(0, -1, 1, AIImpedance.Impedance50);
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using JYPXI62022;
+using Xunit;
+using JYDriverException = VALDERIX.JYDriverException;
+
+namespace Tests
+{
+    // Jobs of 017 on the stand-in stubs/native/PXI62022Core.c.
+    public class JYPXI62022Tests
+    {
+        // The stand-in's raw sample n of channel c (1/4 full scale sine plus c/32 full scale).
+        static short Raw(int n, int c) => (short)Math.Round(8192.0 * Math.Sin(2 * Math.PI * (n % 100) / 100.0) + 1024.0 * c, MidpointRounding.AwayFromZero);
+
+        [Fact]
+        public void FiniteAIScalesEachChannelByItsRange()
+        {
+            var task = new JYPXI62022AITask(0);
+            task.AddChannel(3, -10, 10);
+            task.AddChannel(5, -2.5, 2.5);
+            task.SamplesToAcquire = 200;
+            task.Start();
+            var buf = new double[200, 2];
+            task.ReadData(ref buf, 200, 5000);
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+            for (int n = 0; n < 200; n++)
+            {
+                Assert.Equal(Raw(n, 3) / 32768.0 * 10, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 5) / 32768.0 * 2.5, buf[n, 1], 9);
+            }
+        }
+
+        [Fact]
+        public void ContinuousAIDeliversConsecutiveSamples()
+        {
+            var task = new JYPXI62022AITask(0);
+            task.AddChannel(new[] { 0, 1 }, -10, 10);
+            task.Mode = AIMode.Continuous;
+            task.SampleRate = 10000;
+            task.Start();
+            try
+            {
+                var buf = new double[1500, 2];
+                task.ReadData(ref buf, 1500, 5000);
+                for (int n = 0; n < 1500; n++)
+                {
+                    Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 1], 9);
+                }
+                // the card is held while the task runs
+                var other = new JYPXI62022AITask(0);
+                other.AddChannel(2, -10, 10);
+                Assert.Throws<JYDriverException>(() => other.Start());
+            }
+            finally
+            {
+                task.Stop();
+            }
+        }
+
+        [Fact]
+        public void SinglePointAIReadsEveryChannel()
+        {
+            var task = new JYPXI62022AITask(0);
+            task.AddChannel(new[] { 2, 7 }, -2.5, 2.5);
+            task.Mode = AIMode.SinglePoint;
+            var buf = new double[2];
+            task.ReadSinglePoint(ref buf);
+            Assert.Equal(Raw(0, 2) / 32768.0 * 2.5, buf[0], 9);
+            Assert.Equal(Raw(0, 7) / 32768.0 * 2.5, buf[1], 9);
+        }
+
+        [Fact]
+        public void AIRefusesRangesBeyondTenVolts()
+        {
+            var task = new JYPXI62022AITask(0);
+            Assert.Throws<JYDriverException>(() => task.AddChannel(0, -12, 12));
+            Assert.Throws<JYDriverException>(() => task.AddChannel(16, -10, 10));
+        }
+
+        [Fact]
+        public void DIReadsBackWhatDOWrote()
+        {
+            var doTask = new JYPXI62022DOTask(0);
+            doTask.AddChannel(0, new[] { 0, 1, 3 });
+            doTask.WriteSinglePoint(new[] { true, false, true });
+            var diTask = new JYPXI62022DITask(0);
+            diTask.AddChannel(0, new[] { 3, 1, 0 });
+            var buf = new bool[3];
+            diTask.ReadSinglePoint(ref buf);
+            Assert.Equal(new[] { true, false, true }, buf);
+            Assert.Throws<JYDriverException>(() => diTask.AddChannel(0, new[] { 4 }));
+        }
+
+        [Fact]
+        public void CounterCountsFromItsInitialValue()
+        {
+            var ciTask = new JYPXI62022CITask(0, 1);
+            ciTask.Counter.InitialCount = 500;
+            uint count = 0;
+            Assert.Throws<JYDriverException>(() => ciTask.ReadCounter(ref count));
+            ciTask.Start();
+            ciTask.ReadCounter(ref count);
+            Assert.Equal(1500u, count);
+            ciTask.ReadCounter(ref count);
+            Assert.Equal(2500u, count);
+            ciTask.Stop();
+        }
+
+        [Fact]
+        public void MeasureReadsThePeriodInSeconds()
+        {
+            var ciTask = new JYPXI62022CITask(0, 0) { Mode = CIMode.Measure };
+            ciTask.Measure.Type = MeasureType.SinglePeriodMSR;
+            double period = 0;
+            ciTask.ReadMeasure(ref period);
+            Assert.Equal(80000 / 80e6, period, 12);
+        }
+
+        [Fact]
+        public void PulseOutputHoldsItsTimerUntilStopped()
+        {
+            var coTask = new JYPXI62022COTask(0, 0);
+            coTask.Start();
+            // a refused counter must not free the timer the pulse output holds
+            Assert.Throws<JYDriverException>(() => new JYPXI62022CITask(0, 0).Start());
+            Assert.Throws<JYDriverException>(() => new JYPXI62022CITask(0, 0).Start());
+            coTask.Stop();
+            var ciTask = new JYPXI62022CITask(0, 0);
+            ciTask.Start();
+            ciTask.Stop();
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Threading;
+using JYUSB61210;
+using Xunit;
+using JYDriverException = VALDERIX.JYDriverException;
+
+namespace Tests
+{
+    // Jobs of 023 on the stand-in stubs/native/USB61210Core.c.
+    public class JYUSB61210Tests
+    {
+        // The stand-in's raw sample n of channel c (1/4 full scale sine plus c/32 full scale).
+        static short Raw(int n, int c) => (short)Math.Round(8192.0 * Math.Sin(2 * Math.PI * (n % 100) / 100.0) + 1024.0 * c, MidpointRounding.AwayFromZero);
+
+        [Fact]
+        public void FiniteAIScalesTenVoltRange()
+        {
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(new[] { 0, 3 }, -10, 10);
+            task.SamplesToAcquire = 200;
+            task.Start();
+            var buf = new double[200, 2];
+            task.ReadData(ref buf, 200, 5000);
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+            for (int n = 0; n < 200; n++)
+            {
+                Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 3) / 32768.0 * 10, buf[n, 1], 9);
+            }
+        }
+
+        [Fact]
+        public void ContinuousAIScalesTwoVoltRange()
+        {
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(1, -2, 2);
+            task.Mode = VALDERIX.AIMode.Continuous;
+            task.SampleRate = 2000;
+            task.Start();
+            try
+            {
+                var buf = new double[300];
+                task.ReadData(ref buf, 300, 5000);
+                for (int n = 0; n < 300; n++)
+                {
+                    Assert.Equal(Raw(n, 1) / 32768.0 * 2, buf[n], 9);
+                }
+            }
+            finally
+            {
+                task.Stop();
+            }
+        }
+
+        [Fact]
+        public void RecordWritesTheSamplesToFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "JYUSB61210Record.bin");
+            File.Delete(path);
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(new[] { 0, 2 }, -10, 10);
+            task.Mode = VALDERIX.AIMode.Record;
+            task.Record.FilePath = path;
+            task.Record.Length = 0.1;
+            task.Start();
+            bool done = false;
+            for (int i = 0; i < 500 && !(done && new FileInfo(path).Length >= 512); i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out double length, out done);
+            }
+            task.Stop();
+            byte[] file = File.ReadAllBytes(path);
+            Assert.Equal(512, file.Length);
+            for (int n = 0; n < 128; n++)
+            {
+                Assert.Equal(Raw(n, 0), BitConverter.ToInt16(file, n * 4));
+                Assert.Equal(Raw(n, 2), BitConverter.ToInt16(file, n * 4 + 2));
+            }
+        }
+
+        [Fact]
+        public void SinglePointAIReadsEveryChannel()
+        {
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(new[] { 1, 3 }, -2, 2);
+            task.Mode = VALDERIX.AIMode.Single;
+            var buf = new double[2];
+            task.ReadSinglePoint(ref buf);
+            Assert.Equal(Raw(0, 1) / 32768.0 * 2, buf[0], 9);
+            Assert.Equal(Raw(0, 3) / 32768.0 * 2, buf[1], 9);
+        }
+
+        [Fact]
+        public void AIRefusesBadChannelsAndTooFastRates()
+        {
+            var task = new JYUSB61210AITask(0);
+            Assert.Throws<JYDriverException>(() => task.AddChannel(4, -10, 10));
+            Assert.Throws<JYDriverException>(() => task.AddChannel(0, -12, 12));
+            // the four channels share the 2 MHz converter
+            task.AddChannel(-1, -10, 10);
+            task.SampleRate = 1e6;
+            Assert.Throws<JYDriverException>(() => task.Start());
+        }
+
+        [Fact]
+        public void DIReadsBackWhatDOWrote()
+        {
+            var doTask = new JYUSB61210DOTask(0);
+            doTask.AddChannel(new[] { 0, 2, 3 });
+            doTask.WriteSinglePoint(new[] { true, true, false });
+            var diTask = new JYUSB61210DITask(0);
+            diTask.AddChannel(new[] { 3, 2, 0 });
+            var buf = new bool[3];
+            diTask.ReadSinglePoint(ref buf);
+            Assert.Equal(new[] { false, true, true }, buf);
+            doTask.RemoveChannel(new[] { 0, 3 });
+            doTask.WriteSinglePoint(new[] { false });
+            diTask.ReadSinglePoint(ref buf);
+            Assert.Equal(new[] { false, false, true }, buf);
+        }
+    }
+}
