@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using JYInterop;
+using VALDERIX;
 
 namespace OBNORIA
 {
@@ -1712,7 +1713,7 @@ namespace OBNORIA
                     if (iStatus == -409)
                     {
                         JYLog.Print(@"UD_AI_AsyncCheck Error Code={0}", iStatus);
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.FIFOOverflow, "The data has been lost for hardware FIFO is overflow."));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.BufferOverflow, "The data has been lost for hardware FIFO is overflow."));
                     }
                     else if (iStatus != 0)
                     {
@@ -1747,7 +1748,7 @@ namespace OBNORIA
                     else
                     {
                         JYLog.Print(@"UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus);
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InternalError, "UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InterError, "UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus));
                         return iStatus;
                     }
                 }
@@ -1761,7 +1762,7 @@ namespace OBNORIA
                 // acquisition; the next read reports it.
                 if (iStatus == -409)
                 {
-                    _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.FIFOOverflow, "The data has been lost for hardware FIFO is overflow."));
+                    _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.BufferOverflow, "The data has been lost for hardware FIFO is overflow."));
                 }
                 if (readyBuf == 1)
                 {
@@ -1770,7 +1771,7 @@ namespace OBNORIA
 
                     if (iStatus != 0)
                     {
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InternalError, "UD_AI_AsyncDblBufferHalfReady Error, code = {0}", iStatus));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InterError, "UD_AI_AsyncDblBufferHalfReady Error, code = {0}", iStatus));
                         return iStatus;
                     }
                     Marshal.Copy(_AIReadbuffer_alignment, retbuffer, 0, (int)_AIDoubleBuffSize * Channels.Count / 2);
@@ -1784,7 +1785,7 @@ namespace OBNORIA
                     iStatus = USB62405Import.UD_AI_AsyncCheck(_devHandle.CardID, out byte stop, out uint dwZeroOrCount);
                     if (iStatus == -409)
                     {
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.FIFOOverflow, "The data has been lost for hardware FIFO is overflow."));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.BufferOverflow, "The data has been lost for hardware FIFO is overflow."));
                     }
 
                     iStatus = USB62405Import.UD_AI_AsyncReTrigNextReady(_devHandle.CardID, out byte rdyBuf, out stop, out uint rdyBufIndexOrCount);
@@ -1826,7 +1827,7 @@ namespace OBNORIA
                     else
                     {
                         JYLog.Print(@"UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus);
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InternalError, "UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InterError, "UD_AI_AsyncReTrigNextReady Error, code = {0}", iStatus));
                         return iStatus;
                     }
                 }
@@ -1841,11 +1842,11 @@ namespace OBNORIA
                 {
                     if (iStatus == -409)
                     {
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.FIFOOverflow, "The data has been lost for hardware FIFO is overflow."));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.BufferOverflow, "The data has been lost for hardware FIFO is overflow."));
                     }
                     else
                     {
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InternalError, "UD_AI_AsyncCheck Error, code = {0}", iStatus));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InterError, "UD_AI_AsyncCheck Error, code = {0}", iStatus));
                     }
                     return iStatus;
                 }
@@ -1855,7 +1856,7 @@ namespace OBNORIA
                     iStatus = USB62405Import.UD_AI_AsyncClear(_devHandle.CardID, out dwzeroOrCount);
                     if (iStatus != 0)
                     {
-                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InternalError, "UD_AI_AsyncClear Error, code = {0}", iStatus));
+                        _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.InterError, "UD_AI_AsyncClear Error, code = {0}", iStatus));
                         return iStatus;
                     }
                     // This copies the full size times channel count, which is why the host array

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
+using VALDERIX;
 
 namespace MELMETO
 {
@@ -135,7 +136,7 @@ namespace MELMETO
         /// <summary>
         /// Circular buffer.
         /// </summary>
-        private CircularBuffer<Byte> _circularBuffer;
+        private CircularBufferEx<Byte> _circularBuffer;
         /// <summary>
         /// Samples per block.
         /// </summary>
@@ -759,7 +760,7 @@ namespace MELMETO
             }
 
 
-            ret = JY9818Import.MELMETO_AI_ReadData(_devHandle.Handle, buf, (uint)buf.Length, timeout, out nActualRead);
+            ret = JY9818Import.MELMETO_AI_ReadData(_devHandle.Handle, buf, (uint)(buf.Length / Channels.Count), timeout, out nActualRead);
             if (ret != SolbeNorCode.Success)
             {
                 throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
@@ -1541,7 +1542,7 @@ namespace MELMETO
             //Compute samples per block. 2 bytes per sample.
             _samplesPerBlock = (UInt64)this.Record.Advanced.BlockSize / 2 / (UInt64)this.Channels.Count;
             //Init preview in record param.
-            _circularBuffer = new CircularBuffer<Byte>(this.Record.Advanced.PreviewBufferSize);
+            _circularBuffer = new CircularBufferEx<Byte>(this.Record.Advanced.PreviewBufferSize);
             //init queue.
             _queueRecycle = new ConcurrentQueue<IntPtr>();
             // Each block holds BlockSize / 2 / channels samples per channel; 1,048,576 bytes on 4
@@ -1705,7 +1706,7 @@ namespace MELMETO
                     }
 
                     //stop condition.
-                    if (Record.Mode == AIRecordMode.FiniteSamples && _samplesAlreadyBeenRead >= _samplesToBeRecorded)
+                    if (Record.Mode == RecordMode.Finite && _samplesAlreadyBeenRead >= _samplesToBeRecorded)
                     {
                         // Reading stops on whole blocks, so it can read past _samplesToBeRecorded;
                         // the writer trims the last block to the exact count.
@@ -1753,7 +1754,7 @@ namespace MELMETO
                             // to record and 131,072 per block, 37,856 remain after two blocks;
                             // they are written as 37,856 * 4 channels * 2 = 302,848 bytes. A
                             // remainder exactly equal to a full block takes the else branch.
-                            if (Record.Mode == AIRecordMode.FiniteSamples
+                            if (Record.Mode == RecordMode.Finite
                                 && (_samplesToBeRecorded - _samplesAlreadyBeenWritten) < _samplesPerBlock)
                             {
                                 WriteDataToFile(writePtr, 0, (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2);
@@ -1775,7 +1776,7 @@ namespace MELMETO
                         Thread.Sleep(1);
                     }
                     //stop condition.
-                    if(Record.Mode == AIRecordMode.FiniteSamples && _samplesAlreadyBeenWritten >= _samplesToBeRecorded)
+                    if(Record.Mode == RecordMode.Finite && _samplesAlreadyBeenWritten >= _samplesToBeRecorded)
                     {
                         _writting = false;
                         break;

@@ -64,9 +64,20 @@ namespace MELMETO
         Continuous = 1,
 
         /// <summary>
+        /// Streaming: the hardware mode Record runs in
+        /// </summary>
+        Stream = 2,
+
+        /// <summary>
         /// Acquire data to file
         /// </summary>
         Record = 3,
+
+        /// <summary>
+        /// The program's names for finite acquisitions shown frame by frame
+        /// </summary>
+        Frame = Finite,
+        Waveform = Finite,
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace MELMETO
     /// be used as case labels in a switch, so callers compare against them with ==. The class has
     /// no access modifier, so it is internal to its assembly.
     /// </summary>
-    class SolbeNor
+    public class SolbeNor
     {
         /// <summary>
         /// Zero is the only non-negative code in the table; every failure code is negative.

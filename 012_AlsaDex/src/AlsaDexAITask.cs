@@ -5,6 +5,7 @@ using AlsaDex.Internal;
 using AlsaDex;
 using System.IO;
 using System.Threading;
+using VALDERIX;
 
 namespace AlsaDex
 {
@@ -47,7 +48,7 @@ namespace AlsaDex
         /// <summary>
         /// Record模式的循环队列，用于高速采集。
         /// </summary>
-        private CircularBuffer<double> _circularBuffer;
+        private CircularBufferEx<double> _circularBuffer;
         /// <summary>
         /// Record模式下持续采集的线程
         /// </summary>
@@ -987,7 +988,7 @@ namespace AlsaDex
             // a tenth of a second per channel, e.g. 10000 Hz gives 1000 samples.
             if (Mode == AIMode.Record)
             {
-                _circularBuffer = new CircularBuffer<double>((int)SampleRate * Channels.Count);
+                _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
                 _recordBlockSize = (int)Math.Floor(SampleRate / 10);
                 // With an external sample clock the internal rate does not describe the real
                 // timing, so the expected external rate sets the target length. For example, 50000

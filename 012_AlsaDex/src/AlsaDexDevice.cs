@@ -33,7 +33,7 @@ namespace AlsaDex
         {
             get
             {
-                int status = AlsaDexImport.AlsaDex_GetDeviceSerialNumber(_handle, serialNumber, (uint)serialNumber.Length);
+                int status = AlsaDexImport.AlsaDex_GetDeviceSerialNumber(_handle, serialNumber, serialNumber.Length);
                 if (status != 0)
                 {
                     throw new JYDriverException(status, SolbeNor.GetErrorCodeMessage(status));
@@ -47,6 +47,7 @@ namespace AlsaDex
         }
 
         public uint AOChannelCount { get; set; } = 4;
+        public uint DIOPortCount { get; } = 6;
         public double MaxUpdateRate { get; } = 2860000;
         public bool IsAOSync { get; }
         internal bool IsPXIeDevice

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Diagnostics;
+using VALDERIX;
 
 namespace BrareRel
 {

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Threading;
+using MELMETO;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs of 011 on the stand-in stubs/native/JY9818Core.c: AI finite, continuous, record to file.
+    public class MELMETOTests
+    {
+        // The stand-in's 16-bit code: 1/4 full scale sine of period 100 plus channel/32 full scale.
+        static short Raw(int k, int channel) => (short)Math.Round((0.25 * Math.Sin(2 * Math.PI * (k % 100) / 100.0) + channel / 32.0) * 32768, MidpointRounding.AwayFromZero);
+
+        static JY9818AITask NewTask(AIMode mode, double rangeHigh, params int[] channels)
+        {
+            var task = new JY9818AITask(0);
+            task.AddChannel(channels, -rangeHigh, rangeHigh);
+            task.Mode = mode;
+            task.SampleRate = 10000;
+            return task;
+        }
+
+        [Fact]
+        public void FiniteAIReadsVoltsOnTheChannelRange()
+        {
+            var task = NewTask(AIMode.Finite, 5, 0, 3);
+            task.SamplesToAcquire = 1000;
+            task.Start();
+            Assert.Equal(1000UL, task.AvailableSamples);
+            var buf = new double[1000, 2];
+            task.ReadData(ref buf, 10000);
+            task.Stop();
+            for (int k = 0; k < 1000; k += 37)
+            {
+                Assert.Equal(Raw(k, 0) / 32768.0 * 5, buf[k, 0], 12);
+                Assert.Equal(Raw(k, 3) / 32768.0 * 5, buf[k, 1], 12);
+            }
+        }
+
+        [Fact]
+        public void ContinuousAIReadsFollowOnAcrossReads()
+        {
+            var task = NewTask(AIMode.Continuous, 10, 1, 2);
+            task.Start();
+            var buf = new double[500];
+            task.ReadData(ref buf, 10000);
+            task.ReadData(ref buf, 10000);
+            task.Stop();
+            // 500 values are 250 scans of the two channels; the second read starts at scan 250.
+            Assert.Equal(Raw(250, 1) / 32768.0 * 10, buf[0], 12);
+            Assert.Equal(Raw(499, 2) / 32768.0 * 10, buf[499], 12);
+        }
+
+        [Fact]
+        public void RecordWritesRawFileAndScalesPreview()
+        {
+            var task = NewTask(AIMode.Record, 2, 0, 5);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Finite;
+            task.Record.Length = 0.2;
+            task.Start();
+            var preview = new double[512, 2];
+            task.GetRecordPreviewData(ref preview, 512, 5000);
+            double length = 0;
+            bool done = false;
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out length, out done);
+            }
+            task.Stop();
+            Assert.True(done);
+            Assert.Equal(0.2, length, 9);
+            // 0.2 s at 10 kHz, two channels of Int16 codes interleaved by scan.
+            byte[] file = File.ReadAllBytes(task.Record.FilePath);
+            File.Delete(task.Record.FilePath);
+            Assert.Equal(2000 * 2 * 2, file.Length);
+            for (int k = 0; k < 2000; k += 97)
+            {
+                Assert.Equal(Raw(k, 0), BitConverter.ToInt16(file, k * 4));
+                Assert.Equal(Raw(k, 5), BitConverter.ToInt16(file, k * 4 + 2));
+            }
+            // The preview is the head of a 1024-scan block, scaled on the ±2 V range.
+            int start = Math.Abs(preview[0, 1] - Raw(0, 5) / 32768.0 * 2) < 1e-12 ? 0 : 1024;
+            for (int k = 0; k < 512; k += 31)
+            {
+                Assert.Equal(Raw(start + k, 0) / 32768.0 * 2, preview[k, 0], 12);
+            }
+        }
+
+        [Fact]
+        public void StartRefusesRateOutOfRangeAndUnalignedThreeChannelCount()
+        {
+            var task = NewTask(AIMode.Finite, 10, 0);
+            task.SampleRate = 1000;
+            var e = Assert.Throws<JYDriverException>(() => task.Start());
+            Assert.Equal(JYDriverExceptionPublic.ErrorParam, e.ExceptionName);
+            task = NewTask(AIMode.Finite, 10, 0, 1, 2);
+            task.SamplesToAcquire = 1001;
+            Assert.Throws<JYDriverException>(() => task.Start());
+            Assert.Throws<JYDriverException>(() => task.AddChannel(1));
+        }
+    }
+}
