@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Win32.SafeHandles;
+using VALDERIX;
 
 namespace JYPCIe69814
 {
@@ -25,12 +26,12 @@ namespace JYPCIe69814
         /// <summary>
         /// 本地数据缓冲
         /// </summary>
-        private CircularBufferList<short> _localBuffer;
+        private CircularBufferEx<short> _localBuffer;
 
         /// <summary>
         /// 预览数据缓冲区
         /// </summary>
-        private CircularBufferList<short> _localPreviewBuffer;
+        private CircularBufferEx<short> _localPreviewBuffer;
 
         /// <summary>
         /// 预览数据缓冲区锁
@@ -85,7 +86,7 @@ namespace JYPCIe69814
         /// <summary>
         /// 等待任务队列
         /// </summary>
-        private ConcurrentQueue<WaitEvent> _eventQueue;
+        private Queue<WaitEvent> _eventQueue;
 
         /// <summary>
         /// 数据溢出
@@ -244,8 +245,8 @@ namespace JYPCIe69814
             Trigger = new AITrigger();
             Record = new AIRecord();
             _threadException = new JYDriverThreadExceptionManager();
-            _localBuffer = new CircularBufferList<short>(10);
-            _localPreviewBuffer = new CircularBufferList<short>(10);
+            _localBuffer = new CircularBufferEx<short>(10);
+            _localPreviewBuffer = new CircularBufferEx<short>(10);
             _previewDataConvertBuffer = null;
             _samplesFetchedPerChannel = 0;
             _taskDone = true;
@@ -253,7 +254,7 @@ namespace JYPCIe69814
             // The condition reads the field at the moment of waiting, so the event counts as
             // complete only while _taskDone is true.
             _waitUntilDoneEvent = new WaitEvent(() => _taskDone); //闭包指示任务完成后置位
-            _eventQueue = new ConcurrentQueue<WaitEvent>();
+            _eventQueue = new Queue<WaitEvent>();
         }
 
         /// <summary>
@@ -280,7 +281,7 @@ namespace JYPCIe69814
             get { return _taskDone; }
         }
 
-        private ConcurrentQueue<WaitEvent> EventQueue
+        private Queue<WaitEvent> EventQueue
         {
             get { return _eventQueue; }
         }
@@ -1158,13 +1159,13 @@ namespace JYPCIe69814
                 // halves times the channel count). Every fetch then fits an exact number of times.
                 // For example, 160000 with halves of 20480 samples on 4 channels becomes 163840.
                 localBufferSize = GetNearestOfMBlocksize(localBufferSize, (2*_AIDoubleBuffSize)*(uint)Channels.Count);
-                _localBuffer = new CircularBufferList<short>((int) localBufferSize);
+                _localBuffer = new CircularBufferEx<short>((int) localBufferSize);
                 if (Mode == AIMode.Record)
                 {
                     // Each record block is 1/20 s of all channels, rounded up to a power of two.
                     // For example, 1 MS/s with 4 channels gives 200000, which becomes 262144.
                     _recordBlockSize = (int) GetNearest2N((uint) (_adjustedSampleRate/20)*(uint) Channels.Count);
-                    _localPreviewBuffer = new CircularBufferList<short>(_recordBlockSize);
+                    _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     if (Record.WriteToDiskEnabled)
                     {
                         CreateRecordFile();
@@ -1735,7 +1736,7 @@ namespace JYPCIe69814
                 // task is done, every event is released.
                 for (var i = 0; i < EventQueue.Count; i++)
                 {
-                    EventQueue.TryDequeue(out ev);
+                    ev = EventQueue.Dequeue();
                     if (ev != null && ev.IsEnabled)
                     {
                         if (TaskDone || ev.ConditionHandler())

@@ -18,11 +18,15 @@ namespace JalnoTia
             _task = new IxviTraAITask(boardNum);
         }
 
-        public VALDERIX.AIMode Mode => _task.Mode;
+        public VALDERIX.AIMode Mode { get => _task.Mode; set => _task.Mode = value; }
 
-        public double SampleRate => _task.SampleRate;
+        public double SampleRate { get => _task.SampleRate; set => _task.SampleRate = value; }
 
-        public int SamplesToAcquire => _task.SamplesToAcquire;
+        public int SamplesToAcquire { get => _task.SamplesToAcquire; set => _task.SamplesToAcquire = value; }
+
+        public void AddChannel(int[] channelID, double rangeLow, double rangeHigh) => _task.AddChannel(channelID, rangeLow, rangeHigh);
+
+        public void RemoveChannel(int channelID) => _task.RemoveChannel(channelID);
 
         public long AvailableSamples => _task.AvailableSamples;
 

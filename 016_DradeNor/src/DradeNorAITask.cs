@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Microsoft.Win32.SafeHandles;
 using System.Reflection;
 using System.Runtime.Remoting;
+using VALDERIX;
 
 namespace DradeNor
 {
@@ -22,8 +23,8 @@ namespace DradeNor
         #region Private varible
         private DradeNorDevice _devHandle = null;
         private bool _aiStarted = false;
-        private CircularBufferList<short> _localBuffer = null;
-        private CircularBufferList<short> _localPreviewBuffer = null;
+        private CircularBufferEx<short> _localBuffer = null;
+        private CircularBufferEx<short> _localPreviewBuffer = null;
         private int _recordBlockSize;
         private Thread _thdAcquireData = null;
         private Thread _thdWriteDataFile = null;
@@ -202,7 +203,7 @@ namespace DradeNor
             ClockEdge = AIClockEdge.Rising;
             Trigger.Type = AITriggerType.Immediate;
             _previewDataConvertBuffer = null;
-            _localBuffer = new CircularBufferList<short>(10);
+            _localBuffer = new CircularBufferEx<short>(10);
             _samplesFetchedPerChannel = 0;
             _threadException = new JYDriverThreadExceptionManager();
             _waitUntilDoneEvent = new WaitEvent(() => { return TaskDone; });
@@ -388,7 +389,7 @@ namespace DradeNor
             }
             if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) < Channels.Count)
             {
-                JYLog.Print(JYLogLevel.ERROR,
+                JYLog.Print(JYLogLevel.ERROR, "" +
                     "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}", buf.GetLength(0), buf.GetLength(1));
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "User Buffer Error!Buf Row={0}, Buf Col={1}", buf.GetLength(0), buf.GetLength(1));
             }
@@ -692,7 +693,7 @@ namespace DradeNor
                 }
                 if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) < Channels.Count)
                 {
-                    JYLog.Print(JYLogLevel.ERROR,
+                    JYLog.Print(JYLogLevel.ERROR, "" +
                         "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}", buf.GetLength(0), buf.GetLength(1));
                     throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "User Buffer Error!Buf Row={0}, Buf Col={1}", buf.GetLength(0), buf.GetLength(1));
                 }
@@ -928,14 +929,14 @@ namespace DradeNor
                 // The host buffer is rounded up to a multiple of two double-buffer halves across
                 // all channels. Each fetch then enqueues whole halves.
                 retBufferSize = GetNearestOfMBlocksize(retBufferSize, (uint)(2 * _AIDoubleBuffSize * Channels.Count));
-                _localBuffer = new CircularBufferList<short>((int)retBufferSize);
+                _localBuffer = new CircularBufferEx<short>((int)retBufferSize);
                 if (Mode == AIMode.Record)
                 {
                     // About 50ms of data per write to disk;
                     _recordBlockSize = (int)Math.Max(GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count), 4096);
                     // The preview buffer holds exactly one record block. The writer clears it
                     // before each refill, so only the newest block is ever previewed.
-                    _localPreviewBuffer = new CircularBufferList<short>(_recordBlockSize);
+                    _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     if (Record.WriteToDiskEnabled == true)
                     {
                         CreateRecordFile();
@@ -2085,7 +2086,7 @@ namespace DradeNor
             }
             if (Trigger.Type != AITriggerType.Immediate)
             {
-                if(Trigger.Mode == AITriggerMode.SoftwarePost)
+                if(Trigger.Mode == AITriggerMode.Start)
                 {
                     if(0 == Trigger.Delay)
                     {
@@ -2207,7 +2208,7 @@ namespace DradeNor
                             JYLog.Print("Analog Trigger Source Error!");
                             return SolbeNorCode.ErrorParam;
                     }
-                    if (Trigger.Analog.Condition == AIAnalogTriggerCondition.Positive)
+                    if (Trigger.Analog.Condition == AIAnalogTriggerCondition.RisingEdge)
                     {
                         trigger_action = (ushort)ACQ_TRIGGER_ACTION.AI_ACQ_TRIGGER_DO_SAMPLE_RISING_AcqSrcP001;
                     }

@@ -23,14 +23,14 @@ namespace DradeNor
     }
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    internal struct wd_hist_bin
+    public struct wd_hist_bin
     {
         public UInt32 bin_id;
         public double value;
     }
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    internal struct wd_histogram
+    public struct wd_histogram
     {
         public UInt32 n;
         /// <summary>
@@ -42,7 +42,7 @@ namespace DradeNor
     }
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    internal struct wd_record
+    public struct wd_record
     {
         public double max;
         public double min;
@@ -78,4 +78,55 @@ namespace DradeNor
     }
 
     public delegate void CallbackDelegate();
+
+    /// <summary>
+    /// WD库的常量，取值与同系列驱动中的写法一致
+    /// </summary>
+    internal enum ADRange
+    {
+        AD_B_10_V = 1,
+        AD_B_2_V = 0x17,
+        AD_B_0_2_V = 0x19
+    }
+
+    internal enum ADChParam
+    {
+        AI_COUPLING = 0,
+        AI_IMPEDANCE = 1
+    }
+
+    internal enum BaseClkSrc
+    {
+        CLKIN = 0,
+        SSI_BASECLK = 1,
+        INNER_BASECLK = 3,
+        PLL_REF_EXT = 5
+    }
+
+    internal enum TrigModeType
+    {
+        POST_TRIG = 0,
+        MIDDLE_TRIG = 1,
+        PREBEFORE_TRIG = 2,
+        DALAY_TRIG = 3
+    }
+
+    internal enum ADTrigger
+    {
+        AI_TRIGGER_SOFT = 0,
+        AI_TRIGGER_ADC = 1,
+        AI_TRIGGER_EXTTRIG = 2,
+        AI_TRIGGER_SSI = 3
+    }
+
+    internal enum ACQ_TRIGGER_ACTION
+    {
+        AI_ACQ_TRIGGER_DO_SAMPLE_FALLING_AcqSrcN001 = 0,
+        AI_ACQ_TRIGGER_DO_SAMPLE_RISING_AcqSrcP001 = 1
+    }
+
+    internal enum ADvancedFuncType
+    {
+        SOFT_TRIG_OUTPUT = 0x0040
+    }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace ObroTix
 {
-    static class JYDriverUtility
+    public static class JYDriverUtility
     {
         /// <summary>
         /// 计算m, n的最大公约数--递归法

@@ -137,6 +137,7 @@ namespace ObroTix
     public enum SyncTopology
     {
         Independent = 0,    // 选择硬件自动生成同步信号
+        NoSync = Independent,
         Master,     // 选择本机为主机，
         Slave,      // 选择扩展机为从机
     }
@@ -146,6 +147,7 @@ namespace ObroTix
         /// NONE is 0, so a default or zeroed value means no routing.
         /// </summary>
         NONE = 0,
+        None = NONE,
         PXITrig0 = 1,   // PXI trigger线0
         PXITrig1 ,  // PXI trigger线1
         PXITrig2 ,  // PXI trigger线2
@@ -157,6 +159,20 @@ namespace ObroTix
     }
 
 
+
+    public sealed class AIRecord
+    {
+        public string FilePath { get; set; }    // 录制文件路径
+        public RecordMode Mode { get; set; }    // 录制模式
+        public double Length { get; set; }      // 录制时长，单位秒
+
+        public AIRecord()
+        {
+            this.FilePath = Environment.CurrentDirectory + "\\" + DateTime.Now.ToString("yyyy-MM-dd_HHmmss") + ".bin";
+            this.Mode = RecordMode.Finite;
+            this.Length = 1.0;
+        }
+    }
 
     public enum RecordMode
     {
@@ -236,6 +252,18 @@ namespace ObroTix
     {
         Rising = 0,
         Falling,
+    }
+
+    public enum AIAnalogTriggerSource
+    {
+        CH0 = 0,
+        CH1,
+        CH2,
+        CH3,
+        CH4,
+        CH5,
+        CH6,
+        CH7,
     }
 
     public enum AIAnalogTriggerCondition

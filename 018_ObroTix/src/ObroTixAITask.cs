@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.IO;
 using System.Diagnostics;
+using VALDERIX;
 
 namespace ObroTix
 {
@@ -89,12 +90,12 @@ namespace ObroTix
         /// <summary>
         /// 本地数据缓冲区
         /// </summary>
-        private CircularBuffer<int> _localBuffer;                       // 本地数据缓冲区
+        private CircularBufferEx<int> _localBuffer;                     // 本地数据缓冲区
 
         /// <summary>
         /// 用于录制的本地缓冲区
         /// </summary>
-        private CircularBuffer<int> _localPreviewBuffer;                // 用于录制的本地缓冲区
+        private CircularBufferEx<int> _localPreviewBuffer;              // 用于录制的本地缓冲区
 
         /// <summary>
         /// 用于保护预览缓冲区的互斥锁对象
@@ -286,7 +287,7 @@ namespace ObroTix
             // The default local buffer holds 20 s per channel, for example 200000 samples at 10
             // kS/s. It is recomputed whenever the rate changes and at Start.
             _bufLenInSamples = (int)(_adjustedSampleRate * 20);     // 根据采样率默认给出20秒的缓冲区
-            this._localBuffer = new CircularBuffer<int>();
+            this._localBuffer = new CircularBufferEx<int>();
             this._samplesFetchedPerChannel = 0;
 
             // wait event
@@ -1192,7 +1193,7 @@ namespace ObroTix
                 if ((retCode = this.ConfigContAcq()) == SolbeNorCode.NoError)
                 {
                     // 初始化本地缓冲区大小
-                    _localBuffer = new CircularBuffer<Int32>(_bufLenInSamples * _channels.Count);
+                    _localBuffer = new CircularBufferEx<Int32>(_bufLenInSamples * _channels.Count);
 
                     // 初始化预览缓冲区
                     if (Mode == AIMode.Record) // 只有录制模式才新建缓冲区
@@ -1203,7 +1204,7 @@ namespace ObroTix
                         // The preview buffer holds at least one block or about one second of
                         // samples, whichever is larger. That way the write thread's Enqueue of a
                         // full block always fits after it has dropped the oldest data.
-                        _localPreviewBuffer = new CircularBuffer<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
+                        _localPreviewBuffer = new CircularBufferEx<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
 
                         // 创建录制用的文件流
                         CreateRecordFile();
@@ -1568,7 +1569,7 @@ namespace ObroTix
             if ((retValue = this.ConfigContAcq()) == SolbeNorCode.NoError)
             {
                 // 初始化本地缓冲区大小
-                _localBuffer = new CircularBuffer<Int32>(_bufLenInSamples * _channels.Count);
+                _localBuffer = new CircularBufferEx<Int32>(_bufLenInSamples * _channels.Count);
 
                 // 启动线程
                 this._thdAcquireData = new Thread(ThdAcquireData);

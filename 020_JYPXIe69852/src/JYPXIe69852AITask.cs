@@ -7,6 +7,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Microsoft.Win32.SafeHandles;
+using VALDERIX;
 
 namespace JYPXIe69852
 {
@@ -16,8 +17,8 @@ namespace JYPXIe69852
         private bool _aiStarted;//标记这个任务是否已经启动
         internal static int MasterCount;//主卡计数
         internal static int SlaveCount, SlaveStartCount;//从卡计数
-        private CircularBufferList<Int16> _localBuffer;//本地数据缓冲区
-        private CircularBufferList<Int16> _localPreviewBuffer;//绘图数据缓冲区
+        private CircularBufferEx<Int16> _localBuffer;//本地数据缓冲区
+        private CircularBufferEx<Int16> _localPreviewBuffer;//绘图数据缓冲区
         private int _recordBlockSize;
 
         private Thread _thdAcquireData;//从D2K_CardCS获取数据线程
@@ -72,7 +73,7 @@ namespace JYPXIe69852
             this.ClockEdge = AIClockEdge.Rising;
             this.Trigger.Type = AITriggerType.Immediate;
             _previewDataConvertBuffer = null;
-            _localBuffer = new CircularBufferList<Int16>(10);//默认
+            _localBuffer = new CircularBufferEx<Int16>(10);//默认
             _samplesFetchedPerChannel = 0;
             _threadException = new JYDriverThreadExceptionManager();
             this._waitUntilDoneEvent = new WaitEvent(
@@ -812,7 +813,7 @@ namespace JYPXIe69852
                     // The local buffer is rounded up to a multiple of both double-buffer halves
                     // across all channels, so whole driver blocks always fit.
                     requestReadSamples = GetNearestOfMBlocksize(requestReadSamples, (uint)(2 * _AIDoubleBuffSize * Channels.Count));
-                    _localBuffer = new CircularBufferList<short>((int)requestReadSamples);
+                    _localBuffer = new CircularBufferEx<short>((int)requestReadSamples);
 
                     if (Mode == AIMode.Record)
                     {
@@ -820,7 +821,7 @@ namespace JYPXIe69852
                         // never less than 4096. For example, 100 MS/s on 2 channels gives
                         // 10,000,000, which rounds up to 16,777,216.
                         _recordBlockSize = (int)(Math.Max(GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)(Channels.Count)), 4096));
-                        _localPreviewBuffer = new CircularBufferList<short>(_recordBlockSize);
+                        _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                         CreateRecordFile();
                         _previewBufferLock = new System.Threading.Mutex();
                         _previewDataConvertBuffer = new Int16[_recordBlockSize / Channels.Count, Channels.Count];
