@@ -18,6 +18,8 @@ namespace JalvaVio
 
         private static MainFrameForm _uniqueInstance; // 窗体唯一实例
 
+        private Ribbon ribbon1; // 功能区
+
         internal static MainFrameForm GetInstance()
         {
             // The outer check skips the lock once the instance exists.
@@ -56,6 +58,7 @@ namespace JalvaVio
                         }
                     }
                     df = new MainDAQForm(deviceName);
+                    df.AIStateChanged += () => { if (IsHandleCreated) BeginInvoke(new Action(UpdateRibbon)); };
                     df.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
                     // Processes pending messages so the new view draws before this returns.
                     Application.DoEvents();
@@ -70,6 +73,8 @@ namespace JalvaVio
         public MainFrameForm()
         {
             InitializeComponent();
+            // DockPanelSuite 3 shows nothing until a theme is set.
+            dockPanel1.Theme = new DockPanelTheme.PlainTheme();
         }
 
         private void Form1_Load(object sender, EventArgs e)
@@ -87,6 +92,71 @@ namespace JalvaVio
             {
                 SeeSharpTools.JY.Localization.Localization.SetLang("en", this, typeof(MainFrameForm));
             }
+            HostRibbon();
+        }
+
+        /// <summary>
+        /// The designer builds the ribbon's tabs but no host: one Ribbon under the toolstrip shows
+        /// them, made after the language is set so the tabs carry its texts. Each button acts on
+        /// the workspace of the active device.
+        /// </summary>
+        private void HostRibbon()
+        {
+            ribbon1 = new Ribbon();
+            ribbon1.Tabs.AddRange(new[] { ribbonTab2, ribbonTab3, ribbonTab5, ribbonTab_GPIO });
+            Controls.Add(ribbon1);
+            toolStrip1.SendToBack();
+            JoinRibbonButton(ribBtn_daqConfig, df => df.ConfigAI());
+            JoinRibbonButton(ribbonButton_start, df => df.StartAI());
+            JoinRibbonButton(ribbonButton_stop, df => df.StopAI());
+            JoinRibbonButton(ribBtn_channelsShow, df => df.ShowChannels());
+            JoinRibbonButton(ribBtn_showChart, df => df.ShowChart());
+            JoinRibbonButton(ribBtn_StripChartShow, df => df.ShowStripChart());
+            JoinRibbonButton(ribbonButton_startAO, df => df.StartAO());
+            JoinRibbonButton(ribbonButton_DI, df => df.ShowDI());
+            JoinRibbonButton(ribbonButton_do, df => df.ShowDO());
+            JoinRibbonButton(ribbonButton_CI, df => df.ShowCI());
+            JoinRibbonButton(ribbonButton_CO, df => df.ShowCO());
+            JoinRibbonButton(ribBtn_OpenWaveFile, df => df.OpenWaveFile());
+            JoinRibbonButton(ribBtn_ColseWaveFile, df => df.CloseWaveFile());
+            JoinRibbonButton(ribBtn_PlayBackChannelsShow, df => df.ShowPlayBackChannels());
+            JoinRibbonButton(ribBtn_PlayBackChart, df => df.ShowPlayBackChart());
+            ribCbx_specifyPath.Click += (s, ev) => { if (ribCbx_specifyPath.Checked) folerBrower_savePath.ShowDialog(); };
+            foreach (RibbonCheckBox checkBox in new[] { ribCbx_dataSave, ribCbx_defaultPath, ribCbx_specifyPath })
+            {
+                JoinRibbonButton(checkBox, df => df.SetDataSave(ribCbx_dataSave.Checked, ribCbx_defaultPath.Checked, ribCbx_specifyPath.Checked ? folerBrower_savePath.SelectedPath : null));
+            }
+            dockPanel1.ActiveDocumentChanged += (s, ev) => UpdateRibbon();
+            UpdateRibbon();
+        }
+
+        private void JoinRibbonButton(RibbonItem item, Action<MainDAQForm> action)
+        {
+            item.Click += (s, ev) =>
+            {
+                MainDAQForm df = dockPanel1.ActiveDocument as MainDAQForm;
+                if (df != null)
+                    action(df);
+                UpdateRibbon();
+            };
+        }
+
+        /// <summary>
+        /// Shows the AI configuration and start/stop state of the active device and the buttons
+        /// its card offers.
+        /// </summary>
+        internal void UpdateRibbon()
+        {
+            MainDAQForm df = dockPanel1.ActiveDocument as MainDAQForm;
+            bool hasAI = df?.Config.AITaskType != null;
+            ribBtn_daqConfig.Visible = hasAI;
+            ribbonButton_start.Enabled = hasAI && df.AIInfo.IsDaqReady && !df.AIInfo.IsDaqRunning;
+            ribbonButton_stop.Enabled = hasAI && df.AIInfo.IsDaqRunning;
+            ribBtn_channelsShow.Enabled = hasAI && df.AIInfo.IsDaqReady;
+            ribbonButton_startAO.Enabled = df?.Config.AOTaskType != null;
+            ribbonButton_DI.Enabled = df?.Config.DITaskType != null;
+            ribbonButton_do.Enabled = df?.Config.DOTaskType != null;
+            ribbonButton_CI.Enabled = ribbonButton_CO.Enabled = df?.Config.CIOAppForms != null;
         }
 
         private void MainFrameForm_Shown(object sender, EventArgs e)

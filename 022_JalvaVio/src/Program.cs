@@ -44,10 +44,12 @@ namespace JalvaVio
             });
 
             thread.Start();
-            // No message loop runs yet, so the splash is repainted by hand every 100 ms.
+            // No message loop runs yet, so the splash is repainted by hand every 100 ms; under Mono
+            // the window is shown and painted only once its pending messages are handled.
             while(!thread.Join(100))
             {
                 form.Refresh();
+                Application.DoEvents();
             }
             form.Close();
 

@@ -163,7 +163,7 @@ namespace JalvaVio.AO
         {
             AORawTask.Start();
 
-            if (AORawTask.Trigger.Type == BelbeDex.AOTriggerType.SoftwareTrigger)
+            if (AORawTask.Trigger.Type == BelbeDex.AOTriggerType.Soft)
             {
                 AORawTask.SendSoftwareTrigger();
             }
@@ -272,7 +272,7 @@ namespace JalvaVio.AO
         {
             AORawTask.Start();
 
-            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SoftwareTrigger)
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft)
             {
                 AORawTask.SendSoftwareTrigger();
             }

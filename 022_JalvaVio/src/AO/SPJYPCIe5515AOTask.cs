@@ -41,7 +41,7 @@ namespace JalvaVio.AO
             AORawTask.Start();
             // The software trigger follows Start so that it reaches a running task. It is sent
             // only when the trigger type is SwTrig.
-            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SwTrig)
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft)
             {
                 AORawTask.SendSoftwareTrigger();
             }

@@ -41,7 +41,7 @@ namespace JalvaVio.AO
             AORawTask.Start();
             // Software-triggered tasks are triggered right after Start, so callers need no
             // separate trigger call. Other trigger types get nothing sent here.
-            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SwTrig)
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft)
             {
                 AORawTask.SendSoftwareTrigger();
             }

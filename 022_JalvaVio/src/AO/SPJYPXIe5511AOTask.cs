@@ -41,7 +41,7 @@ namespace JalvaVio.AO
             AORawTask.Start();
             // The trigger is sent after Start so it reaches a running task. For any trigger type
             // other than SwTrig, nothing is sent here.
-            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.SwTrig)
+            if (AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft)
             {
                 AORawTask.SendSoftwareTrigger();
             }

@@ -568,7 +568,7 @@ namespace JalvaVio.DIO
                     }
                     else
                     {
-                        diTask.AddChannel(diLineList[i].PortNum, diLineList[i].LineNum);
+                        diTask.AddChannel(diLineList[i].PortNum, diLineList[i].LineNum + GetStartLine(diLineList[i].RowIndex));
                     }
                 }
                 // One bool per input channel, in diLineList order. ShowDIReadDataByPoint later
@@ -607,7 +607,7 @@ namespace JalvaVio.DIO
                     }
                     else
                     {
-                        doTask.AddChannel(doLineList[i].PortNum, doLineList[i].LineNum);
+                        doTask.AddChannel(doLineList[i].PortNum, doLineList[i].LineNum + GetStartLine(doLineList[i].RowIndex));
                     }
                 }
                 // Drives the current output levels at start. writeBuffer gets one entry per output
@@ -1046,6 +1046,15 @@ namespace JalvaVio.DIO
                 lineCnt = 8;
             }
 
+        }
+
+        /// <summary>
+        /// 分段端口的行（如"Port0/L8:L15"）从其起始线号开始，其余行从0开始
+        /// </summary>
+        private int GetStartLine(int rowIndex)
+        {
+            string lineInfo = (string)dgvDIO_Config.Rows[rowIndex].Cells[DIOName].Value;
+            return lineInfo.Contains('/') ? Convert.ToInt32(lineInfo.Split('/', ':')[1].Substring(1)) : 0;
         }
 
         private void panel1_Paint(object sender, PaintEventArgs e)

@@ -13,12 +13,12 @@ namespace JalvaVio.DIO
     #endregion 线条录入历史操作
 
     //枚举DIO的类型I或O
-    public enum EnumDIO_IO
+    public enum DIODirection
     {
-        O, I
+        Output, Input
     }
-    public enum EnumDIO_IO_Input
+    public enum DIODStatus
     {
-        H = 2, L = 3
+        HighLevel = 2, LowLevel = 3
     }
 }

@@ -338,7 +338,7 @@ namespace JalvaVio.Device
                     {
                         AITaskConfigFormType = typeof(AI.Config.JYPCIe5113AIConfigForm),
                         AITaskType = typeof(AI.Implement.SPJYPCIe5510AITask),
-                        AOTaskAdvancedConfigFormType = typeof(AO.Config.JYPCIe5113AOAdvancedConfigForm),
+                        AOTaskAdvancedConfigFormType = typeof(AO.Config.JYPCIe5510AOAdvancedConfigForm),
                         AOTaskType = typeof(SPJYPCIe5510AOTask),
                         AOMaxChannelCount = 4,
                         AOSupportContinuous = true,

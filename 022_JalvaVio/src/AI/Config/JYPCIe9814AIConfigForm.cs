@@ -85,7 +85,7 @@ namespace JalvaVio.AI.Config
                 // catch below.
                 int[] ChannelsList = JalvaVio.Device.DeviceUltility.ChannelParsing(this.tbx_ChannelsConfig.Text, MaxChannel);
                 //2、添加通道
-                _task.AIRawTask.RemoveChannel();//清除上一次的通道列表
+                _task.AIRawTask.RemoveChannel(-1);//清除上一次的通道列表
                 // The channel list was just cleared so that repeated confirmations do not add
                 // channels twice. Indexes 0 to 3 map to ±10, ±5, ±1 and ±0.5.
                 switch (cbRange.SelectedIndex)

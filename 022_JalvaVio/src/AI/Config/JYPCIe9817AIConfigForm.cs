@@ -17,14 +17,15 @@ namespace JalvaVio.AI.Config
         /// nothing, so changes made by the selection handlers take effect even if the dialog is
         /// cancelled.
         /// </summary>
-        SPJYPCIe9817AITask _task;
+        // SPJYPCIe9817AITask, or SPJYPXIe9817AITask for the PXIe card: both hold a JY9810.JY9810AITask as AIRawTask.
+        dynamic _task;
         AITask.AITaskGlobalInfo _aITaskGlobalInfo;
         const int MaxChannelCount = 4;
         public JYPCIe9817AIConfigForm(string deviceName)
         {
             InitializeComponent();
             _aITaskGlobalInfo = AITask.AITaskGlobalInfo.GetInstance(deviceName);
-            _task = _aITaskGlobalInfo.AITask as SPJYPCIe9817AITask;
+            _task = _aITaskGlobalInfo.AITask;
             cbMode.SelectedIndex = 2;//0:单次,1:连续,2:帧
             comboBox_coupling.Items.Clear();
             // Filling the lists from enum names lets the later Enum.Parse calls on .Text match by

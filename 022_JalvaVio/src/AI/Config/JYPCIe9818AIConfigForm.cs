@@ -190,7 +190,7 @@ namespace JalvaVio.AI.Config
 				// must equal an AIMode name exactly, since the Enum.Parse below is case-sensitive.
 				if (this.cbMode.Text == "Frame")
 				{
-					this._task.AIRawTask.Mode = AIMode.Frame;
+					this._task.AIRawTask.Mode = AIMode.Finite;
 					this._aITaskGlobalInfo.IsFrame = true;
 				}
 				else
@@ -215,7 +215,7 @@ namespace JalvaVio.AI.Config
 					// high-threshold spinner is the only threshold for an edge trigger and the
 					// upper bound for hysteresis and window. Both spinners limit values to
 					// -10..10.
-					if (this._task.AIRawTask.Trigger.Analog.Comparator == AIAnalogTriggerComparator.Standard)
+					if (this._task.AIRawTask.Trigger.Analog.Comparator == AIAnalogTriggerComparator.Edge)
 					{
 						this._task.AIRawTask.Trigger.Analog.Edge.Slope = (AIAnalogTriggerEdge)Enum.Parse(typeof(AIAnalogTriggerEdge), this.comboBox_analogTriggerEdge.Text, true);
 						this._task.AIRawTask.Trigger.Analog.Edge.Threshold = (double)this.numericUpDown_highthreshold.Value;
@@ -308,7 +308,7 @@ namespace JalvaVio.AI.Config
 		{
 			if (this.cbMode.Text == "Frame")
 			{
-				this._task.AIRawTask.Mode = AIMode.Frame;
+				this._task.AIRawTask.Mode = AIMode.Finite;
 				this._aITaskGlobalInfo.IsFrame = true;
 				return;
 			}

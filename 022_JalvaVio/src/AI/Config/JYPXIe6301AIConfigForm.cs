@@ -19,7 +19,8 @@ namespace JalvaVio.AI.Config
     /// </summary>
     public class JYPXIe6301AIConfigForm : Form
     {
-        SPJYPXIe6301AITask _task;
+        // SPJYPXIe6301AITask, or SPJYPCIe6301AITask for the PCIe card: both hold a SOLLAREX.JY6301AITask as AIRawTask.
+        dynamic _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
         private const int MaxFourWireChannelCount = 20;
 
@@ -59,10 +60,9 @@ namespace JalvaVio.AI.Config
         {
             InitializeComponent();
             _aITaskGlobalInfo = AITaskGlobalInfo.GetInstance(deviceName);
-            _task = _aITaskGlobalInfo.AITask as SPJYPXIe6301AITask;
+            _task = _aITaskGlobalInfo.AITask;
             // Setting the index raises cbMode_SelectedIndexChanged, which writes the mode to the
-            // task at once. _task must be assigned before this line, and it is null if the cast
-            // above fails.
+            // task at once. _task must be assigned before this line.
             this.cbMode.SelectedIndex = 2;
 
             comboBox_PhysicalQuantityType.SelectedIndex = 0;
@@ -128,7 +128,7 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.IsFrame = false;
                 if (this.cbMode.Text == "Frame")
                 {
-                    this._task.AIRawTask.Mode = SOLLAREX.AIMode.Frame;
+                    this._task.AIRawTask.Mode = SOLLAREX.AIMode.Finite;
                     _aITaskGlobalInfo.IsFrame = true;
                 }
                 else
@@ -234,7 +234,7 @@ namespace JalvaVio.AI.Config
         {
             if (cbMode.Text == "Frame")
             {
-                this._task.AIRawTask.Mode = SOLLAREX.AIMode.Frame;
+                this._task.AIRawTask.Mode = SOLLAREX.AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
             }
             else

@@ -8,7 +8,8 @@ namespace JalvaVio.AI.Config
 {
     public class JYPXIe6302AIConfigForm : Form
     { 
-        private JalvaVio.AI.Implement.SPJYPXIe6302AITask _task;
+        // SPJYPXIe6302AITask, or SPJYPCIe6302AITask for the PCIe card: both hold a SOLLEREL.JY6302AITask as AIRawTask.
+        private dynamic _task;
         private SeeSharpTools.JY.GUI.EasyButton btn_cancel;
         private SeeSharpTools.JY.GUI.EasyButton btn_Check;
         private System.Windows.Forms.Label label8;
@@ -41,7 +42,7 @@ namespace JalvaVio.AI.Config
 
         /// <summary>
         /// Settings dialog for one device's shared acquisition task. The task must be an
-        /// SPJYPXIe6302AITask, because the selection handlers that fire during construction use
+        /// SPJYPXIe6302AITask or SPJYPCIe6302AITask, because the selection handlers that fire during construction use
         /// _task without a null check.
         /// </summary>
         public JYPXIe6302AIConfigForm(string deviceName)
@@ -51,7 +52,7 @@ namespace JalvaVio.AI.Config
             _aITaskGlobalInfo = AITaskGlobalInfo.GetInstance(deviceName);
             // This must run before any SelectedIndex assignment below. Those assignments raise
             // SelectedIndexChanged, and cbMode's handler writes to _task straight away.
-            _task = _aITaskGlobalInfo.AITask as JalvaVio.AI.Implement.SPJYPXIe6302AITask;
+            _task = _aITaskGlobalInfo.AITask;
             cbMode.SelectedIndex = 2;
             comboBox_TerminalType.Items.Clear();
             comboBox_TerminalType.Items.AddRange(Enum.GetNames(typeof(SOLLEREL.ThermocoupleType)));
@@ -94,11 +95,11 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.A= (double)this.numericUpDown_a.Value;
                 _aITaskGlobalInfo.B = (double)this.numericUpDown_b.Value;
                 _aITaskGlobalInfo.IsFrame = false;
-                // "Frame" is mapped explicitly, because Parse would not match it to FRAME. The
+                // "Frame" is not an AIMode name: it runs as Finite and sets IsFrame. The
                 // other mode items must spell AIMode names exactly.
                 if (this.cbMode.Text == "Frame")
                 {
-                    _task.AIRawTask.Mode = SOLLEREL.AIMode.FRAME;
+                    _task.AIRawTask.Mode = SOLLEREL.AIMode.Finite;
                     _aITaskGlobalInfo.IsFrame = true;
                 }
                 else
@@ -130,7 +131,7 @@ namespace JalvaVio.AI.Config
              // With triggering off, the task's earlier trigger settings are left unchanged.
              if (this.comboBox1_enabletrigger.SelectedIndex==0)
                 {
-                    _task.AIRawTask.Trigger.Type = SOLLEREL.AITriggerType.DIGITAL;
+                    _task.AIRawTask.Trigger.Type = SOLLEREL.AITriggerType.Digital;
                     _task.AIRawTask.Trigger.Mode = (SOLLEREL.AITriggerMode)Enum.Parse(typeof(SOLLEREL.AITriggerMode), this.comboBox_triggermode.Text);         
                     _task.AIRawTask.Trigger.Digital.Edge = (SOLLEREL.AIDigitalTriggerEdge)Enum.Parse(typeof(SOLLEREL.AIDigitalTriggerEdge), this.cbTrgEdge.Text);
                     _task.AIRawTask.Trigger.Digital.Source = (SOLLEREL.AIDigitalTriggerSource)Enum.Parse(typeof(SOLLEREL.AIDigitalTriggerSource), this.comboBox_triggersource.Text);
@@ -213,7 +214,7 @@ namespace JalvaVio.AI.Config
         {
             if (this.cbMode.Text == "Frame")
             {
-                _task.AIRawTask.Mode = SOLLEREL.AIMode.FRAME;
+                _task.AIRawTask.Mode = SOLLEREL.AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
             }
             else

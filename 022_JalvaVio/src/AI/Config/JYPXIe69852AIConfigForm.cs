@@ -57,11 +57,11 @@ namespace JalvaVio.AI.Config
 
         private void JYPXIe69852AIConfigForm_Load(object sender, EventArgs e)
         {
-            if (JalvaVio.Device.frmDeviceList.formlanguage == "Chinese")
+            if (frmDeviceList.formlanguage == "Chinese")
             {
                 SeeSharpTools.JY.Localization.Localization.SetLang("zh-Hans", this, typeof(JYPXIe69852AIConfigForm));
             }
-            else if (JalvaVio.Device.frmDeviceList.formlanguage == "English")
+            else if (frmDeviceList.formlanguage == "English")
             {
                 SeeSharpTools.JY.Localization.Localization.SetLang("en", this, typeof(JYPXIe69852AIConfigForm));
             }

@@ -150,9 +150,9 @@ namespace JalvaVio.AI.Config
                     _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
-                    // Only the settings group for the chosen comparator is written. Level uses
+                    // Only the settings group for the chosen comparator is written. Edge uses
                     // just the high threshold and the edge. Window ignores the edge combo.
-                    if (_task.AIRawTask.Trigger.Analog.Comparator == AIAnalogTriggerComparator.Level)
+                    if (_task.AIRawTask.Trigger.Analog.Comparator == AIAnalogTriggerComparator.Edge)
                     {
                         _task.AIRawTask.Trigger.Analog.Edge.Slope = (AIAnalogTriggerEdge)Enum.Parse(typeof(AIAnalogTriggerEdge), comboBox_analogTriggerEdge.Text, true);
                         // The threshold controls allow -10 to 10 in steps of 0.01. The high

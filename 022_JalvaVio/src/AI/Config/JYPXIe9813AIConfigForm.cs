@@ -94,7 +94,7 @@ namespace JalvaVio.AI.Config
                 // Runs with -1 ahead of AddChannel on every apply, so the channel set is rebuilt
                 // from the text box each time.
                 _task.AIRawTask.RemoveChannel(-1);
-                // Index maps to a symmetric range: 0 is ±10, 1 is ±5, 2 is ±1. An index not listed
+                // Index maps to a symmetric range: 0 is ±10, 1 is ±5, 2 is ±1, 3 is ±0.5. An index not listed
                 // returns here, before mode, rate, count and trigger are written, and the dialog
                 // stays open.
                 switch (cbRange.SelectedIndex)
@@ -108,7 +108,7 @@ namespace JalvaVio.AI.Config
                     case 2:
                         _task.AIRawTask.AddChannel(channels, -1, 1, (ZALDARIX.AICoupling)Enum.Parse(typeof(ZALDARIX.AICoupling), comboBox_coupling.Text, true), (ZALDARIX.AIImpedance)Enum.Parse(typeof(ZALDARIX.AIImpedance), comboBox_Impedance.Text));
                         break;
-                    case 4:
+                    case 3:
                         _task.AIRawTask.AddChannel(channels, -0.5, 0.5, (ZALDARIX.AICoupling)Enum.Parse(typeof(ZALDARIX.AICoupling), comboBox_coupling.Text, true), (ZALDARIX.AIImpedance)Enum.Parse(typeof(ZALDARIX.AIImpedance), comboBox_Impedance.Text));
                         break;
                     default:

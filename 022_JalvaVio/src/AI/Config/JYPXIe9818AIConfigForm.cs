@@ -108,12 +108,12 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.A = (double)numericUpDown_a.Value;
                 _aITaskGlobalInfo.B = (double)numericUpDown_b.Value;
                 _aITaskGlobalInfo.IsFrame = false;
-                // "Frame" is not an AIMode name. It runs as Waveform, and IsFrame carries the
+                // "Frame" is not an AIMode name. It runs as Finite, and IsFrame carries the
                 // difference. Every other item's text must match an AIMode name exactly, because
                 // this Parse is case-sensitive.
                 if (cbMode.Text == "Frame")
                 {
-                    _task.AIRawTask.Mode = AIMode.Waveform;
+                    _task.AIRawTask.Mode = AIMode.Finite;
                     _aITaskGlobalInfo.IsFrame = true; 
                 }
                 else
@@ -233,7 +233,7 @@ namespace JalvaVio.AI.Config
         {
             if (cbMode.Text == "Frame")
             {
-                _task.AIRawTask.Mode = AIMode.Waveform;
+                _task.AIRawTask.Mode = AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
             }
             else

@@ -31,8 +31,8 @@ namespace JalvaVio.AO.Config
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
             // Tests the stored enum rather than the combo text; both agree because the text was
             // just set from the same value.
-            if (_task.AORawTask.Trigger.Type == AOTriggerType.SoftTrigger ||
-                _task.AORawTask.Trigger.Type == AOTriggerType.NoTrigger)
+            if (_task.AORawTask.Trigger.Type == AOTriggerType.Soft ||
+                _task.AORawTask.Trigger.Type == AOTriggerType.Immediate)
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -66,9 +66,9 @@ namespace JalvaVio.AO.Config
             _task.AORawTask.UpdateRate = (double)numUpdateRate.Value;
 
             _task.AORawTask.Trigger.Type = (AOTriggerType)Enum.Parse(typeof(AOTriggerType), cbTrgType.Text);
-            // Edge and source are saved only for DigitalEdgeTrigger; other types leave the task's
+            // Edge and source are saved only for Digital; other types leave the task's
             // earlier values.
-            if (_task.AORawTask.Trigger.Type == AOTriggerType.DigitalEdgeTrigger)
+            if (_task.AORawTask.Trigger.Type == AOTriggerType.Digital)
             {
                 _task.AORawTask.Trigger.Digital.Edge = (AODigitalTriggerEdge)Enum.Parse(typeof(AODigitalTriggerEdge), cbTrgEdge.Text);
                 _task.AORawTask.Trigger.Digital.Source = (AODigitalTriggerSource)Enum.Parse(typeof(AODigitalTriggerSource), comboBox_triggersource.Text);
@@ -89,8 +89,8 @@ namespace JalvaVio.AO.Config
         /// </summary>
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbTrgType.Text.Equals(AOTriggerType.SoftTrigger.ToString()) ||
-                cbTrgType.Text.Equals(AOTriggerType.NoTrigger.ToString()))
+            if (cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()) ||
+                cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

@@ -29,9 +29,9 @@ namespace JalvaVio.AO.Config
             // matches an item. Setting Text also raises cbTrgType_SelectedIndexChanged.
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
 
-            // None and SoftWare need no edge or source, so both lists stay empty and disabled.
+            // None and Soft need no edge or source, so both lists stay empty and disabled.
             if (_task.AORawTask.Trigger.Type == AOTriggerType.None
-                || _task.AORawTask.Trigger.Type == AOTriggerType.SoftWare)
+                || _task.AORawTask.Trigger.Type == AOTriggerType.Soft)
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -85,7 +85,7 @@ namespace JalvaVio.AO.Config
 
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || cbTrgType.Text.Equals(AOTriggerType.SoftWare.ToString()))
+            if (cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

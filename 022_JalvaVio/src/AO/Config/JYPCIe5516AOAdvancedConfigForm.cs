@@ -20,7 +20,7 @@ namespace JalvaVio.AO.Config
             cbTrgType.Items.Clear();
             cbTrgType.Items.AddRange(Enum.GetNames(typeof(AOTriggerType)));
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
-            if (_task.AORawTask.Trigger.Type == AOTriggerType.None || _task.AORawTask.Trigger.Type == AOTriggerType.Software)
+            if (_task.AORawTask.Trigger.Type == AOTriggerType.Immediate || _task.AORawTask.Trigger.Type == AOTriggerType.Soft)
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -70,7 +70,7 @@ namespace JalvaVio.AO.Config
 
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || cbTrgType.Text.Equals(AOTriggerType.Software.ToString()))
+            if (cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()) || cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

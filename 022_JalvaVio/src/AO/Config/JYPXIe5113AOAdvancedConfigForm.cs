@@ -33,8 +33,8 @@ namespace JalvaVio.AO.Config
             // selection also runs cbTrgType_SelectedIndexChanged.
             this.cbTrgType.Text = this._task.AORawTask.Trigger.Type.ToString();
 
-            // Slave, like None, takes no edge or source, so both lists stay disabled and unfilled.
-            if (this._task.AORawTask.Trigger.Type == AOTriggerType.None || this._task.AORawTask.Trigger.Type == AOTriggerType.Slave)
+            // Soft, like None, takes no edge or source, so both lists stay disabled and unfilled.
+            if (this._task.AORawTask.Trigger.Type == AOTriggerType.None || this._task.AORawTask.Trigger.Type == AOTriggerType.Soft)
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;
@@ -92,7 +92,7 @@ namespace JalvaVio.AO.Config
 
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || this.cbTrgType.Text.Equals(AOTriggerType.Slave.ToString()))
+            if (this.cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || this.cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;

@@ -45,7 +45,7 @@ namespace JalvaVio.AO.Config
             // This raises SelectedIndexChanged, so the handler already runs once here.
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
 
-            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Software || _task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Finite)
+            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft || _task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Immediate)
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -55,8 +55,8 @@ namespace JalvaVio.AO.Config
                 cbTrgEdge.Enabled = true;
                 comboBox_triggersource.Enabled = true;
 
-                // Edge and source lists are filled only for digital trigger types; for Software or
-                // Finite they stay empty and disabled.
+                // Edge and source lists are filled only for digital trigger types; for Soft or
+                // Immediate they stay empty and disabled.
                 cbTrgEdge.Items.Clear();
                 cbTrgEdge.Items.AddRange(Enum.GetNames(typeof(ZALLENOR.AODigitalTriggerEdge)));
                 cbTrgEdge.Text = _task.AORawTask.Trigger.Digital.Edge.ToString();
@@ -83,10 +83,10 @@ namespace JalvaVio.AO.Config
         private void btn_Check_Click(object sender, EventArgs e)
         {
             _task.AORawTask.UpdateRate = (double)numUpdateRate.Value;
-            // Edge and source are written only for DigitalEdge; other types leave the task's
+            // Edge and source are written only for Digital; other types leave the task's
             // digital settings as they were.
             _task.AORawTask.Trigger.Type = (ZALLENOR.AOTriggerType)Enum.Parse(typeof(ZALLENOR.AOTriggerType), cbTrgType.Text);
-            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.DigitalEdge)
+            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Digital)
             {
                 _task.AORawTask.Trigger.Digital.Edge = (ZALLENOR.AODigitalTriggerEdge)Enum.Parse(typeof(ZALLENOR.AODigitalTriggerEdge), cbTrgEdge.Text);
                 _task.AORawTask.Trigger.Digital.Source = (ZALLENOR.AODigitalTriggerSource)Enum.Parse(typeof(ZALLENOR.AODigitalTriggerSource), comboBox_triggersource.Text);
@@ -105,7 +105,7 @@ namespace JalvaVio.AO.Config
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The type is matched by its enum name, as listed in the combo.
-            if (cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Software.ToString()) || cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Finite.ToString()))
+            if (cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Soft.ToString()) || cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Immediate.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

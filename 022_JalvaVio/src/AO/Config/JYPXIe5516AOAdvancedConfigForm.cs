@@ -28,7 +28,7 @@ namespace JalvaVio.AO.Config
             // The handler is already wired, so this selection also runs
             // cbTrgType_SelectedIndexChanged.
             this.cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
-            if (_task.AORawTask.Trigger.Type == AOTriggerType.None || (_task.AORawTask.Trigger.Type == AOTriggerType.Software))
+            if (_task.AORawTask.Trigger.Type == AOTriggerType.Immediate || (_task.AORawTask.Trigger.Type == AOTriggerType.Soft))
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;
@@ -87,7 +87,7 @@ namespace JalvaVio.AO.Config
         {
             // Any switch to a triggered type reloads edge and source from the task, dropping
             // unsaved picks in those boxes.
-            if (this.cbTrgType.Text.Equals(AOTriggerType.None.ToString()) || this.cbTrgType.Text.Equals(AOTriggerType.Software.ToString()))
+            if (this.cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()) || this.cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;

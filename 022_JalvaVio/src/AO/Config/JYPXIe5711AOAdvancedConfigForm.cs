@@ -45,8 +45,8 @@ namespace JalvaVio.AO.Config
             cbTrgType.Items.AddRange(Enum.GetNames(typeof(AOTriggerType)));
             // Setting Text selects the matching item, which also raises SelectedIndexChanged.
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
-            if (cbTrgType.Text.Equals(AOTriggerType.SoftTrigger.ToString()) ||
-                cbTrgType.Text.Equals(AOTriggerType.NoTrigger.ToString()))
+            if (cbTrgType.Text.Equals(AOTriggerType.SwTrig.ToString()) ||
+                cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -92,8 +92,8 @@ namespace JalvaVio.AO.Config
         /// </summary>
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbTrgType.Text.Equals(AOTriggerType.SoftTrigger.ToString()) ||
-                cbTrgType.Text.Equals(AOTriggerType.NoTrigger.ToString()))
+            if (cbTrgType.Text.Equals(AOTriggerType.SwTrig.ToString()) ||
+                cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

@@ -29,8 +29,8 @@ namespace JalvaVio.AO.Config
             // must be assigned before this.
             cbTrgType.Text = _task.AORawTask.Trigger.Type.ToString();
 
-            // For None and Software, the edge and source lists stay empty and disabled.
-            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.None || _task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Software)
+            // For Immediate and Soft, the edge and source lists stay empty and disabled.
+            if (_task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Immediate || _task.AORawTask.Trigger.Type == ZALLENOR.AOTriggerType.Soft)
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;
@@ -88,7 +88,7 @@ namespace JalvaVio.AO.Config
 
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.None.ToString()) || cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Software.ToString()))
+            if (cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Immediate.ToString()) || cbTrgType.Text.Equals(ZALLENOR.AOTriggerType.Soft.ToString()))
             {
                 cbTrgEdge.Enabled = false;
                 comboBox_triggersource.Enabled = false;

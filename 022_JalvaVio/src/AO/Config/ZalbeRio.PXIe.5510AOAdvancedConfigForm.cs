@@ -51,9 +51,9 @@ namespace JalvaVio.AO.Config
             // the edge and source lists first.
             this.cbTrgType.Text = this._task.AORawTask.Trigger.Type.ToString();
 
-            // None and Software use no edge or source, so both lists are disabled.
-            if (this._task.AORawTask.Trigger.Type == AOTriggerType.None
-                || this._task.AORawTask.Trigger.Type == AOTriggerType.Software)
+            // Immediate and Soft use no edge or source, so both lists are disabled.
+            if (this._task.AORawTask.Trigger.Type == AOTriggerType.Immediate
+                || this._task.AORawTask.Trigger.Type == AOTriggerType.Soft)
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;
@@ -121,8 +121,8 @@ namespace JalvaVio.AO.Config
         /// </summary>
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cbTrgType.Text.Equals(AOTriggerType.None.ToString()) ||
-                this.cbTrgType.Text.Equals(AOTriggerType.Software.ToString()))
+            if (this.cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()) ||
+                this.cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;

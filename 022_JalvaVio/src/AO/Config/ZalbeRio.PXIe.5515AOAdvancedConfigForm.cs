@@ -53,9 +53,9 @@ namespace JalvaVio.AO.Config
 
             this.cbTrgEdge.Items.Clear();
 
-            // None and Software use no edge or source, so both lists stay disabled.
-            if (this._task.AORawTask.Trigger.Type == AOTriggerType.None
-                || this._task.AORawTask.Trigger.Type == AOTriggerType.Software)
+            // Immediate and Soft use no edge or source, so both lists stay disabled.
+            if (this._task.AORawTask.Trigger.Type == AOTriggerType.Immediate
+                || this._task.AORawTask.Trigger.Type == AOTriggerType.Soft)
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;
@@ -124,8 +124,8 @@ namespace JalvaVio.AO.Config
         /// </summary>
         private void cbTrgType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cbTrgType.Text.Equals(AOTriggerType.None.ToString()) ||
-                this.cbTrgType.Text.Equals(AOTriggerType.Software.ToString()))
+            if (this.cbTrgType.Text.Equals(AOTriggerType.Immediate.ToString()) ||
+                this.cbTrgType.Text.Equals(AOTriggerType.Soft.ToString()))
             {
                 this.cbTrgEdge.Enabled = false;
                 this.comboBox_triggersource.Enabled = false;

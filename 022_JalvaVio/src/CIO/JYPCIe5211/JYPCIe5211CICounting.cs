@@ -64,7 +64,7 @@ namespace JalvaVio.CIO.JYPCIe5211
                 counterValue = 0;
 
                 citask.Type = (CIType)Enum.Parse(typeof(CIType), cbMeasType.Text, false);
-                citask.Mode = CIMode.Continuous;
+                citask.Mode = CIMode.Single;
                 // The initial count comes from a read-only TextBox. uint.Parse throws on empty,
                 // negative or values above 4294967295, and the catch below reports it.
                 citask.EdgeCounting.InitialCount = uint.Parse(numericUpDown_InitialCount.Text);

@@ -50,7 +50,7 @@ namespace JalvaVio.CIO.JYPCIe5211
             measureValue = 0;
             // The item text must be an exact CIType name, or Enum.Parse throws ArgumentException.
             citask.Type = (CIType)Enum.Parse(typeof(CIType), this.cbMeasType.Text);
-            citask.Mode = CIMode.OnBoard;
+            citask.Mode = CIMode.Single;
             citask.Start();
             Start.Enabled = true;
             // timer1 has no Interval set, so it ticks at the forms timer default of 100 ms.
@@ -91,7 +91,7 @@ namespace JalvaVio.CIO.JYPCIe5211
         {
             // These two types read a second value into readLowLevelTime; other types read one
             // value.
-            if (citask.Type == CIType.FrequencyDutyCycle || citask.Type == CIType.PulseWidth)
+            if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
             {
                 citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
                 label1.Enabled = true;

@@ -43,7 +43,7 @@ namespace JalvaVio.CIO.JYPCIe5211
             try
             {
                 cotask = new JY5211COTask(_boardNum, _counterNum);
-                this.cotask.Mode = COMode.OnBoard;
+                this.cotask.Mode = COMode.Single;
                 // The pulse is written before Start. Depending on type, the two values are
                 // frequency and duty, high and low time in seconds, or high and low ticks. The
                 // (int) cast drops the fraction of the three-decimal count, so 2.5 gives 2.
@@ -86,7 +86,7 @@ namespace JalvaVio.CIO.JYPCIe5211
         /// <param name="e"></param>      
         private void comboBox_pulseType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbPulseUnitType.Text.Equals(COPulseType.Time.ToString()))
+            if (cbPulseUnitType.Text.Equals(COPulseType.HighLowTime.ToString()))
             {
                 // 设置为时间
                 if (frmDeviceList.formlanguage == "Chinese")
@@ -115,7 +115,7 @@ namespace JalvaVio.CIO.JYPCIe5211
                 this.numLow_DC.Maximum = new decimal(568, 0, 0, false, (byte)1);
                 this.numLow_DC.Value = new decimal(5, 0, 0, false, (byte)3);
             }
-            else if (cbPulseUnitType.Text.Equals(COPulseType.Ticks.ToString()))
+            else if (cbPulseUnitType.Text.Equals(COPulseType.HighLowTick.ToString()))
             {
                 if (frmDeviceList.formlanguage == "Chinese")
                 {
@@ -141,7 +141,7 @@ namespace JalvaVio.CIO.JYPCIe5211
                 this.numLow_DC.Maximum = UInt32.MaxValue;
                 this.numLow_DC.Value = 10000000;
             }
-            else if (cbPulseUnitType.Text.Equals(COPulseType.Frequency.ToString()))
+            else if (cbPulseUnitType.Text.Equals(COPulseType.DutyCycleFrequency.ToString()))
             {
 
                 if (frmDeviceList.formlanguage == "Chinese")

@@ -85,7 +85,7 @@ namespace JalvaVio.CIO.JYPXIe5211
 
                 this.citask.Type = (CIType)Enum.Parse(typeof(CIType), this.cbMeasType.Text, false);
 
-                this.citask.Mode = CIMode.Edge_Counting;
+                this.citask.Mode = CIMode.Single;
 
                 // The text comes from a read-only box. uint.Parse throws on empty, negative or
                 // non-numeric text, and then the task is never started.

@@ -52,7 +52,7 @@ namespace JalvaVio.CIO.JYPXIe5211
             // The item text must equal a CIType member name exactly, case included. Any other text
             // makes Enum.Parse throw.
             citask.Type = (CIType)Enum.Parse(typeof(CIType), cbMeasType.Text, false);
-            citask.Mode = CIMode.Continuous;
+            citask.Mode = CIMode.Single;
             citask.Start();
 
             // The timer is enabled only after Start, so each tick reads a task that is running.
@@ -77,7 +77,7 @@ namespace JalvaVio.CIO.JYPXIe5211
         private void cbMeasType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Indices 2 and 3 are the types with a second, low-level reading. Keep them in step
-            // with the item order and the PulseWidth/Semiperiod check in timer1_Tick.
+            // with the item order and the Pulse/TwoEdgeSeparation check in timer1_Tick.
             if (cbMeasType.SelectedIndex == 2 || cbMeasType.SelectedIndex == 3)
             {
                 label1.Enabled = true;
@@ -100,9 +100,9 @@ namespace JalvaVio.CIO.JYPXIe5211
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // PulseWidth and Semiperiod return two values, high time then low time. Every other
+            // Pulse and TwoEdgeSeparation return two values, high time then low time. Every other
             // type returns one.
-            if (citask.Type == CIType.PulseWidth || citask.Type == CIType.Semiperiod)
+            if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
             {
                 citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
                 label1.Enabled = true;

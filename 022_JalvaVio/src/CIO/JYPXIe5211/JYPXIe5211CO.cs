@@ -42,7 +42,7 @@ namespace JalvaVio.CIO.JYPXIe5211
             try
             {
                 cotask = new JY5211COTask(_boardNum, _counterNum);
-                cotask.Mode = COMode.Continuous;
+                cotask.Mode = COMode.Single;
                 // The two numeric fields mean frequency and duty cycle, high and low time, or high
                 // and low ticks, depending on the pulse type.
                 cotask.WriteSinglePoint(new COPulse((COPulseType)Enum.Parse(typeof(COPulseType), cbPulseUnitType.Text),
@@ -86,7 +86,7 @@ namespace JalvaVio.CIO.JYPXIe5211
 
         private void comboBox_pulseType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbPulseUnitType.Text.Equals(COPulseType.PulseTime.ToString()))
+            if (cbPulseUnitType.Text.Equals(COPulseType.HighLowTime.ToString()))
             {
                 if (frmDeviceList.formlanguage == "Chinese")
                 {
@@ -114,7 +114,7 @@ namespace JalvaVio.CIO.JYPXIe5211
 
                
             }
-            else if (cbPulseUnitType.Text.Equals(COPulseType.PulseTick.ToString()))
+            else if (cbPulseUnitType.Text.Equals(COPulseType.HighLowTick.ToString()))
             {
                 if (frmDeviceList.formlanguage == "Chinese")
                 {
@@ -140,7 +140,7 @@ namespace JalvaVio.CIO.JYPXIe5211
                 numLow_DC.Maximum = 4294967295;
                 numLow_DC.Value = 10000000;
             }
-            else if (cbPulseUnitType.Text.Equals(COPulseType.PulseFrequency.ToString()))
+            else if (cbPulseUnitType.Text.Equals(COPulseType.DutyCycleFrequency.ToString()))
             {
                 if (frmDeviceList.formlanguage == "Chinese")
                 {

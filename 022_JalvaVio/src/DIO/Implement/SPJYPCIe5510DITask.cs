@@ -4,7 +4,7 @@ using System;
 namespace JalvaVio.DIO.Implement
 {
     /// <summary>
-    /// Digital-input wrapper. Edge mode is set at construction, and the raw task starts once, on
+    /// Digital-input wrapper. Single mode is set at construction, and the raw task starts once, on
     /// the first AddChannel; later ports join the running task.
     /// </summary>
     class SPJYPCIe5510DITask : SPDITaskBase
@@ -16,7 +16,7 @@ namespace JalvaVio.DIO.Implement
         public SPJYPCIe5510DITask(Object boardNum)
         {
             DIRawTask = new ZALLENOR.JY5500DITask(Convert.ToInt32(boardNum));
-            DIRawTask.Mode = ZALLENOR.DIMode.Edge;
+            DIRawTask.Mode = ZALLENOR.DIMode.Single;
         }
 
         public override void AddChannel(int portNum, int[] lineNum)

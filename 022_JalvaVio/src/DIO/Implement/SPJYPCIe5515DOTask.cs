@@ -16,7 +16,7 @@ namespace JalvaVio.DIO.Implement
         public SPJYPCIe5515DOTask(Object boardNum)
         {
             DORawTask = new ZALLENOR.JY5500DOTask(Convert.ToInt32(boardNum));
-            DORawTask.Mode = ZALLENOR.DOMode.OnDemand;
+            DORawTask.Mode = ZALLENOR.DOMode.Single;
         }
 
         public override void AddChannel(int portNum, int[] lineNum)

@@ -28,8 +28,11 @@ namespace JalvaVio.DIO.Implement
 
         public override void RemoveChannel(int portNum, int[] bitNum)
         {
-            // Only the first listed line is removed, and an empty list throws.
-            DIRawTask.RemoveChannel(bitNum[0]);
+            // Only the first listed line is removed; an empty list removes nothing.
+            if (bitNum.Length != 0)
+            {
+                DIRawTask.RemoveChannel(bitNum[0]);
+            }
         }
 
         public override void stop()

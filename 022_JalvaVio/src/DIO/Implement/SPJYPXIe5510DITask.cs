@@ -13,7 +13,7 @@ namespace JalvaVio.DIO.Implement {
             DIRawTask = new ZALLENOR.JY5500DITask(Convert.ToInt32(boardNum));
             // On-demand mode is set in the constructor, so it is in place before any port is added
             // and before the task starts.
-            DIRawTask.Mode = DIMode.OnDemand;
+            DIRawTask.Mode = DIMode.Single;
         }
         /// <summary>
         /// Hardware starts when the first port is added. Later ports join a running task.

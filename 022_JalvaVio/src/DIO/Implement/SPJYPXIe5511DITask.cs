@@ -12,7 +12,7 @@ namespace JalvaVio.DIO.Implement {
         public SPJYPXIe5511DITask(object boardNum) {
             DIRawTask = new ZALLENOR.JY5500DITask(Convert.ToInt32(boardNum));
             // On-demand mode is set before any port is added and before the task starts.
-            DIRawTask.Mode = DIMode.OnDemand;
+            DIRawTask.Mode = DIMode.Single;
         }
         /// <summary>
         /// Hardware starts when the first port is added. Later ports join a running task.

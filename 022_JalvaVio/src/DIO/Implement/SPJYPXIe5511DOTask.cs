@@ -13,7 +13,7 @@ namespace JalvaVio.DIO.Implement {
             DORawTask = new ZALLENOR.JY5500DOTask(Convert.ToInt32(boardNum));
             // On-demand mode is set before any port is added and before the first write starts the
             // task.
-            DORawTask.Mode = DOMode.OnDemand;
+            DORawTask.Mode = DOMode.Single;
         }
         public override void AddChannel(int portNum, int[] lineNum) {
             DORawTask.AddChannel(portNum);

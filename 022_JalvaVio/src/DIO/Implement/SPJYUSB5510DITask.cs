@@ -12,7 +12,7 @@ namespace JalvaVio.DIO.Implement {
         public SPJYUSB5510DITask(object boardNum) {
             DIRawTask = new ZALLENOR.JY5500DITask(Convert.ToInt32(boardNum));
             // On-demand mode is set before any port is added and before the task starts.
-            DIRawTask.Mode = ZALLENOR.DIMode.OnDemand;
+            DIRawTask.Mode = ZALLENOR.DIMode.Single;
         }
 
         /// <summary>

@@ -2,28 +2,28 @@ using ZALLENOR;
 using JalvaVio.DIO.Interface;
 
 namespace JalvaVio.DIO.Implement {
-    class SPSimulationDITask {
+    class SPSimulationDITask : SPDITaskBase {
         bool _isstart = false;
         public SPSimulationDITask(object boardNum) {
         }
 
-        public void AddChannel(int portNum, int[] lineNum) {
+        public override void AddChannel(int portNum, int[] lineNum) {
 
         }
         /// <summary>
         /// The buffer is left exactly as the caller passed it.
         /// </summary>
-        public void ReadSinglePoint(ref bool[] buf) {
+        public override void ReadSinglePoint(ref bool[] buf) {
 
         }
 
-        public void RemoveChannel(int portNum, int[] bitNum) {
+        public override void RemoveChannel(int portNum, int[] bitNum) {
 
         }
 
-        public void stop() { }
+        public override void stop() { }
 
-        public void start() {
+        public override void start() {
         }
     }
 }

@@ -1,29 +1,29 @@
 namespace JalvaVio.DIO.Implement
 {
-    class SPSimulationDOTask
+    class SPSimulationDOTask : SPDOTaskBase
     {
         bool _isstart = false;
         public SPSimulationDOTask(object boardNum) {
         }
 
-        public void AddChannel(int portNum, int[] lineNum) {
+        public override void AddChannel(int portNum, int[] lineNum) {
 
         }
 
         /// <summary>
         /// Written values are discarded.
         /// </summary>
-        public void WriteSinglePoint(bool[] buf) {
+        public override void WriteSinglePoint(bool[] buf) {
 
         }
 
-        public void RemoveChannel(int portNum, int[] bitNum) {
+        public override void RemoveChannel(int portNum, int[] bitNum) {
 
         }
 
-        public void stop() { }
+        public override void stop() { }
 
-        public void start() {
+        public override void start() {
         }
     }
 }

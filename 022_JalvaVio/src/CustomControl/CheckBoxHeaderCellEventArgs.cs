@@ -1,0 +1,11 @@
+using System;
+
+namespace JalvaVio.CustomControl
+{
+    /// <summary>
+    /// 表头复选框点击事件的参数
+    /// </summary>
+    public class CheckBoxHeaderCellEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using JalvaVio.AI;
+using JalvaVio.AITask;
+using JalvaVio.Device;
+using MathNet.Numerics.Statistics;
+using SeeSharpTools.JY.ArrayUtility;
+using SeldaTec.JY.DataLogger.FileIO;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace JalvaVio
+{
+    /// <summary>
+    /// 单个设备的工作区：AI配置、开始/停止采集、波形图、滚动图和通道列表
+    /// </summary>
+    public partial class MainDAQForm : DockContent
+    {
+        /// <summary>
+        /// 已打开的设备，键为设备名称"设备类型:板卡号"
+        /// </summary>
+        public static Dictionary<string, MainDAQForm> OpenedDeviceList = new Dictionary<string, MainDAQForm>();
+
+        private string _deviceName;
+        //采集线程
+        private Thread _aiThread;
+
+        //设备配置
+        internal DeviceConfig Config { get; private set; }
+
+        //本设备的AI全局信息
+        internal AITaskGlobalInfo AIInfo { get; private set; }
+
+        /// <summary>
+        /// Raised on the acquisition thread when the acquisition ends, so the ribbon can show it.
+        /// </summary>
+        internal event Action AIStateChanged;
+
+        /// <summary>
+        /// deviceName must begin with a SupportDeviceType member name before its first ':';
+        /// otherwise Enum.Parse throws.
+        /// </summary>
+        public MainDAQForm(string deviceName)
+        {
+            InitializeComponent();
+            _deviceName = deviceName;
+            this.Text = this.TabText = deviceName;
+            object deviceID;
+            Config = DeviceConfig.Devices[(SupportDeviceType)Enum.Parse(typeof(SupportDeviceType), deviceName.Split(':')[0])];
+            DeviceUltility.GetDeviceIDFromName(deviceName, out deviceID);
+            AIInfo = AITaskGlobalInfo.GetInstance(deviceName);
+            if (Config.AITaskType != null)
+            {
+                AIInfo.AITask = Activator.CreateInstance(Config.AITaskType, deviceID) as SPAITaskBase;
+            }
+            lock (OpenedDeviceList)
+            {
+                OpenedDeviceList[deviceName] = this;
+            }
+        }
+
+        /// <summary>
+        /// 打开设备的AI配置窗口；配置完成后按所选通道更新图表和通道列表
+        /// </summary>
+        internal void ConfigAI()
+        {
+            using (Form configForm = Activator.CreateInstance(Config.AITaskConfigFormType, _deviceName) as Form)
+            {
+                configForm.ShowDialog();
+            }
+            if (AIInfo.IsDaqReady)
+            {
+                List<DaqChannelInfo> chnsInfo = AIInfo.Channels.Select(chn => new DaqChannelInfo { ChannelName = "CH" + chn }).ToList();
+                DeviceUltility.ModifyEasyChartX(easyChartX1, chnsInfo);
+                DeviceUltility.ModifyStripChart(stripChart1, chnsInfo);
+                DeviceUltility.ModifyDataGridView(dgvChannels, chnsInfo);
+            }
+        }
+
+        /// <summary>
+        /// 开始采集：配置就绪且未在采集时启动采集线程
+        /// </summary>
+        internal void StartAI()
+        {
+            if (!AIInfo.IsDaqReady || AIInfo.IsDaqRunning)
+                return;
+            AIInfo.IsDaqRunning = true;
+            AIInfo.IsDaqExit = false;
+            _aiThread = new Thread(AcquireLoop) { IsBackground = true };
+            _aiThread.Start();
+        }
+
+        /// <summary>
+        /// 停止采集，等待采集线程读完当前一帧后退出
+        /// </summary>
+        internal void StopAI()
+        {
+            AIInfo.IsDaqRunning = false;
+            _aiThread?.Join();
+        }
+
+        /// <summary>
+        /// Continuous mode starts the task once and reads frame after frame until stopped; frame
+        /// mode (IsFrame) runs a finite acquisition per frame until stopped; any other mode
+        /// acquires one frame.
+        /// </summary>
+        private void AcquireLoop()
+        {
+            SPAITaskBase task = AIInfo.AITask;
+            bool continuous = task.GetMode() == "Continuous";
+            try
+            {
+                if (continuous)
+                    task.Start();
+                do
+                {
+                    double[,] buf = new double[task.GetSamplesToAcquire(), AIInfo.Channels.Length];
+                    if (!continuous)
+                        task.Start();
+                    task.ReadData(ref buf, -1);
+                    if (!continuous)
+                        task.Stop();
+                    // The read buffer holds one column a channel; the view holds one row a channel,
+                    // scaled by the calibration A * x + B.
+                    double[,] viewData = new double[buf.GetLength(1), buf.GetLength(0)];
+                    for (int i = 0; i < buf.GetLength(0); i++)
+                    {
+                        for (int j = 0; j < buf.GetLength(1); j++)
+                        {
+                            viewData[j, i] = AIInfo.A * buf[i, j] + AIInfo.B;
+                        }
+                    }
+                    AIInfo.ViewData = viewData;
+                    AIInfo.ViewDataSetEvent.Set();
+                    SaveData(viewData);
+                    DeviceUltility.UpdateChartData(easyChartX1, viewData, 0, 1.0 / task.GetSampleRate());
+                    ShowData(viewData);
+                } while ((continuous || AIInfo.IsFrame) && AIInfo.IsDaqRunning);
+                if (continuous)
+                    task.Stop();
+            }
+            catch (Exception ex)
+            {
+                try { task.Stop(); } catch { }
+                if (IsHandleCreated)
+                    BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
+            }
+            CloseDataSave();
+            AIInfo.IsDaqRunning = false;
+            AIInfo.IsDaqExit = true;
+            AIStateChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// 滚动图追加本帧数据，通道列表显示各通道的最大值、最小值、平均值和有效值
+        /// </summary>
+        private void ShowData(double[,] viewData)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<double[,]>(ShowData), viewData);
+                return;
+            }
+            stripChart1.Plot(viewData, MajorOrder.Row);
+            for (int i = 0; i < dgvChannels.Rows.Count && i < viewData.GetLength(0); i++)
+            {
+                double[] chnData = Enumerable.Range(0, viewData.GetLength(1)).Select(j => viewData[i, j]).ToArray();
+                dgvChannels.Rows[i].SetValues(dgvChannels.Rows[i].Cells[0].Value, ArrayStatistics.Maximum(chnData).ToString("F4"), ArrayStatistics.Minimum(chnData).ToString("F4"), ArrayStatistics.Mean(chnData).ToString("F4"), ArrayStatistics.RootMeanSquare(chnData).ToString("F4"));
+            }
+        }
+
+        //显示通道列表
+        internal void ShowChannels()
+        {
+            dgvChannels.Visible = !dgvChannels.Visible;
+        }
+
+        //显示波形图
+        internal void ShowChart()
+        {
+            easyChartX1.Visible = true;
+            stripChart1.Visible = false;
+        }
+
+        //显示滚动图
+        internal void ShowStripChart()
+        {
+            stripChart1.Visible = true;
+            easyChartX1.Visible = false;
+        }
+
+        //模拟输出（AO部分实现）
+        internal void StartAO()
+        {
+            new AO.AOView(_deviceName).Show(TopLevelControl);
+        }
+
+        //数字输入输出窗口，关闭时只隐藏
+        private DIO.DIOMainView _dioView;
+
+        //已打开的计数器窗体，键为CIOAppForms的键
+        private Dictionary<string, DockContent> _cioForms = new Dictionary<string, DockContent>();
+
+        //数字输入（DIO部分实现）
+        internal void ShowDI()
+        {
+            if (_dioView == null)
+            {
+                _dioView = new DIO.DIOMainView(_deviceName);
+            }
+            _dioView.Show(DockPanel, DockState.Document);
+        }
+
+        //数字输出（DIO部分实现）
+        internal void ShowDO()
+        {
+            ShowDI();
+        }
+
+        //计数输入（CIO部分实现）
+        internal void ShowCI()
+        {
+            ShowCIOForms(true);
+        }
+
+        //计数输出（CIO部分实现）
+        internal void ShowCO()
+        {
+            ShowCIOForms(false);
+        }
+
+        /// <summary>
+        /// CI opens the "Counting" and "Measure" forms, CO the "CO" form, each on the first counter
+        /// it supports; an open form is shown again.
+        /// </summary>
+        private void ShowCIOForms(bool ci)
+        {
+            object deviceID;
+            DeviceUltility.GetDeviceIDFromName(_deviceName, out deviceID);
+            foreach (var app in Config.CIOAppForms.Where(a => (a.Key != "CO") == ci))
+            {
+                DockContent form;
+                if (!_cioForms.TryGetValue(app.Key, out form) || form.IsDisposed)
+                {
+                    form = _cioForms[app.Key] = (DockContent)Activator.CreateInstance(app.Value.FormType, deviceID, app.Value.SupportCounter[0]);
+                }
+                form.Show(DockPanel, DockState.Document);
+            }
+        }
+
+        //数据存储：开关、文件夹和本次采集的文件
+        private bool _dataSave;
+        private string _savePath;
+        private FileLogger _fileLogger;
+
+        //数据存储的开关和路径；默认路径或未选文件夹时存到程序目录下的Data文件夹
+        internal void SetDataSave(bool dataSave, bool defaultPath, string specifiedPath)
+        {
+            _dataSave = dataSave;
+            _savePath = defaultPath || string.IsNullOrEmpty(specifiedPath) ? Path.Combine(Application.StartupPath, "Data") : specifiedPath;
+        }
+
+        /// <summary>
+        /// With data save on, the first frame of an acquisition opens a new project
+        /// "&lt;device&gt;_&lt;time&gt;" in a folder of its own under the save path, with one group "AI" of
+        /// the acquired channels; every frame is appended to it.
+        /// </summary>
+        private void SaveData(double[,] viewData)
+        {
+            if (!_dataSave)
+                return;
+            if (_fileLogger == null)
+            {
+                string name = _deviceName.Replace(':', '_') + DateTime.Now.ToString("_yyyyMMdd_HHmmss_fff");
+                Project project = new Project(0, name, Path.Combine(_savePath, name, name + ".xml"));
+                Group group = new Group { Name = "AI", SampleRate = AIInfo.AITask.GetSampleRate(), FrameLength = viewData.GetLength(1) };
+                group.Channels.AddRange(AIInfo.Channels.Select(chn => new Channel { Name = "CH" + chn }));
+                project.Groups.Add(group);
+                _fileLogger = new FileLogger(project, AccessMode.Write);
+            }
+            _fileLogger.WriteData("AI", viewData);
+        }
+
+        //采集结束时关闭本次存储的文件
+        private void CloseDataSave()
+        {
+            _fileLogger?.Close();
+            _fileLogger = null;
+        }
+
+        //回放：打开波形文件
+        internal void OpenWaveFile()
+        {
+            PlayBackTreeView.GetInstance().OpenWaveFile();
+            ShowPlayBackChannels();
+        }
+
+        //回放：关闭波形文件
+        internal void CloseWaveFile()
+        {
+            PlayBackTreeView.GetInstance().CloseWaveFile();
+        }
+
+        //回放：通道列表
+        internal void ShowPlayBackChannels()
+        {
+            PlayBackTreeView.GetInstance().Show(DockPanel, DockState.DockLeft);
+        }
+
+        //回放：勾选通道的波形图
+        internal void ShowPlayBackChart()
+        {
+            PlayBackTreeView.GetInstance().PlotCheckedChannels();
+            PlayBackTreeView.GetInstance().ChartView.Show(DockPanel, DockState.Document);
+        }
+
+        /// <summary>
+        /// Closing ends the acquisition, drops the device's AI task and leaves OpenedDeviceList,
+        /// so opening the device again starts afresh.
+        /// </summary>
+        private void MainDAQForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            StopAI();
+            AIInfo.AITask = null;
+            AIInfo.IsDaqReady = false;
+            lock (OpenedDeviceList)
+            {
+                OpenedDeviceList.Remove(_deviceName);
+            }
+        }
+    }
+}
