@@ -66,11 +66,13 @@ namespace Tests
             };
             closer.Start();
             PlayBackTreeView view = PlayBackTreeView.GetInstance();
+            int projects = view.treeViewNode.Nodes.Count;
             view.OpenWaveFile(path);
             closer.Stop();
+            closer.Dispose();
 
             Assert.Equal("Error", shown);
-            Assert.Equal(0, view.treeViewNode.Nodes.Count);
+            Assert.Equal(projects, view.treeViewNode.Nodes.Count);
             File.Delete(path);
         }
     }

@@ -19,11 +19,15 @@ namespace Tests
             return 100 * group + 10 * channel + index * 0.001;
         }
 
+        /// <summary>
+        /// A project model with two groups is written by PrjModelFile, a logger opened on it appends three frames a
+        /// group, and a logger opened for reading gives back every sample of every channel at each group's rate.
+        /// </summary>
         [Fact]
         public void ProjectWithTwoGroupsIsWrittenAndReadBack()
         {
-            string xmlPath = Path.Combine(NewFolder(), "run.xml");
-            Project project = new Project(0, "run", xmlPath);
+            string folder = NewFolder();
+            Project project = new Project(0, "run", folder);
             int[] channelCounts = { 2, 3 };
             for (int g = 0; g < 2; g++)
             {
@@ -34,7 +38,9 @@ namespace Tests
                 }
                 project.Groups.Add(group);
             }
-            FileLogger writer = new FileLogger(project, AccessMode.Write);
+            new PrjModelFile(project.Name).WritePrjModelFile(project);
+
+            FileLogger writer = new FileLogger(project.Path, AccessMode.Write);
             for (int frame = 0; frame < 3; frame++)
             {
                 for (int g = 0; g < 2; g++)
@@ -48,7 +54,7 @@ namespace Tests
             }
             writer.Close();
 
-            FileLogger reader = new FileLogger(xmlPath, AccessMode.Read) { PlotCount = 3 };
+            FileLogger reader = new FileLogger(Path.Combine(folder, "run.xml"), AccessMode.Read) { PlotCount = 3 };
             Assert.Equal("ch2", reader.Project.Groups[1].Channels[2].Name);
             Assert.Same(reader.Project.Groups[1], reader.Project.Groups[1].Channels[2].Parent);
             for (int g = 0; g < 2; g++)
@@ -61,16 +67,34 @@ namespace Tests
                         Assert.Equal(Sample(g, c, i), chart.Y[c, i]);
             }
             reader.Close();
-            Directory.Delete(Path.GetDirectoryName(xmlPath), true);
+            Directory.Delete(folder, true);
         }
 
-        [Fact]
-        public void OpeningAFileThatIsNoProjectThrows()
+        /// <summary>
+        /// A channel selection outside the group's channels, or one that is no index, is refused with "无效字符串".
+        /// </summary>
+        [Theory]
+        [InlineData("2")]
+        [InlineData("0:2")]
+        [InlineData("-1")]
+        [InlineData("a")]
+        [InlineData("0,")]
+        public void ReadingAChannelSelectionOutsideTheGroupThrows(string selection)
         {
-            string path = Path.Combine(NewFolder(), "notes.xml");
-            File.WriteAllText(path, "these are no project");
-            Assert.Throws<Exception>(() => new FileLogger(path, AccessMode.Read));
-            Directory.Delete(Path.GetDirectoryName(path), true);
+            string folder = NewFolder();
+            Project project = new Project(0, "run", folder);
+            Group group = new Group { Name = "AI", SampleRate = 1000, FrameLength = 10 };
+            group.Channels.Add(new Channel { Name = "CH0" });
+            group.Channels.Add(new Channel { Name = "CH1" });
+            project.Groups.Add(group);
+            FileLogger writer = new FileLogger(project, AccessMode.Write);
+            writer.WriteData("AI", new double[2, 10]);
+            writer.Close();
+
+            FileLogger reader = new FileLogger(project.Path, AccessMode.Read) { PlotCount = 1 };
+            Assert.Equal("无效字符串", Assert.Throws<Exception>(() => reader.ReadData("AI", selection)).Message);
+            reader.Close();
+            Directory.Delete(folder, true);
         }
     }
 }

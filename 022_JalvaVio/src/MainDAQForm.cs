@@ -275,7 +275,7 @@ namespace JalvaVio
             if (_fileLogger == null)
             {
                 string name = _deviceName.Replace(':', '_') + DateTime.Now.ToString("_yyyyMMdd_HHmmss_fff");
-                Project project = new Project(0, name, Path.Combine(_savePath, name, name + ".xml"));
+                Project project = new Project(0, name, Path.Combine(_savePath, name));
                 Group group = new Group { Name = "AI", SampleRate = AIInfo.AITask.GetSampleRate(), FrameLength = viewData.GetLength(1) };
                 group.Channels.AddRange(AIInfo.Channels.Select(chn => new Channel { Name = "CH" + chn }));
                 project.Groups.Add(group);
@@ -289,32 +289,6 @@ namespace JalvaVio
         {
             _fileLogger?.Close();
             _fileLogger = null;
-        }
-
-        //回放：打开波形文件
-        internal void OpenWaveFile()
-        {
-            PlayBackTreeView.GetInstance().OpenWaveFile();
-            ShowPlayBackChannels();
-        }
-
-        //回放：关闭波形文件
-        internal void CloseWaveFile()
-        {
-            PlayBackTreeView.GetInstance().CloseWaveFile();
-        }
-
-        //回放：通道列表
-        internal void ShowPlayBackChannels()
-        {
-            PlayBackTreeView.GetInstance().Show(DockPanel, DockState.DockLeft);
-        }
-
-        //回放：勾选通道的波形图
-        internal void ShowPlayBackChart()
-        {
-            PlayBackTreeView.GetInstance().PlotCheckedChannels();
-            PlayBackTreeView.GetInstance().ChartView.Show(DockPanel, DockState.Document);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace JalvaVio
             Controls.Add(ribbon1);
             toolStrip1.SendToBack();
             JoinRibbonButton(ribBtn_daqConfig, df => df.ConfigAI());
-            JoinRibbonButton(ribbonButton_start, df => df.StartAI());
+            JoinRibbonButton(ribbonButton_start, df => { SetDataSave(df); df.StartAI(); });
             JoinRibbonButton(ribbonButton_stop, df => df.StopAI());
             JoinRibbonButton(ribBtn_channelsShow, df => df.ShowChannels());
             JoinRibbonButton(ribBtn_showChart, df => df.ShowChart());
@@ -117,17 +117,46 @@ namespace JalvaVio
             JoinRibbonButton(ribbonButton_do, df => df.ShowDO());
             JoinRibbonButton(ribbonButton_CI, df => df.ShowCI());
             JoinRibbonButton(ribbonButton_CO, df => df.ShowCO());
-            JoinRibbonButton(ribBtn_OpenWaveFile, df => df.OpenWaveFile());
-            JoinRibbonButton(ribBtn_ColseWaveFile, df => df.CloseWaveFile());
-            JoinRibbonButton(ribBtn_PlayBackChannelsShow, df => df.ShowPlayBackChannels());
-            JoinRibbonButton(ribBtn_PlayBackChart, df => df.ShowPlayBackChart());
+            ribBtn_OpenWaveFile.Click += ribBtn_OpenWaveFile_Click;
+            ribBtn_ColseWaveFile.Click += ribBtn_ColseWaveFile_Click;
+            ribBtn_PlayBackChannelsShow.Click += ribBtn_PlayBackChannelsShow_Click;
+            ribBtn_PlayBackChart.Click += ribBtn_PlayBackChart_Click;
             ribCbx_specifyPath.Click += (s, ev) => { if (ribCbx_specifyPath.Checked) folerBrower_savePath.ShowDialog(); };
-            foreach (RibbonCheckBox checkBox in new[] { ribCbx_dataSave, ribCbx_defaultPath, ribCbx_specifyPath })
-            {
-                JoinRibbonButton(checkBox, df => df.SetDataSave(ribCbx_dataSave.Checked, ribCbx_defaultPath.Checked, ribCbx_specifyPath.Checked ? folerBrower_savePath.SelectedPath : null));
-            }
             dockPanel1.ActiveDocumentChanged += (s, ev) => UpdateRibbon();
             UpdateRibbon();
+        }
+
+        //数据存储：开始采集时按功能区的勾选设置当前设备的存储开关和路径
+        private void SetDataSave(MainDAQForm df)
+        {
+            df.SetDataSave(ribCbx_dataSave.Checked, ribCbx_defaultPath.Checked, ribCbx_specifyPath.Checked ? folerBrower_savePath.SelectedPath : null);
+        }
+
+        //回放不属于某个设备：通道列表和波形图停靠在主窗口
+        //回放：打开波形文件
+        private void ribBtn_OpenWaveFile_Click(object sender, EventArgs e)
+        {
+            PlayBackTreeView.GetInstance().OpenWaveFile();
+            ribBtn_PlayBackChannelsShow_Click(sender, e);
+        }
+
+        //回放：关闭波形文件
+        private void ribBtn_ColseWaveFile_Click(object sender, EventArgs e)
+        {
+            PlayBackTreeView.GetInstance().CloseWaveFile();
+        }
+
+        //回放：通道列表
+        private void ribBtn_PlayBackChannelsShow_Click(object sender, EventArgs e)
+        {
+            PlayBackTreeView.GetInstance().Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.DockLeft);
+        }
+
+        //回放：勾选通道的波形图
+        private void ribBtn_PlayBackChart_Click(object sender, EventArgs e)
+        {
+            PlayBackTreeView.GetInstance().PlotCheckedChannels();
+            PlayBackTreeView.GetInstance().ChartView.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
         }
 
         private void JoinRibbonButton(RibbonItem item, Action<MainDAQForm> action)

@@ -26,6 +26,29 @@ namespace DockPanelTheme
                 }
             }
             Extender.DockPaneStripFactory = new StripFactory();
+            Extender.AutoHideStripFactory = new AutoHideStripFactory(Extender.AutoHideStripFactory);
+        }
+
+        /// <summary>
+        /// The package's auto-hide strip spans the whole panel and is cut to its tabs by a window region, which Mono does not
+        /// apply: kept behind every other window of the panel, so it cannot cover the panes docked at the sides.
+        /// </summary>
+        private class AutoHideStripFactory : DockPanelExtender.IAutoHideStripFactory
+        {
+            private readonly DockPanelExtender.IAutoHideStripFactory _parts;
+
+            public AutoHideStripFactory(DockPanelExtender.IAutoHideStripFactory parts)
+            {
+                _parts = parts;
+            }
+
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                AutoHideStripBase strip = _parts.CreateAutoHideStrip(panel);
+                strip.ParentChanged += (s, e) => strip.SendToBack();
+                panel.ControlAdded += (s, e) => strip.SendToBack();
+                return strip;
+            }
         }
 
         private class StripFactory : DockPanelExtender.IDockPaneStripFactory

@@ -33,12 +33,16 @@ namespace SeldaTec.JY.DataLogger.FileIO
         {
         }
 
+        /// <summary>
+        /// path is the folder of the project: its file is "&lt;name&gt;.xml" there; an empty path is the
+        /// current folder, as PrjModelFile uses it.
+        /// </summary>
         public Project(int id, string name, string path)
         {
             ID = id;
             Name = name;
-            Path = path;
-            Directory = string.IsNullOrEmpty(path) ? "" : System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
+            Path = System.IO.Path.Combine(path, name + ".xml");
+            Directory = path;
         }
     }
 }
