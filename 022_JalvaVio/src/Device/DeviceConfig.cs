@@ -336,7 +336,7 @@ namespace JalvaVio.Device
                     SupportDeviceType.JYPCIe5510,
                     new DeviceConfig(Device.JYPCIe5510GetDeviceList)
                     {
-                        AITaskConfigFormType = typeof(AI.Config.JYPCIe5113AIConfigForm),
+                        AITaskConfigFormType = typeof(AI.Config.JYPCIe5510AIConfigForm),
                         AITaskType = typeof(AI.Implement.SPJYPCIe5510AITask),
                         AOTaskAdvancedConfigFormType = typeof(AO.Config.JYPCIe5510AOAdvancedConfigForm),
                         AOTaskType = typeof(SPJYPCIe5510AOTask),
@@ -1023,7 +1023,7 @@ namespace JalvaVio.Device
                     SupportDeviceType.JYPCIe69814,
                     new DeviceConfig(Device.JYPCIe69814GetDeviceList)
                     {
-                       AITaskConfigFormType=typeof(AI.Config.JYPXIe9813AIConfigForm),
+                       AITaskConfigFormType=typeof(AI.Config.JYPCIe9814AIConfigForm),
                        AITaskType =typeof(JalvaVio.AI.Implement.SPJYPCIe9814AITask),
                        PlatformType="PCIe",
                        DeviceType = SupportDeviceType.JYPCIe69814

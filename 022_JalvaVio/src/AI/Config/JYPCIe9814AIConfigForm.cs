@@ -111,11 +111,11 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.A = (double)numericUpDown_a.Value;
                 _aITaskGlobalInfo.B = (double)numericUpDown_b.Value;
                 _aITaskGlobalInfo.IsFrame = false;
-                // "Frame" is not parsed as an AIMode. The card runs in Normal mode and IsFrame
+                // "Frame" is not parsed as an AIMode. The card runs in Finite mode and IsFrame
                 // records the choice. Keep this in step with cbMode_SelectedIndexChanged.
                 if (this.cbMode.Text == "Frame")
                 {
-                    _task.AIRawTask.Mode = JYPCIe69814.AIMode.Normal;
+                    _task.AIRawTask.Mode = JYPCIe69814.AIMode.Finite;
                     _aITaskGlobalInfo.IsFrame = true;
                 }
                 else
@@ -218,7 +218,7 @@ namespace JalvaVio.AI.Config
             // mode changes even if the dialog is later cancelled.
             if (this.cbMode.Text == "Frame")
             {
-                _task.AIRawTask.Mode = JYPCIe69814.AIMode.Normal;
+                _task.AIRawTask.Mode = JYPCIe69814.AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
             }
             else

@@ -7,6 +7,7 @@ namespace JalvaVio.AI.Config
     /// </summary>
     public class JYPXI62206AIConfigForm : AIConfigForm
     {
+        // The driver names no channel count; 16 as the related PXI-62022, whose driver holds 16 differential channels.
         private const int MaxChannelCount = 16;
         private JYPXI62206.JYPXI62206AITask _task;
 
