@@ -95,6 +95,9 @@ namespace Tests
             var buf = new double[100, 1];
             task.ReadData(ref buf, 100, 5000);
             task.Stop();
+            // A synced task's Stop waits for the start signal that this Stop has taken, so the
+            // finalizer's second Stop would wait for ever and hold up the runner's exit.
+            GC.SuppressFinalize(task);
             Assert.Equal(Volts(0, 5, 1), buf[0, 0], 9);
             Assert.Equal(Volts(99, 5, 1), buf[99, 0], 9);
         }

@@ -28,10 +28,7 @@ namespace JYPCIe69814
     {
         public AIDigitalTriggerSource Source { get; set; }
         public AIDigitalTriggerEdge Edge { get; set; }
-        /// <summary>
-        /// Trigger level in volts; digital inputs are TTL, so 1.65 V by default.
-        /// </summary>
-        public double Threshold { get; set; } = 1.65;
+        public double Threshold { get; set; }
     }
 
     public sealed class AIAnalogTrigger

@@ -389,7 +389,7 @@ namespace DradeNor
             }
             if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) < Channels.Count)
             {
-                JYLog.Print(JYLogLevel.ERROR, "" +
+                JYLog.Print(JYLogLevel.ERROR,
                     "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}", buf.GetLength(0), buf.GetLength(1));
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "User Buffer Error!Buf Row={0}, Buf Col={1}", buf.GetLength(0), buf.GetLength(1));
             }
@@ -693,7 +693,7 @@ namespace DradeNor
                 }
                 if (buf.GetLength(0) < samplesPerChannel || buf.GetLength(1) < Channels.Count)
                 {
-                    JYLog.Print(JYLogLevel.ERROR, "" +
+                    JYLog.Print(JYLogLevel.ERROR,
                         "User Buffer Error!Buf.GetLength(0)={0}, Buf.GetLength(1)={1}", buf.GetLength(0), buf.GetLength(1));
                     throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "User Buffer Error!Buf Row={0}, Buf Col={1}", buf.GetLength(0), buf.GetLength(1));
                 }

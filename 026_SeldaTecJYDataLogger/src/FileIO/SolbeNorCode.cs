@@ -42,5 +42,6 @@ namespace SeldaTec.JY.DataLogger.FileIO
         /// 硬件资源是保留的，无法进行操作
         /// </summary>
         public static int HardwareResourceReserved = -1008;
+        public static int BufferSetupFailed = -10009; // the drivers' code for a buffer the card refused
     }
 }

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Threading;
+using DradeNor;
+using Xunit;
+using JYDriverException = VALDERIX.JYDriverException;
+using JYDriverExceptionPublic = VALDERIX.JYDriverExceptionPublic;
+
+namespace Tests
+{
+    // Jobs of 016 on the stand-in stubs/native/WD-Dask64.c: AI finite, continuous and record to file.
+    public class DradeNorTests
+    {
+        // The stand-in's raw sample n of channel c (1/4 full scale sine plus c/32 full scale).
+        static short Raw(int n, int c) => (short)Math.Round(8192.0 * Math.Sin(2 * Math.PI * (n % 100) / 100.0) + 1024.0 * c, MidpointRounding.AwayFromZero);
+
+        static DradeNorAITask NewAITask(AIMode mode)
+        {
+            var task = new DradeNorAITask(0);
+            task.Mode = mode;
+            task.SampleRate = 1e6;
+            return task;
+        }
+
+        [Fact]
+        public void FiniteAIScalesEachChannelByItsRange()
+        {
+            var task = NewAITask(AIMode.Finite);
+            task.AddChannel(1, -0.2, 0.2);
+            task.AddChannel(0, -10, 10, AICoupling.AC, AIImpedance.ImpedanceHigh);
+            task.SamplesToAcquire = 1000;
+            task.Start();
+            var buf = new double[1000, 2];
+            task.ReadData(ref buf, 1000, 5000);
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+            for (int n = 0; n < 1000; n++)
+            {
+                Assert.Equal(Raw(n, 1) / 32768.0 * 0.2, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 1], 9);
+            }
+        }
+
+        [Fact]
+        public void ContinuousAIReadsFollowOnAcrossReads()
+        {
+            var task = NewAITask(AIMode.Continuous);
+            task.AddChannel(1, -2, 2);
+            task.Start();
+            var buf = new double[3000, 1];
+            task.ReadData(ref buf, 3000, 5000);
+            task.ReadData(ref buf, 3000, 5000);
+            task.Stop();
+            Assert.Equal(Raw(3000, 1) / 32768.0 * 2, buf[0, 0], 9);
+            Assert.Equal(Raw(5999, 1) / 32768.0 * 2, buf[2999, 0], 9);
+        }
+
+        [Fact]
+        public void RecordWritesRawSamplesToFile()
+        {
+            var task = NewAITask(AIMode.Record);
+            task.AddChannel(-1, -10, 10);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "dradenor_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Finite;
+            task.Record.Length = 0.1;
+            task.Start();
+            double length = 0;
+            bool done = false;
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out length, out done);
+            }
+            task.Stop();
+            byte[] file = File.ReadAllBytes(task.Record.FilePath);
+            File.Delete(task.Record.FilePath);
+            Assert.True(done);
+            Assert.Equal((int)Math.Round(length * 1e6) * 2 * 2, file.Length);
+            for (int n = 0; n < file.Length / 4; n += 997)
+            {
+                Assert.Equal(Raw(n, 0), BitConverter.ToInt16(file, n * 4));
+                Assert.Equal(Raw(n, 1), BitConverter.ToInt16(file, n * 4 + 2));
+            }
+        }
+
+        [Fact]
+        public void ChannelOutsideTheCardIsRefused()
+        {
+            var task = new DradeNorAITask(0);
+            var e = Assert.Throws<JYDriverException>(() => task.AddChannel(new[] { 0, 2 }, -2, 2));
+            Assert.Equal(JYDriverExceptionPublic.ErrorParam, e.ExceptionName);
+            Assert.Empty(task.Channels);
+        }
+
+        [Fact]
+        public void SampleRateBelowTheCardsFloorIsRefusedAtStart()
+        {
+            var task = NewAITask(AIMode.Finite);
+            task.AddChannel(0, -2, 2);
+            task.SampleRate = 1000;
+            var e = Assert.Throws<JYDriverException>(() => task.Start());
+            Assert.Equal(-10002, e.ErrorCode);   // SolbeNorCode.ErrorParam
+        }
+    }
+}
