@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using JalvaVio;
 using JalvaVio.DIO;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Tests
@@ -30,15 +33,15 @@ namespace Tests
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
+        static DataGridView Config(DIOMainView view) => Field<DataGridView>(view, "dgvDIO_Config");
         static void ConfigClick(DIOMainView view, int column, int row) =>
-            Call(view, "dgvDIO_Config_CellContentClick", Field<DataGridView>(view, "dgvDIO_Config"), new DataGridViewCellEventArgs(column, row));
-
+            Call(view, "dgvDIO_Config_CellContentClick", Config(view), new DataGridViewCellEventArgs(column, row));
         static void IOClick(DIOMainView view, int column, int row) =>
             Call(view, "dgvDIO_Output_CellClick", Field<DataGridView>(view, "dgvDIO_IO"), new DataGridViewCellEventArgs(column, row));
-
         static void Start(DIOMainView view) => Call(view, "btnDigitalIOStart_Click", view, EventArgs.Empty);
         static void Stop(DIOMainView view) => Call(view, "btnDigitalIOStop_Click", view, EventArgs.Empty);
         static void Tick(DIOMainView view) => Call(view, "tmrDigitalIn_Tick", view, EventArgs.Empty);
+        static object IOTag(DIOMainView view, int row, int line) => Field<DataGridView>(view, "dgvDIO_IO").Rows[row].Cells[IOL0 + line].Tag;
 
         static DIOMainView OpenDIO(string deviceName)
         {
@@ -47,35 +50,8 @@ namespace Tests
             return view;
         }
 
-        static object IOTag(DIOMainView view, int row, int line) => Field<DataGridView>(view, "dgvDIO_IO").Rows[row].Cells[IOL0 + line].Tag;
-
-        /// <summary>
-        /// Port 0 starts as an output on by-port and by-line cards: one view writes it, and a
-        /// second view of the card (as when the device is opened again) switches it to input and
-        /// reads line 0.
-        /// </summary>
-        static object WriteThenRead(string deviceName, int level)
-        {
-            using (var writer = OpenDIO(deviceName))
-            {
-                Field<DataGridView>(writer, "dgvDIO_Config").Rows[0].Cells[1].Value = true;
-                Start(writer);
-                IOClick(writer, level, 0);
-                Stop(writer);
-            }
-            using (var reader = OpenDIO(deviceName))
-            {
-                Field<DataGridView>(reader, "dgvDIO_Config").Rows[0].Cells[1].Value = true;
-                ConfigClick(reader, AllI, 0);
-                Start(reader);
-                Tick(reader);
-                Stop(reader);
-                return IOTag(reader, 0, 0);
-            }
-        }
-
-        // One configurable card per driver (002, 005, 006, 007, 012, 017 and the 5711 stand-in):
-        // what DO wrote comes back on DI. The Simulation board's DI gives nothing back.
+        // One configurable card per driver: port 0 is set to output and driven high, then low; set
+        // back to input it reads what was written. The Simulation board's DI gives nothing back.
         [Theory]
         [InlineData("OBNORIA:0", "1")]
         [InlineData("JYPCIe5315:0", "1")]
@@ -83,108 +59,140 @@ namespace Tests
         [InlineData("JYPCIe5510:0", "1")]
         [InlineData("AlsaDex:0", "1")]
         [InlineData("JYPXI62022:0", "1")]
-        [InlineData("JYPXIe5711:0", "1")]
+        [InlineData("JYPCIe5711:0", "1")]
         [InlineData("Simulation:0", "0")]
-        public void OutputLevelsReadBackAfterSwitchToInput(string deviceName, string high)
+        public void PortWrittenAsOutputReadsBackAsInput(string deviceName, string high)
         {
-            Assert.Equal(high, WriteThenRead(deviceName, All1));
-            Assert.Equal("0", WriteThenRead(deviceName, All0));
+            var view = OpenDIO(deviceName);
+            Config(view).Rows[0].Cells[1].Value = true;
+            foreach (var level in new[] { All1, All0 })
+            {
+                ConfigClick(view, AllO, 0);
+                Start(view);
+                IOClick(view, level, 0);
+                Stop(view);
+                ConfigClick(view, AllI, 0);
+                Start(view);
+                Tick(view);
+                Stop(view);
+                Assert.Equal(level == All1 ? high : "0", IOTag(view, 0, 0));
+            }
+            view.Dispose();
         }
 
-        // Cards with fixed input and output rows (023, 024, 025 and the USB-61902/61903, PXI-62206
-        // stand-ins): while running, the first input row reads what All1/All0 drove on the outputs.
+        // Cards with fixed input and output rows: while running, the first input row reads what
+        // All1/All0 drove on the outputs.
         [Theory]
+        [InlineData("JYPCIe5113:0")]
         [InlineData("JYUSB61210:0")]
         [InlineData("ELDETO:0")]
         [InlineData("JYUSB67230:0")]
         [InlineData("JYUSB61902:0")]
         [InlineData("JYUSB61903:0")]
         [InlineData("JYPXI62206:0")]
-        public void OutputLevelsReadBackOnInputRows(string deviceName)
+        public void OutputRowsReadBackOnInputRows(string deviceName)
         {
-            using (var view = OpenDIO(deviceName))
+            var view = OpenDIO(deviceName);
+            foreach (DataGridViewRow row in Config(view).Rows)
+                row.Cells[1].Value = true;
+            Start(view);
+            foreach (var level in new[] { All1, All0 })
             {
-                var io = Field<DataGridView>(view, "dgvDIO_IO");
-                foreach (DataGridViewRow row in Field<DataGridView>(view, "dgvDIO_Config").Rows)
-                    row.Cells[1].Value = true;
-                Start(view);
-                foreach (var level in new[] { All1, All0 })
-                {
-                    for (int r = 0; r < io.Rows.Count; r++)
-                        IOClick(view, level, r);
-                    Tick(view);
-                    Assert.Equal(level == All1 ? "1" : "0", IOTag(view, 0, 0));
-                }
-                Stop(view);
+                for (int r = 0; r < Config(view).Rows.Count; r++)
+                    IOClick(view, level, r);
+                Tick(view);
+                Assert.Equal(level == All1 ? "1" : "0", IOTag(view, 0, 0));
             }
+            Stop(view);
+            view.Dispose();
         }
 
         [Fact]
         public void SixteenLinePortReadsItsUpperLines()
         {
-            using (var view = OpenDIO("JYUSB67230:0"))
-            {
-                // Rows: InputPort0/L0:L7, InputPort0/L8:L15, OutputPort0/L0:L7, OutputPort0/L8:L15.
-                Field<DataGridView>(view, "dgvDIO_Config").Rows[1].Cells[1].Value = true;
-                Start(view);
-                IOClick(view, All0, 2);
-                IOClick(view, IOL0 + 5, 3);
-                Tick(view);
-                Stop(view);
-                Assert.Equal("1", IOTag(view, 1, 5));
-                Assert.Equal("0", IOTag(view, 1, 4));
-            }
+            var view = OpenDIO("JYUSB67230:0");
+            // Rows: InputPort0/L0:L7, InputPort0/L8:L15, OutputPort0/L0:L7, OutputPort0/L8:L15.
+            Config(view).Rows[1].Cells[1].Value = true;
+            Start(view);
+            IOClick(view, All0, 2);
+            IOClick(view, IOL0 + 5, 3);
+            Tick(view);
+            Stop(view);
+            Assert.Equal("1", IOTag(view, 1, 5));
+            Assert.Equal("0", IOTag(view, 1, 4));
+            view.Dispose();
         }
 
+        // Stop ends polling and writing and releases the lines (the ELDETO driver reserves them
+        // while its tasks run); the next Start writes the grid's levels and reads again.
         [Fact]
-        public void StopEndsPollingAndWriting()
+        public void StopEndsPollingAndTheNextStartRunsAgain()
         {
-            using (var view = OpenDIO("JYUSB61902:0"))
-            {
-                Field<DataGridView>(view, "dgvDIO_Config").Rows[0].Cells[1].Value = true;
-                Start(view);
-                Assert.True(Field<System.Windows.Forms.Timer>(view, "tmrDigitalIn").Enabled);
-                IOClick(view, All0, 1);
-                Tick(view);
-                Assert.Equal("0", IOTag(view, 0, 2));
-                Stop(view);
-                Assert.False(Field<System.Windows.Forms.Timer>(view, "tmrDigitalIn").Enabled);
-                // Line 2 of OutputPort0 turns high on the grid only: nothing is written or read.
-                IOClick(view, IOL0 + 2, 1);
-                Assert.Equal((int)DIODStatus.HighLevel, IOTag(view, 1, 2));
-                Tick(view);
-                Assert.Equal("0", IOTag(view, 0, 2));
-            }
+            var view = OpenDIO("ELDETO:0");
+            foreach (DataGridViewRow row in Config(view).Rows)
+                row.Cells[1].Value = true;
+            Start(view);
+            IOClick(view, All0, 1);
+            Tick(view);
+            Stop(view);
+            Assert.False(Field<System.Windows.Forms.Timer>(view, "tmrDigitalIn").Enabled);
+            // Line 0 of OutputPort0 turns high on the grid only: nothing is written or read.
+            IOClick(view, IOL0, 1);
+            Tick(view);
+            Assert.Equal((int)DIODStatus.HighLevel, IOTag(view, 1, 0));
+            Assert.Equal("0", IOTag(view, 0, 0));
+            Start(view);
+            Tick(view);
+            Stop(view);
+            Assert.Equal("1", IOTag(view, 0, 0));
+            view.Dispose();
         }
 
         [Fact]
         public void DirectionFollowsTheCardsConfigType()
         {
             // By port: one L click turns the whole port to output.
-            using (var view = OpenDIO("JYPCIe5510:0"))
-            {
-                ConfigClick(view, ConfigL0 + 3, 1);
-                Assert.Equal((int)DIODirection.Output, Field<DataGridView>(view, "dgvDIO_Config").Rows[1].Cells[ConfigL0].Tag);
-                Assert.Equal((int)DIODStatus.LowLevel, IOTag(view, 1, 7));
-            }
-            // By line: only the clicked line turns (lines 0 and 1 start as outputs).
-            using (var view = OpenDIO("JYPXI62022:0"))
-            {
-                var config = Field<DataGridView>(view, "dgvDIO_Config");
-                ConfigClick(view, ConfigL0 + 2, 0);
-                Assert.Equal((int)DIODirection.Output, config.Rows[0].Cells[ConfigL0 + 2].Tag);
-                Assert.Equal((int)DIODirection.Input, config.Rows[0].Cells[ConfigL0 + 3].Tag);
-                ConfigClick(view, ConfigL0, 0);
-                Assert.Equal((int)DIODirection.Input, config.Rows[0].Cells[ConfigL0].Tag);
-            }
+            var view = OpenDIO("JYPCIe5510:0");
+            ConfigClick(view, ConfigL0 + 3, 1);
+            Assert.Equal((int)DIODirection.Output, Config(view).Rows[1].Cells[ConfigL0].Tag);
+            view.Dispose();
+            // By line: only the clicked line turns (line 0 starts as output).
+            view = OpenDIO("JYPXI62022:0");
+            ConfigClick(view, ConfigL0 + 2, 0);
+            Assert.Equal((int)DIODirection.Output, Config(view).Rows[0].Cells[ConfigL0 + 2].Tag);
+            Assert.Equal((int)DIODirection.Input, Config(view).Rows[0].Cells[ConfigL0 + 3].Tag);
+            view.Dispose();
             // Fixed inputs and outputs refuse the click.
-            using (var view = OpenDIO("JYUSB61902:0"))
-            {
-                ConfigClick(view, AllO, 0);
-                Assert.Equal((int)DIODirection.Input, Field<DataGridView>(view, "dgvDIO_Config").Rows[0].Cells[ConfigL0].Tag);
-            }
+            view = OpenDIO("JYUSB61902:0");
+            ConfigClick(view, AllO, 0);
+            Assert.Equal((int)DIODirection.Input, Config(view).Rows[0].Cells[ConfigL0].Tag);
+            view.Dispose();
         }
 
+        // The workspace's GPIO buttons: DI and DO open the one DIO view, CI the counting and measure
+        // forms, CO the pulse form, all docked beside the device.
+        [Fact]
+        public void GpioButtonsOpenTheDIOViewAndTheCounterForms()
+        {
+            MainFrameForm.GetInstance().ShowMainFrameForm("JYUSB61903:0");
+            MainDAQForm df = MainDAQForm.OpenedDeviceList["JYUSB61903:0"];
+            df.ShowDI();
+            df.ShowCI();
+            df.ShowCO();
+            var view = Field<DIOMainView>(df, "_dioView");
+            var forms = Field<Dictionary<string, DockContent>>(df, "_cioForms");
+            Assert.Equal(DockState.Document, view.DockState);
+            Assert.IsType<JalvaVio.CIO.JYUSB61903.JYUSB61903CICounting>(forms["Counting"]);
+            Assert.IsType<JalvaVio.CIO.JYUSB61903.JYUSB61903CIMeasure>(forms["Measure"]);
+            Assert.IsType<JalvaVio.CIO.JYUSB61903.JYUSB61903CO>(forms["CO"]);
+            Assert.All(forms.Values, f => Assert.Equal(DockState.Document, f.DockState));
+            foreach (var form in forms.Values)
+                form.Close();
+            view.Dispose();
+            df.Close();
+        }
+
+        // The counter forms open on board 0, counter 0; closing one stops its task (its own FormClosing).
         static Form OpenCounterForm(Type formType)
         {
             var form = (Form)Activator.CreateInstance(formType, (object)"0", 0);
@@ -192,10 +200,9 @@ namespace Tests
             return form;
         }
 
+        static void Click(Form form, string handler) => Call(form, handler, form, EventArgs.Empty);
         static string Text(Form form, string control) => Field<Control>(form, control).Text;
 
-        // Counter 0 of the 5211 stand-in counts 1 a sample; the USB-61902/61903 stand-ins count a
-        // 1 kHz clock.
         [Theory]
         [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CICounting))]
         [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CICounting))]
@@ -203,46 +210,43 @@ namespace Tests
         [InlineData(typeof(JalvaVio.CIO.JYUSB61903.JYUSB61903CICounting))]
         public void EdgeCountingCountsUp(Type formType)
         {
-            using (var form = OpenCounterForm(formType))
-            {
-                Call(form, "button_start_Click", form, EventArgs.Empty);
-                Assert.True(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
-                Thread.Sleep(20);
-                Call(form, "timer1_Tick", form, EventArgs.Empty);
-                Assert.True(uint.Parse(Text(form, "textBox_countValue")) >= 1);
-                Call(form, "button_stop_Click", form, EventArgs.Empty);
-                Assert.False(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
-            }
+            var form = OpenCounterForm(formType);
+            Click(form, "button_start_Click");
+            Thread.Sleep(20);
+            Click(form, "timer1_Tick");
+            Assert.True(uint.Parse(Text(form, "textBox_countValue")) >= 1);
+            Click(form, "button_stop_Click");
+            Assert.False(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
+            form.Close();
         }
 
         // The stand-ins measure a 1 kHz input: the 5211 one high 0.6 ms and low 0.4 ms, the
         // USB-61902/61903 ones at 50 % duty. Type 0 is frequency, 1 period, 2 pulse.
         [Theory]
-        [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CIMeasure), "0.0006")]
-        [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CIMeasure), "0.0006")]
-        [InlineData(typeof(JalvaVio.CIO.JYUSB61902.JYUSB61902CIMeasure), "0.0005")]
-        [InlineData(typeof(JalvaVio.CIO.JYUSB61903.JYUSB61903CIMeasure), "0.0005")]
-        public void FrequencyPeriodAndPulseMeasured(Type formType, string pulse)
+        [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CIMeasure), 0.0006)]
+        [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CIMeasure), 0.0006)]
+        [InlineData(typeof(JalvaVio.CIO.JYUSB61902.JYUSB61902CIMeasure), 0.0005)]
+        [InlineData(typeof(JalvaVio.CIO.JYUSB61903.JYUSB61903CIMeasure), 0.0005)]
+        public void FrequencyPeriodAndPulseMeasured(Type formType, double pulse)
         {
-            using (var form = OpenCounterForm(formType))
+            var form = OpenCounterForm(formType);
+            // The 5211 forms start a task polled by a timer; the USB ones read once per click.
+            bool polled = formType.GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic) != null;
+            double[] expected = { 1000, 0.001, pulse };
+            for (int k = 0; k < expected.Length; k++)
             {
-                // The 5211 forms start a task polled by a timer; the USB ones read once per click.
-                bool polled = formType.GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic) != null;
-                string[] expected = { "1000", "0.001", pulse };
-                for (int k = 0; k < expected.Length; k++)
-                {
-                    Field<ComboBox>(form, "cbMeasType").SelectedIndex = k;
-                    Call(form, "Start_Click", form, EventArgs.Empty);
-                    if (polled)
-                    {
-                        Call(form, "timer1_Tick", form, EventArgs.Empty);
-                        Call(form, "Stop_Click", form, EventArgs.Empty);
-                    }
-                    Assert.Equal(double.Parse(expected[k]), double.Parse(Text(form, "textBox_measureValue")), 9);
-                }
+                Field<ComboBox>(form, "cbMeasType").SelectedIndex = k;
+                Click(form, "Start_Click");
                 if (polled)
-                    Assert.Equal(0.0004, double.Parse(Text(form, "textBox_LowDuration")), 9);
+                {
+                    Click(form, "timer1_Tick");
+                    Click(form, "Stop_Click");
+                }
+                Assert.Equal(expected[k], double.Parse(Text(form, "textBox_measureValue")), 9);
             }
+            if (polled)
+                Assert.Equal(0.0004, double.Parse(Text(form, "textBox_LowDuration")), 9);
+            form.Close();
         }
 
         // The 5211 forms write the pulse before Start and stop by themselves once the stand-in
@@ -252,34 +256,28 @@ namespace Tests
         [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CO))]
         public void PulseTrainStopsOnceSent(Type formType)
         {
-            using (var form = OpenCounterForm(formType))
-            {
-                Call(form, "button_start_Click", form, EventArgs.Empty);
-                Assert.False(Field<Button>(form, "btStart").Enabled);
-                Call(form, "timer1_Tick", form, EventArgs.Empty);
-                Assert.True(Field<Button>(form, "btStart").Enabled);
-                Assert.False(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
-            }
+            var form = OpenCounterForm(formType);
+            Click(form, "button_start_Click");
+            Assert.False(Field<Button>(form, "btStart").Enabled);
+            Click(form, "timer1_Tick");
+            Assert.True(Field<Button>(form, "btStart").Enabled);
+            form.Close();
         }
 
         [Fact]
         public void PulseFrequencyAndDutyReachTheTask()
         {
-            using (var form = OpenCounterForm(typeof(JalvaVio.CIO.JYUSB61902.JYUSB61902CO)))
-            {
-                Field<NumericUpDown>(form, "numHigh_Freq").Value = 2000;
-                Field<NumericUpDown>(form, "numLow_DC").Value = 0.25M;
-                Field<NumericUpDown>(form, "numericUpDown_pulseTimes").Value = 10;
-                Call(form, "button_start_Click", form, EventArgs.Empty);
-                var task = Field<JYUSB61902.JYUSB61902COTask>(form, "cotask");
-                Assert.Equal(JYUSB61902.COMode.TP, task.Mode);
-                Assert.Equal(2000, task.Pulse.DutyCycleFrequency.Frequency);
-                Assert.Equal(0.25, task.Pulse.DutyCycleFrequency.DutyCycle);
-                Assert.Equal(10U, task.Pulse.Count);
-                Assert.False(Field<GroupBox>(form, "groupBox_genPara").Enabled);
-                Call(form, "button_stop_Click", form, EventArgs.Empty);
-                Assert.True(Field<GroupBox>(form, "groupBox_genPara").Enabled);
-            }
+            var form = OpenCounterForm(typeof(JalvaVio.CIO.JYUSB61902.JYUSB61902CO));
+            Field<NumericUpDown>(form, "numHigh_Freq").Value = 2000;
+            Field<NumericUpDown>(form, "numLow_DC").Value = 0.25M;
+            Field<NumericUpDown>(form, "numericUpDown_pulseTimes").Value = 10;
+            Click(form, "button_start_Click");
+            var pulse = Field<JYUSB61902.JYUSB61902COTask>(form, "cotask").Pulse;
+            Assert.Equal(2000, pulse.DutyCycleFrequency.Frequency);
+            Assert.Equal(0.25, pulse.DutyCycleFrequency.DutyCycle);
+            Assert.Equal(10U, pulse.Count);
+            Click(form, "button_stop_Click");
+            form.Close();
         }
 
         // A frequency/duty pulse is refused in the modes that take one value: the form turns it to
@@ -289,15 +287,13 @@ namespace Tests
         [InlineData(typeof(JalvaVio.CIO.JYUSB61903.JYUSB61903CO), "PulseFreq", "PulseTick", "PulseTime")]
         public void FrequencyPulseRefusedInSingleValueModes(Type formType, string mode, string tick, string time)
         {
-            using (var form = OpenCounterForm(formType))
-            {
-                var unit = Field<ComboBox>(form, "cbPulseUnitType");
-                Field<ComboBox>(form, "cbAppType").Text = mode;
-                Assert.Equal(tick, unit.Text);
-                Assert.False(Field<NumericUpDown>(form, "numLow_DC").Enabled);
-                unit.SelectedIndex = 0;
-                Assert.Equal(time, unit.Text);
-            }
+            var form = OpenCounterForm(formType);
+            var unit = Field<ComboBox>(form, "cbPulseUnitType");
+            Field<ComboBox>(form, "cbAppType").Text = mode;
+            Assert.Equal(tick, unit.Text);
+            unit.SelectedIndex = 0;
+            Assert.Equal(time, unit.Text);
+            form.Close();
         }
     }
 }

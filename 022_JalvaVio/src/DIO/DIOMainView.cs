@@ -513,9 +513,11 @@ namespace JalvaVio.DIO
         {
             try
             {
-                // The tasks are not touched here. With _isRunning false, clicks and timer ticks no
-                // longer read or write.
+                // Each task's stop releases what it holds, so the next Start can add the lines
+                // again. With _isRunning false, clicks and timer ticks no longer read or write.
                 tmrDigitalIn.Enabled = false;
+                diTask?.stop();
+                doTask?.stop();
                 _isRunning = false;
                 SetViewEnabled(enumOPType.Stop);
             }

@@ -32,7 +32,7 @@ namespace JalvaVio.DIO.Implement {
             DIRawTask.RemoveChannel(0);
         }
 
-        public override void stop() { }
+        public override void stop() { DIRawTask.Stop(); }
 
         public override void start() { }
     }

@@ -31,7 +31,7 @@ namespace JalvaVio.DIO.Implement {
             DORawTask.RemoveChannel(0);
         }
 
-        public override void stop() { }
+        public override void stop() { DORawTask.Stop(); }
 
         public override void start() { }
     }
