@@ -9,8 +9,19 @@ using Xunit;
 
 namespace Tests
 {
-    public class JalvaVioPlaybackTests
+    public class JalvaVioPlaybackTests : IClassFixture<JalvaVioPlaybackTests.PlaybackPanel>
     {
+        // The program's one playback panel is disposed after these tests: a form left to the
+        // finalizer when the domain unloads would reach for the display after it has gone.
+        public class PlaybackPanel : IDisposable
+        {
+            public void Dispose()
+            {
+                PlayBackTreeView.GetInstance().ChartView.Dispose();
+                PlayBackTreeView.GetInstance().Dispose();
+            }
+        }
+
         [Fact]
         public void SavedAcquisitionIsPlayedBackForTheCheckedChannels()
         {

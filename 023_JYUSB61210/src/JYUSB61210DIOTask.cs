@@ -21,7 +21,13 @@ namespace JYUSB61210
 
         public void AddChannel(int[] lineNum)
         {
-            _lines.AddRange(lineNum);
+            foreach (int line in lineNum)
+            {
+                if (!_lines.Contains(line))
+                {
+                    _lines.Add(line);
+                }
+            }
         }
 
         public void RemoveChannel(int[] lineNum)
@@ -73,7 +79,13 @@ namespace JYUSB61210
 
         public void AddChannel(int[] lineNum)
         {
-            _lines.AddRange(lineNum);
+            foreach (int line in lineNum)
+            {
+                if (!_lines.Contains(line))
+                {
+                    _lines.Add(line);
+                }
+            }
         }
 
         public void RemoveChannel(int[] lineNum)
