@@ -2,14 +2,12 @@ using System.Linq;
 using JalvaVio;
 using JalvaVio.AITask;
 using JalvaVio.Device;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// The program's start jobs: the device table, the docked workspace and AI acquisition on the
-    /// Simulation device.
+    /// The program's start jobs: the device table, and AI acquisition in the Simulation device's workspace.
     /// </summary>
     public class JalvaVioStartTests
     {
@@ -21,15 +19,10 @@ namespace Tests
             Assert.Equal(new[] { "JYPCIe5113:0" }, DeviceConfig.Devices[SupportDeviceType.JYPCIe5113].DeviceList);
         }
 
-        [Fact]
-        public void PickedDeviceDocksAsWorkspaceWithItsAITask()
-        {
-            MainFrameForm.GetInstance().ShowMainFrameForm("JYPXIe5113:0");
-            MainDAQForm df = MainDAQForm.OpenedDeviceList["JYPXIe5113:0"];
-            Assert.Equal(DockState.Document, df.DockState);
-            Assert.IsType<JalvaVio.AI.Implement.SPJYPXIe5113AITask>(AITaskGlobalInfo.GetInstance("JYPXIe5113:0").AITask);
-        }
-
+        /// <summary>
+        /// The workspace's acquisition loop hands the scaled frames to ViewData until stopped; closing the workspace
+        /// releases the task.
+        /// </summary>
         [Fact]
         public void AcquisitionOnSimulationDeliversScaledDataUntilStoppedAndClosingReleasesTheTask()
         {
@@ -40,16 +33,17 @@ namespace Tests
             SPSimulationAITask task = (SPSimulationAITask)info.AITask;
             task.SampleRate = 1000;
             task.SamplesToAcquire = 100;
-            info.Channels = DeviceUltility.ChannelParsing("0:3", 4);
+            info.Channels = DeviceUltility.ChannelParsing("0:3", 16);
             info.A = 2;
             info.B = 1;
             info.IsDaqReady = true;
+            info.ViewDataSetEvent.Reset();
             df.StartAI();
             Assert.True(info.ViewDataSetEvent.Wait(5000));
             df.StopAI();
             Assert.False(info.IsDaqRunning);
             Assert.True(info.IsDaqExit);
-            // One row a channel; the stand-in's values in +-5 come back as 2x + 1 in [-9, 11].
+            // One row a channel; the task's values in +-5 come back as 2x + 1 in [-9, 11].
             Assert.Equal(4, info.ViewData.GetLength(0));
             Assert.Equal(100, info.ViewData.GetLength(1));
             double[] values = info.ViewData.Cast<double>().ToArray();

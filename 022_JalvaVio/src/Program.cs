@@ -44,11 +44,11 @@ namespace JalvaVio
             });
 
             thread.Start();
-            // No message loop runs yet, so the splash is repainted by hand every 100 ms; under Mono
-            // the window is shown and painted only once its pending messages are handled.
+            // No message loop runs yet, so the splash is repainted by hand every 100 ms.
             while(!thread.Join(100))
             {
                 form.Refresh();
+                // Under Mono the window is shown and painted only once its pending messages are handled.
                 Application.DoEvents();
             }
             form.Close();
