@@ -59,6 +59,8 @@ namespace JalvaVio
                     }
                     df = new MainDAQForm(deviceName);
                     df.AIStateChanged += () => { if (IsHandleCreated) BeginInvoke(new Action(UpdateRibbon)); };
+                    // The pane shows only its active document: a tab switch changes the ribbon's device.
+                    df.VisibleChanged += (s, ev) => UpdateRibbon();
                     df.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
                     // Processes pending messages so the new view draws before this returns.
                     Application.DoEvents();
@@ -159,11 +161,14 @@ namespace JalvaVio
             PlayBackTreeView.GetInstance().ChartView.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
         }
 
+        // The document pane's active content: DockPanel.ActiveDocument follows focus through Windows hooks, which Mono lacks.
+        private MainDAQForm ActiveDevice => dockPanel1.ActiveDocumentPane?.ActiveContent as MainDAQForm;
+
         private void JoinRibbonButton(RibbonItem item, Action<MainDAQForm> action)
         {
             item.Click += (s, ev) =>
             {
-                MainDAQForm df = dockPanel1.ActiveDocument as MainDAQForm;
+                MainDAQForm df = ActiveDevice;
                 if (df != null)
                     action(df);
                 UpdateRibbon();
@@ -176,7 +181,7 @@ namespace JalvaVio
         /// </summary>
         internal void UpdateRibbon()
         {
-            MainDAQForm df = dockPanel1.ActiveDocument as MainDAQForm;
+            MainDAQForm df = ActiveDevice;
             bool hasAI = df?.Config.AITaskType != null;
             ribBtn_daqConfig.Visible = hasAI;
             ribbonButton_start.Enabled = hasAI && df.AIInfo.IsDaqReady && !df.AIInfo.IsDaqRunning;
