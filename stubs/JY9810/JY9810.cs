@@ -1,7 +1,9 @@
 // Stand-in for the driver library JY9810 (AI task of the 9815/9817 cards), which no folder holds: a plain device. Board 0
-// opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; the requested samples are always ready.
+// opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite or frame run has the requested
+// samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to its timeout).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 
 namespace JY9810
 {
@@ -58,6 +60,7 @@ namespace JY9810
     public class JY9810AITask
     {
         private readonly List<int> _channels = new List<int>();
+        private readonly Stopwatch _clock = new Stopwatch();
         private long _sample;
 
         public JY9810AITask(int boardNum)
@@ -73,7 +76,12 @@ namespace JY9810
         public ulong SamplesToAcquire { get; set; } = 1000;
         public bool DisableCalibration { get; set; }
         public AITrigger Trigger { get; } = new AITrigger();
-        public ulong AvailableSamples { get { return SamplesToAcquire; } }
+        public ulong AvailableSamples { get { return Mode == AIMode.Continuous ? (ulong)Math.Max(0, Produced - _sample) : SamplesToAcquire; } }
+
+        /// <summary>
+        /// Samples per channel produced since Start at the sample rate.
+        /// </summary>
+        private long Produced { get { return (long)(_clock.Elapsed.TotalSeconds * SampleRate); } }
 
         public void AddChannel(int[] channels, double rangeLow, double rangeHigh, AICoupling coupling, AIImpedance impedance)
         {
@@ -91,15 +99,27 @@ namespace JY9810
         public void Start()
         {
             _sample = 0;
+            _clock.Restart();
         }
 
         public void Stop()
         {
+            _clock.Reset();
         }
 
         public bool WaitUntilDone(int timeout)
         {
             return true;
+        }
+
+        /// <summary>
+        /// Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed.
+        /// </summary>
+        private void WaitProduced(long end, int timeout)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (Mode == AIMode.Continuous && _clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
+                System.Threading.Thread.Sleep(1);
         }
 
         private double Value(long k, int channel)
@@ -112,6 +132,7 @@ namespace JY9810
         /// </summary>
         public void ReadData(ref double[,] buf, int samplesPerChannel, int timeout)
         {
+            WaitProduced(_sample + samplesPerChannel, timeout);
             for (int i = 0; i < samplesPerChannel; i++, _sample++)
                 for (int c = 0; c < _channels.Count; c++)
                     buf[i, c] = Value(_sample, _channels[c]);
@@ -127,6 +148,7 @@ namespace JY9810
         /// </summary>
         public void ReadData(ref double[] buf, int samplesPerChannel, int timeout)
         {
+            WaitProduced(_sample + samplesPerChannel, timeout);
             for (int i = 0; i < samplesPerChannel; i++, _sample++)
                 for (int c = 0; c < _channels.Count; c++)
                     buf[i * _channels.Count + c] = Value(_sample, _channels[c]);

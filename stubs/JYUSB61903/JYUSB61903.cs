@@ -1,6 +1,7 @@
 // Stand-in for the driver library JYUSB61903 (AI, AO, DI, DO, CI and CO tasks of the USB-61903), which no folder holds: a
-// plain device. Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts and the requested
-// samples are always ready; AO writes are kept; a DI read gives back what DO last wrote on the same lines; a counter
+// plain device. Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite run has the
+// requested samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to
+// its timeout); AO writes are kept; a DI read gives back what DO last wrote on the same lines; a counter
 // counts a 1 kHz clock from Start, and measures a 1 kHz, 50 % duty input.
 using System;
 using System.Collections.Generic;
@@ -42,6 +43,7 @@ namespace JYUSB61903
     public class JYUSB61903AITask
     {
         private readonly List<int> _channels = new List<int>();
+        private readonly Stopwatch _clock = new Stopwatch();
         private long _sample;
 
         public JYUSB61903AITask(int boardNum)
@@ -52,7 +54,12 @@ namespace JYUSB61903
         public AIMode Mode { get; set; }
         public double SampleRate { get; set; } = 1000;
         public int SamplesToAcquire { get; set; } = 1000;
-        public int AvailableSamples { get { return SamplesToAcquire; } }
+        public int AvailableSamples { get { return Mode == AIMode.Continuous ? (int)Math.Max(0, Produced - _sample) : SamplesToAcquire; } }
+
+        /// <summary>
+        /// Samples per channel produced since Start at the sample rate.
+        /// </summary>
+        private long Produced { get { return (long)(_clock.Elapsed.TotalSeconds * SampleRate); } }
 
         public void AddChannel(int[] channels)
         {
@@ -70,15 +77,27 @@ namespace JYUSB61903
         public void Start()
         {
             _sample = 0;
+            _clock.Restart();
         }
 
         public void Stop()
         {
+            _clock.Reset();
         }
 
         public bool WaitUntilDone(int timeout)
         {
             return true;
+        }
+
+        /// <summary>
+        /// Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed.
+        /// </summary>
+        private void WaitProduced(long end, int timeout)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (Mode == AIMode.Continuous && _clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
+                System.Threading.Thread.Sleep(1);
         }
 
         private static double Value(long k, int channel)
@@ -91,6 +110,7 @@ namespace JYUSB61903
         /// </summary>
         public void ReadData(ref double[,] buf, int samplesPerChannel, int timeout)
         {
+            WaitProduced(_sample + samplesPerChannel, timeout);
             for (int i = 0; i < samplesPerChannel; i++, _sample++)
                 for (int c = 0; c < _channels.Count; c++)
                     buf[i, c] = Value(_sample, _channels[c]);
@@ -106,6 +126,7 @@ namespace JYUSB61903
         /// </summary>
         public void ReadData(ref double[] buf, int samplesPerChannel, int timeout)
         {
+            WaitProduced(_sample + samplesPerChannel, timeout);
             for (int i = 0; i < samplesPerChannel; i++, _sample++)
                 for (int c = 0; c < _channels.Count; c++)
                     buf[i * _channels.Count + c] = Value(_sample, _channels[c]);

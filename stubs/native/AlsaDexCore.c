@@ -1,19 +1,20 @@
 /* Stand-in for the multifunction card library AlsaDexCore.dll (012 AlsaDex): open, identity, AI, AO, DI/DO,
    counter input, PFI filter and signal routing. One board, slot 0, answers an open. AI reads fill the caller's
    buffer, interleaved by scan, with 32-bit samples computed from the sample index and the channel (see wave);
-   full scale is 10 V. A finite run reports its remaining samples ready, a continuous one one second of samples
-   at the set rate. A counter reads (initial count) + 1000 * (channel + 1) counts per read since Start, up or
-   down, and measures 1000 * (channel + 1) Hz (first value) and its period (second value). AO and DO writes are
-   kept; a DI read of a port gives back what DO last wrote to it. Every call succeeds. */
+   full scale is 10 V. A finite run reports its remaining samples ready, a continuous one gets its samples at the
+   set rate since Start (a read waits for them, up to its timeout). A counter reads (initial count) + 1000 *
+   (channel + 1) counts per read since Start, up or down, and measures 1000 * (channel + 1) Hz (first value) and
+   its period (second value). AO and DO writes are kept; a DI read of a port gives back what DO last wrote to it. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 static struct
 {
     int nch, ch[32], mode;
-    double rate;
+    double rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 1 };
 
@@ -126,18 +127,41 @@ int AlsaDex_AI_SetPreTriggerSamples(void *dev, uint32_t samples) { return 0; }
 int AlsaDex_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 int AlsaDex_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* samples per channel produced since Start at the set rate */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - ai.t0) * ai.rate);
+}
+
+/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
 int AlsaDex_AI_Start(void *dev)
 {
     ai.index = 0;
+    ai.t0 = now();
     return 0;
 }
 
 int AlsaDex_AI_Stop(void *dev) { return 0; }
 
-/* available: the rest of a finite run, else one second of samples per channel */
+/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
 int AlsaDex_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
 {
-    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : (uint64_t)ai.rate;
+    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
     *transferred = ai.index;
     *overrun = 0;
     return 0;
@@ -146,6 +170,7 @@ int AlsaDex_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *trans
 /* length: samples per channel */
 int AlsaDex_AI_ReadRawData(void *dev, int32_t *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
             buf[s * ai.nch + i] = wave(ai.index + s, ai.ch[i]);
@@ -156,6 +181,7 @@ int AlsaDex_AI_ReadRawData(void *dev, int32_t *buf, uint32_t length, int timeout
 
 int AlsaDex_AI_ReadData(void *dev, double *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
             buf[s * ai.nch + i] = volts(wave(ai.index + s, ai.ch[i]));

@@ -2,19 +2,20 @@
    continuous, single point, raw for record), AO, DI, DO, four counters (CI counting and measurement, CO pulses),
    PFI filter and routing. One board, slot 0, answers an open. AI reads fill the caller's buffer, interleaved by
    scan, with a wave computed from the sample index and the channel (see wave): volts on each channel's range,
-   raw codes as that fraction of 32767. A finite AI run reports its remaining samples ready, a continuous one one
-   second of samples at the set rate. AO and DO writes are kept; DI reads give back what DO last wrote. Counter k
-   sees a (k + 1) kHz input with 25 % duty: each count sample adds k + 1 edges (counting down when asked), and
+   raw codes as that fraction of 32767. A finite AI run reports its remaining samples ready, a continuous one gets
+   its samples at the set rate since Start (a read waits for them, up to its timeout). AO and DO writes are kept;
+   DI reads give back what DO last wrote. Counter k sees a (k + 1) kHz input with 25 % duty: each count sample adds k + 1 edges (counting down when asked), and
    measurements return its frequency and period, or its high and low times. A CO run reports every pulse it was
    given as sent. Every call succeeds and every task reports done. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 static struct
 {
     int nch, ch[64], mode;
-    double lo[64], hi[64], rate;
+    double lo[64], hi[64], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 1000 };
 
@@ -147,16 +148,39 @@ int VALDERIX_AI_SendSoftTrigger(void *hDevice, int triggerMode) { return 0; }
 int VALDERIX_DisableAICalibration(void *hDevice, int DisableCalibration) { return 0; }
 int VALDERIX_AI_Stop(void *hDevice) { return 0; }
 
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* samples per channel produced since Start at the set rate */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - ai.t0) * ai.rate);
+}
+
+/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
 int VALDERIX_AI_Start(void *hDevice)
 {
     ai.index = 0;
+    ai.t0 = now();
     return 0;
 }
 
-/* available: the rest of a finite run, else one second of samples per channel */
+/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
 int VALDERIX_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, uint64_t *transferedSamples, int *overrun)
 {
-    *avaliableSamples = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : (uint64_t)ai.rate;
+    *avaliableSamples = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
     *transferedSamples = ai.index;
     *overrun = 0;
     return 0;
@@ -165,6 +189,7 @@ int VALDERIX_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, uin
 /* dataLength: samples per channel */
 int VALDERIX_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai.index + dataLength, timeOut);
     for (uint32_t s = 0; s < dataLength; s++)
         for (int i = 0; i < ai.nch; i++)
             dataBuffer[s * ai.nch + i] = volts(ai.index + s, i);
@@ -175,6 +200,7 @@ int VALDERIX_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength,
 
 int VALDERIX_AI_ReadRawData(void *hDevice, int16_t *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai.index + dataLength, timeOut);
     for (uint32_t s = 0; s < dataLength; s++)
         for (int i = 0; i < ai.nch; i++)
             dataBuffer[s * ai.nch + i] = (int16_t)lround(wave(ai.index + s, ai.ch[i]) * 32767.0);

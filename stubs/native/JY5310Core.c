@@ -2,7 +2,7 @@
    channels and eight DIO ports of two lines. Every call succeeds.
    AI: sample n (from 0, running since AI_Start) of channel c is the raw code 1000*(c+1) + n%1000,
    or that code / 32767 * the channel's high range in volts. A finite task has its samples ready at
-   once; a continuous one gets them at the sample rate.
+   once; a continuous one gets them at the sample rate (a read waits for them, up to its timeout).
    DIO: DI single reads give back what DO last wrote on each port (a DO buffer's last sample sets
    the lines); buffered DI sample n is the number n. */
 #include <stdint.h>
@@ -25,6 +25,15 @@ static double now(void)
     struct timespec t;
     clock_gettime(CLOCK_MONOTONIC, &t);
     return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
+static void wait_produced(uint64_t end, int timeOut)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai_mode == 1 && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
+        nanosleep(&ms, NULL);
 }
 
 int PRITATIX_Open(int slotNumber, void **hDevice)
@@ -81,6 +90,7 @@ static int16_t raw(uint64_t n, int column) { return (int16_t)(1000 * (ai_ids[col
 
 int PRITATIX_AI_ReadRawData(void *hDevice, int16_t *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai_n + dataLength, timeOut);
     for (uint32_t i = 0; i < dataLength; i++, ai_n++)
         for (int c = 0; c < ai_count; c++)
             dataBuffer[i * ai_count + c] = raw(ai_n, c);
@@ -90,6 +100,7 @@ int PRITATIX_AI_ReadRawData(void *hDevice, int16_t *dataBuffer, uint32_t dataLen
 
 int PRITATIX_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai_n + dataLength, timeOut);
     for (uint32_t i = 0; i < dataLength; i++, ai_n++)
         for (int c = 0; c < ai_count; c++)
             dataBuffer[i * ai_count + c] = raw(ai_n, c) / 32767.0 * ai_high[c];

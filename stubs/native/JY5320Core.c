@@ -2,7 +2,8 @@
    24-bit card (device ID 0x5321), two counters and eight DIO ports of two lines. Every call succeeds.
    AI: sample n (from 0, running since AI_Start) of channel c is the 16-bit code 1000*(c+1) + n%1000,
    the same code shifted up 16 bits in 32-bit reads, or that code / 32767 * the channel's high range
-   in volts. A finite task has its samples ready at once; a continuous one gets them at the rate.
+   in volts. A finite task has its samples ready at once; a continuous one gets them at the rate (a read
+   waits for them, up to its timeout).
    CI: sample n of counter c counts init + (n+1)*(c+1) (minus when counting down); measurements give
    the pair (0.0004*(c+1), 0.0006*(c+1)) seconds.
    CO: what is written is kept; status reports all samples and pulses sent (the train is done).
@@ -33,6 +34,15 @@ static double now(void)
     struct timespec t;
     clock_gettime(CLOCK_MONOTONIC, &t);
     return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
+static void wait_produced(uint64_t end, int timeOut)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai_mode == 1 && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
+        nanosleep(&ms, NULL);
 }
 
 int TELTEZO_Open(int slotNumber, void **hDevice)
@@ -89,6 +99,7 @@ static int16_t raw(uint64_t n, int column) { return (int16_t)(1000 * (ai_ids[col
 
 int TELTEZO_AI_ReadRawData_U16(void *hDevice, int16_t *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai_n + dataLength, timeOut);
     for (uint32_t i = 0; i < dataLength; i++, ai_n++)
         for (int c = 0; c < ai_count; c++)
             dataBuffer[i * ai_count + c] = raw(ai_n, c);
@@ -98,6 +109,7 @@ int TELTEZO_AI_ReadRawData_U16(void *hDevice, int16_t *dataBuffer, uint32_t data
 
 int TELTEZO_AI_ReadRawData_U32(void *hDevice, int32_t *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai_n + dataLength, timeOut);
     for (uint32_t i = 0; i < dataLength; i++, ai_n++)
         for (int c = 0; c < ai_count; c++)
             dataBuffer[i * ai_count + c] = (int32_t)raw(ai_n, c) << 16;
@@ -113,6 +125,7 @@ int TELTEZO_AI_ReadRawData(void *hDevice, int32_t *dataBuffer, uint32_t dataLeng
 
 int TELTEZO_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength, int timeOut, uint32_t *actualReadLength)
 {
+    wait_produced(ai_n + dataLength, timeOut);
     for (uint32_t i = 0; i < dataLength; i++, ai_n++)
         for (int c = 0; c < ai_count; c++)
             dataBuffer[i * ai_count + c] = raw(ai_n, c) / 32767.0 * ai_high[c];

@@ -1,6 +1,7 @@
 /* Stand-in for the 5500-series multifunction card library JY5500Core.dll (007 ZALLENOR): one board, slot 0 (name "Board0"),
    device ID 0x5510, serial "5510000001"; every call succeeds and tasks report done.
    AI: channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; raw codes are volts / 10 * 2147483647.
+   A continuous run gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there.
    AO/CO writes are kept. CI: edge counts at sample k are initialCount + (k + 1) * (c + 1); measurements see a
    1000 * (c + 1) Hz signal (first value the frequency, second the period). DO levels are kept per port (6 ports of
    8 lines) and DI reads them back; buffered DI reads give back the last buffered DO write, else the levels packed
@@ -9,6 +10,7 @@
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 #define HANDLE ((intptr_t)0x5500)
 #define DEVICE_ID 0x5510
@@ -20,7 +22,7 @@ static struct {
     int aiCount, aiMode;
     uint8_t aiIds[64];
     uint32_t aiSamples;
-    double aiRate;
+    double aiRate, aiT0;
     uint64_t aiIndex;
     /* AO */
     int aoCount;
@@ -84,6 +86,27 @@ int ZALLENOR_SetPFIFilter(intptr_t hDevice, int32_t line, int32_t filterEnabled,
 }
 
 /* ---- AI ---- */
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+static uint64_t ai_produced(void)
+{
+    return (uint64_t)((now() - board.aiT0) * board.aiRate);
+}
+
+/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+static void ai_wait(uint64_t end, int32_t timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (board.aiMode == 1 && ai_produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
 static double volts(uint64_t k, int channel)
 {
     return 0.1 * (channel + 1) * sin(2 * M_PI * (double)(k % 100) / 100);
@@ -129,16 +152,16 @@ int ZALLENOR_AI_SetAnalogWindowReferenceTrigger(intptr_t hDevice, uint32_t sourc
 int ZALLENOR_AI_SetDSMode(intptr_t hDevice, int32_t enable, int32_t powerFrequency) { return 0; }
 int ZALLENOR_DisableAICalibration(intptr_t hDevice, int32_t disable) { return 0; }
 int ZALLENOR_AI_SendSoftTrigger(intptr_t hDevice, int32_t triggerMode) { return 0; }
-int ZALLENOR_AI_Start(intptr_t hDevice) { board.aiIndex = 0; return 0; }
+int ZALLENOR_AI_Start(intptr_t hDevice) { board.aiIndex = 0; board.aiT0 = now(); return 0; }
 int ZALLENOR_AI_Stop(intptr_t hDevice) { return 0; }
 
-/* Finite: what is left of the samples to acquire; continuous: one second's worth. */
+/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
 int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overrun)
 {
     if (board.aiMode == 0)
         *available = board.aiIndex < board.aiSamples ? board.aiSamples - board.aiIndex : 0;
     else
-        *available = (uint64_t)board.aiRate;
+        *available = ai_produced() > board.aiIndex ? ai_produced() - board.aiIndex : 0;
     *transfered = board.aiIndex;
     *overrun = 0;
     return 0;
@@ -147,6 +170,7 @@ int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint6
 /* Samples per channel; the buffer is channel-interleaved. */
 int ZALLENOR_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
+    ai_wait(board.aiIndex + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.aiIndex++)
         for (int i = 0; i < board.aiCount; i++)
             buffer[j * board.aiCount + i] = volts(board.aiIndex, board.aiIds[i]);
@@ -156,6 +180,7 @@ int ZALLENOR_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int3
 
 int ZALLENOR_AI_ReadRawData(intptr_t hDevice, int32_t *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
+    ai_wait(board.aiIndex + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.aiIndex++)
         for (int i = 0; i < board.aiCount; i++)
             buffer[j * board.aiCount + i] = code(volts(board.aiIndex, board.aiIds[i]));

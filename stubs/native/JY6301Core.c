@@ -1,10 +1,12 @@
 /* Stand-in for the 6301 RTD card library JY6301Core.dll (008 SOLLAREX): one board, slot 0; every call succeeds.
    Channel c at sample k is at 25 + 5 * (c + 1) * sin(2 pi k / 100) degrees C. Reads give that temperature, or
    (read data type 0) the resistance of a 100 ohm RTD of the set type at it: 100 (1 + A t + B t^2 + C (t - 100) t^3),
-   the C term below 0 degrees only, with the coefficients of the part's own convertors. The driver's bools are 4 bytes. */
+   the C term below 0 degrees only, with the coefficients of the part's own convertors. The driver's bools are 4 bytes.
+   A continuous run gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 /* A, B, C per RTD type, in the order of SOLLAREX.RTDType: TCR3851, TCR3916, TCR3920, TCR3911, TCR3928. */
 static const double coefficients[5][3] = {
@@ -19,7 +21,7 @@ static struct {
     int mode, count, rtdType, dataType;
     uint32_t ids[32];
     uint32_t samplesToAcquire;
-    double sampleRate;
+    double sampleRate, t0;
     uint64_t index;
 } board = { .sampleRate = 1, .samplesToAcquire = 1, .dataType = 1 };
 
@@ -94,7 +96,29 @@ int SOLLAREX_AI_SetSampleRate(intptr_t hDevice, double rate, int rej60, int cloc
 
 int SOLLAREX_AI_SetSampleMode(intptr_t hDevice, uint32_t mode) { board.mode = (int)mode; return 0; }
 int SOLLAREX_AI_SetSamplesToAcquire(intptr_t hDevice, uint32_t samples) { board.samplesToAcquire = samples; return 0; }
-int SOLLAREX_AI_Start(intptr_t hDevice) { board.index = 0; return 0; }
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* Samples per channel produced since Start at the sample rate. */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - board.t0) * board.sampleRate);
+}
+
+/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
+int SOLLAREX_AI_Start(intptr_t hDevice) { board.index = 0; board.t0 = now(); return 0; }
 int SOLLAREX_AI_Stop(intptr_t hDevice) { return 0; }
 
 int SOLLAREX_AI_SetExternalSampleClockTerminal(intptr_t hDevice, int terminal) { return 0; }
@@ -111,13 +135,13 @@ int SOLLAREX_SignalRouting(intptr_t hDevice, int destination, int source) { retu
 int SOLLAREX_DisconnectSignalRouting(intptr_t hDevice, int destination) { return 0; }
 int SOLLAREX_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done) { *done = 1; return 0; }
 
-/* Finite: what is left of the samples to acquire; continuous: one second's worth. */
+/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
 int SOLLAREX_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
 {
     if (board.mode == 0)
         *available = board.index < board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
     else
-        *available = (uint64_t)ceil(board.sampleRate);
+        *available = produced() > board.index ? produced() - board.index : 0;
     *transfered = board.index;
     *overflow = 0;
     return 0;
@@ -126,6 +150,7 @@ int SOLLAREX_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint6
 /* Samples per channel; the buffer is channel-interleaved. */
 int SOLLAREX_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(board.index + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.index++)
         for (int i = 0; i < board.count; i++)
             buffer[j * board.count + i] = value(board.index, board.ids[i]);

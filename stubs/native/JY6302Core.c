@@ -1,17 +1,19 @@
 /* Stand-in for the 6302 thermocouple card library JY6302Core.dll (009 SOLLEREL): one board, slot 0; every call
    succeeds and both terminal blocks are connected. Channel c at sample k reads the EMF 1e-4 * (c + 1) * (1 + sin(2 pi k / 100))
    volts; its reference junction reads 25 + 0.1 * c degrees C from the board, or the user's temperature for it once
-   user cold-junction data is enabled. The driver's bools (no MarshalAs) are 4 bytes. */
+   user cold-junction data is enabled. The driver's bools (no MarshalAs) are 4 bytes. A continuous run gets its samples
+   at the sample rate since Start: a read waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 static struct {
     int mode, count, userCJ;
     uint32_t ids[32];
     double userRJ[32], maxBounce, invalidBounce;
     uint32_t samplesToAcquire;
-    double sampleRate;
+    double sampleRate, t0;
     uint64_t index, rjIndex;
 } board = { .sampleRate = 1, .samplesToAcquire = 1, .maxBounce = 1, .invalidBounce = 20 };
 
@@ -86,7 +88,29 @@ int SOLLEREL_AI_SetUserRJTemperature(intptr_t hDevice, uint32_t index, double te
     return 0;
 }
 
-int SOLLEREL_AI_Start(intptr_t hDevice) { board.index = board.rjIndex = 0; return 0; }
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* Samples per channel produced since Start at the sample rate. */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - board.t0) * board.sampleRate);
+}
+
+/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
+int SOLLEREL_AI_Start(intptr_t hDevice) { board.index = board.rjIndex = 0; board.t0 = now(); return 0; }
 int SOLLEREL_AI_Stop(intptr_t hDevice) { return 0; }
 
 int SOLLEREL_AI_SetExternalSampleClockTerminal(intptr_t hDevice, int terminal) { return 0; }
@@ -114,13 +138,13 @@ int SOLLEREL_GetTerminalBlockConnectionStatus(intptr_t hDevice, int block, int32
 int SOLLEREL_AI_Diagnose(intptr_t hDevice, int *sampleIgnored) { *sampleIgnored = 0; return 0; }
 int SOLLEREL_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done) { *done = 1; return 0; }
 
-/* Finite: what is left of the samples to acquire; continuous: one second's worth. */
+/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
 int SOLLEREL_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
 {
     if (board.mode == 0)
         *available = board.index < board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
     else
-        *available = (uint64_t)ceil(board.sampleRate);
+        *available = produced() > board.index ? produced() - board.index : 0;
     *transfered = board.index;
     *overflow = 0;
     return 0;
@@ -129,6 +153,7 @@ int SOLLEREL_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint6
 /* Samples per channel; the buffers are channel-interleaved. */
 int SOLLEREL_AI_ReadMeasuringJuctionData(intptr_t hDevice, double *buffer, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(board.index + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.index++)
         for (int i = 0; i < board.count; i++)
             buffer[j * board.count + i] = emf(board.index, board.ids[i]);
@@ -138,6 +163,7 @@ int SOLLEREL_AI_ReadMeasuringJuctionData(intptr_t hDevice, double *buffer, uint3
 
 int SOLLEREL_AI_ReadReferenceJunctionData(intptr_t hDevice, double *buffer, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(board.rjIndex + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.rjIndex++)
         for (int i = 0; i < board.count; i++)
             buffer[j * board.count + i] = rj(i);

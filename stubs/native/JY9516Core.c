@@ -1,9 +1,11 @@
 /* Stand-in for the 9516 card library JY9516Core.dll (010 ZENDEREX): one board, slot 0; every call succeeds.
    Reads give channel c at sample k the voltage 0.01 * (c + 1) * sin(2 pi k / 100); raw reads give the same
-   voltage as a signed 32-bit code of the channel's range (code = volts / (range * 1.024 / 2^31)). */
+   voltage as a signed 32-bit code of the channel's range (code = volts / (range * 1.024 / 2^31)). A continuous run
+   gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 #pragma pack(push, 1)
 typedef struct {
@@ -16,7 +18,7 @@ typedef struct {
 static struct {
     int open, running, mode, count, ids[16], ranges[16];
     int32_t samplesToAcquire;
-    double sampleRate;
+    double sampleRate, t0;
     uint64_t index;
 } board = { .sampleRate = 256e3, .samplesToAcquire = 100 };
 
@@ -78,7 +80,29 @@ int ZENDEREX_AI_EnableChannel(intptr_t hDevice, uint32_t count, const int32_t *i
 int ZENDEREX_AI_SetSampleRate(intptr_t hDevice, double sampleRate) { board.sampleRate = sampleRate; return 0; }
 int ZENDEREX_AI_SetSampleMode(intptr_t hDevice, int32_t mode) { board.mode = mode; return 0; }
 int ZENDEREX_AI_SetSamplesToAcquire(intptr_t hDevice, int32_t samples) { board.samplesToAcquire = samples; return 0; }
-int ZENDEREX_AI_Start(intptr_t hDevice) { board.running = 1; board.index = 0; return 0; }
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* Samples per channel produced since Start at the sample rate. */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - board.t0) * board.sampleRate);
+}
+
+/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
+int ZENDEREX_AI_Start(intptr_t hDevice) { board.running = 1; board.index = 0; board.t0 = now(); return 0; }
 int ZENDEREX_AI_Stop(intptr_t hDevice) { board.running = 0; return 0; }
 
 int ZENDEREX_AI_SetRefClkSrc(intptr_t hDevice, int32_t src) { return 0; }
@@ -116,12 +140,12 @@ int ZENDEREX_AI_ParseSampleRate(double sampleRate, int32_t mode, double *mclk, d
     return 0;
 }
 
-/* Finite: what is left of the samples to acquire; continuous: one second's worth. */
+/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
 static uint64_t available(void)
 {
     if (board.mode == 0)
         return board.index < (uint64_t)board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
-    return (uint64_t)board.sampleRate;
+    return produced() > board.index ? produced() - board.index : 0;
 }
 
 int ZENDEREX_AI_CheckBufferStatus(intptr_t hDevice, uint64_t *availableSamples, uint64_t *transferedSamples, uint8_t *overflow)
@@ -132,10 +156,10 @@ int ZENDEREX_AI_CheckBufferStatus(intptr_t hDevice, uint64_t *availableSamples, 
     return 0;
 }
 
-/* Running with nothing left to acquire: Done (128), else post-sampling (16); idle (1) when stopped. */
+/* Running with nothing left of a finite run to acquire: Done (128), else post-sampling (16); idle (1) when stopped. */
 int ZENDEREX_AI_CheckRxStatus(intptr_t hDevice, int32_t *state)
 {
-    *state = !board.running ? 1 : available() == 0 ? 128 : 16;
+    *state = !board.running ? 1 : board.mode == 0 && available() == 0 ? 128 : 16;
     return 0;
 }
 
@@ -147,6 +171,7 @@ int ZENDEREX_AI_WaitUntilFilterSettled(intptr_t hDevice, int32_t timeout, uint8_
 /* Samples per channel; the buffer is channel-interleaved. */
 int ZENDEREX_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
+    wait_produced(board.index + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.index++)
         for (int i = 0; i < board.count; i++)
             buffer[j * board.count + i] = volts(board.index, board.ids[i]);
@@ -156,6 +181,7 @@ int ZENDEREX_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int3
 
 int ZENDEREX_AI_ReadRawData(intptr_t hDevice, int32_t *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
+    wait_produced(board.index + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.index++)
         for (int i = 0; i < board.count; i++)
             buffer[j * board.count + i] = (int32_t)lround(volts(board.index, board.ids[i]) / code_volts(board.ranges[i]));

@@ -1,16 +1,17 @@
 /* Stand-in for the 9813 digitizer library JY9813Core.dll (001 ZALDARIX): open, identity, calibration, reference
    clock, channel/rate/mode/trigger setup and finite/continuous acquisition. One board, slot 0, answers an open.
    Reads fill the caller's buffer, interleaved by scan, with volts computed from the sample index and the channel
-   (see wave) on each channel's range. A finite run reports its remaining samples ready, a continuous run one second
-   of samples at the set rate. Every call succeeds. */
+   (see wave) on each channel's range. A finite run reports its remaining samples ready, a continuous run gets its
+   samples at the set rate since Start (a read waits for them, up to its timeout). Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 static struct
 {
     int nch, ch[4], mode;
-    double lo[4], hi[4], rate;
+    double lo[4], hi[4], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 2000 };
 
@@ -90,18 +91,41 @@ int ZALDARIX_AI_SetAnalogWindowReferenceTrigger(void *dev, uint32_t source, int 
 int ZALDARIX_AI_SetPreTriggerSamples(void *dev, uint32_t samples) { return 0; }
 int ZALDARIX_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* samples per channel produced since Start at the set rate */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - ai.t0) * ai.rate);
+}
+
+/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
 int ZALDARIX_AI_Start(void *dev)
 {
     ai.index = 0;
+    ai.t0 = now();
     return 0;
 }
 
 int ZALDARIX_AI_Stop(void *dev) { return 0; }
 
-/* available: the rest of a finite run, else one second of samples per channel */
+/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
 int ZALDARIX_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
 {
-    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : (uint64_t)ai.rate;
+    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
     *transferred = ai.index;
     *overrun = 0;
     return 0;
@@ -110,6 +134,7 @@ int ZALDARIX_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *tran
 /* length: samples per channel */
 int ZALDARIX_AI_ReadData(void *dev, double *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
             buf[s * ai.nch + i] = wave(ai.index + s, i);

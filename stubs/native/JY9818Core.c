@@ -2,16 +2,17 @@
    trigger and sync setup, finite/continuous/streaming acquisition, raw-to-volt scaling. One board, slot 0,
    answers an open. Reads fill the caller's buffer, interleaved by scan, with 16-bit samples computed from
    the sample index and the channel (see wave); scaled reads and ScaleData map them onto each channel's
-   range. A finite run reports its remaining samples ready, a continuous or streaming run one second of
-   samples at the set rate. Every call succeeds. */
+   range. A finite run reports its remaining samples ready, a continuous or streaming run gets its samples at
+   the set rate since Start (a read waits for them, up to its timeout). Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
+#include <time.h>
 
 static struct
 {
     int nch, ch[8], mode;
-    double lo[8], hi[8], rate;
+    double lo[8], hi[8], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 2000 };
 
@@ -107,18 +108,41 @@ int MELMETO_AI_DisableTriggerDelay(void *dev, int disable) { return 0; }
 int MELMETO_AI_DisableMultiCardTriggerSync(void *dev, int disable) { return 0; }
 int MELMETO_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
+static double now(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec * 1e-9;
+}
+
+/* samples per channel produced since Start at the set rate */
+static uint64_t produced(void)
+{
+    return (uint64_t)((now() - ai.t0) * ai.rate);
+}
+
+/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+static void wait_produced(uint64_t end, int timeout)
+{
+    double start = now();
+    struct timespec ms = { 0, 1000000 };
+    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+        nanosleep(&ms, NULL);
+}
+
 int MELMETO_AI_Start(void *dev)
 {
     ai.index = 0;
+    ai.t0 = now();
     return 0;
 }
 
 int MELMETO_AI_Stop(void *dev) { return 0; }
 
-/* available: the rest of a finite run, else one second of samples per channel */
+/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
 int MELMETO_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
 {
-    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : (uint64_t)ai.rate;
+    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
     *transferred = ai.index;
     *overrun = 0;
     return 0;
@@ -127,6 +151,7 @@ int MELMETO_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *trans
 /* length: samples per channel */
 int MELMETO_AI_ReadRawData(void *dev, int16_t *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
             buf[s * ai.nch + i] = wave(ai.index + s, ai.ch[i]);
@@ -137,6 +162,7 @@ int MELMETO_AI_ReadRawData(void *dev, int16_t *buf, uint32_t length, int timeout
 
 int MELMETO_AI_ReadData(void *dev, double *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
             buf[s * ai.nch + i] = scale(wave(ai.index + s, ai.ch[i]), i);
