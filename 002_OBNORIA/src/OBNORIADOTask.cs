@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using JYInterop;
 
 namespace OBNORIA
@@ -6,47 +5,12 @@ namespace OBNORIA
     /// <summary>
     /// Digital output on the card's one DIO port (port 0). Writes are refused until Start.
     /// </summary>
-    public sealed class OBNORIADOTask
+    public sealed class OBNORIADOTask : OBNORIADIOTask
     {
-        private OBNORIADevice _devHandle;       //设备句柄
-        private readonly List<int> _lines = new List<int>();
         private bool _doStarted = false;
 
-        public OBNORIADOTask(int boardNum)
+        public OBNORIADOTask(int boardNum) : base(boardNum)
         {
-            _devHandle = OBNORIADevice.GetInstance((ushort)boardNum);
-            if (_devHandle == null)
-            {
-                throw new JYDriverException(JYDriverExceptionPublic.InitializeFailed, "初始化失败，请检查board number或硬件连接！");
-            }
-        }
-
-        /// <summary>
-        /// 添加要输出的线
-        /// </summary>
-        /// <param name="lines">线号，0 或 1</param>
-        public void AddChannel(int[] lines)
-        {
-            foreach (var t in lines)
-            {
-                if (t < 0 || t >= _devHandle.DIOLineReserved.Length)
-                {
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Line Check Error.");
-                }
-            }
-            _lines.AddRange(lines);
-        }
-
-        /// <summary>
-        /// 删除端口的所有线，本卡只有端口 0
-        /// </summary>
-        public void RemoveChannel(int portNum)
-        {
-            if (portNum != 0)
-            {
-                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Port Check Error.");
-            }
-            _lines.Clear();
         }
 
         public void Start()

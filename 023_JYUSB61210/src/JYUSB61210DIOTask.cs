@@ -3,14 +3,14 @@ using System.Collections.Generic;
 namespace JYUSB61210
 {
     /// <summary>
-    /// 数字量输入任务：按添加的顺序逐线读取(8条DI线)
+    /// 数字量输入输出任务共用：打开板卡，按添加的顺序记下线号
     /// </summary>
-    public sealed class JYUSB61210DITask
+    public abstract class JYUSB61210DIOTask
     {
-        private readonly JYUSB61902Device _devHandle;
-        private readonly List<int> _lines = new List<int>();
+        private protected readonly JYUSB61902Device _devHandle;
+        private protected readonly List<int> _lines = new List<int>();
 
-        public JYUSB61210DITask(int boardNum)
+        protected JYUSB61210DIOTask(int boardNum)
         {
             _devHandle = JYUSB61902Device.GetInstance((ushort)boardNum);
             if (_devHandle == null)
@@ -36,6 +36,16 @@ namespace JYUSB61210
             {
                 _lines.Remove(line);
             }
+        }
+    }
+
+    /// <summary>
+    /// 数字量输入任务：按添加的顺序逐线读取(8条DI线)
+    /// </summary>
+    public sealed class JYUSB61210DITask : JYUSB61210DIOTask
+    {
+        public JYUSB61210DITask(int boardNum) : base(boardNum)
+        {
         }
 
         /// <summary>
@@ -63,37 +73,10 @@ namespace JYUSB61210
     /// <summary>
     /// 数字量输出任务：按添加的顺序逐线写(4条DO线)
     /// </summary>
-    public sealed class JYUSB61210DOTask
+    public sealed class JYUSB61210DOTask : JYUSB61210DIOTask
     {
-        private readonly JYUSB61902Device _devHandle;
-        private readonly List<int> _lines = new List<int>();
-
-        public JYUSB61210DOTask(int boardNum)
+        public JYUSB61210DOTask(int boardNum) : base(boardNum)
         {
-            _devHandle = JYUSB61902Device.GetInstance((ushort)boardNum);
-            if (_devHandle == null)
-            {
-                throw new JYDriverException(JYDriverExceptionPublic.InitializeFailed, "Initialization failed, please check board number or connection.");
-            }
-        }
-
-        public void AddChannel(int[] lineNum)
-        {
-            foreach (int line in lineNum)
-            {
-                if (!_lines.Contains(line))
-                {
-                    _lines.Add(line);
-                }
-            }
-        }
-
-        public void RemoveChannel(int[] lineNum)
-        {
-            foreach (int line in lineNum)
-            {
-                _lines.Remove(line);
-            }
         }
 
         /// <summary>
