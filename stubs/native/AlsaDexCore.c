@@ -127,12 +127,7 @@ int AlsaDex_AI_SetPreTriggerSamples(void *dev, uint32_t samples) { return 0; }
 int AlsaDex_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 int AlsaDex_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* samples per channel produced since Start at the set rate */
 static uint64_t produced(void)

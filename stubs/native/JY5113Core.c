@@ -148,12 +148,7 @@ int VALDERIX_AI_SendSoftTrigger(void *hDevice, int triggerMode) { return 0; }
 int VALDERIX_DisableAICalibration(void *hDevice, int DisableCalibration) { return 0; }
 int VALDERIX_AI_Stop(void *hDevice) { return 0; }
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* samples per channel produced since Start at the set rate */
 static uint64_t produced(void)

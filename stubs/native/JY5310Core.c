@@ -20,12 +20,7 @@ static int di_ports[PORTS], di_count, do_ports[PORTS], do_count, di_samples;
 static uint8_t lines[PORTS][2];
 static uint64_t di_n, do_written;
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
 static void wait_produced(uint64_t end, int timeOut)

@@ -29,12 +29,7 @@ static uint64_t co_samples[COUNTERS];
 static uint32_t co_pulses[COUNTERS];
 static int co_pulse_count[COUNTERS];
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
 static void wait_produced(uint64_t end, int timeOut)

@@ -86,12 +86,7 @@ int ZALLENOR_SetPFIFilter(intptr_t hDevice, int32_t line, int32_t filterEnabled,
 }
 
 /* ---- AI ---- */
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 static uint64_t ai_produced(void)
 {

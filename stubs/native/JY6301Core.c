@@ -96,12 +96,7 @@ int SOLLAREX_AI_SetSampleRate(intptr_t hDevice, double rate, int rej60, int cloc
 
 int SOLLAREX_AI_SetSampleMode(intptr_t hDevice, uint32_t mode) { board.mode = (int)mode; return 0; }
 int SOLLAREX_AI_SetSamplesToAcquire(intptr_t hDevice, uint32_t samples) { board.samplesToAcquire = samples; return 0; }
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* Samples per channel produced since Start at the sample rate. */
 static uint64_t produced(void)

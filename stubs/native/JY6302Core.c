@@ -88,12 +88,7 @@ int SOLLEREL_AI_SetUserRJTemperature(intptr_t hDevice, uint32_t index, double te
     return 0;
 }
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* Samples per channel produced since Start at the sample rate. */
 static uint64_t produced(void)

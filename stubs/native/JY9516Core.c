@@ -80,12 +80,7 @@ int ZENDEREX_AI_EnableChannel(intptr_t hDevice, uint32_t count, const int32_t *i
 int ZENDEREX_AI_SetSampleRate(intptr_t hDevice, double sampleRate) { board.sampleRate = sampleRate; return 0; }
 int ZENDEREX_AI_SetSampleMode(intptr_t hDevice, int32_t mode) { board.mode = mode; return 0; }
 int ZENDEREX_AI_SetSamplesToAcquire(intptr_t hDevice, int32_t samples) { board.samplesToAcquire = samples; return 0; }
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* Samples per channel produced since Start at the sample rate. */
 static uint64_t produced(void)

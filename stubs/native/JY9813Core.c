@@ -91,12 +91,7 @@ int ZALDARIX_AI_SetAnalogWindowReferenceTrigger(void *dev, uint32_t source, int 
 int ZALDARIX_AI_SetPreTriggerSamples(void *dev, uint32_t samples) { return 0; }
 int ZALDARIX_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* samples per channel produced since Start at the set rate */
 static uint64_t produced(void)

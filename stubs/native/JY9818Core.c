@@ -108,12 +108,7 @@ int MELMETO_AI_DisableTriggerDelay(void *dev, int disable) { return 0; }
 int MELMETO_AI_DisableMultiCardTriggerSync(void *dev, int disable) { return 0; }
 int MELMETO_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
-static double now(void)
-{
-    struct timespec t;
-    clock_gettime(CLOCK_MONOTONIC, &t);
-    return t.tv_sec + t.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* samples per channel produced since Start at the set rate */
 static uint64_t produced(void)

@@ -26,12 +26,7 @@ static uint16_t lines;
 static uint16_t ctr_mode[2];
 static uint32_t ctr_count[2];
 
-static double now(void)
-{
-    struct timespec ts;
-    clock_gettime(CLOCK_MONOTONIC, &ts);
-    return ts.tv_sec + ts.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* 1/4 full scale sine of period 100 samples, offset by channel * 1/32 full scale */
 static int16_t wave(uint64_t n, int channel)

@@ -20,12 +20,7 @@ static double t0;
 static uint16_t gptc_mode;
 static uint32_t gptc_count;
 
-static double now(void)
-{
-    struct timespec ts;
-    clock_gettime(CLOCK_MONOTONIC, &ts);
-    return ts.tv_sec + ts.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 static double wave(uint64_t n, int c)
 {

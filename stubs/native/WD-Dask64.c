@@ -24,12 +24,7 @@ static struct
     double t0;
 } ai;
 
-static double now(void)
-{
-    struct timespec ts;
-    clock_gettime(CLOCK_MONOTONIC, &ts);
-    return ts.tv_sec + ts.tv_nsec * 1e-9;
-}
+#include "clock.h"
 
 /* 1/4 full scale sine of period 100 samples, offset by channel * 1/32 full scale */
 static int16_t wave(uint64_t n, int channel)
