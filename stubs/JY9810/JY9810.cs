@@ -1,9 +1,9 @@
 // Stand-in for the driver library JY9810 (AI task of the 9815/9817 cards), which no folder holds: a plain device. Board 0
 // opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite or frame run has the requested
 // samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to its timeout).
+// The task takes its common members from the shared stubs/StubDevice.
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
+using StubDevice;
 
 namespace JY9810
 {
@@ -57,12 +57,8 @@ namespace JY9810
         public AIAnalogTrigger Analog { get; } = new AIAnalogTrigger();
     }
 
-    public class JY9810AITask
+    public class JY9810AITask : AITask
     {
-        private readonly List<int> _channels = new List<int>();
-        private readonly Stopwatch _clock = new Stopwatch();
-        private long _sample;
-
         public JY9810AITask(int boardNum)
         {
             if (boardNum != 0)
@@ -72,91 +68,15 @@ namespace JY9810
         }
 
         public AIMode Mode { get; set; }
-        public double SampleRate { get; set; } = 1000;
         public ulong SamplesToAcquire { get; set; } = 1000;
         public bool DisableCalibration { get; set; }
         public AITrigger Trigger { get; } = new AITrigger();
-        public ulong AvailableSamples { get { return Mode == AIMode.Continuous ? (ulong)Math.Max(0, Produced - _sample) : SamplesToAcquire; } }
-
-        /// <summary>
-        /// Samples per channel produced since Start at the sample rate.
-        /// </summary>
-        private long Produced { get { return (long)(_clock.Elapsed.TotalSeconds * SampleRate); } }
+        public ulong AvailableSamples { get { return Mode == AIMode.Continuous ? (ulong)Available : SamplesToAcquire; } }
+        protected override bool Continuous { get { return Mode == AIMode.Continuous; } }
 
         public void AddChannel(int[] channels, double rangeLow, double rangeHigh, AICoupling coupling, AIImpedance impedance)
         {
-            _channels.AddRange(channels);
-        }
-
-        /// <summary>
-        /// -1 removes every channel.
-        /// </summary>
-        public void RemoveChannel(int channel)
-        {
-            _channels.RemoveAll(c => channel == -1 || c == channel);
-        }
-
-        public void Start()
-        {
-            _sample = 0;
-            _clock.Restart();
-        }
-
-        public void Stop()
-        {
-            _clock.Reset();
-        }
-
-        public bool WaitUntilDone(int timeout)
-        {
-            return true;
-        }
-
-        /// <summary>
-        /// Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed.
-        /// </summary>
-        private void WaitProduced(long end, int timeout)
-        {
-            Stopwatch waited = Stopwatch.StartNew();
-            while (Mode == AIMode.Continuous && _clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
-                System.Threading.Thread.Sleep(1);
-        }
-
-        private double Value(long k, int channel)
-        {
-            return 0.1 * (channel + 1) * Math.Sin(2 * Math.PI * (k % 100) / 100);
-        }
-
-        /// <summary>
-        /// buf[i, c]: sample i of the c-th added channel.
-        /// </summary>
-        public void ReadData(ref double[,] buf, int samplesPerChannel, int timeout)
-        {
-            WaitProduced(_sample + samplesPerChannel, timeout);
-            for (int i = 0; i < samplesPerChannel; i++, _sample++)
-                for (int c = 0; c < _channels.Count; c++)
-                    buf[i, c] = Value(_sample, _channels[c]);
-        }
-
-        public void ReadData(ref double[,] buf, int timeout)
-        {
-            ReadData(ref buf, buf.GetLength(0), timeout);
-        }
-
-        /// <summary>
-        /// Samples interleaved channel by channel.
-        /// </summary>
-        public void ReadData(ref double[] buf, int samplesPerChannel, int timeout)
-        {
-            WaitProduced(_sample + samplesPerChannel, timeout);
-            for (int i = 0; i < samplesPerChannel; i++, _sample++)
-                for (int c = 0; c < _channels.Count; c++)
-                    buf[i * _channels.Count + c] = Value(_sample, _channels[c]);
-        }
-
-        public void ReadData(ref double[] buf, int timeout)
-        {
-            ReadData(ref buf, buf.Length / Math.Max(1, _channels.Count), timeout);
+            AddedChannels.AddRange(channels);
         }
     }
 }

@@ -2,10 +2,11 @@
 // plain device. Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite run has the
 // requested samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to
 // its timeout); AO writes are kept; a DI read gives back what DO last wrote on the same lines; a counter
-// counts a 1 kHz clock from Start, and measures a 1 kHz, 50 % duty input.
+// counts a 1 kHz clock from Start, and measures a 1 kHz, 50 % duty input. The AI, AO, DI and DO tasks take their common
+// members from the shared stubs/StubDevice.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
+using StubDevice;
 
 namespace JYUSB61903
 {
@@ -24,117 +25,26 @@ namespace JYUSB61903
     public enum COClockSource { Internal, External }
     public enum COGateSource { Internal, External }
 
-    internal static class Board
+    internal static class Card
     {
-        /// <summary>
-        /// The digital lines of board 0 as DO last set them.
-        /// </summary>
-        internal static readonly bool[] Lines = new bool[32];
-
-        internal static void Open(int boardNum)
-        {
-            if (boardNum != 0)
-            {
-                throw new ArgumentException("No JYUSB61903 board " + boardNum);
-            }
-        }
+        internal static readonly Board Board = new Board("JYUSB61903");
     }
 
-    public class JYUSB61903AITask
+    public class JYUSB61903AITask : AITask
     {
-        private readonly List<int> _channels = new List<int>();
-        private readonly Stopwatch _clock = new Stopwatch();
-        private long _sample;
-
         public JYUSB61903AITask(int boardNum)
         {
-            Board.Open(boardNum);
+            Card.Board.Open(boardNum);
         }
 
         public AIMode Mode { get; set; }
-        public double SampleRate { get; set; } = 1000;
         public int SamplesToAcquire { get; set; } = 1000;
-        public int AvailableSamples { get { return Mode == AIMode.Continuous ? (int)Math.Max(0, Produced - _sample) : SamplesToAcquire; } }
-
-        /// <summary>
-        /// Samples per channel produced since Start at the sample rate.
-        /// </summary>
-        private long Produced { get { return (long)(_clock.Elapsed.TotalSeconds * SampleRate); } }
+        public int AvailableSamples { get { return Mode == AIMode.Continuous ? (int)Available : SamplesToAcquire; } }
+        protected override bool Continuous { get { return Mode == AIMode.Continuous; } }
 
         public void AddChannel(int[] channels)
         {
-            _channels.AddRange(channels);
-        }
-
-        /// <summary>
-        /// -1 removes every channel.
-        /// </summary>
-        public void RemoveChannel(int channel)
-        {
-            _channels.RemoveAll(c => channel == -1 || c == channel);
-        }
-
-        public void Start()
-        {
-            _sample = 0;
-            _clock.Restart();
-        }
-
-        public void Stop()
-        {
-            _clock.Reset();
-        }
-
-        public bool WaitUntilDone(int timeout)
-        {
-            return true;
-        }
-
-        /// <summary>
-        /// Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed.
-        /// </summary>
-        private void WaitProduced(long end, int timeout)
-        {
-            Stopwatch waited = Stopwatch.StartNew();
-            while (Mode == AIMode.Continuous && _clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
-                System.Threading.Thread.Sleep(1);
-        }
-
-        private static double Value(long k, int channel)
-        {
-            return 0.1 * (channel + 1) * Math.Sin(2 * Math.PI * (k % 100) / 100);
-        }
-
-        /// <summary>
-        /// buf[i, c]: sample i of the c-th added channel.
-        /// </summary>
-        public void ReadData(ref double[,] buf, int samplesPerChannel, int timeout)
-        {
-            WaitProduced(_sample + samplesPerChannel, timeout);
-            for (int i = 0; i < samplesPerChannel; i++, _sample++)
-                for (int c = 0; c < _channels.Count; c++)
-                    buf[i, c] = Value(_sample, _channels[c]);
-        }
-
-        public void ReadData(ref double[,] buf, int timeout)
-        {
-            ReadData(ref buf, buf.GetLength(0), timeout);
-        }
-
-        /// <summary>
-        /// Samples interleaved channel by channel.
-        /// </summary>
-        public void ReadData(ref double[] buf, int samplesPerChannel, int timeout)
-        {
-            WaitProduced(_sample + samplesPerChannel, timeout);
-            for (int i = 0; i < samplesPerChannel; i++, _sample++)
-                for (int c = 0; c < _channels.Count; c++)
-                    buf[i * _channels.Count + c] = Value(_sample, _channels[c]);
-        }
-
-        public void ReadData(ref double[] buf, int timeout)
-        {
-            ReadData(ref buf, buf.Length / Math.Max(1, _channels.Count), timeout);
+            AddedChannels.AddRange(channels);
         }
 
         public void ReadSinglePoint(ref double[] buf)
@@ -156,113 +66,47 @@ namespace JYUSB61903
         public int ReTriggerCount { get; set; }
     }
 
-    public class JYUSB61903AOTask
+    public class JYUSB61903AOTask : AOTask
     {
-        private readonly List<int> _channels = new List<int>();
-        private Array _data;
-
         public JYUSB61903AOTask(int boardNum)
         {
-            Board.Open(boardNum);
+            Card.Board.Open(boardNum);
         }
 
         public AOMode Mode { get; set; }
-        public double UpdateRate { get; set; } = 1000;
-        public int SamplesToUpdate { get; set; } = 1000;
         public AOTrigger Trigger { get; } = new AOTrigger();
 
         public void AddChannel(int channel, double rangeLow, double rangeHigh)
         {
-            _channels.Add(channel);
-        }
-
-        public void RemoveChannel(int channel)
-        {
-            _channels.RemoveAll(c => channel == -1 || c == channel);
-        }
-
-        public void Start()
-        {
-        }
-
-        public void Stop()
-        {
-        }
-
-        public bool WaitUntilDone(int timeout)
-        {
-            return true;
-        }
-
-        public void WriteData(double[,] buf, int timeout)
-        {
-            _data = buf;
-        }
-
-        public void WriteData(double[] buf, int timeout)
-        {
-            _data = buf;
-        }
-
-        public void WriteSinglePoint(double[] buf)
-        {
-            _data = buf;
+            AddedChannels.Add(channel);
         }
     }
 
-    public class JYUSB61903DITask
+    public class JYUSB61903DITask : DITask
     {
-        private readonly List<int> _lines = new List<int>();
-
         public JYUSB61903DITask(int boardNum)
+            : base(Card.Board)
         {
-            Board.Open(boardNum);
-        }
-
-        public void AddChannel(int[] lines)
-        {
-            _lines.AddRange(lines);
+            Card.Board.Open(boardNum);
         }
 
         public void RemoveChannel(int[] lines)
         {
-            _lines.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
-        }
-
-        public void ReadSinglePoint(ref bool[] buf)
-        {
-            for (int i = 0; i < _lines.Count && i < buf.Length; i++)
-            {
-                buf[i] = Board.Lines[_lines[i]];
-            }
+            AddedLines.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
         }
     }
 
-    public class JYUSB61903DOTask
+    public class JYUSB61903DOTask : DOTask
     {
-        private readonly List<int> _lines = new List<int>();
-
         public JYUSB61903DOTask(int boardNum)
+            : base(Card.Board)
         {
-            Board.Open(boardNum);
-        }
-
-        public void AddChannel(int[] lines)
-        {
-            _lines.AddRange(lines);
+            Card.Board.Open(boardNum);
         }
 
         public void RemoveChannel(int[] lines)
         {
-            _lines.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
-        }
-
-        public void WriteSinglePoint(bool[] buf)
-        {
-            for (int i = 0; i < _lines.Count && i < buf.Length; i++)
-            {
-                Board.Lines[_lines[i]] = buf[i];
-            }
+            AddedLines.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
         }
     }
 
@@ -285,7 +129,7 @@ namespace JYUSB61903
 
         public JYUSB61903CITask(int boardNum, int counter)
         {
-            Board.Open(boardNum);
+            Card.Board.Open(boardNum);
         }
 
         public CIMode Mode { get; set; }
@@ -358,7 +202,7 @@ namespace JYUSB61903
     {
         public JYUSB61903COTask(int boardNum, int counter)
         {
-            Board.Open(boardNum);
+            Card.Board.Open(boardNum);
         }
 
         public COMode Mode { get; set; }
