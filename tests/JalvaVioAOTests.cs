@@ -148,5 +148,27 @@ namespace Tests
             }
             info.AOTask = null;
         }
+
+        /// <summary>
+        /// DC outputs the level set in the view: a 4 V DC on the PXIe-5510 writes 4 V on every sample.
+        /// </summary>
+        [Fact]
+        public void DCOutputsTheLevelSet()
+        {
+            using (var view = new AOView("JYPXIe5510:0"))
+            {
+                var info = AOTaskGlobalInfo.GetInstance("JYPXIe5510:0");
+                var task = new RecordingAOTask(info.AOTask);
+                info.AOTask = task;
+                view.cbWaveType.SelectedIndex = (int)JalvaVio.Device.DeviceUltility.EnumWaveType.DC;
+                view.numAmplitude.Value = 4;
+                view.chkContinuous.Checked = false;
+                view.StartOutput();
+                view.StopOutput();
+                info.AOTask = task.Inner;
+                Assert.NotEmpty(task.Written);
+                Assert.All(task.Written, value => Assert.Equal(4.0, value, 9));
+            }
+        }
     }
 }

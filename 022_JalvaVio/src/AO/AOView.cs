@@ -42,6 +42,8 @@ namespace JalvaVio.AO
             cbWaveType.SelectedIndex = (int)DeviceUltility.EnumWaveType.Sine;
             numUpdateRate.Maximum = (decimal)_config.AOMaxUpdateRate;
             numUpdateRate.Value = (decimal)_aoInfo.AOTask.GetUpdateRate();
+            // Opens at 100 points a cycle of the card's own rate, so Start works as the view opens.
+            numFrequency.Value = numUpdateRate.Value / 100;
             chkContinuous.Enabled = chkContinuous.Checked = _config.AOSupportContinuous;
 
             var table = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Fill, Padding = new Padding(8) };
@@ -101,7 +103,7 @@ namespace JalvaVio.AO
         /// <summary>
         /// Writes ten whole cycles of the chosen wave on every channel (interleaved one sample a
         /// channel), then starts: continuous (wrapping, so the cycles repeat) where the card and
-        /// the check box allow it, finite otherwise.
+        /// the check box allow it, finite otherwise. DC outputs the amplitude as its level.
         /// </summary>
         internal void StartOutput()
         {
@@ -123,7 +125,7 @@ namespace JalvaVio.AO
             int cyclePoints = (int)(updateRate / (double)numFrequency.Value);
             int samplesPerChannel = cyclePoints * 10;
             var wave = (DeviceUltility.EnumWaveType)cbWaveType.SelectedIndex;
-            double[] buf = DeviceUltility.WaveInterleave(samplesPerChannel, channels.Select(chn => DeviceUltility.WaveGenerator(wave, amplitude, 0, cyclePoints)).ToArray());
+            double[] buf = DeviceUltility.WaveInterleave(samplesPerChannel, channels.Select(chn => DeviceUltility.WaveGenerator(wave, amplitude, wave == DeviceUltility.EnumWaveType.DC ? amplitude : 0, cyclePoints)).ToArray());
 
             task.SetUpdateRate(updateRate);
             task.SetMode(chkContinuous.Checked ? "ContinuousWrapping" : "Finite");
