@@ -17,6 +17,8 @@ namespace Tests
             Assert.Equal(new[] { "Simulation:0" }, DeviceConfig.Devices[SupportDeviceType.Simulation].DeviceList);
             // The 5113 stand-in answers board 0 only.
             Assert.Equal(new[] { "JYPCIe5113:0" }, DeviceConfig.Devices[SupportDeviceType.JYPCIe5113].DeviceList);
+            Assert.Equal(new[] { "DradeNor:0" }, DeviceConfig.Devices[SupportDeviceType.DradeNor].DeviceList);
+            Assert.Equal(new[] { "JYPXIe69852:0" }, DeviceConfig.Devices[SupportDeviceType.JYPXIe69852].DeviceList);
         }
 
         /// <summary>

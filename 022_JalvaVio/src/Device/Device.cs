@@ -98,6 +98,16 @@ namespace JalvaVio.Device
             return GetDeviceList(SupportDeviceType.JalnoTia, board => new JalnoTia.JalnoTiaAITask(board));
         }
 
+        public static List<string> DradeNorGetDeviceList()
+        {
+            return GetDeviceList(SupportDeviceType.DradeNor, board => new DradeNor.DradeNorAITask(board));
+        }
+
+        public static List<string> JYPXIe69852GetDeviceList()
+        {
+            return GetDeviceList(SupportDeviceType.JYPXIe69852, board => new JYPXIe69852.JYPXIe69852AITask(board));
+        }
+
         public static List<string> JYPXI62206GetDeviceList()
         {
             return GetDeviceList(SupportDeviceType.JYPXI62206, board => new JYPXI62206.JYPXI62206AITask(board));

@@ -466,6 +466,28 @@ namespace JalvaVio.Device
                         DeviceType = SupportDeviceType.JalnoTia
                     }
                 },
+                //PCIe-69852
+                {
+                    SupportDeviceType.DradeNor,
+                    new DeviceConfig(Device.DradeNorGetDeviceList)
+                    {
+                        AITaskConfigFormType = typeof(AI.Config.DradeNorAIConfigForm),
+                        AITaskType = typeof(AI.Implement.SPDradeNorAITask),
+                        PlatformType="PCIe",
+                        DeviceType = SupportDeviceType.DradeNor
+                    }
+                },
+                //PXIe-69852
+                {
+                    SupportDeviceType.JYPXIe69852,
+                    new DeviceConfig(Device.JYPXIe69852GetDeviceList)
+                    {
+                        AITaskConfigFormType = typeof(AI.Config.JYPXIe69852AIConfigForm),
+                        AITaskType = typeof(AI.Implement.SPJYPXIe69852AITask),
+                        PlatformType="PXIe",
+                        DeviceType = SupportDeviceType.JYPXIe69852
+                    }
+                },
                 //PXI-62206
                 {
                     SupportDeviceType.JYPXI62206,
