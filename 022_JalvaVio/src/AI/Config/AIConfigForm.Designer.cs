@@ -224,7 +224,7 @@ namespace JalvaVio.AI.Config
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox tbx_ChannelsConfig;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.ComboBox cbMode;
+        protected System.Windows.Forms.ComboBox cbMode;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.NumericUpDown numSampleRate;
         private System.Windows.Forms.Label label4;

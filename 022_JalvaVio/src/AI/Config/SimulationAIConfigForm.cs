@@ -13,6 +13,9 @@ namespace JalvaVio.AI.Config
         public SimulationAIConfigForm(string deviceName) : base(deviceName, 16)
         {
             _task = _aITaskGlobalInfo.AITask as SPSimulationAITask;
+            // The simulated task always runs continuously, so the mode shows that and is not offered.
+            cbMode.SelectedIndex = 1;
+            cbMode.Enabled = false;
         }
 
         protected override void WriteTask(int[] channels, string mode, double sampleRate, int samples, double range)
