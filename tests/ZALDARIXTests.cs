@@ -39,7 +39,6 @@ namespace Tests
             try
             {
                 Assert.Equal(500, (int)task.AvailableSamples);
-                Assert.True(task.WaitUntilDone(-1));
                 var buf = new double[500, 2];
                 task.ReadData(ref buf, -1);
                 for (int k = 0; k < 500; k += 37)
@@ -53,6 +52,29 @@ namespace Tests
                 task.Stop();
             }
             Assert.Equal(0, (int)task.AvailableSamples);
+        }
+
+        [Fact]
+        public void FiniteAIIsDoneWhenItsSamplesAreTransferred()
+        {
+            var task = new JY9813AITask(0);
+            task.RemoveChannel(-1);
+            task.AddChannel(new[] { 0 }, -1, 1, AICoupling.DC, AIImpedance.ImpedanceHigh);
+            task.Mode = AIMode.Finite;
+            task.SampleRate = 2000;
+            task.SamplesToAcquire = 400;
+            task.Start();
+            try
+            {
+                Assert.False(task.WaitUntilDone(50));
+                var buf = new double[400];
+                task.ReadData(ref buf, 1000);
+                Assert.True(task.WaitUntilDone(1000));
+            }
+            finally
+            {
+                task.Stop();
+            }
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
 
 namespace ZALDARIX
 {
@@ -138,11 +140,33 @@ namespace ZALDARIX
         }
 
         /// <summary>
-        /// Always reports the task as done.
+        /// Waits up to timeout ms (-1 without limit) until the card has transferred SamplesToAcquire samples per
+        /// channel. A task not started counts as done; a continuous or frame task never is.
         /// </summary>
         public bool WaitUntilDone(int timeout = -1)
         {
-            return true;
+            if (!_aiStarted)
+            {
+                return true;
+            }
+            if (Mode != AIMode.Finite)
+            {
+                return false;
+            }
+            Stopwatch watch = Stopwatch.StartNew();
+            while (true)
+            {
+                Check(JY9813Import.ZALDARIX_AI_CheckBufferStatus(_devHandle.Handle, out _availableSamples, out _transferedSamples, out _overrun));
+                if (_transferedSamples >= SamplesToAcquire)
+                {
+                    return true;
+                }
+                if (timeout != -1 && watch.ElapsedMilliseconds >= timeout)
+                {
+                    return false;
+                }
+                Thread.Sleep(1);
+            }
         }
 
         /// <summary>
