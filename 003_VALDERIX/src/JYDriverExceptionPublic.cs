@@ -215,7 +215,7 @@ namespace VALDERIX
         /// <summary>
         /// 未知错误
         /// </summary>
-        UnKnown = 0,
+        UnKnown = -1,
         Successful = 0, // the native calls' success status
         InitializeFailed = -10000,
         TimeOut = -10001,
