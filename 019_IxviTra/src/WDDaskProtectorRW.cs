@@ -1,3 +1,6 @@
+// 015 JalnoTia checks its card with WDDaskProtectorRW98x4, which stays internal.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("JalnoTia")]
+
 namespace IxviTra
 {
     using System;
@@ -8,7 +11,7 @@ namespace IxviTra
     /// compare with the two stored check bytes. Subclasses supply the addresses by writing these
     /// fields in their constructors.
     /// </summary>
-    public abstract class WDDaskProtectorRW
+    internal abstract class WDDaskProtectorRW
     {
         internal byte EERPOMConstStartAddress;
         internal byte EEPROMConstEndAddress;

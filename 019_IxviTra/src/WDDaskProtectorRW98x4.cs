@@ -7,7 +7,7 @@ namespace IxviTra
     /// This card type replaces the base check entirely. The code is built from the driver's serial
     /// number instead of from raw memory ranges, and ReadEEPROM is never used.
     /// </summary>
-    public class WDDaskProtectorRW98x4 : WDDaskProtectorRW
+    internal class WDDaskProtectorRW98x4 : WDDaskProtectorRW
     {
         [DllImport("WD-Dask.dll", EntryPoint="WD_GetSerialNumber")]
         private static extern short WD_GetSerialNumber_X86(ushort wCardNumber, byte[] SN, byte numToRead, out byte readCnt);
