@@ -43,14 +43,20 @@ namespace Tests
             task.ReadData(ref counts);
             task.Stop();
             Assert.Equal(new uint[] { 49, 48, 47, 46 }, counts);
-            // Period takes the stand-in's second value, 0.0006 s on counter 0.
+            // Counter 0 sees a pulse train high 0.4 ms and low 0.6 ms: period 0.001 s, frequency 1000 Hz.
             task.Type = CIType.Period;
             task.Mode = CIMode.Single;
             task.Start();
             double period = 0;
             task.ReadSinglePoint(ref period);
             task.Stop();
-            Assert.Equal(0.0006, period, 9);
+            Assert.Equal(0.001, period, 9);
+            task.Type = CIType.Frequency;
+            task.Start();
+            double frequency = 0;
+            task.ReadSinglePoint(ref frequency);
+            task.Stop();
+            Assert.Equal(1000, frequency, 6);
         }
 
         [Fact]

@@ -5,7 +5,8 @@
    in volts. A finite task has its samples ready at once; a continuous one gets them at the rate (a read
    waits for them, up to its timeout).
    CI: sample n of counter c counts init + (n+1)*(c+1) (minus when counting down); measurements give
-   the pair (0.0004*(c+1), 0.0006*(c+1)) seconds.
+   the frequency and period (frequency/period type), else the high and low times, of the pulse train
+   counter c sees: high 0.0004*(c+1) s, low 0.0006*(c+1) s.
    CO: what is written is kept; status reports all samples and pulses sent (the train is done).
    DIO: DI reads give back what DO last wrote on each port. */
 #include <stdint.h>
@@ -22,7 +23,7 @@ static uint32_t ai_samples;
 static uint64_t ai_n;
 static int di_ports[PORTS], di_count, do_ports[PORTS], do_count;
 static uint8_t lines[PORTS][2];
-static int ci_init[COUNTERS], ci_dir[COUNTERS];
+static int ci_init[COUNTERS], ci_dir[COUNTERS], ci_type[COUNTERS];
 static uint32_t ci_samples[COUNTERS];
 static uint64_t ci_read[COUNTERS];
 static uint64_t co_samples[COUNTERS];
@@ -211,7 +212,7 @@ int TELTEZO_CI_SetOutTerminal(void *hDevice, uint32_t channel, int terminal) { r
 int TELTEZO_CI_SetEdgeCountEvent(void *hDevice, uint32_t channel, int idleState, uint32_t threshold) { return 0; }
 int TELTEZO_CI_SetPauseTriggerLevel(void *hDevice, uint32_t channel, int enable, int level) { return 0; }
 int TELTEZO_CI_SetMode(void *hDevice, uint32_t channel, int mode) { return 0; }
-int TELTEZO_CI_SetCounterType(void *hDevice, uint32_t channel, int type) { return 0; }
+int TELTEZO_CI_SetCounterType(void *hDevice, uint32_t channel, int type) { ci_type[channel % COUNTERS] = type; return 0; }
 int TELTEZO_CI_SetSignalReverse(void *hDevice, uint32_t channel, int reverse) { return 0; }
 int TELTEZO_CI_SetStartingEdge(void *hDevice, uint32_t channel, int edge) { return 0; }
 int TELTEZO_CI_SetFirstSampleClock(void *hDevice, uint32_t channel, int ignore) { return 0; }
@@ -238,8 +239,10 @@ int TELTEZO_CI_ReadSingleCountValue(void *hDevice, uint32_t channel, uint32_t *c
 
 int TELTEZO_CI_ReadSingleMeasureValue(void *hDevice, uint32_t channel, double *measureValue1, double *measureValue2, int timeOut)
 {
-    *measureValue1 = 0.0004 * (channel % COUNTERS + 1);
-    *measureValue2 = 0.0006 * (channel % COUNTERS + 1);
+    double high = 0.0004 * (channel % COUNTERS + 1), low = 0.0006 * (channel % COUNTERS + 1);
+    int frequency = ci_type[channel % COUNTERS] == 1; /* TELTEZO_CI_Measure_FrequencyOrPeriod */
+    *measureValue1 = frequency ? 1 / (high + low) : high;
+    *measureValue2 = frequency ? high + low : low;
     return 0;
 }
 
