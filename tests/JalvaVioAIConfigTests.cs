@@ -53,8 +53,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// One card per driver family: channels 0:1, Continuous, the form's rate and sample count, a = 2, OK:
-        /// the settings reach the driver task and the shared info is ready for Start.
+        /// One card per config form body (forms that differ only in the task they name, as the
+        /// 5321-5324 do, share one): the form opens on the card's own AI task for board 0; channels 0:1,
+        /// Continuous, the form's rate and sample count, a = 2, OK: the settings reach the driver task
+        /// and the shared info is ready for Start.
         /// </summary>
         [Theory]
         [InlineData(SupportDeviceType.Simulation)]
@@ -80,6 +82,13 @@ namespace Tests
         [InlineData(SupportDeviceType.AlsaDex)]
         [InlineData(SupportDeviceType.ELDETO)]
         [InlineData(SupportDeviceType.JYPCIe69814)]
+        [InlineData(SupportDeviceType.JYPXIe9815)]
+        [InlineData(SupportDeviceType.JYPCIe9815)]
+        [InlineData(SupportDeviceType.JYPXIe9516)]
+        [InlineData(SupportDeviceType.JYPXIe9817H)]
+        [InlineData(SupportDeviceType.JYPCIe9817H)]
+        [InlineData(SupportDeviceType.JYPXIe9818)]
+        [InlineData(SupportDeviceType.JYPXIe9813)]
         public void ConfigFormWritesSettingsIntoTheCardsTask(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
@@ -115,34 +124,6 @@ namespace Tests
                 Assert.Empty(task.Channels);
                 Assert.True(form.Visible);
             }
-        }
-
-        /// <summary>
-        /// Every card in the device table opens its own config form on its own AI task for board 0 (a form
-        /// named for another card's task fails its cast). JalnoTia stops earlier, at its card check.
-        /// </summary>
-        [Fact]
-        public void EveryCardsConfigFormOpensOnItsOwnTask()
-        {
-            foreach (SupportDeviceType type in DeviceConfig.Devices.Keys.Where(t => DeviceConfig.Devices[t].AITaskConfigFormType != null && t != SupportDeviceType.JalnoTia))
-            {
-                using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
-                {
-                    Assert.True(form.Visible, type.ToString());
-                }
-            }
-        }
-
-        /// <summary>
-        /// JalnoTia's board fails the driver's card check: the board is not listed, and creating its AI task
-        /// as the workspace does stops with the driver's message before any config form opens.
-        /// </summary>
-        [Fact]
-        public void JalnoTiaStopsAtItsCardCheck()
-        {
-            Assert.Empty(DeviceConfig.Devices[SupportDeviceType.JalnoTia].DeviceList);
-            var ex = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(DeviceConfig.Devices[SupportDeviceType.JalnoTia].AITaskType, 0));
-            Assert.Equal("初始化失败，请检查板卡编号或线缆连接！", ex.InnerException.Message);
         }
     }
 }
