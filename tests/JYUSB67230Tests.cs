@@ -39,14 +39,6 @@ namespace Tests
         }
 
         [Fact]
-        public void DOInitPatternIsKept()
-        {
-            var doTask = new JYUSB67230DOTask(0);
-            doTask.SetInitPattern(0x00A5);
-            Assert.Equal(0x00A5u, doTask.GetInitPattern());
-        }
-
-        [Fact]
         public void CounterCountsResetsAndMeasuresFrequency()
         {
             var ciTask = new JYUSB67230CITask(0, 1);

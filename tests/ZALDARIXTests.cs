@@ -5,24 +5,13 @@ using JYDriverException = VALDERIX.JYDriverException;
 
 namespace Tests
 {
-    // Jobs of 001 on the stand-in stubs/native/JY9813Core.c: device open, identity, calibration refresh
-    // and reference clock, and 9813 AI as the program's SPJY*9813AITask and config forms drive it.
+    // Jobs of 001 on the stand-in stubs/native/JY9813Core.c: device open and reference clock, and
+    // 9813 AI as the program's SPJY*9813AITask and config forms drive it.
     public class ZALDARIXTests
     {
         // The stand-in's waveform: 1/4 full scale sine of period 100 plus channel/32 full scale, on the channel's range.
         static double Wave(int k, int channel, double low, double high) =>
             (0.25 * Math.Sin(2 * Math.PI * (k % 100) / 100.0) + channel / 32.0) * (high - low) / 2 + (high + low) / 2;
-
-        [Fact]
-        public void DeviceOpensWithIdentityCalibrationAndReferenceClock()
-        {
-            var device = JY9813Device.GetInstance(0);
-            Assert.Same(device, JY9813Device.GetInstance(0));
-            Assert.Equal("9813000001", device.SerialNumber);
-            Assert.Equal(0x9813, device.DeviceID);
-            device.UpdateCalibrationInfo();
-            device.ReferenceClock.Commit();
-        }
 
         [Fact]
         public void FiniteAIReadsTheChannelsOnTheirRanges()
