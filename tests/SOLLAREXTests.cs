@@ -11,14 +11,11 @@ namespace Tests
         // The stand-in's waveform (stubs/native/JY6301Core.c): degrees C of channel c at sample k.
         static double Temperature(int k, int channel) => 25 + 5.0 * (channel + 1) * Math.Sin(2 * Math.PI * (k % 100) / 100);
 
-        [Theory]
-        [InlineData(RTDType.TCR3851)]
-        [InlineData(RTDType.TCR3916)]
-        [InlineData(RTDType.TCR3920)]
-        [InlineData(RTDType.TCR3911)]
-        [InlineData(RTDType.TCR3928)]
-        public void RTDAcquisitionReadsTemperatureAndResistance(RTDType type)
+        // The RTD type only passes through to the card; the types differ in the convertors, below.
+        [Fact]
+        public void RTDAcquisitionReadsTemperatureAndResistance()
         {
+            RTDType type = RTDType.TCR3851;
             var task = new JY6301AITask(0, RTDTerminal.FourWire);
             task.RTDType = type;
             task.AddChannel(new[] { 0, 19 });

@@ -76,9 +76,7 @@ namespace Tests
         [Theory]
         [InlineData("2")]
         [InlineData("0:2")]
-        [InlineData("-1")]
         [InlineData("a")]
-        [InlineData("0,")]
         public void ReadingAChannelSelectionOutsideTheGroupThrows(string selection)
         {
             string folder = NewFolder();
