@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using JalvaVio;
 using JalvaVio.AITask;
 using JalvaVio.Device;
@@ -51,6 +56,99 @@ namespace Tests
             df.Close();
             Assert.False(MainDAQForm.OpenedDeviceList.ContainsKey("Simulation:0"));
             Assert.Null(info.AITask);
+        }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        static IEnumerable<Control> Descendants(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        // The control the ribbon shows for one of the main window's ribbon items, found by its text as a user finds it.
+        static T RibbonView<T>(MainFrameForm frame, string item) where T : Control
+        {
+            string text = Field<RibbonItem>(frame, item).Text;
+            return Descendants(Field<Ribbon>(frame, "ribbon1")).OfType<T>().Single(c => c.Text == text);
+        }
+
+        /// <summary>
+        /// With the Simulation device and the PCIe-5113 open side by side, the main window's ribbon acts on the
+        /// tab in front: Start with Save Data checked runs only the Simulation device, Start on the 5113's tab
+        /// with Save Data cleared runs the 5113, Stop there stops only the 5113, and Stop back on the Simulation
+        /// tab stops it; only the Simulation acquisition was saved.
+        /// </summary>
+        [Fact]
+        public void RibbonStartStopAndSaveDataActOnTheActiveDeviceOnly()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ribbon_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            // The main window opens the device list on Shown; it is cancelled, and the devices opened on this window.
+            var cancel = new System.Windows.Forms.Timer { Interval = 100 };
+            cancel.Tick += (s, e) => { foreach (var list in Application.OpenForms.OfType<frmDeviceList>().ToArray()) list.Close(); };
+            cancel.Start();
+            var frame = new MainFrameForm();
+            MainDAQForm sim = null, card = null;
+            try
+            {
+                frame.Show();
+                cancel.Stop();
+                frame.ShowMainFrameForm("Simulation:0");
+                frame.ShowMainFrameForm("JYPCIe5113:0");
+                sim = MainDAQForm.OpenedDeviceList["Simulation:0"];
+                card = MainDAQForm.OpenedDeviceList["JYPCIe5113:0"];
+                // What the two config forms set: channels 0 and 1, 100 samples a frame.
+                var simTask = (SPSimulationAITask)sim.AIInfo.AITask;
+                simTask.SampleRate = 1000;
+                simTask.SamplesToAcquire = 100;
+                var cardTask = ((JalvaVio.AI.Implement.SPJYPCIe5113AITask)card.AIInfo.AITask).AIRawTask;
+                cardTask.AddChannel(new[] { 0, 1 }, -10, 10);
+                cardTask.Mode = VALDERIX.AIMode.Continuous;
+                cardTask.SampleRate = 10000;
+                cardTask.SamplesToAcquire = 100;
+                foreach (var df in new[] { sim, card })
+                {
+                    df.AIInfo.Channels = new[] { 0, 1 };
+                    df.AIInfo.IsDaqReady = true;
+                }
+                // The folder picked for Specify Path.
+                Field<FolderBrowserDialog>(frame, "folerBrower_savePath").SelectedPath = folder;
+                Field<RibbonCheckBox>(frame, "ribCbx_specifyPath").Checked = true;
+                Button start = RibbonView<Button>(frame, "ribbonButton_start"), stop = RibbonView<Button>(frame, "ribbonButton_stop");
+                CheckBox save = RibbonView<CheckBox>(frame, "ribCbx_dataSave");
+
+                // Activate is what a click on the device's tab does.
+                sim.Activate();
+                save.Checked = true;
+                sim.AIInfo.ViewDataSetEvent.Reset();
+                start.PerformClick();
+                Assert.True(sim.AIInfo.IsDaqRunning);
+                Assert.False(card.AIInfo.IsDaqRunning);
+                Assert.True(sim.AIInfo.ViewDataSetEvent.Wait(5000));
+
+                card.Activate();
+                save.Checked = false;
+                card.AIInfo.ViewDataSetEvent.Reset();
+                start.PerformClick();
+                Assert.True(card.AIInfo.IsDaqRunning);
+                Assert.True(card.AIInfo.ViewDataSetEvent.Wait(5000));
+                stop.PerformClick();
+                Assert.False(card.AIInfo.IsDaqRunning);
+                Assert.True(card.AIInfo.IsDaqExit);
+                Assert.True(sim.AIInfo.IsDaqRunning);
+
+                sim.Activate();
+                stop.PerformClick();
+                Assert.False(sim.AIInfo.IsDaqRunning);
+                Assert.True(sim.AIInfo.IsDaqExit);
+                Assert.StartsWith("Simulation_0_", Path.GetFileName(Assert.Single(Directory.GetDirectories(folder))));
+            }
+            finally
+            {
+                // Closing a workspace stops its acquisition; the window is disposed, not closed, as closing it ends the program.
+                cancel.Dispose();
+                sim?.Close();
+                card?.Close();
+                frame.Dispose();
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
