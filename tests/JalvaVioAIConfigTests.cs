@@ -89,6 +89,8 @@ namespace Tests
         [InlineData(SupportDeviceType.JYPCIe9817H)]
         [InlineData(SupportDeviceType.JYPXIe9818)]
         [InlineData(SupportDeviceType.JYPXIe9813)]
+        [InlineData(SupportDeviceType.DradeNor)]
+        [InlineData(SupportDeviceType.JYPXIe69852)]
         public void ConfigFormWritesSettingsIntoTheCardsTask(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))

@@ -102,25 +102,36 @@ namespace Tests
         }
 
         /// <summary>
+        /// The PXIe-5510's own task, keeping what the view writes to it.
+        /// </summary>
+        class WrittenJYPXIe5510AOTask : SPJYPXIe5510AOTask
+        {
+            internal double[] Written;
+            public WrittenJYPXIe5510AOTask() : base(0) { }
+            public override void WriteData(double[] buf, int timeOut) { Written = buf; base.WriteData(buf, timeOut); }
+        }
+
+        /// <summary>
         /// DC outputs the level set in the view: a 4 V DC on the PXIe-5510 writes 4 V on every sample.
         /// </summary>
         [Fact]
         public void DCOutputsTheLevelSet()
         {
+            var info = AOTaskGlobalInfo.GetInstance("JYPXIe5510:0");
+            var previous = info.AOTask;
+            var task = new WrittenJYPXIe5510AOTask();
+            info.AOTask = task;
             using (var view = new AOView("JYPXIe5510:0"))
             {
-                var info = AOTaskGlobalInfo.GetInstance("JYPXIe5510:0");
-                var task = new RecordingAOTask(info.AOTask);
-                info.AOTask = task;
                 view.cbWaveType.SelectedIndex = (int)JalvaVio.Device.DeviceUltility.EnumWaveType.DC;
                 view.numAmplitude.Value = 4;
                 view.chkContinuous.Checked = false;
                 view.StartOutput();
                 view.StopOutput();
-                info.AOTask = task.Inner;
-                Assert.NotEmpty(task.Written);
-                Assert.All(task.Written, value => Assert.Equal(4.0, value, 9));
             }
+            info.AOTask = previous;
+            Assert.NotEmpty(task.Written);
+            Assert.All(task.Written, value => Assert.Equal(4.0, value, 9));
         }
     }
 }
