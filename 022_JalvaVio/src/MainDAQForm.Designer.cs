@@ -32,7 +32,15 @@ namespace JalvaVio
             this.colMin = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colMean = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colRMS = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.easyChartSpectrum = new SeeSharpTools.JY.GUI.EasyChartX();
+            this.pictureBoxJTFA = new System.Windows.Forms.PictureBox();
+            this.dgvMeasurement = new System.Windows.Forms.DataGridView();
+            this.colMeasChannel = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colFrequency = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colAmplitude = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dgvChannels)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxJTFA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvMeasurement)).BeginInit();
             this.SuspendLayout();
             // 
             // easyChartX1
@@ -97,6 +105,60 @@ namespace JalvaVio
             this.colRMS.HeaderText = "RMS";
             this.colRMS.Name = "colRMS";
             // 
+            // easyChartSpectrum
+            // 
+            this.easyChartSpectrum.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.easyChartSpectrum.Location = new System.Drawing.Point(0, 0);
+            this.easyChartSpectrum.Name = "easyChartSpectrum";
+            this.easyChartSpectrum.Size = new System.Drawing.Size(800, 450);
+            this.easyChartSpectrum.TabIndex = 3;
+            this.easyChartSpectrum.Visible = false;
+            // 
+            // pictureBoxJTFA
+            // 
+            this.pictureBoxJTFA.BackColor = System.Drawing.Color.Black;
+            this.pictureBoxJTFA.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pictureBoxJTFA.Location = new System.Drawing.Point(0, 0);
+            this.pictureBoxJTFA.Name = "pictureBoxJTFA";
+            this.pictureBoxJTFA.Size = new System.Drawing.Size(800, 450);
+            this.pictureBoxJTFA.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pictureBoxJTFA.TabIndex = 4;
+            this.pictureBoxJTFA.TabStop = false;
+            this.pictureBoxJTFA.Visible = false;
+            // 
+            // dgvMeasurement
+            // 
+            this.dgvMeasurement.AllowUserToAddRows = false;
+            this.dgvMeasurement.AllowUserToDeleteRows = false;
+            this.dgvMeasurement.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dgvMeasurement.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colMeasChannel,
+            this.colFrequency,
+            this.colAmplitude});
+            this.dgvMeasurement.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dgvMeasurement.Location = new System.Drawing.Point(0, 450);
+            this.dgvMeasurement.Name = "dgvMeasurement";
+            this.dgvMeasurement.ReadOnly = true;
+            this.dgvMeasurement.RowHeadersVisible = false;
+            this.dgvMeasurement.Size = new System.Drawing.Size(800, 150);
+            this.dgvMeasurement.TabIndex = 5;
+            this.dgvMeasurement.Visible = false;
+            // 
+            // colMeasChannel
+            // 
+            this.colMeasChannel.HeaderText = "Channel";
+            this.colMeasChannel.Name = "colMeasChannel";
+            // 
+            // colFrequency
+            // 
+            this.colFrequency.HeaderText = "Frequency (Hz)";
+            this.colFrequency.Name = "colFrequency";
+            // 
+            // colAmplitude
+            // 
+            this.colAmplitude.HeaderText = "Amplitude";
+            this.colAmplitude.Name = "colAmplitude";
+            // 
             // MainDAQForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -104,10 +166,15 @@ namespace JalvaVio
             this.ClientSize = new System.Drawing.Size(800, 600);
             this.Controls.Add(this.easyChartX1);
             this.Controls.Add(this.stripChart1);
+            this.Controls.Add(this.easyChartSpectrum);
+            this.Controls.Add(this.pictureBoxJTFA);
             this.Controls.Add(this.dgvChannels);
+            this.Controls.Add(this.dgvMeasurement);
             this.Name = "MainDAQForm";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainDAQForm_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.dgvChannels)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxJTFA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvMeasurement)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -122,5 +189,11 @@ namespace JalvaVio
         private System.Windows.Forms.DataGridViewTextBoxColumn colMin;
         private System.Windows.Forms.DataGridViewTextBoxColumn colMean;
         private System.Windows.Forms.DataGridViewTextBoxColumn colRMS;
+        private SeeSharpTools.JY.GUI.EasyChartX easyChartSpectrum;
+        private System.Windows.Forms.PictureBox pictureBoxJTFA;
+        private System.Windows.Forms.DataGridView dgvMeasurement;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colMeasChannel;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colFrequency;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colAmplitude;
     }
 }

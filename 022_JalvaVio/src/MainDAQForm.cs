@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Numerics;
 using System.Threading;
 using System.Windows.Forms;
 using JalvaVio.AI;
 using JalvaVio.AITask;
 using JalvaVio.Device;
+using MathNet.Numerics.IntegralTransforms;
 using MathNet.Numerics.Statistics;
 using SeeSharpTools.JY.ArrayUtility;
 using SeldaTec.JY.DataLogger.FileIO;
@@ -75,6 +78,7 @@ namespace JalvaVio
             {
                 List<DaqChannelInfo> chnsInfo = AIInfo.Channels.Select(chn => new DaqChannelInfo { ChannelName = "CH" + chn }).ToList();
                 DeviceUltility.ModifyEasyChartX(easyChartX1, chnsInfo);
+                DeviceUltility.ModifyEasyChartX(easyChartSpectrum, chnsInfo);
                 DeviceUltility.ModifyStripChart(stripChart1, chnsInfo);
                 DeviceUltility.ModifyDataGridView(dgvChannels, chnsInfo);
             }
@@ -138,6 +142,7 @@ namespace JalvaVio
                     SaveData(viewData);
                     DeviceUltility.UpdateChartData(easyChartX1, viewData, 0, 1.0 / task.GetSampleRate());
                     ShowData(viewData);
+                    ShowAnalysis(viewData, task.GetSampleRate());
                 } while ((continuous || AIInfo.IsFrame) && AIInfo.IsDaqRunning);
                 if (continuous)
                     task.Stop();
@@ -172,24 +177,112 @@ namespace JalvaVio
             }
         }
 
+        /// <summary>
+        /// From the frame at the task's sample rate, worked out on the calling thread: every channel's amplitude
+        /// spectrum on the spectrum chart, each channel's strongest line above DC in the measurement table, and the
+        /// first channel's time-frequency picture.
+        /// </summary>
+        private void ShowAnalysis(double[,] viewData, double sampleRate)
+        {
+            int n = viewData.GetLength(1);
+            double[,] spectrum = new double[viewData.GetLength(0), n / 2 + 1];
+            object[][] lines = new object[viewData.GetLength(0)][];
+            for (int i = 0; i < lines.Length; i++)
+            {
+                double[] s = AmplitudeSpectrum(Enumerable.Range(0, n).Select(j => viewData[i, j]).ToArray());
+                int peak = 0;
+                for (int k = 0; k < s.Length; k++)
+                {
+                    spectrum[i, k] = s[k];
+                    if (k > 0 && (peak == 0 || s[k] > s[peak]))
+                        peak = k;
+                }
+                lines[i] = new object[] { "CH" + AIInfo.Channels[i], (peak * sampleRate / n).ToString("F2"), s[peak].ToString("F4") };
+            }
+            DeviceUltility.UpdateChartData(easyChartSpectrum, spectrum, 0, sampleRate / n);
+            Bitmap picture = JTFAPicture(Enumerable.Range(0, n).Select(j => viewData[0, j]).ToArray());
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+                {
+                    dgvMeasurement.Rows.Clear();
+                    foreach (object[] line in lines)
+                        dgvMeasurement.Rows.Add(line);
+                    Image old = pictureBoxJTFA.Image;
+                    pictureBoxJTFA.Image = picture;
+                    old?.Dispose();
+                }));
+        }
+
+        //幅度谱：0到采样率一半的n/2+1条谱线，直流为均值，其余为该频率正弦的幅值
+        private static double[] AmplitudeSpectrum(double[] x)
+        {
+            Complex[] c = x.Select(v => new Complex(v, 0)).ToArray();
+            Fourier.Forward(c, FourierOptions.Matlab);
+            return Enumerable.Range(0, x.Length / 2 + 1).Select(k => c[k].Magnitude / x.Length * (k == 0 || 2 * k == x.Length ? 1 : 2)).ToArray();
+        }
+
+        /// <summary>
+        /// Amplitude spectra of half-overlapping pieces of an eighth of x, one column a piece (time across),
+        /// 0 Hz at the bottom (frequency up), brightness the amplitude over the picture's largest.
+        /// </summary>
+        private static Bitmap JTFAPicture(double[] x)
+        {
+            int len = Math.Max(2, x.Length / 8);
+            double[][] columns = Enumerable.Range(0, Math.Max(1, (x.Length - len) / (len / 2) + 1)).Select(t => AmplitudeSpectrum(x.Skip(t * (len / 2)).Take(len).ToArray())).ToArray();
+            double max = columns.SelectMany(c => c).Max();
+            Bitmap picture = new Bitmap(columns.Length, columns[0].Length);
+            for (int t = 0; t < columns.Length; t++)
+            {
+                for (int f = 0; f < columns[t].Length; f++)
+                {
+                    int v = max > 0 ? (int)(255 * columns[t][f] / max) : 0;
+                    picture.SetPixel(t, columns[t].Length - 1 - f, Color.FromArgb(v, v, v));
+                }
+            }
+            return picture;
+        }
+
         //显示通道列表
         internal void ShowChannels()
         {
             dgvChannels.Visible = !dgvChannels.Visible;
         }
 
+        //波形图、滚动图、频谱图和时频图占同一位置，只显示其一
+        private void ShowView(Control view)
+        {
+            foreach (Control c in new Control[] { easyChartX1, stripChart1, easyChartSpectrum, pictureBoxJTFA })
+                c.Visible = c == view;
+        }
+
         //显示波形图
         internal void ShowChart()
         {
-            easyChartX1.Visible = true;
-            stripChart1.Visible = false;
+            ShowView(easyChartX1);
         }
 
         //显示滚动图
         internal void ShowStripChart()
         {
-            stripChart1.Visible = true;
-            easyChartX1.Visible = false;
+            ShowView(stripChart1);
+        }
+
+        //显示频谱图
+        internal void ShowSpectrum()
+        {
+            ShowView(easyChartSpectrum);
+        }
+
+        //显示测量表
+        internal void ShowMeasurement()
+        {
+            dgvMeasurement.Visible = !dgvMeasurement.Visible;
+        }
+
+        //显示第一个通道的时频图
+        internal void ShowJTFA()
+        {
+            ShowView(pictureBoxJTFA);
         }
 
         //模拟输出（AO部分实现）

@@ -114,6 +114,9 @@ namespace JalvaVio
             JoinRibbonButton(ribBtn_channelsShow, df => df.ShowChannels());
             JoinRibbonButton(ribBtn_showChart, df => df.ShowChart());
             JoinRibbonButton(ribBtn_StripChartShow, df => df.ShowStripChart());
+            JoinRibbonButton(ribbonButton6, df => df.ShowSpectrum());
+            JoinRibbonButton(ribbonButton8, df => df.ShowMeasurement());
+            JoinRibbonButton(ribBtn_JTFAshow, df => df.ShowJTFA());
             JoinRibbonButton(ribbonButton_startAO, df => df.StartAO());
             JoinRibbonButton(ribbonButton_DI, df => df.ShowDI());
             JoinRibbonButton(ribbonButton_do, df => df.ShowDO());
@@ -186,7 +189,7 @@ namespace JalvaVio
             ribBtn_daqConfig.Visible = hasAI;
             ribbonButton_start.Enabled = hasAI && df.AIInfo.IsDaqReady && !df.AIInfo.IsDaqRunning;
             ribbonButton_stop.Enabled = hasAI && df.AIInfo.IsDaqRunning;
-            ribBtn_channelsShow.Enabled = hasAI && df.AIInfo.IsDaqReady;
+            ribBtn_channelsShow.Enabled = ribBtn_Spectrum.Enabled = ribBtn_MeasurementView.Enabled = ribBtn_JTFAshow.Enabled = hasAI && df.AIInfo.IsDaqReady;
             ribbonButton_startAO.Enabled = df?.Config.AOTaskType != null;
             ribbonButton_DI.Enabled = df?.Config.DITaskType != null;
             ribbonButton_do.Enabled = df?.Config.DOTaskType != null;

@@ -1,0 +1,75 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using JalvaVio;
+using JalvaVio.AI.Implement;
+using JalvaVio.AITask;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The workspace's analysis views (the ribbon's Spectrum, Measurement and JTFA) on an acquired frame.
+    /// </summary>
+    public class JalvaVioAnalysisTests
+    {
+        /// <summary>
+        /// The 5510 stand-in reads 0.1 * (c + 1) * sin(2 pi k / 100) on channel c: at 100 kS/s a 1000 Hz sine of
+        /// 0.1 V on channel 0 and 0.2 V on channel 1. One finite frame of 1600 samples: the spectrum chart peaks
+        /// there, the measurement table gives each channel's line, and the JTFA picture's brightest row is 1000 Hz.
+        /// </summary>
+        [Fact]
+        public void AnalysisViewsOfA5510FrameFindItsSine()
+        {
+            using (MainDAQForm df = new MainDAQForm("JYPXIe5510:0"))
+            {
+                df.Show();
+                AITaskGlobalInfo info = df.AIInfo;
+                var task = ((SPJYPXIe5510AITask)info.AITask).AIRawTask;
+                task.RemoveChannel(-1);
+                task.AddChannel(new[] { 0, 1 });
+                task.Mode = ZALLENOR.AIMode.Finite;
+                task.SampleRate = 100000;
+                task.SamplesToAcquire = 1600;
+                info.Channels = new[] { 0, 1 };
+                // The calibration is shared by every workspace of the device name; other tests set it.
+                info.A = 1;
+                info.B = 0;
+                info.IsDaqReady = true;
+                df.StartAI();
+                df.StopAI();
+                Application.DoEvents();
+
+                df.ShowSpectrum();
+                var chart = (Control)df.Controls.Find("easyChartSpectrum", true).Single();
+                Assert.True(chart.Visible);
+                double[][] x = (double[][])chart.GetType().GetField("_x", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
+                double[][] y = (double[][])chart.GetType().GetField("_y", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
+                Assert.Equal(50000, x[0].Last(), 6);
+                for (int c = 0; c < 2; c++)
+                {
+                    int peak = Array.IndexOf(y[c], y[c].Max());
+                    Assert.Equal(1000, x[c][peak], 6);
+                    Assert.Equal(0.1 * (c + 1), y[c][peak], 6);
+                }
+
+                df.ShowMeasurement();
+                var table = (DataGridView)df.Controls.Find("dgvMeasurement", true).Single();
+                Assert.True(table.Visible);
+                Assert.Equal(new[] { "CH0", "1000.00", "0.1000", "CH1", "1000.00", "0.2000" },
+                    table.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>().Select(cell => (string)cell.Value)));
+
+                df.ShowJTFA();
+                var pictureBox = (PictureBox)df.Controls.Find("pictureBoxJTFA", true).Single();
+                Assert.True(pictureBox.Visible && !chart.Visible);
+                Bitmap picture = (Bitmap)pictureBox.Image;
+                int brightest = Enumerable.Range(0, picture.Height).OrderByDescending(r => Enumerable.Range(0, picture.Width).Sum(t => picture.GetPixel(t, r).R)).First();
+                // Rows run from half the sample rate at the top to 0 Hz at the bottom.
+                Assert.Equal(1000, (picture.Height - 1 - brightest) * 50000.0 / (picture.Height - 1), 6);
+                df.Close();
+            }
+        }
+    }
+}
