@@ -19,7 +19,7 @@ namespace JalvaVio.AO
         internal NumericUpDown numAmplitude = new NumericUpDown { DecimalPlaces = 3, Maximum = 1000, Value = 1 };
         internal NumericUpDown numFrequency = new NumericUpDown { DecimalPlaces = 1, Minimum = 0.1M, Maximum = 100000000, Value = 1000 };
         internal NumericUpDown numUpdateRate = new NumericUpDown { Minimum = 3 };
-        internal CheckBox chkContinuous = new CheckBox { Text = "Continuous", AutoSize = true };
+        internal CheckBox chkContinuous = new CheckBox { Text = frmDeviceList.formlanguage == "Chinese" ? "连续" : "Continuous", AutoSize = true };
 
         /// <summary>
         /// The device's AO task is taken from AOTaskGlobalInfo, or made from the table's
@@ -28,7 +28,8 @@ namespace JalvaVio.AO
         public AOView(string deviceName)
         {
             _deviceName = deviceName;
-            Text = "AO - " + deviceName;
+            bool zh = frmDeviceList.formlanguage == "Chinese";
+            Text = (zh ? "模拟输出 - " : "AO - ") + deviceName;
             _config = DeviceConfig.Devices[(SupportDeviceType)Enum.Parse(typeof(SupportDeviceType), deviceName.Split(':')[0])];
             _aoInfo = AOTaskGlobalInfo.GetInstance(deviceName);
             if (_aoInfo.AOTask == null)
@@ -50,15 +51,15 @@ namespace JalvaVio.AO
                 table.Controls.Add(new Label { Text = text, AutoSize = true, Anchor = AnchorStyles.Left });
                 table.Controls.Add(control);
             };
-            addRow("Channels (max " + _config.AOMaxChannelCount + ")", txtChannels);
-            addRow("Waveform", cbWaveType);
-            addRow(string.Format("Amplitude (V, {0} to {1})", _config.AOMaxRangeLow, _config.AOMaxRangeHigh), numAmplitude);
-            addRow("Frequency (Hz)", numFrequency);
-            addRow("Update Rate (S/s)", numUpdateRate);
+            addRow((zh ? "通道 (最多 " : "Channels (max ") + _config.AOMaxChannelCount + ")", txtChannels);
+            addRow(zh ? "波形" : "Waveform", cbWaveType);
+            addRow(string.Format(zh ? "幅值 (V, {0} 至 {1})" : "Amplitude (V, {0} to {1})", _config.AOMaxRangeLow, _config.AOMaxRangeHigh), numAmplitude);
+            addRow(zh ? "频率 (Hz)" : "Frequency (Hz)", numFrequency);
+            addRow(zh ? "更新率 (S/s)" : "Update Rate (S/s)", numUpdateRate);
             addRow("", chkContinuous);
-            var btnAdvanced = new Button { Text = "Advanced..." };
-            var btnStart = new Button { Text = "Start" };
-            var btnStop = new Button { Text = "Stop" };
+            var btnAdvanced = new Button { Text = zh ? "高级..." : "Advanced..." };
+            var btnStart = new Button { Text = zh ? "开始" : "Start" };
+            var btnStop = new Button { Text = zh ? "停止" : "Stop" };
             btnAdvanced.Click += (s, e) => RunWithMessage(ShowAdvanced);
             btnStart.Click += (s, e) => RunWithMessage(StartOutput);
             btnStop.Click += (s, e) => RunWithMessage(StopOutput);
