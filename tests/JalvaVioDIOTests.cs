@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -145,6 +146,39 @@ namespace Tests
             Tick(view);
             Stop(view);
             Assert.Equal("1", IOTag(view, 0, 0));
+            view.Dispose();
+        }
+
+        // Ports 0 to 2 driven by one view (L0 high, L1 high, L0 high), then ports 1 and 2 read
+        // together by another: each row shows its own port's lines. Ports of 8 lines (5500), two
+        // (5310, 5320) and one (PXIe-5113).
+        [Theory]
+        [InlineData("JYPXIe5510:0", 2)]
+        [InlineData("JYPCIe5315:0", 2)]
+        [InlineData("JYPCIe5321:0", 2)]
+        [InlineData("JYPXIe5113:0", 1)]
+        public void TwoInputPortsReadTheirOwnLines(string deviceName, int lines)
+        {
+            var view = OpenDIO(deviceName);
+            for (int r = 0; r < 3; r++)
+            {
+                Config(view).Rows[r].Cells[1].Value = true;
+                ConfigClick(view, AllO, r);
+            }
+            Start(view);
+            IOClick(view, IOL0, 0);
+            IOClick(view, IOL0 + 1, 1);
+            IOClick(view, IOL0, 2);
+            Stop(view);
+            view.Dispose();
+            view = OpenDIO(deviceName);
+            Config(view).Rows[1].Cells[1].Value = true;
+            Config(view).Rows[2].Cells[1].Value = true;
+            Start(view);
+            Tick(view);
+            Stop(view);
+            var cells = new[] { 1, 2 }.SelectMany(r => Enumerable.Range(0, lines).Select(l => new { r, l }));
+            Assert.Equal(cells.Select(c => (c.r + c.l) % 2 == 0 ? "1" : "0"), cells.Select(c => IOTag(view, c.r, c.l)));
             view.Dispose();
         }
 

@@ -365,12 +365,11 @@ namespace VALDERIX
             {
                 throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
             }
-            for (int i = 0; i < readValues.Length; i++)
+            for (int i = 0; i < Channels.Count; i++)
             {
-                // Here the index is the line number, because the driver fills one byte per line.
-                // It is not the position in Channels, although the length check uses
-                // Channels.Count.
-                readValues[i] = (_allLineValues[i] == 1) ? true : false;
+                // The driver fills one byte per line, by line number; entry i is the byte of the
+                // i-th channel's line, so the order is the position in Channels.
+                readValues[i] = (_allLineValues[Channels[i].LineNum] == 1) ? true : false;
             }
         }
         public void ReadData(ref short[] dataBuffer, uint samplesToAcquire, int timeOut = 10000)

@@ -477,8 +477,8 @@ namespace PRITATIX
                     "task not start");
             }
 
-            // Two entries per enabled channel are required. Entries are copied in order from the
-            // first Channels.Count * 2 bytes of the all-port buffer.
+            // Two entries per enabled channel are required. Each channel takes its own port's two
+            // bytes of the all-port buffer (port p at bytes 2p and 2p+1), in Channels order.
             if (readValues.Length < Channels.Count * 2)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, 
@@ -494,7 +494,7 @@ namespace PRITATIX
             {
                 for(int j=0;j<2;j++)
                 {
-                    readValues[i*2+j] = (_allPortValues[i*2+j] == 1 ? true : false);
+                    readValues[i*2+j] = (_allPortValues[Channels[i].PortNum*2+j] == 1 ? true : false);
                 }               
             }
         }

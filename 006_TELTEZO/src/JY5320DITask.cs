@@ -255,7 +255,7 @@ namespace TELTEZO
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "Array size does not match the number of enabled channels");
             }
 
-            // -1 asks the driver for every added port in one call.
+            // -1 asks the driver for every port in one call, two bytes a port by port number.
             err = JY5320Import.TELTEZO_DI_ReadSinglePoint(_devHandle.Handle, _allPortValues,-1 );
             if (err < 0)
             {
@@ -267,8 +267,8 @@ namespace TELTEZO
                 {
                     // Entries are laid out by position in Channels, not by port number. The i-th
                     // channel fills readValues[2i] and readValues[2i+1], so channel 1 fills
-                    // indexes 2 and 3.
-                    readValues[i *2+ j] = (_allPortValues[i * 2 + j] == 1) ? true : false;
+                    // indexes 2 and 3, from its own port's two bytes.
+                    readValues[i *2+ j] = (_allPortValues[Channels[i].PortNum * 2 + j] == 1) ? true : false;
                 }
             }
         }

@@ -428,7 +428,8 @@ namespace ZALLENOR
         {
             int result = 0;
             // The buffer must hold 8 entries for each added channel. The read passes -1, so the
-            // driver reads every port into the 48-byte array.
+            // driver reads every port into the 48-byte array, port p at bytes p*8 to p*8+7; each
+            // channel takes its own port's 8 bytes, in Channels order.
             if (readValues.Length < Channels.Count * 8)
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
 
@@ -436,8 +437,8 @@ namespace ZALLENOR
             if (result != (int)JYDriverExceptionPublic.Success)
                 throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
 
-            for (int i = 0; i < readValues.Length; i++)
-                readValues[i] = _allPortValues[i] == 1 ? true : false;
+            for (int i = 0; i < Channels.Count * 8; i++)
+                readValues[i] = _allPortValues[Channels[i / 8].PortNum * 8 + i % 8] == 1 ? true : false;
         }
 
         /// <summary>

@@ -135,7 +135,8 @@ int PRITATIX_AI_SetPreTriggerSamples(void *hDevice, uint32_t preTriggerSamples) 
 int PRITATIX_AI_SetReTriggerCount(void *hDevice, uint64_t reTriggerCount) { return 0; }
 int PRITATIX_AI_SendSoftTrigger(void *hDevice, int triggerMode) { return 0; }
 
-/* DIO: portID -1 means every port added, two values each in the order added */
+/* DIO: portID -1 means, for a DO write, every port added, two values each in the order added;
+   for a DI read, all eight ports, two values each by port number */
 static void add_lines(int *list, int *count, int *port, uint32_t portNum)
 {
     *count = portNum > PORTS ? PORTS : portNum;
@@ -147,8 +148,8 @@ int PRITATIX_DO_AddLines(void *hDevice, int *port, uint32_t portNum) { add_lines
 
 int PRITATIX_DI_ReadSinglePoint(void *hDevice, uint8_t *readValue, int portID)
 {
-    for (int k = 0; k < (portID < 0 ? di_count : 1); k++)
-        memcpy(readValue + 2 * k, lines[(portID < 0 ? di_ports[k] : portID) % PORTS], 2);
+    for (int k = 0; k < (portID < 0 ? 8 : 1); k++)
+        memcpy(readValue + 2 * k, lines[(portID < 0 ? k : portID) % PORTS], 2);
     return 0;
 }
 

@@ -460,14 +460,13 @@ int ZALLENOR_DI_ReadData(intptr_t hDevice, uint32_t *buffer, uint32_t length, in
     return 0;
 }
 
-/* Port -1: 8 lines for each added port, in the order added; else the 8 lines of that port. */
+/* Port -1: the 8 lines of every port, port by port (48 bytes); else the 8 lines of that port. */
 int ZALLENOR_DI_ReadSinglePoint(intptr_t hDevice, uint8_t *values, int32_t portID)
 {
     if (portID >= 0)
         memcpy(values, board.lines[portID % PORTS], LINES);
     else
-        for (int i = 0; i < board.diCount; i++)
-            memcpy(values + i * LINES, board.lines[board.diPorts[i] % PORTS], LINES);
+        memcpy(values, board.lines, PORTS * LINES);
     return 0;
 }
 
