@@ -149,6 +149,27 @@ namespace Tests
             view.Dispose();
         }
 
+        // ELDETO: Stop then Start with other output levels reads back the new levels on the same
+        // lines (the driver skips lines it holds, so a restart must not keep the old ones).
+        [Fact]
+        public void ElDetoRestartReadsTheNewLevelsOnTheirOwnLines()
+        {
+            var view = OpenDIO("ELDETO:0");
+            foreach (DataGridViewRow row in Config(view).Rows)
+                row.Cells[1].Value = true;
+            Start(view);
+            IOClick(view, IOL0, 1);
+            Tick(view);
+            Stop(view);
+            IOClick(view, IOL0, 1);
+            IOClick(view, IOL0 + 1, 1);
+            Start(view);
+            Tick(view);
+            Stop(view);
+            Assert.Equal(new object[] { "0", "1", "0", "0" }, new[] { 0, 1, 2, 3 }.Select(l => IOTag(view, 0, l)));
+            view.Dispose();
+        }
+
         // Ports 0 to 2 driven by one view (L0 high, L1 high, L0 high), then ports 1 and 2 read
         // together by another: each row shows its own port's lines. Ports of 8 lines (5500), two
         // (5310, 5320) and one (PXIe-5113).
@@ -179,6 +200,27 @@ namespace Tests
             Stop(view);
             var cells = new[] { 1, 2 }.SelectMany(r => Enumerable.Range(0, lines).Select(l => new { r, l }));
             Assert.Equal(cells.Select(c => (c.r + c.l) % 2 == 0 ? "1" : "0"), cells.Select(c => IOTag(view, c.r, c.l)));
+            view.Dispose();
+        }
+
+        // Stop, then Start with other lines on a card set by line (PCIe-5711): L1 driven high and L2
+        // low, then both read back as inputs while L0 turns to an output.
+        [Fact]
+        public void RestartWithOtherLinesRunsOnTheViewsLines()
+        {
+            var view = OpenDIO("JYPCIe5711:0");
+            Config(view).Rows[0].Cells[1].Value = true;
+            foreach (var line in new[] { 0, 1, 2 })
+                ConfigClick(view, ConfigL0 + line, 0);
+            Start(view);
+            IOClick(view, IOL0 + 1, 0);
+            Stop(view);
+            foreach (var line in new[] { 0, 1, 2 })
+                ConfigClick(view, ConfigL0 + line, 0);
+            Start(view);
+            Tick(view);
+            Stop(view);
+            Assert.Equal(new object[] { "1", "0" }, new[] { IOTag(view, 0, 1), IOTag(view, 0, 2) });
             view.Dispose();
         }
 

@@ -32,7 +32,11 @@ namespace JalvaVio.DIO.Implement {
             DIRawTask.RemoveChannel(0);
         }
 
-        public override void stop() { DIRawTask.Stop(); }
+        /// <summary>
+        /// Stop also drops the added lines: RemoveChannel takes out only line 0, and the driver
+        /// skips lines it already holds, so the next Start adds the view's lines in its order.
+        /// </summary>
+        public override void stop() { DIRawTask.Stop(); DIRawTask.Channels.Clear(); }
 
         public override void start() { }
     }

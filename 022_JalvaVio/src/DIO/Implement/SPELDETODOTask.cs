@@ -31,7 +31,11 @@ namespace JalvaVio.DIO.Implement {
             DORawTask.RemoveChannel(0);
         }
 
-        public override void stop() { DORawTask.Stop(); }
+        /// <summary>
+        /// Stop also drops the added lines: RemoveChannel takes out only line 0, and the driver
+        /// skips lines it already holds, so the next Start adds the view's lines in its order.
+        /// </summary>
+        public override void stop() { DORawTask.Stop(); DORawTask.Channels.Clear(); }
 
         public override void start() { }
     }

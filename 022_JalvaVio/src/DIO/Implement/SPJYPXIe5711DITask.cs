@@ -38,7 +38,11 @@ namespace JalvaVio.DIO.Implement {
             }
         }
 
-        public override void stop() { }
+        public override void stop() {
+            // Drops the added lines (the driver keeps lines added before), so the next run adds
+            // the view's lines in its order.
+            DIRawTask.RemoveChannel(0);
+        }
         public override void start() { }
     }
 }
