@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using AlsaDex;
 using JYDriverExceptionPublic = BelbeDex.JYDriverExceptionPublic;
 using Xunit;
@@ -20,7 +21,7 @@ namespace Tests
             task.SampleRate = 10000;
             task.SamplesToAcquire = 1000;
             task.Start();
-            Assert.Equal(1000UL, task.AvailableSamples);
+            Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 1000UL, 1000));
             var buf = new double[1000, 2];
             task.ReadData(ref buf, 1000, 10000);
             task.Stop();

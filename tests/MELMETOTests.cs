@@ -27,7 +27,7 @@ namespace Tests
             var task = NewTask(AIMode.Finite, 5, 0, 3);
             task.SamplesToAcquire = 1000;
             task.Start();
-            Assert.Equal(1000UL, task.AvailableSamples);
+            Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 1000UL, 1000));
             var buf = new double[1000, 2];
             task.ReadData(ref buf, 10000);
             task.Stop();

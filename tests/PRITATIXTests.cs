@@ -20,7 +20,7 @@ namespace Tests
             task.SampleRate = 10000;
             task.SamplesToAcquire = 100;
             task.Start();
-            Assert.Equal(100UL, task.AvailableSamples);
+            Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 100UL, 1000));
             var buf = new double[100, 2];
             task.ReadData(ref buf, 100);
             task.Stop();

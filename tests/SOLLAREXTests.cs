@@ -23,7 +23,7 @@ namespace Tests
             task.RTDType = type;
             task.AddChannel(new[] { 0, 19 });
             task.Mode = AIMode.Finite;
-            task.SampleRate = 10;
+            task.SampleRate = 800;
             task.SamplesToAcquire = 100;
             task.Start();
             var temperatures = new double[50, 2];

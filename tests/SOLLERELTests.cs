@@ -19,7 +19,7 @@ namespace Tests
             var types = new[] { ThermocoupleType.TypeK, ThermocoupleType.TypeT };
             task.AddChannel(new[] { 2, 20 }, types, new[] { 0.0, 0.0 });
             task.Mode = AIMode.Finite;
-            task.SampleRate = 10;
+            task.SampleRate = 800;
             task.SamplesToAcquire = 10;
             var builtIn = new double[10, 2];
             task.Start();

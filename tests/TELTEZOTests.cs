@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using TELTEZO;
 using Xunit;
 
@@ -18,7 +19,7 @@ namespace Tests
             task.SampleRate = 10000;
             task.SamplesToAcquire = 100;
             task.Start();
-            Assert.Equal(100UL, task.AvailableSamples);
+            Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 100UL, 1000));
             var buf = new double[100, 2];
             task.ReadData(ref buf, 100);
             task.Stop();

@@ -28,7 +28,7 @@ namespace Tests
             var task = NewAITask(AIMode.Finite, 5, 1, 5);
             task.SamplesToAcquire = 300;
             task.Start();
-            Assert.Equal(300UL, task.AvailableSamples);
+            Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 300UL, 1000));
             var buf = new double[300, 2];
             task.ReadData(ref buf);
             task.Stop();

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Xunit;
 using ZALDARIX;
 using JYDriverException = VALDERIX.JYDriverException;
@@ -38,7 +39,7 @@ namespace Tests
             task.Start();
             try
             {
-                Assert.Equal(500, (int)task.AvailableSamples);
+                Assert.True(SpinWait.SpinUntil(() => task.AvailableSamples == 500UL, 1000));
                 Assert.True(task.WaitUntilDone(-1));
                 var buf = new double[500, 2];
                 task.ReadData(ref buf, -1);

@@ -1,8 +1,8 @@
 // Stand-in for DSAAtlantic2InterfaceForCS.DSAVendorImport, the outside interop class of the 8-channel dynamic
 // signal card of 013 BrareRel, which no folder holds: a plain device. Card 0 registers as card ID 0. Acquisition
 // fills the registered buffers with signed 24-bit samples (in 32-bit words) computed from the sample index and the
-// channel (see Wave), for the enabled channels in ascending order; a single-buffer run is done at once, the next
-// double buffer is ready once its samples' time has passed at the configured rate. Scaling maps 24-bit full scale
+// channel (see Wave), for the enabled channels in ascending order; a single-buffer or retriggered run is done, and
+// the next double buffer ready, once its samples' time has passed at the configured rate. Scaling maps 24-bit full scale
 // onto 10 V (range code 1) or 1 V (range code 10). The multi-card sync status reports every stage ready. Every
 // call succeeds.
 using System;
@@ -43,6 +43,14 @@ namespace DSAAtlantic2InterfaceForCS
                 Marshal.WriteInt32(buffer, (int)k * 4, Wave(_index + k / (uint)nch, _chans[k % nch]));
             }
             _index += nch > 0 ? _readCount / (uint)nch : 0;
+        }
+
+        /// <summary>
+        /// The run's samples (one buffer's worth) have all been produced at the configured rate since its start.
+        /// </summary>
+        private static bool RunDone
+        {
+            get { return _clock.Elapsed.TotalSeconds * _rate >= _readCount / Math.Max(_chans.Length, 1); }
         }
 
         public static short DSA_Register_Card(ushort cardType, ushort cardNum)
@@ -98,16 +106,16 @@ namespace DSAAtlantic2InterfaceForCS
         }
 
         /// <summary>
-        /// A single-buffer run is done at once: its buffer is filled.
+        /// A single-buffer run is done once its samples' time has passed: its buffer is then filled.
         /// </summary>
         public static short DSA_AI_AsyncCheck(ushort cardID, out bool stopped, out uint accessCnt)
         {
-            if (!_dbf && _buffers.Count > 0)
+            stopped = RunDone;
+            if (!_dbf && _buffers.Count > 0 && stopped)
             {
                 Fill(_buffers[0]);
             }
-            stopped = true;
-            accessCnt = _readCount;
+            accessCnt = stopped ? _readCount : 0;
             return 0;
         }
 
@@ -123,15 +131,17 @@ namespace DSAAtlantic2InterfaceForCS
             return 0;
         }
 
+        /// <summary>
+        /// A retriggered run has its record in, and stops, once its samples' time has passed.
+        /// </summary>
         public static short DSA_AI_AsyncReTrigNextReady(ushort cardID, out bool ready, out bool stopFlag, out ushort rdyTrigCnt)
         {
-            if (_buffers.Count > 0)
+            ready = stopFlag = RunDone;
+            rdyTrigCnt = (ushort)(ready ? 1 : 0);
+            if (_buffers.Count > 0 && ready)
             {
                 Fill(_buffers[0]);
             }
-            ready = true;
-            stopFlag = true;
-            rdyTrigCnt = 1;
             return 0;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the driver library JY9810 (AI task of the 9815/9817 cards), which no folder holds: a plain device. Board 0
-// opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite or frame run has the requested
-// samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to its timeout).
+// opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite, frame or continuous run gets its
+// samples at the sample rate since Start, a finite or frame one up to the requested samples (a read, or the wait for a
+// finite run's end, waits for them, up to its timeout).
 // The task takes its common members from the shared stubs/StubDevice.
 using System;
 using StubDevice;
@@ -71,8 +72,8 @@ namespace JY9810
         public ulong SamplesToAcquire { get; set; } = 1000;
         public bool DisableCalibration { get; set; }
         public AITrigger Trigger { get; } = new AITrigger();
-        public ulong AvailableSamples { get { return Mode == AIMode.Continuous ? (ulong)Available : SamplesToAcquire; } }
-        protected override bool Continuous { get { return Mode == AIMode.Continuous; } }
+        public ulong AvailableSamples { get { return (ulong)Available; } }
+        protected override long RunSamples { get { return Mode == AIMode.Continuous ? -1 : (long)SamplesToAcquire; } }
 
         public void AddChannel(int[] channels, double rangeLow, double rangeHigh, AICoupling coupling, AIImpedance impedance)
         {

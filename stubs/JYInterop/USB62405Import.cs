@@ -1,8 +1,8 @@
 // Stand-in for JYInterop.USB62405Import, the outside interop class of the 4-channel USB card of 002 OBNORIA, which no
 // folder holds: a plain device. Card 0 registers as card ID 0. Acquisition delivers signed 24-bit samples (in 32-bit
 // words) computed from the sample index and the channel (see Wave), interleaved by scan for the channels started; a
-// single-buffer run is done at once, a double-buffer half is ready once its samples' time has passed at the sample
-// rate. Scaling maps 24-bit full scale onto 10 V. A DI read of the port gives back what DO last wrote. Every call succeeds.
+// single-buffer or retriggered run is done, and a double-buffer half ready, once its samples' time has passed at the
+// sample rate. Scaling maps 24-bit full scale onto 10 V. A DI read of the port gives back what DO last wrote. Every call succeeds.
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
@@ -42,6 +42,14 @@ namespace JYInterop
             _index += nch > 0 ? count / (uint)nch : 0;
         }
 
+        /// <summary>
+        /// The run's samples have all been produced at the sample rate since its start.
+        /// </summary>
+        private static bool RunDone
+        {
+            get { return _clock.Elapsed.TotalSeconds * _rate >= _readCount / Math.Max(_chans.Length, 1); }
+        }
+
         public static short UD_Register_Card(ushort cardType, ushort cardNum)
         {
             return (short)(cardNum == 0 ? 0 : -1);
@@ -77,24 +85,27 @@ namespace JYInterop
         }
 
         /// <summary>
-        /// A single-buffer run is done at once: its whole buffer is filled.
+        /// A single-buffer run is done once its samples' time has passed: its whole buffer is then filled.
         /// </summary>
         public static short UD_AI_AsyncCheck(ushort cardID, out byte stopped, out uint accessCnt)
         {
-            if (!_dbf)
+            stopped = (byte)(RunDone ? 1 : 0);
+            if (!_dbf && stopped == 1)
             {
                 Fill(_buffer, 0, _readCount);
             }
-            stopped = 1;
-            accessCnt = _readCount;
+            accessCnt = stopped == 1 ? _readCount : 0;
             return 0;
         }
 
+        /// <summary>
+        /// A retriggered run has every record in, and stops, once its samples' time has passed.
+        /// </summary>
         public static short UD_AI_AsyncReTrigNextReady(ushort cardID, out byte ready, out byte stopped, out uint rdyBufIndexOrCount)
         {
-            ready = 1;
-            stopped = 1;
-            rdyBufIndexOrCount = _readCount;
+            ready = (byte)(RunDone ? 1 : 0);
+            stopped = ready;
+            rdyBufIndexOrCount = ready == 1 ? _readCount : 0;
             return 0;
         }
 

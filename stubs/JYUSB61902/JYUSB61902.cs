@@ -1,7 +1,7 @@
 // Stand-in for the driver library JYUSB61902 (AI, AO, DI, DO, CI and CO tasks of the USB-61902), which no folder holds: a
-// plain device. Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite run has the
-// requested samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to
-// its timeout); AO writes are kept; a DI read gives back what DO last wrote on the same lines; a counter
+// plain device. Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite or continuous
+// run gets its samples at the sample rate since Start, a finite one up to the requested samples (a read, or the wait for a
+// finite run's end, waits for them, up to its timeout); AO writes are kept; a DI read gives back what DO last wrote on the same lines; a counter
 // counts a 1 kHz clock from Start, and measures a 1 kHz, 50 % duty input. The AI, AO, DI and DO tasks take their common
 // members from the shared stubs/StubDevice.
 using System;
@@ -39,8 +39,8 @@ namespace JYUSB61902
 
         public AIMode Mode { get; set; }
         public int SamplesToAcquire { get; set; } = 1000;
-        public int AvailableSamples { get { return Mode == AIMode.Continuous ? (int)Available : SamplesToAcquire; } }
-        protected override bool Continuous { get { return Mode == AIMode.Continuous; } }
+        public int AvailableSamples { get { return (int)Available; } }
+        protected override long RunSamples { get { return Mode == AIMode.Continuous ? -1 : (long)SamplesToAcquire; } }
 
         public void AddChannel(int[] channels)
         {

@@ -1,8 +1,9 @@
 // The shared plain-device behaviour of the managed driver stand-ins (stubs/JY9810, JY5710, JYPXI62206, JYUSB61902,
 // JYUSB61903): each stand-in keeps its own namespace, enums and task classes, which take the common members from these.
-// Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite run has the requested
-// samples ready at once, a continuous one gets them at the sample rate since Start (a read waits for them, up to its
-// timeout); AO writes are kept; a DI read gives back what DO last wrote on the same lines of the same device.
+// Board 0 opens; channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; a finite or continuous run gets
+// its samples at the sample rate since Start, a finite one up to the requested samples (a read, or the wait for a finite
+// run's end, waits for them, up to its timeout); AO writes are kept; a DI read gives back what DO last wrote on the same
+// lines of the same device.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -40,21 +41,28 @@ namespace StubDevice
         protected List<int> AddedChannels { get; } = new List<int>();
 
         /// <summary>
-        /// The task's mode is continuous.
+        /// Samples per channel a finite run acquires; -1 for a continuous run.
         /// </summary>
-        protected abstract bool Continuous { get; }
+        protected abstract long RunSamples { get; }
 
         public double SampleRate { get; set; } = 1000;
 
         /// <summary>
-        /// Continuous: samples per channel produced and not read yet.
+        /// Samples per channel produced and not read yet.
         /// </summary>
         protected long Available { get { return Math.Max(0, Produced - _sample); } }
 
         /// <summary>
-        /// Samples per channel produced since Start at the sample rate.
+        /// Samples per channel produced since Start at the sample rate; a finite run stops at its samples.
         /// </summary>
-        private long Produced { get { return (long)(_clock.Elapsed.TotalSeconds * SampleRate); } }
+        private long Produced
+        {
+            get
+            {
+                long n = (long)(_clock.Elapsed.TotalSeconds * SampleRate);
+                return RunSamples >= 0 ? Math.Min(n, RunSamples) : n;
+            }
+        }
 
         /// <summary>
         /// -1 removes every channel.
@@ -75,18 +83,24 @@ namespace StubDevice
             _clock.Reset();
         }
 
+        /// <summary>
+        /// A finite run is done once all its samples are produced; a continuous one never holds up the caller.
+        /// </summary>
         public bool WaitUntilDone(int timeout)
         {
-            return true;
+            WaitProduced(RunSamples, timeout);
+            return Produced >= RunSamples;
         }
 
         /// <summary>
-        /// Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed.
+        /// Waits until sample end - 1 is produced (at most a finite run's last) or the timeout (ms, -1 none) has passed.
         /// </summary>
         private void WaitProduced(long end, int timeout)
         {
+            if (RunSamples >= 0)
+                end = Math.Min(end, RunSamples);
             Stopwatch waited = Stopwatch.StartNew();
-            while (Continuous && _clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
+            while (_clock.IsRunning && Produced < end && (timeout < 0 || waited.ElapsedMilliseconds < timeout))
                 System.Threading.Thread.Sleep(1);
         }
 

@@ -1,9 +1,9 @@
 /* Stand-in for the multifunction card library AlsaDexCore.dll (012 AlsaDex): open, identity, AI, AO, DI/DO,
    counter input, PFI filter and signal routing. One board, slot 0, answers an open. AI reads fill the caller's
    buffer, interleaved by scan, with 32-bit samples computed from the sample index and the channel (see wave);
-   full scale is 10 V. A finite run reports its remaining samples ready, a continuous one gets its samples at the
-   set rate since Start (a read waits for them, up to its timeout). A counter reads (initial count) + 1000 *
-   (channel + 1) counts per read since Start, up or down, and measures 1000 * (channel + 1) Hz (first value) and
+   full scale is 10 V. A run gets its samples at the set rate since Start, a finite one up to its samples to
+   acquire (a read of a block, in any mode, waits for them, up to its timeout). A counter reads (initial count) +
+   1000 * (channel + 1) counts per read since Start, up or down, and measures 1000 * (channel + 1) Hz (first value) and
    its period (second value). AO and DO writes are kept; a DI read of a port gives back what DO last wrote to it. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
@@ -129,18 +129,21 @@ int AlsaDex_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
 #include "clock.h"
 
-/* samples per channel produced since Start at the set rate */
+/* samples per channel produced since Start at the set rate; a finite run stops at its samples to acquire */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - ai.t0) * ai.rate);
+    uint64_t n = (uint64_t)((now() - ai.t0) * ai.rate);
+    return ai.mode == 0 && n > ai.samples ? ai.samples : n;
 }
 
-/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+/* waits until sample end - 1 is produced (at most a finite run's last) or the timeout (ms, -1 none) has passed */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (ai.mode == 0 && end > ai.samples)
+        end = ai.samples;
+    while (produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -153,10 +156,10 @@ int AlsaDex_AI_Start(void *dev)
 
 int AlsaDex_AI_Stop(void *dev) { return 0; }
 
-/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
+/* available: the samples per channel produced since Start and not read */
 int AlsaDex_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
 {
-    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
+    *available = produced() > ai.index ? produced() - ai.index : 0;
     *transferred = ai.index;
     *overrun = 0;
     return 0;

@@ -2,8 +2,9 @@
    trigger and multi-card sync setup, DMA buffers, finite and double-buffered acquisition, raw-to-volt
    scaling). One card, number 0, answers a register. Acquisition fills the caller's registered buffers with
    signed 24-bit samples (in 32-bit words) computed from the sample index and the channel (see wave), for the
-   enabled channels in ascending order; a double-buffer half is ready once its samples' time has passed at
-   the configured rate. Every call succeeds; the sync status reports the cards ready. */
+   enabled channels in ascending order; a finite or retriggered run is done, and a double-buffer half ready,
+   once its samples' time has passed at the configured rate. Every call succeeds; the sync status reports
+   the cards ready. */
 #include <math.h>
 #include <stdint.h>
 #include <time.h>
@@ -27,6 +28,12 @@ static struct
 static int32_t wave(uint64_t n, int channel)
 {
     return (int32_t)lround((0.25 * sin(2 * M_PI * (double)(n % 100) / 100.0) + channel / 32.0) * 8388608.0);
+}
+
+/* samples per channel produced since the start at the configured rate */
+static double scans(void)
+{
+    return (now() - ai.t0) * ai.rate;
 }
 
 static void fill(void *buf, uint32_t count)
@@ -100,13 +107,14 @@ short DSA_AI_ContReadChannel(uint16_t card, uint16_t numChans, uint16_t func, co
     return 0;
 }
 
-/* finite run: done at once, the whole run lands in the first buffer */
+/* finite run: done once its samples' time has passed; the whole run then lands in the first buffer */
 short DSA_AI_AsyncCheck(uint16_t card, int *complete, uint32_t *accessCnt)
 {
     uint32_t count = ai.read_count < ai.size[0] ? ai.read_count : ai.size[0];
-    fill(ai.buf[0], count);
-    *complete = 1;
-    *accessCnt = count;
+    *complete = scans() >= count / (ai.nch ? ai.nch : 1);
+    *accessCnt = *complete ? count : 0;
+    if (*complete)
+        fill(ai.buf[0], count);
     return 0;
 }
 
@@ -123,11 +131,17 @@ short DSA_AI_AsyncDblBufferHalfReady(uint16_t card, int *halfReady, int *stopped
     return 0;
 }
 
-/* retriggered run: every record is in at once, the task stops */
+/* retriggered run: once the time of the next buffer's records (of the whole run, with one buffer) has passed,
+   they are all in and the task stops */
 short DSA_AI_AsyncReTrigNextReady(uint16_t card, int *ready, int *stop, uint16_t *idx)
 {
     int b = ai.next_buf;
+    *ready = *stop = 0;
+    *idx = (uint16_t)b;
+    if (scans() < (double)(ai.nbuf > 1 ? ai.halves + 1 : 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
+        return 0;
     fill(ai.buf[b], ai.size[b]);
+    ai.halves++;
     ai.next_buf = (b + 1) % (ai.nbuf ? ai.nbuf : 1);
     *ready = *stop = 1;
     *idx = (uint16_t)b;

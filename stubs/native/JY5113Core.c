@@ -2,8 +2,8 @@
    continuous, single point, raw for record), AO, DI, DO, four counters (CI counting and measurement, CO pulses),
    PFI filter and routing. One board, slot 0, answers an open. AI reads fill the caller's buffer, interleaved by
    scan, with a wave computed from the sample index and the channel (see wave): volts on each channel's range,
-   raw codes as that fraction of 32767. A finite AI run reports its remaining samples ready, a continuous one gets
-   its samples at the set rate since Start (a read waits for them, up to its timeout). AO and DO writes are kept;
+   raw codes as that fraction of 32767. A finite or continuous AI run gets its samples at the set rate since Start,
+   a finite one up to its samples to acquire (a read waits for them, up to its timeout). AO and DO writes are kept;
    DI reads give back what DO last wrote. Counter k sees a (k + 1) kHz input with 25 % duty: each count sample adds k + 1 edges (counting down when asked), and
    measurements return its frequency and period, or its high and low times. A CO run reports every pulse it was
    given as sent. Every call succeeds and every task reports done. */
@@ -150,18 +150,22 @@ int VALDERIX_AI_Stop(void *hDevice) { return 0; }
 
 #include "clock.h"
 
-/* samples per channel produced since Start at the set rate */
+/* samples per channel produced since Start at the set rate; a finite run stops at its samples to acquire */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - ai.t0) * ai.rate);
+    uint64_t n = (uint64_t)((now() - ai.t0) * ai.rate);
+    return ai.mode == 0 && n > ai.samples ? ai.samples : n;
 }
 
-/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+/* finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
+   (ms, -1 none) has passed */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (ai.mode == 0 && end > ai.samples)
+        end = ai.samples;
+    while ((ai.mode == 0 || ai.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -172,10 +176,10 @@ int VALDERIX_AI_Start(void *hDevice)
     return 0;
 }
 
-/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
+/* available: the samples per channel produced since Start and not read */
 int VALDERIX_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, uint64_t *transferedSamples, int *overrun)
 {
-    *avaliableSamples = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
+    *avaliableSamples = produced() > ai.index ? produced() - ai.index : 0;
     *transferedSamples = ai.index;
     *overrun = 0;
     return 0;

@@ -1,8 +1,9 @@
 /* Stand-in for the 5312/5315 card library JY5310Core (005 PRITATIX): one card, slot 0, sixteen AI
    channels and eight DIO ports of two lines. Every call succeeds.
    AI: sample n (from 0, running since AI_Start) of channel c is the raw code 1000*(c+1) + n%1000,
-   or that code / 32767 * the channel's high range in volts. A finite task has its samples ready at
-   once; a continuous one gets them at the sample rate (a read waits for them, up to its timeout).
+   or that code / 32767 * the channel's high range in volts. A finite or continuous task gets them at
+   the sample rate since Start, a finite one up to its samples to acquire (a read waits for them, up to
+   its timeout).
    DIO: DI single reads give back what DO last wrote on each port (a DO buffer's last sample sets
    the lines); buffered DI sample n is the number n. */
 #include <stdint.h>
@@ -22,12 +23,15 @@ static uint64_t di_n, do_written;
 
 #include "clock.h"
 
-/* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
+/* A finite or continuous task: waits until sample end - 1 is produced (at most a finite task's last)
+   or timeOut ms (-1 none) have passed. */
 static void wait_produced(uint64_t end, int timeOut)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (ai_mode == 1 && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
+    if (ai_mode == 0 && end > ai_samples)
+        end = ai_samples;
+    while ((ai_mode == 0 || ai_mode == 1) && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -103,14 +107,16 @@ int PRITATIX_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength,
     return 0;
 }
 
+/* Samples per channel produced since Start at the rate; a finite task stops at its samples to acquire. */
 static uint64_t produced(void)
 {
-    return ai_mode == 0 ? ai_samples : (uint64_t)((now() - ai_t0) * ai_rate);
+    uint64_t n = (uint64_t)((now() - ai_t0) * ai_rate);
+    return ai_mode == 0 && n > ai_samples ? ai_samples : n;
 }
 
 int PRITATIX_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, int *overrun)
 {
-    *avaliableSamples = ai_mode == 0 ? ai_samples : produced() > ai_n ? produced() - ai_n : 0;
+    *avaliableSamples = produced() > ai_n ? produced() - ai_n : 0;
     *overrun = 0;
     return 0;
 }

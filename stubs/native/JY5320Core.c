@@ -2,8 +2,8 @@
    24-bit card (device ID 0x5321), two counters and eight DIO ports of two lines. Every call succeeds.
    AI: sample n (from 0, running since AI_Start) of channel c is the 16-bit code 1000*(c+1) + n%1000,
    the same code shifted up 16 bits in 32-bit reads, or that code / 32767 * the channel's high range
-   in volts. A finite task has its samples ready at once; a continuous one gets them at the rate (a read
-   waits for them, up to its timeout).
+   in volts. A finite or continuous task gets them at the rate since Start, a finite one up to its samples
+   to acquire (a read waits for them, up to its timeout).
    CI: sample n of counter c counts init + (n+1)*(c+1) (minus when counting down); measurements give
    the pair (0.0004*(c+1), 0.0006*(c+1)) seconds.
    CO: what is written is kept; status reports all samples and pulses sent (the train is done).
@@ -31,12 +31,15 @@ static int co_pulse_count[COUNTERS];
 
 #include "clock.h"
 
-/* A continuous task: waits until sample end - 1 is produced or timeOut ms (-1 none) have passed. */
+/* A finite or continuous task: waits until sample end - 1 is produced (at most a finite task's last)
+   or timeOut ms (-1 none) have passed. */
 static void wait_produced(uint64_t end, int timeOut)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (ai_mode == 1 && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
+    if (ai_mode == 0 && end > ai_samples)
+        end = ai_samples;
+    while ((ai_mode == 0 || ai_mode == 1) && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -138,14 +141,16 @@ int TELTEZO_AI_ReadSinglePoint(void *hDevice, double *dataBuffer, int channelID)
     return 0;
 }
 
+/* Samples per channel produced since Start at the rate; a finite task stops at its samples to acquire. */
 static uint64_t produced(void)
 {
-    return ai_mode == 0 ? ai_samples : (uint64_t)((now() - ai_t0) * ai_rate);
+    uint64_t n = (uint64_t)((now() - ai_t0) * ai_rate);
+    return ai_mode == 0 && n > ai_samples ? ai_samples : n;
 }
 
 int TELTEZO_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, uint64_t *tranferSamples, int *overrun)
 {
-    *avaliableSamples = ai_mode == 0 ? ai_samples : produced() > ai_n ? produced() - ai_n : 0;
+    *avaliableSamples = produced() > ai_n ? produced() - ai_n : 0;
     *tranferSamples = produced();
     *overrun = 0;
     return 0;

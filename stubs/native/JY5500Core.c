@@ -1,7 +1,8 @@
 /* Stand-in for the 5500-series multifunction card library JY5500Core.dll (007 ZALLENOR): one board, slot 0 (name "Board0"),
    device ID 0x5510, serial "5510000001"; every call succeeds and tasks report done.
    AI: channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; raw codes are volts / 10 * 2147483647.
-   A continuous run gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there.
+   A finite or continuous run gets its samples at the sample rate since Start, a finite one up to its samples to
+   acquire: a read waits (up to its timeout) until they are there.
    AO/CO writes are kept. CI: edge counts at sample k are initialCount + (k + 1) * (c + 1); measurements see a
    1000 * (c + 1) Hz signal (first value the frequency, second the period). DO levels are kept per port (6 ports of
    8 lines) and DI reads them back; buffered DI reads give back the last buffered DO write, else the levels packed
@@ -88,17 +89,22 @@ int ZALLENOR_SetPFIFilter(intptr_t hDevice, int32_t line, int32_t filterEnabled,
 /* ---- AI ---- */
 #include "clock.h"
 
+/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
 static uint64_t ai_produced(void)
 {
-    return (uint64_t)((now() - board.aiT0) * board.aiRate);
+    uint64_t n = (uint64_t)((now() - board.aiT0) * board.aiRate);
+    return board.aiMode == 0 && n > board.aiSamples ? board.aiSamples : n;
 }
 
-/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
+   (ms, -1 none) has passed. */
 static void ai_wait(uint64_t end, int32_t timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (board.aiMode == 1 && ai_produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (board.aiMode == 0 && end > board.aiSamples)
+        end = board.aiSamples;
+    while ((board.aiMode == 0 || board.aiMode == 1) && ai_produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -150,13 +156,10 @@ int ZALLENOR_AI_SendSoftTrigger(intptr_t hDevice, int32_t triggerMode) { return 
 int ZALLENOR_AI_Start(intptr_t hDevice) { board.aiIndex = 0; board.aiT0 = now(); return 0; }
 int ZALLENOR_AI_Stop(intptr_t hDevice) { return 0; }
 
-/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
+/* What has been produced since Start and not read. */
 int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overrun)
 {
-    if (board.aiMode == 0)
-        *available = board.aiIndex < board.aiSamples ? board.aiSamples - board.aiIndex : 0;
-    else
-        *available = ai_produced() > board.aiIndex ? ai_produced() - board.aiIndex : 0;
+    *available = ai_produced() > board.aiIndex ? ai_produced() - board.aiIndex : 0;
     *transfered = board.aiIndex;
     *overrun = 0;
     return 0;

@@ -2,7 +2,8 @@
    Channel c at sample k is at 25 + 5 * (c + 1) * sin(2 pi k / 100) degrees C. Reads give that temperature, or
    (read data type 0) the resistance of a 100 ohm RTD of the set type at it: 100 (1 + A t + B t^2 + C (t - 100) t^3),
    the C term below 0 degrees only, with the coefficients of the part's own convertors. The driver's bools are 4 bytes.
-   A continuous run gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there. */
+   A finite or continuous run gets its samples at the sample rate since Start, a finite one up to its samples to acquire:
+   a read, or the wait for a finite run's end, waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -98,18 +99,22 @@ int SOLLAREX_AI_SetSampleMode(intptr_t hDevice, uint32_t mode) { board.mode = (i
 int SOLLAREX_AI_SetSamplesToAcquire(intptr_t hDevice, uint32_t samples) { board.samplesToAcquire = samples; return 0; }
 #include "clock.h"
 
-/* Samples per channel produced since Start at the sample rate. */
+/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - board.t0) * board.sampleRate);
+    uint64_t n = (uint64_t)((now() - board.t0) * board.sampleRate);
+    return board.mode == 0 && n > board.samplesToAcquire ? board.samplesToAcquire : n;
 }
 
-/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
+   (ms, -1 none) has passed. */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (board.mode == 0 && end > board.samplesToAcquire)
+        end = board.samplesToAcquire;
+    while ((board.mode == 0 || board.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -128,15 +133,19 @@ int SOLLAREX_AI_SetReTriggerCount(intptr_t hDevice, uint32_t count) { return 0; 
 int SOLLAREX_AI_SendSoftTrigger(intptr_t hDevice, int triggerSel) { return 0; }
 int SOLLAREX_SignalRouting(intptr_t hDevice, int destination, int source) { return 0; }
 int SOLLAREX_DisconnectSignalRouting(intptr_t hDevice, int destination) { return 0; }
-int SOLLAREX_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done) { *done = 1; return 0; }
-
-/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
-int SOLLAREX_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
+/* Finite: done once every sample to acquire is produced, waiting up to the timeout (ms, -1 none) for it. */
+int SOLLAREX_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done)
 {
     if (board.mode == 0)
-        *available = board.index < board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
-    else
-        *available = produced() > board.index ? produced() - board.index : 0;
+        wait_produced(board.samplesToAcquire, timeout);
+    *done = board.mode != 0 || produced() >= board.samplesToAcquire;
+    return 0;
+}
+
+/* What has been produced since Start and not read. */
+int SOLLAREX_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
+{
+    *available = produced() > board.index ? produced() - board.index : 0;
     *transfered = board.index;
     *overflow = 0;
     return 0;

@@ -1,8 +1,9 @@
 /* Stand-in for the 6302 thermocouple card library JY6302Core.dll (009 SOLLEREL): one board, slot 0; every call
    succeeds and both terminal blocks are connected. Channel c at sample k reads the EMF 1e-4 * (c + 1) * (1 + sin(2 pi k / 100))
    volts; its reference junction reads 25 + 0.1 * c degrees C from the board, or the user's temperature for it once
-   user cold-junction data is enabled. The driver's bools (no MarshalAs) are 4 bytes. A continuous run gets its samples
-   at the sample rate since Start: a read waits (up to its timeout) until they are there. */
+   user cold-junction data is enabled. The driver's bools (no MarshalAs) are 4 bytes. A finite or continuous run gets its
+   samples at the sample rate since Start, a finite one up to its samples to acquire: a read, or the wait for a finite
+   run's end, waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -90,18 +91,22 @@ int SOLLEREL_AI_SetUserRJTemperature(intptr_t hDevice, uint32_t index, double te
 
 #include "clock.h"
 
-/* Samples per channel produced since Start at the sample rate. */
+/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - board.t0) * board.sampleRate);
+    uint64_t n = (uint64_t)((now() - board.t0) * board.sampleRate);
+    return board.mode == 0 && n > board.samplesToAcquire ? board.samplesToAcquire : n;
 }
 
-/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
+   (ms, -1 none) has passed. */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (board.mode == 0 && end > board.samplesToAcquire)
+        end = board.samplesToAcquire;
+    while ((board.mode == 0 || board.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -131,15 +136,19 @@ int SOLLEREL_GetCJInvalidBounce(intptr_t hDevice, double *bounce) { *bounce = bo
 int SOLLEREL_GetCJDebouncingStatus(intptr_t hDevice, int block, int32_t *isNormal) { *isNormal = 1; return 0; }
 int SOLLEREL_GetTerminalBlockConnectionStatus(intptr_t hDevice, int block, int32_t *connected) { *connected = 1; return 0; }
 int SOLLEREL_AI_Diagnose(intptr_t hDevice, int *sampleIgnored) { *sampleIgnored = 0; return 0; }
-int SOLLEREL_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done) { *done = 1; return 0; }
-
-/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
-int SOLLEREL_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
+/* Finite: done once every sample to acquire is produced, waiting up to the timeout (ms, -1 none) for it. */
+int SOLLEREL_AI_WaitUntilDone(intptr_t hDevice, int timeout, int32_t *done)
 {
     if (board.mode == 0)
-        *available = board.index < board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
-    else
-        *available = produced() > board.index ? produced() - board.index : 0;
+        wait_produced(board.samplesToAcquire, timeout);
+    *done = board.mode != 0 || produced() >= board.samplesToAcquire;
+    return 0;
+}
+
+/* What has been produced since Start and not read. */
+int SOLLEREL_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overflow)
+{
+    *available = produced() > board.index ? produced() - board.index : 0;
     *transfered = board.index;
     *overflow = 0;
     return 0;

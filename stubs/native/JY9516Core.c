@@ -1,7 +1,8 @@
 /* Stand-in for the 9516 card library JY9516Core.dll (010 ZENDEREX): one board, slot 0; every call succeeds.
    Reads give channel c at sample k the voltage 0.01 * (c + 1) * sin(2 pi k / 100); raw reads give the same
-   voltage as a signed 32-bit code of the channel's range (code = volts / (range * 1.024 / 2^31)). A continuous run
-   gets its samples at the sample rate since Start: a read waits (up to its timeout) until they are there. */
+   voltage as a signed 32-bit code of the channel's range (code = volts / (range * 1.024 / 2^31)). A finite or
+   continuous run gets its samples at the sample rate since Start, a finite one up to its samples to acquire: a read,
+   or the wait for a finite run's end, waits (up to its timeout) until they are there. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -82,18 +83,22 @@ int ZENDEREX_AI_SetSampleMode(intptr_t hDevice, int32_t mode) { board.mode = mod
 int ZENDEREX_AI_SetSamplesToAcquire(intptr_t hDevice, int32_t samples) { board.samplesToAcquire = samples; return 0; }
 #include "clock.h"
 
-/* Samples per channel produced since Start at the sample rate. */
+/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - board.t0) * board.sampleRate);
+    uint64_t n = (uint64_t)((now() - board.t0) * board.sampleRate);
+    return board.mode == 0 && n > (uint64_t)board.samplesToAcquire ? (uint64_t)board.samplesToAcquire : n;
 }
 
-/* Continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed. */
+/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
+   (ms, -1 none) has passed. */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (board.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (board.mode == 0 && end > (uint64_t)board.samplesToAcquire)
+        end = board.samplesToAcquire;
+    while ((board.mode == 0 || board.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -135,11 +140,9 @@ int ZENDEREX_AI_ParseSampleRate(double sampleRate, int32_t mode, double *mclk, d
     return 0;
 }
 
-/* Finite: what is left of the samples to acquire; continuous: what has been produced since Start and not read. */
+/* What has been produced since Start and not read. */
 static uint64_t available(void)
 {
-    if (board.mode == 0)
-        return board.index < (uint64_t)board.samplesToAcquire ? board.samplesToAcquire - board.index : 0;
     return produced() > board.index ? produced() - board.index : 0;
 }
 
@@ -151,16 +154,23 @@ int ZENDEREX_AI_CheckBufferStatus(intptr_t hDevice, uint64_t *availableSamples, 
     return 0;
 }
 
-/* Running with nothing left of a finite run to acquire: Done (128), else post-sampling (16); idle (1) when stopped. */
+/* Running with every sample of a finite run produced: Done (128), else post-sampling (16); idle (1) when stopped. */
 int ZENDEREX_AI_CheckRxStatus(intptr_t hDevice, int32_t *state)
 {
-    *state = !board.running ? 1 : board.mode == 0 && available() == 0 ? 128 : 16;
+    *state = !board.running ? 1 : board.mode == 0 && produced() >= (uint64_t)board.samplesToAcquire ? 128 : 16;
     return 0;
 }
 
 int ZENDEREX_AI_CheckSyncStatus(intptr_t hDevice, uint8_t *pll, uint8_t *adc) { *pll = *adc = 1; return 0; }
 int ZENDEREX_AI_GetFilterState(intptr_t hDevice, uint8_t *settled) { *settled = 1; return 0; }
-int ZENDEREX_AI_WaitUntilDone(intptr_t hDevice, int32_t timeout, uint8_t *done) { *done = 1; return 0; }
+/* Finite: done once every sample to acquire is produced, waiting up to the timeout (ms, -1 none) for it. */
+int ZENDEREX_AI_WaitUntilDone(intptr_t hDevice, int32_t timeout, uint8_t *done)
+{
+    if (board.mode == 0)
+        wait_produced(board.samplesToAcquire, timeout);
+    *done = board.mode != 0 || produced() >= (uint64_t)board.samplesToAcquire;
+    return 0;
+}
 int ZENDEREX_AI_WaitUntilFilterSettled(intptr_t hDevice, int32_t timeout, uint8_t *settled) { *settled = 1; return 0; }
 
 /* Samples per channel; the buffer is channel-interleaved. */

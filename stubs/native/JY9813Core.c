@@ -1,8 +1,8 @@
 /* Stand-in for the 9813 digitizer library JY9813Core.dll (001 ZALDARIX): open, identity, calibration, reference
    clock, channel/rate/mode/trigger setup and finite/continuous acquisition. One board, slot 0, answers an open.
    Reads fill the caller's buffer, interleaved by scan, with volts computed from the sample index and the channel
-   (see wave) on each channel's range. A finite run reports its remaining samples ready, a continuous run gets its
-   samples at the set rate since Start (a read waits for them, up to its timeout). Every call succeeds. */
+   (see wave) on each channel's range. A finite or continuous run gets its samples at the set rate since Start, a
+   finite one up to its samples to acquire (a read waits for them, up to its timeout). Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -93,18 +93,21 @@ int ZALDARIX_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 
 #include "clock.h"
 
-/* samples per channel produced since Start at the set rate */
+/* samples per channel produced since Start at the set rate; a finite run stops at its samples to acquire */
 static uint64_t produced(void)
 {
-    return (uint64_t)((now() - ai.t0) * ai.rate);
+    uint64_t n = (uint64_t)((now() - ai.t0) * ai.rate);
+    return ai.mode == 0 && n > ai.samples ? ai.samples : n;
 }
 
-/* continuous: waits until sample end - 1 is produced or the timeout (ms, -1 none) has passed */
+/* waits until sample end - 1 is produced (at most a finite run's last) or the timeout (ms, -1 none) has passed */
 static void wait_produced(uint64_t end, int timeout)
 {
     double start = now();
     struct timespec ms = { 0, 1000000 };
-    while (ai.mode == 1 && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
+    if (ai.mode == 0 && end > ai.samples)
+        end = ai.samples;
+    while (produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
         nanosleep(&ms, NULL);
 }
 
@@ -117,10 +120,10 @@ int ZALDARIX_AI_Start(void *dev)
 
 int ZALDARIX_AI_Stop(void *dev) { return 0; }
 
-/* available: the rest of a finite run, else the samples per channel produced since Start and not read */
+/* available: the samples per channel produced since Start and not read */
 int ZALDARIX_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
 {
-    *available = ai.mode == 0 ? (ai.samples > ai.index ? ai.samples - ai.index : 0) : produced() > ai.index ? produced() - ai.index : 0;
+    *available = produced() > ai.index ? produced() - ai.index : 0;
     *transferred = ai.index;
     *overrun = 0;
     return 0;

@@ -1,7 +1,7 @@
 /* Stand-in for the PXI-62022 driver library PXI62022Core.dll (017_JYPXI62022/src/PXI62022Import.cs):
    one card, number 0. AI fills the caller's registered buffers with signed 16-bit samples computed
-   from the sample index and the channel (see wave); a finite or retriggered run is done at once, a
-   double-buffer half is ready once its samples' time has passed at the scan interval (80 MHz ticks);
+   from the sample index and the channel (see wave); a finite or retriggered run is done, and a
+   double-buffer half ready, once its samples' time has passed at the scan interval (80 MHz ticks);
    a single read takes sample 0 of the run configured last. The four DIO lines read back what was last
    written to them. A counter in mode 1 counts 1000 edges per read from its initial value, in a measure
    mode (2, 3) it reads a period of 80000 ticks; the status reports the output done. Every call succeeds. */
@@ -32,6 +32,12 @@ static uint32_t ctr_count[2];
 static int16_t wave(uint64_t n, int channel)
 {
     return (int16_t)lround(8192.0 * sin(2 * M_PI * (double)(n % 100) / 100.0) + 1024.0 * channel);
+}
+
+/* scans produced since the start at the scan interval */
+static double scans_done(void)
+{
+    return (now() - ai.t0) * TIMEBASE_HZ / ai.scan_ticks;
 }
 
 static void fill(int16_t *p, uint32_t scans)
@@ -86,11 +92,13 @@ short D2K_AI_ContReadMultiChannels(uint16_t card, uint16_t numChans, const uint1
     return 0;
 }
 
+/* finite run: done once its scans' time has passed; the whole run then lands in the first buffer */
 short D2K_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 {
-    fill(ai.buf[0], ai.read_count);
-    *stopped = 1;
-    *accessCnt = ai.read_count * ai.nch;
+    *stopped = scans_done() >= ai.read_count;
+    *accessCnt = *stopped ? ai.read_count * ai.nch : 0;
+    if (*stopped)
+        fill(ai.buf[0], ai.read_count);
     return 0;
 }
 
@@ -106,11 +114,16 @@ short D2K_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t 
     return 0;
 }
 
-/* retriggered run: with two buffers (endless retrigger) each call hands over the next buffer;
-   with one buffer every record is in at once and the run stops */
+/* retriggered run: with two buffers (endless retrigger) each call hands over the next buffer once its
+   time has passed; with one buffer every record is in once the run's time has passed, and the run stops */
 short D2K_AI_AsyncReTrigNextReadyEx(uint16_t card, uint8_t *ready, uint8_t *stopFlag, uint32_t *rdyTrigCnt)
 {
     int two = ai.nbuf == 2;
+    *ready = *stopFlag = 0;
+    *rdyTrigCnt = 0;
+    if (scans_done() < (double)(two ? ai.halves + 1 : 1) * ai.read_count)
+        return 0;
+    ai.halves++;
     fill(ai.buf[two ? ai.next_buf : 0], ai.read_count);
     *rdyTrigCnt = two ? (uint32_t)ai.next_buf : ai.retrig_count;
     ai.next_buf = two ? (ai.next_buf + 1) % 2 : 0;

@@ -1,7 +1,7 @@
 /* Stand-in for the USB-61210 driver library USB61210Core.dll (023_JYUSB61210/src/USB61210Import.cs):
    one module, number 0. AI fills the caller's buffer with signed 16-bit samples computed from the
-   sample index and the channel (see wave); a finite or retriggered run is done at once, a double-buffer
-   half is ready once its samples' time has passed at the sample rate; a single read takes sample 0
+   sample index and the channel (see wave); a finite or retriggered run is done, and a double-buffer
+   half ready, once its samples' time has passed at the sample rate; a single read takes sample 0
    of the configured run. Range code 1 scales +-10 V, 23 scales +-2 V. DI line n reads back what was
    last written to DO line n. Every call succeeds. */
 #include <math.h>
@@ -26,6 +26,12 @@ static uint16_t lines;
 static int16_t wave(uint64_t n, int channel)
 {
     return (int16_t)lround(8192.0 * sin(2 * M_PI * (double)(n % 100) / 100.0) + 1024.0 * channel);
+}
+
+/* the whole buffer's samples have been produced at the sample rate since the start */
+static int run_done(void)
+{
+    return (now() - ai.t0) * ai.rate >= (ai.nch ? ai.read_count / ai.nch : 0);
 }
 
 static void fill(int16_t *p, uint32_t count)
@@ -60,11 +66,13 @@ short UD_AI_ContReadMultiChannels(uint16_t card, uint16_t numChans, const uint16
     return 0;
 }
 
+/* finite run: done once its samples' time has passed; the whole run then lands in the buffer */
 short UD_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 {
-    fill(ai.buf, ai.read_count);
-    *stopped = 1;
-    *accessCnt = ai.read_count;
+    *stopped = run_done();
+    *accessCnt = *stopped ? ai.read_count : 0;
+    if (*stopped)
+        fill(ai.buf, ai.read_count);
     return 0;
 }
 
@@ -83,9 +91,13 @@ short UD_AI_AsyncDblBufferTransfer(uint16_t card, void *buffer)
     return 0;
 }
 
-/* retriggered run: every record is in at once, the task stops */
+/* retriggered run: once the buffer's time has passed every record is in, the task stops */
 short UD_AI_AsyncReTrigNextReady(uint16_t card, uint8_t *ready, uint8_t *stopFlag, uint32_t *readyCount)
 {
+    *ready = *stopFlag = 0;
+    *readyCount = 0;
+    if (!run_done())
+        return 0;
     fill(ai.buf, ai.read_count);
     *ready = *stopFlag = 1;
     *readyCount = ai.read_count;

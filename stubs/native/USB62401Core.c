@@ -1,7 +1,7 @@
 /* Stand-in for the USB-62401 driver library USB62401Core.dll (024_ELDETO/src/USB62401Import.cs):
    one module, number 0. AI raw values are signed micro-units of the physical value of channel c at
    sample n (see wave): volts, ohms on RTD inputs (config 3-5), thermocouple EMF (config 7, 10); a finite
-   run is done at once, a double-buffer half is ready once its samples' time has passed at the sample
+   run is done, and a double-buffer half ready, once its samples' time has passed at the sample
    rate. The cold junction reads 25 C and ADC_to_Thermo converts at 40 uV/C for every type. DI reads
    back what DO last wrote. The counter counts 1000 edges per read from its initial count; in a measure
    mode (2, 3) it reads a period of 80000 ticks. Every call succeeds. */
@@ -97,11 +97,13 @@ short UD_AI_ReadMultiChannels(uint16_t card, uint16_t numChans, const uint16_t *
 
 short UD_AI_AsyncDblBufferMode(uint16_t card, int enable) { return 0; }
 
+/* finite run: done once its samples' time has passed; the whole run then lands in the buffer */
 short UD_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 {
-    fill(run_buf, run_count);
-    *stopped = 1;
-    *accessCnt = run_count;
+    *stopped = (now() - t0) * rate >= (nch ? run_count / nch : 0);
+    *accessCnt = *stopped ? run_count : 0;
+    if (*stopped)
+        fill(run_buf, run_count);
     return 0;
 }
 

@@ -1,8 +1,9 @@
 /* Stand-in for the WD-series digitizer library WD-Dask64.dll (card register, channel/trigger setup,
    DMA buffers, finite, double-buffered and SDRAM acquisition). One card, number 0, answers a register.
    Acquisition fills the caller's registered buffers with signed 16-bit samples computed from the sample
-   index and the channel (see wave); a double-buffer half is ready once its samples' time has passed at
-   the scan interval, counted in ticks of the stand-in card's 200 MHz timebase. Every call succeeds. */
+   index and the channel (see wave); a finite, retriggered or SDRAM run is done, and a double-buffer half
+   ready, once its samples' time has passed at the scan interval, counted in ticks of the stand-in card's
+   200 MHz timebase. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -30,6 +31,12 @@ static struct
 static int16_t wave(uint64_t n, int channel)
 {
     return (int16_t)lround(8192.0 * sin(2 * M_PI * (double)(n % 100) / 100.0) + 1024.0 * channel);
+}
+
+/* scans (samples per channel) produced since the start at the scan interval */
+static double scans(void)
+{
+    return (now() - ai.t0) * TIMEBASE_HZ / ai.scan_ticks;
 }
 
 /* fills count samples (interleaved over the scan list) into buf and advances the sample index */
@@ -96,15 +103,16 @@ short WD_AI_ContReadMultiChannels(uint16_t card, uint16_t numChans, const uint16
     return 0;
 }
 
-/* finite run: done at once, the whole run lands in the first buffer */
+/* finite run: done once its scans' time has passed; the whole run then lands in the first buffer */
 short WD_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 {
     uint32_t count = ai.read_count * ai.nch;
     if (count > ai.size[0])
         count = ai.size[0];
-    fill(ai.buf[0], count);
-    *stopped = 1;
-    *accessCnt = count;
+    *stopped = scans() >= ai.read_count;
+    *accessCnt = *stopped ? count : 0;
+    if (*stopped)
+        fill(ai.buf[0], count);
     return 0;
 }
 
@@ -121,20 +129,27 @@ short WD_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t *
     return 0;
 }
 
-/* retriggered run: every record is in at once, the task stops */
+/* retriggered run: once the time of the next buffer's records (of the whole run, with one buffer) has passed,
+   they are all in and the task stops */
 short WD_AI_AsyncReTrigNextReady(uint16_t card, uint8_t *ready, uint8_t *stop, uint32_t *idx)
 {
     int b = ai.next_buf;
+    *ready = *stop = 0;
+    *idx = (uint32_t)b;
+    if (scans() < (double)(ai.nbuf > 1 ? ai.halves + 1 : 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
+        return 0;
     fill(ai.buf[b], ai.size[b]);
+    ai.halves++;
     ai.next_buf = (b + 1) % (ai.nbuf ? ai.nbuf : 1);
     *ready = *stop = 1;
     *idx = (uint32_t)b;
     return 0;
 }
 
+/* SDRAM run: converted once its scans' time has passed */
 short WD_AI_ConvertCheck(uint16_t card, uint8_t *stopped)
 {
-    *stopped = 1;
+    *stopped = scans() >= ai.read_count;
     return 0;
 }
 
