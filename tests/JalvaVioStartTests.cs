@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using System.Linq;
 using JalvaVio;
+using JalvaVio.AI.Implement;
 using JalvaVio.AITask;
 using JalvaVio.Device;
 using Xunit;
@@ -51,6 +53,41 @@ namespace Tests
             df.Close();
             Assert.False(MainDAQForm.OpenedDeviceList.ContainsKey("Simulation:0"));
             Assert.Null(info.AITask);
+        }
+
+        /// <summary>
+        /// Frame mode runs one finite block after another; a card takes samples / rate for each, so on the USB-61902
+        /// five blocks of 100 samples at 2000 S/s take about five times 50 ms.
+        /// </summary>
+        [Fact]
+        public void FrameModeOnACardTakesSamplesOverRateABlock()
+        {
+            MainDAQForm df = new MainDAQForm("JYUSB61902:0");
+            df.Show();
+            AITaskGlobalInfo info = df.AIInfo;
+            // What the USB-61902 AI config form sets for channels 0:1, Frame, 2000 S/s, 100 samples.
+            var task = ((SPJYUSB61902AITask)info.AITask).AIRawTask;
+            task.RemoveChannel(-1);
+            task.AddChannel(new[] { 0, 1 });
+            task.Mode = JYUSB61902.AIMode.Finite;
+            task.SampleRate = 2000;
+            task.SamplesToAcquire = 100;
+            info.Channels = new[] { 0, 1 };
+            info.IsFrame = true;
+            info.IsDaqReady = true;
+            info.ViewDataSetEvent.Reset();
+            Stopwatch clock = Stopwatch.StartNew();
+            df.StartAI();
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.True(info.ViewDataSetEvent.Wait(5000));
+                info.ViewDataSetEvent.Reset();
+            }
+            double ratio = clock.Elapsed.TotalSeconds / (5 * 100 / 2000.0);
+            df.StopAI();
+            info.IsFrame = false;
+            df.Close();
+            Assert.InRange(ratio, 0.9, 2);
         }
 
         [Fact]
