@@ -59,6 +59,11 @@ namespace JYPCIe69814
         private Thread _thdWriteDataFile;
 
         /// <summary>
+        /// The Stop a run's own thread started when the run ended; the next Start waits for it.
+        /// </summary>
+        private IAsyncResult _pendingStop;
+
+        /// <summary>
         /// 后台线程异常
         /// </summary>
         private JYDriverThreadExceptionManager _threadException;
@@ -1034,6 +1039,10 @@ namespace JYPCIe69814
         public void Start()
         {
             var ret = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
             if (_devHandle.AIReserved)
             {
                 JYLog.Print("AI已被占用！");
@@ -1450,7 +1459,7 @@ namespace JYPCIe69814
                             _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown,
                                 ex.Message));
                             TaskDone = true;
-                            stopTask.BeginInvoke(null, null);
+                            _pendingStop = stopTask.BeginInvoke(null, null);
                         }
                     }
                     else
@@ -1504,7 +1513,7 @@ namespace JYPCIe69814
                             _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown,
                                 ex.Message));
                             TaskDone = true;
-                            stopTask.BeginInvoke(null, null);
+                            _pendingStop = stopTask.BeginInvoke(null, null);
                         }
                     }
                     if (Mode == AIMode.Finite)
@@ -1516,7 +1525,7 @@ namespace JYPCIe69814
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger,
                                     stopped);
                                 TaskDone = true;
-                                stopTask.BeginInvoke(null, null);
+                                _pendingStop = stopTask.BeginInvoke(null, null);
                             }
                         }
                         else if (_enableSDRAM)
@@ -1525,7 +1534,7 @@ namespace JYPCIe69814
                             {
                                 JYLog.Print("Finite Task Done!");
                                 TaskDone = true;
-                                stopTask.BeginInvoke(null, null);
+                                _pendingStop = stopTask.BeginInvoke(null, null);
                             }
                             else if ((_localBuffer.NumOfElement > 8e7) && _aiConvertOk)
                             {
@@ -1547,7 +1556,7 @@ namespace JYPCIe69814
                         {
                             JYLog.Print("Finite Task Done!");
                             TaskDone = true;
-                            stopTask.BeginInvoke(null, null);
+                            _pendingStop = stopTask.BeginInvoke(null, null);
                         }
                     }
                 }
@@ -1556,14 +1565,14 @@ namespace JYPCIe69814
                     if (Mode == AIMode.Finite && stopped)
                     {
                         JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                        stopTask.BeginInvoke(null, null);
+                        _pendingStop = stopTask.BeginInvoke(null, null);
                         TaskDone = true;
                     }
                 }
                 if (fetched < 0)
                 {
                     _threadException.AppendThreadException(new JYDriverException(fetched));
-                    stopTask.BeginInvoke(null, null);
+                    _pendingStop = stopTask.BeginInvoke(null, null);
                     TaskDone = true;
                 }
                 ActivateWaitEvents();
@@ -1656,7 +1665,7 @@ namespace JYPCIe69814
                     _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown,
                         ex.Message));
                     TaskDone = true;
-                    stopTask.BeginInvoke(null, null);
+                    _pendingStop = stopTask.BeginInvoke(null, null);
                 }
             }
             //这里写完剩下的数据,限点模式下.
@@ -1712,7 +1721,7 @@ namespace JYPCIe69814
                     _recordDone = true;
                 }
                 _localBuffer.Clear();
-                stopTask.BeginInvoke(null, null);
+                _pendingStop = stopTask.BeginInvoke(null, null);
                 if (Record.WriteToDiskEnabled)
                 {
                     CloseRecordFile();

@@ -96,6 +96,8 @@ namespace JYPXI62022
 
         // 线程
         private Thread _thdAcquireData;
+        // The Stop the acquisition thread started when the run ended; the next Start waits for it.
+        private IAsyncResult _pendingStop;
 
         //线程异常
         private JYDriverThreadExceptionManager _threadException;
@@ -909,6 +911,10 @@ namespace JYPXI62022
         public void Start()
         {
             int errCode = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
 
             // Only one AI task may hold the device at a time. The flag is set on Start and cleared
             // by Stop.
@@ -1248,7 +1254,7 @@ namespace JYPXI62022
                                     // on a delegate thread instead of this one. Errors it raises
                                     // are stored in _threadException and are reported by the next
                                     // public call.
-                                    asyncAction.BeginInvoke(null, null);
+                                    _pendingStop = asyncAction.BeginInvoke(null, null);
                                     // Setting TaskDone releases WaitUntilDone and ends this loop.
                                     // Readers then take what remains in the local buffer.
                                     TaskDone = true;
@@ -1257,7 +1263,7 @@ namespace JYPXI62022
                             else if (_samplesFetchedPerChannel >= _samplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                asyncAction.BeginInvoke(null, null);
+                                _pendingStop = asyncAction.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }

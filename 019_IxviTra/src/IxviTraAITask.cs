@@ -24,6 +24,8 @@ namespace IxviTra
         private int _recordBlockSize;
         private Thread _thdAcquireData;
         private Thread _thdWriteDataFile;
+        // The Stop a run's own thread started when the run ended; the next Start waits for it.
+        private IAsyncResult _pendingStop;
         private readonly JYDriverThreadExceptionManager _threadException;
         private double _timeBaseClockRate;
         private bool _taskDone;
@@ -883,6 +885,10 @@ namespace IxviTra
         public void Start()
         {
             int errorCode = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
 
             // claim card ai resource
             if (_devHandle.AIReserved)
@@ -1273,7 +1279,7 @@ namespace IxviTra
                             TaskDone = true;
                             // Stop is invoked asynchronously because Stop joins this very thread;
                             // a synchronous call would wait on itself.
-                            invoker.BeginInvoke(null, null);
+                            _pendingStop = invoker.BeginInvoke(null, null);
                         }
                     }
                     else
@@ -1315,7 +1321,7 @@ namespace IxviTra
                         {
                             _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown, ex.Message));
                             TaskDone = true;
-                            invoker.BeginInvoke(null, null);
+                            _pendingStop = invoker.BeginInvoke(null, null);
                         }
                     }
 
@@ -1327,7 +1333,7 @@ namespace IxviTra
                             if (stopped)
                             {
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                                invoker.BeginInvoke(null, null);
+                                _pendingStop = invoker.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1337,7 +1343,7 @@ namespace IxviTra
                             if (_samplesFetchedPerChannel >= _samplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                invoker.BeginInvoke(null, null);
+                                _pendingStop = invoker.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                             else if (_localBuffer.NumOfElement > 80000000 && _aiConvertOk)
@@ -1362,7 +1368,7 @@ namespace IxviTra
                         else if (_samplesFetchedPerChannel >= _samplesToAcquire)
                         {
                             JYLog.Print("Finite Task Done!");
-                            invoker.BeginInvoke(null, null);
+                            _pendingStop = invoker.BeginInvoke(null, null);
                             TaskDone = true;
                         }
                     }
@@ -1371,14 +1377,14 @@ namespace IxviTra
                 else if (Mode == AIMode.Finite & stopped)//有限无重触发
                 {
                     JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                    invoker.BeginInvoke(null, null);
+                    _pendingStop = invoker.BeginInvoke(null, null);
                     TaskDone = true;
                 }
 
                 if (bufferSampleCount < 0)
                 {
                     _threadException.AppendThreadException(new JYDriverException(bufferSampleCount));
-                    invoker.BeginInvoke(null, null);
+                    _pendingStop = invoker.BeginInvoke(null, null);
                     TaskDone = true;
                 }
                 #endregion
@@ -1493,7 +1499,7 @@ namespace IxviTra
                 {
                     _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown, ex.Message));
                     TaskDone = true;
-                    invoker.BeginInvoke(null, null);
+                    _pendingStop = invoker.BeginInvoke(null, null);
                 }
             }
 
@@ -1545,7 +1551,7 @@ namespace IxviTra
                 // Leftover samples are discarded once recording finishes. Stop then finds an empty
                 // buffer and disposes it.
                 _localBuffer.Clear();
-                invoker.BeginInvoke(null, null);
+                _pendingStop = invoker.BeginInvoke(null, null);
                 CloseRecordFile();
 
                 h.Free();

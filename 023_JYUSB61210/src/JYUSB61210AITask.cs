@@ -54,6 +54,11 @@ namespace JYUSB61210
         private Thread _thdWriteDataFile;
 
         /// <summary>
+        /// The Stop a run's own thread started when the run ended; the next Start waits for it.
+        /// </summary>
+        private IAsyncResult _pendingStop;
+
+        /// <summary>
         /// 用于报告线程异常。
         /// </summary>
         private JYDriverThreadExceptionManager _threadException;
@@ -923,6 +928,10 @@ namespace JYUSB61210
         /// </summary>
         public void Start()
         {
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
             if (_devHandle.AIReserved)
             {
                 JYLog.Print(JYLogLevel.ERROR, "AI已被占用！");
@@ -1172,7 +1181,7 @@ namespace JYUSB61210
                         _threadException.AppendThreadException(new JYDriverException("Inner Exception", e));
                         // Stop runs asynchronously because it joins this same thread. A
                         // synchronous call would wait up to 200 ms and then abort the thread.
-                        stop.BeginInvoke(null, null);
+                        _pendingStop = stop.BeginInvoke(null, null);
                         TaskDone = true;
                     }
 
@@ -1183,7 +1192,7 @@ namespace JYUSB61210
                             if (stoped)
                             {
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stoped);
-                                stop.BeginInvoke(null, null);
+                                _pendingStop = stop.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1192,7 +1201,7 @@ namespace JYUSB61210
                             if (_samplesFetchedPerChannel >= SamplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                stop.BeginInvoke(null, null);
+                                _pendingStop = stop.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1282,7 +1291,7 @@ namespace JYUSB61210
                 JYLog.Print("Record的Finite模式自动调用stop");
                 // Stop is started asynchronously because it joins this thread for up to 30 s.
                 // Without this, a finite record would never be stopped.
-                new Action(Stop).BeginInvoke(null, null);
+                _pendingStop = new Action(Stop).BeginInvoke(null, null);
             }
             try
             {
