@@ -2,14 +2,12 @@
    DMA buffers, finite, double-buffered and SDRAM acquisition). One card, number 0, answers a register.
    Acquisition fills the caller's registered buffers with signed 16-bit samples computed from the sample
    index and the channel (see wave); a finite, retriggered or SDRAM run is done, and a double-buffer half
-   ready, once its samples' time has passed at the scan interval, counted in ticks of the stand-in card's
-   200 MHz timebase. Every call succeeds. */
+   ready, once its samples' time has passed at the scan interval, counted in ticks of the card's timebase:
+   80 MHz for the 9834 cards (types 0x37, 0x39), 200 MHz for any other. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <time.h>
-
-#define TIMEBASE_HZ 200e6
 
 static struct
 {
@@ -25,6 +23,8 @@ static struct
     double t0;
 } ai;
 
+static double timebase_hz = 200e6;
+
 #include "clock.h"
 
 /* 1/4 full scale sine of period 100 samples, offset by channel * 1/32 full scale */
@@ -36,7 +36,7 @@ static int16_t wave(uint64_t n, int channel)
 /* scans (samples per channel) produced since the start at the scan interval */
 static double scans(void)
 {
-    return (now() - ai.t0) * TIMEBASE_HZ / ai.scan_ticks;
+    return (now() - ai.t0) * timebase_hz / ai.scan_ticks;
 }
 
 /* fills count samples (interleaved over the scan list) into buf and advances the sample index */
@@ -50,7 +50,11 @@ static void fill(void *buf, uint32_t count)
     ai.index += scans;
 }
 
-short WD_Register_Card(uint16_t cardType, uint16_t cardNum) { return cardNum == 0 ? 1 : -1; }
+short WD_Register_Card(uint16_t cardType, uint16_t cardNum)
+{
+    timebase_hz = cardType == 0x37 || cardType == 0x39 ? 80e6 : 200e6;
+    return cardNum == 0 ? 1 : -1;
+}
 short WD_Release_Card(uint16_t card) { return 0; }
 void *WD_Buffer_Alloc(uint16_t card, uint32_t bytes) { return calloc(1, bytes); }
 short WD_Buffer_Free(uint16_t card, void *buf) { free(buf); return 0; }
@@ -120,7 +124,7 @@ short WD_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t *
 {
     int b = ai.next_buf;
     *halfReady = *stopFlag = 0;
-    if ((now() - ai.t0) * TIMEBASE_HZ / ai.scan_ticks < (double)(ai.halves + 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
+    if ((now() - ai.t0) * timebase_hz / ai.scan_ticks < (double)(ai.halves + 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
         return 0;
     fill(ai.buf[b], ai.size[b]);
     ai.halves++;
