@@ -68,6 +68,26 @@ namespace Tests
             Assert.Equal(Raw(4999, 0) / 32768.0 * 10, buf[4999, 0], 9);
         }
 
+        /// <summary>
+        /// The program's device scan opens the PCIe-69814 (another WD card, another timebase) after this card; a block
+        /// still takes samples / rate.
+        /// </summary>
+        [Fact]
+        public void FiniteBlockTakesSamplesOverRateAfterTheScanOpensThe69814()
+        {
+            var task = new IxviTraAITask(0);
+            new JYPCIe69814.JYPCIe69814AITask(0);
+            task.AddChannel(0, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 5000;
+            var buf = new double[5000, 1];
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            task.Start();
+            task.ReadData(ref buf, 5000);
+            task.Stop();
+            Assert.InRange(clock.Elapsed.TotalSeconds, 0.45, 0.75);
+        }
+
         [Fact]
         public void SquareWaveIsMeasured()
         {

@@ -1,5 +1,6 @@
 /* Stand-in for the WD-series digitizer library WD-Dask64.dll (card register, channel/trigger setup,
-   DMA buffers, finite, double-buffered and SDRAM acquisition). One card, number 0, answers a register.
+   DMA buffers, finite, double-buffered and SDRAM acquisition). One card of each type, number 0, answers a
+   register; its card ID is its type, so a run knows its card.
    Acquisition fills the caller's registered buffers with signed 16-bit samples computed from the sample
    index and the channel (see wave); a finite, retriggered or SDRAM run is done, and a double-buffer half
    ready, once its samples' time has passed at the scan interval, counted in ticks of the card's timebase:
@@ -50,11 +51,7 @@ static void fill(void *buf, uint32_t count)
     ai.index += scans;
 }
 
-short WD_Register_Card(uint16_t cardType, uint16_t cardNum)
-{
-    timebase_hz = cardType == 0x37 || cardType == 0x39 ? 80e6 : 200e6;
-    return cardNum == 0 ? 1 : -1;
-}
+short WD_Register_Card(uint16_t cardType, uint16_t cardNum) { return cardNum == 0 ? (short)cardType : -1; }
 short WD_Release_Card(uint16_t card) { return 0; }
 void *WD_Buffer_Alloc(uint16_t card, uint32_t bytes) { return calloc(1, bytes); }
 short WD_Buffer_Free(uint16_t card, void *buf) { free(buf); return 0; }
@@ -100,6 +97,7 @@ short WD_AI_ContReadMultiChannels(uint16_t card, uint16_t numChans, const uint16
         ai.ch[k] = chans[k];
     ai.read_count = readCount;
     ai.scan_ticks = scanIntrv ? scanIntrv : 1;
+    timebase_hz = card == 0x37 || card == 0x39 ? 80e6 : 200e6;
     ai.index = ai.halves = 0;
     ai.next_buf = bufId;
     ai.left = (uint64_t)readCount * ai.nch;
