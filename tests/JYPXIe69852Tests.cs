@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using JYPXIe69852;
 using Xunit;
@@ -39,6 +40,63 @@ namespace Tests
                 Assert.Equal(Raw(n, 1) / 32768.0 * 0.2, buf[n, 0], 9);
                 Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 1], 9);
             }
+        }
+
+        /// <summary>
+        /// Frame mode runs finite blocks back to back (Start, read, Stop). The driver ends a finite run with a Stop of
+        /// its own on another thread; here the first block runs on a thread that holds the task's lock 0.1 s past its
+        /// Stop, so that Stop comes late, as on a busy machine, after the next Start. The next block must still read
+        /// all its samples.
+        /// </summary>
+        [Fact]
+        public void FiniteBlocksBackToBackEachReadAllTheirSamples()
+        {
+            var task = NewAITask(AIMode.Finite);
+            task.AddChannel(1, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 2500;
+            var first = new double[2500, 1];
+            var buf = new double[2500, 1];
+            var firstRead = new ManualResetEventSlim();
+            var holder = new Thread(() =>
+            {
+                lock (task)
+                {
+                    task.Start();
+                    task.ReadData(ref first, 2500, 5000);
+                    task.Stop();
+                    firstRead.Set();
+                    Thread.Sleep(100);
+                }
+            });
+            holder.Start();
+            firstRead.Wait();
+            task.Start();
+            task.ReadData(ref buf, 2500, 5000);
+            task.Stop();
+            holder.Join();
+            Assert.Equal(Raw(2499, 1) / 32768.0 * 10, buf[2499, 0], 9);
+        }
+
+        /// <summary>
+        /// From the workspace: the config form's OK with its default mode Frame (1000 samples), then Start gives a block.
+        /// </summary>
+        [Fact]
+        public void ConfigFormFrameGivesARunThatReturnsABlock()
+        {
+            var df = new JalvaVio.MainDAQForm("JYPXIe69852:0");
+            df.Show();
+            using (var form = new JalvaVio.AI.Config.JYPXIe69852AIConfigForm("JYPXIe69852:0"))
+            {
+                form.Show();
+                ((System.Windows.Forms.NumericUpDown)form.Controls.Find("numSampleToAcq", true)[0]).Value = 1000;
+                form.GetType().GetMethod("btn_Check_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+            }
+            df.AIInfo.ViewDataSetEvent.Reset();
+            df.StartAI();
+            Assert.True(df.AIInfo.ViewDataSetEvent.Wait(5000));
+            df.StopAI();
+            df.Close();
         }
 
         [Fact]

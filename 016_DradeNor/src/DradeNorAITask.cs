@@ -28,6 +28,8 @@ namespace DradeNor
         private int _recordBlockSize;
         private Thread _thdAcquireData = null;
         private Thread _thdWriteDataFile = null;
+        // The Stop a run's own thread started when the run ended; the next Start waits for it.
+        private IAsyncResult _pendingStop;
         private object _waitLock = new object();
         private JYDriverThreadExceptionManager _threadException = null;
         private bool _taskDone = false;
@@ -816,6 +818,10 @@ namespace DradeNor
         public void Start()
         {
             int retVal = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
             if (_devHandle.AIReserved == true)
             {
                 JYLog.Print("AI已被占用！");
@@ -1199,7 +1205,7 @@ namespace DradeNor
                             // TaskDone is set before the asynchronous Stop. The loop exits on its
                             // next check, and waiters are released.
                             TaskDone = true;
-                            stopAction.BeginInvoke(null, null);
+                            _pendingStop = stopAction.BeginInvoke(null, null);
                         }
                     }
                     else
@@ -1242,7 +1248,7 @@ namespace DradeNor
                             _threadException.AppendThreadException(
                                 new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
                             TaskDone = true;
-                            stopAction.BeginInvoke(null, null);
+                            _pendingStop = stopAction.BeginInvoke(null, null);
                         }
                     }
                     //HS 有限重触发到达重触发的次数以后，停止
@@ -1253,7 +1259,7 @@ namespace DradeNor
                             if (stopped == true)
                             {
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1262,7 +1268,7 @@ namespace DradeNor
                             if (_samplesFetchedPerChannel >= SamplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                             else if (_localBuffer.NumOfElement > 8e7 && _aiConvertOk == true)
@@ -1286,7 +1292,7 @@ namespace DradeNor
                             if (_samplesFetchedPerChannel >= SamplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1296,7 +1302,7 @@ namespace DradeNor
                 if (fetchCount < 0)
                 {
                     _threadException.AppendThreadException(new JYDriverException(fetchCount));
-                    stopAction.BeginInvoke(null, null);
+                    _pendingStop = stopAction.BeginInvoke(null, null);
                     TaskDone = true;
                 }
                 //Relax for other tasks
@@ -1387,7 +1393,7 @@ namespace DradeNor
                     _threadException.AppendThreadException(
                         new JYDriverException(JYDriverExceptionPublic.UnKnown, e.Message));
                     TaskDone = true;
-                    stopAction.BeginInvoke(null, null);
+                    _pendingStop = stopAction.BeginInvoke(null, null);
                 }
             }
             try
@@ -1441,7 +1447,7 @@ namespace DradeNor
                 }
                 //clear the local buffer
                 _localBuffer.Clear();
-                stopAction.BeginInvoke(null, null);
+                _pendingStop = stopAction.BeginInvoke(null, null);
                 if (Record.WriteToDiskEnabled == true)
                 {
                     CloseRecordFile();

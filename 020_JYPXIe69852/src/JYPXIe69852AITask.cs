@@ -23,6 +23,8 @@ namespace JYPXIe69852
 
         private Thread _thdAcquireData;//从D2K_CardCS获取数据线程
         private Thread _thdWriteDataFile;//写数据到文件方式录数据线程
+        // The Stop a run's own thread started when the run ended; the next Start waits for it.
+        private IAsyncResult _pendingStop;
         private JYDriverThreadExceptionManager _threadException;
         private double _timeBaseClockRate;//时钟频率
         private Boolean _enableAcquireThreadSleep;
@@ -699,6 +701,10 @@ namespace JYPXIe69852
         public void Start()
         {
             int ret = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run's buffers freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
             // The card allows only one running AI task. The flag is set below before the hardware
             // start and cleared by Stop or by a failed start.
             if (_devHandle.AIReserved)
@@ -1088,7 +1094,7 @@ namespace JYPXIe69852
                             // Stop is invoked asynchronously because Stop joins this very thread.
                             // A direct call would wait on itself for the 200 ms join timeout and
                             // then abort its own thread.
-                            stopAction.BeginInvoke(null, null);
+                            _pendingStop = stopAction.BeginInvoke(null, null);
                         }
 
                     }
@@ -1137,7 +1143,7 @@ namespace JYPXIe69852
                         {
                             _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown,ex.Message) );
                             this.TaskDone = true;
-                            stopAction.BeginInvoke(null, null);
+                            _pendingStop = stopAction.BeginInvoke(null, null);
                         }
 
                     }
@@ -1148,7 +1154,7 @@ namespace JYPXIe69852
                             if(stopped)
                             {
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger,stopped);
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 this.TaskDone = true;
                             }
                         }
@@ -1158,7 +1164,7 @@ namespace JYPXIe69852
                             {
                                 //停止采集条件下
                                 JYLog.Print( "Finite Task Done!");
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 this.TaskDone = true;
                             }
                             else if(_localBuffer.NumOfElement>80e6 && _aiConvertOk)
@@ -1187,7 +1193,7 @@ namespace JYPXIe69852
                                 //停止采集条件下
                                 
                                 JYLog.Print("Finite Task Done!");
-                                stopAction.BeginInvoke(null, null);
+                                _pendingStop = stopAction.BeginInvoke(null, null);
                                 this.TaskDone = true;
                             }
                         }
@@ -1200,7 +1206,7 @@ namespace JYPXIe69852
                     if(Mode == AIMode.Finite &stopped)
                     {
                         JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                        stopAction.BeginInvoke(null,null);
+                        _pendingStop = stopAction.BeginInvoke(null,null);
                         this.TaskDone = true;
                     }
                 }
@@ -1209,7 +1215,7 @@ namespace JYPXIe69852
                 if(bufLenInSamples<0)
                 {
                     _threadException.AppendThreadException(new JYDriverException(bufLenInSamples));
-                    stopAction.BeginInvoke(null, null);
+                    _pendingStop = stopAction.BeginInvoke(null, null);
                     this.TaskDone = true;
                 }
 
@@ -1366,7 +1372,7 @@ namespace JYPXIe69852
                 {
                     _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown,ex.Message));
                     this.TaskDone = true;
-                    stopAction.BeginInvoke(null, null);
+                    _pendingStop = stopAction.BeginInvoke(null, null);
                     break;
                 }
             }
@@ -1442,7 +1448,7 @@ namespace JYPXIe69852
                     _recordDone = true;
                 }
                 _localBuffer.Clear();
-                stopAction.BeginInvoke(null, null);
+                _pendingStop = stopAction.BeginInvoke(null, null);
                 pinBufferToFile1.Free();
                 pinBufferToFile2.Free();
                 JYLog.Print("WriteDataFile Thread Exit! Write Length={0} seconds.", _recordedLength);

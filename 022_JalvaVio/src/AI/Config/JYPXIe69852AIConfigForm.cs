@@ -111,9 +111,9 @@ namespace JalvaVio.AI.Config
                 // Config Mode
                 if (cbMode.Text == "Frame")
                 {
-                    // "Frame" is not an AIMode value. The task runs SingleSample, and the IsFrame
+                    // "Frame" is not an AIMode value. The task runs Finite, and the IsFrame
                     // flag carries the difference.
-                    _task.AIRawTask.Mode = JYPXIe69852.AIMode.SingleSample;
+                    _task.AIRawTask.Mode = JYPXIe69852.AIMode.Finite;
                     _aITaskGlobalInfo.IsFrame = true;
                 }
                 else
@@ -243,7 +243,7 @@ namespace JalvaVio.AI.Config
         {
             if (cbMode.Text == "Frame")
             {
-                _task.AIRawTask.Mode = JYPXIe69852.AIMode.SingleSample;
+                _task.AIRawTask.Mode = JYPXIe69852.AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
             }
             else
