@@ -121,7 +121,8 @@ namespace JalvaVio
                     task.Start();
                 do
                 {
-                    double[,] buf = new double[task.GetSamplesToAcquire(), AIInfo.Channels.Length];
+                    int[] channels = AIInfo.Channels;
+                    double[,] buf = new double[task.GetSamplesToAcquire(), channels.Length];
                     if (!continuous)
                         task.Start();
                     task.ReadData(ref buf, -1);
@@ -142,7 +143,7 @@ namespace JalvaVio
                     SaveData(viewData);
                     DeviceUltility.UpdateChartData(easyChartX1, viewData, 0, 1.0 / task.GetSampleRate());
                     ShowData(viewData);
-                    ShowAnalysis(viewData, task.GetSampleRate());
+                    ShowAnalysis(viewData, channels, task.GetSampleRate());
                 } while ((continuous || AIInfo.IsFrame) && AIInfo.IsDaqRunning);
                 if (continuous)
                     task.Stop();
@@ -178,15 +179,16 @@ namespace JalvaVio
         }
 
         /// <summary>
-        /// From the frame at the task's sample rate, worked out on the calling thread: every channel's amplitude
-        /// spectrum on the spectrum chart, each channel's strongest line above DC in the measurement table, and the
-        /// first channel's time-frequency picture.
+        /// From the frame read with channels at the task's sample rate, worked out on the calling thread for the views
+        /// shown: every channel's amplitude spectrum on the spectrum chart and each channel's strongest line above DC
+        /// in the measurement table, and the first channel's time-frequency picture.
         /// </summary>
-        private void ShowAnalysis(double[,] viewData, double sampleRate)
+        private void ShowAnalysis(double[,] viewData, int[] channels, double sampleRate)
         {
             int n = viewData.GetLength(1);
-            double[,] spectrum = new double[viewData.GetLength(0), n / 2 + 1];
-            object[][] lines = new object[viewData.GetLength(0)][];
+            bool lined = easyChartSpectrum.Visible || dgvMeasurement.Visible;
+            double[,] spectrum = new double[lined ? viewData.GetLength(0) : 0, n / 2 + 1];
+            object[][] lines = new object[spectrum.GetLength(0)][];
             for (int i = 0; i < lines.Length; i++)
             {
                 double[] s = AmplitudeSpectrum(Enumerable.Range(0, n).Select(j => viewData[i, j]).ToArray());
@@ -197,16 +199,20 @@ namespace JalvaVio
                     if (k > 0 && (peak == 0 || s[k] > s[peak]))
                         peak = k;
                 }
-                lines[i] = new object[] { "CH" + AIInfo.Channels[i], (peak * sampleRate / n).ToString("F2"), s[peak].ToString("F4") };
+                lines[i] = new object[] { "CH" + channels[i], (peak * sampleRate / n).ToString("F2"), s[peak].ToString("F4") };
             }
-            DeviceUltility.UpdateChartData(easyChartSpectrum, spectrum, 0, sampleRate / n);
-            Bitmap picture = JTFAPicture(Enumerable.Range(0, n).Select(j => viewData[0, j]).ToArray());
+            if (lined)
+                DeviceUltility.UpdateChartData(easyChartSpectrum, spectrum, 0, sampleRate / n);
+            Bitmap picture = pictureBoxJTFA.Visible ? JTFAPicture(Enumerable.Range(0, n).Select(j => viewData[0, j]).ToArray()) : null;
             if (IsHandleCreated)
                 BeginInvoke(new Action(() =>
                 {
-                    dgvMeasurement.Rows.Clear();
+                    if (lined)
+                        dgvMeasurement.Rows.Clear();
                     foreach (object[] line in lines)
                         dgvMeasurement.Rows.Add(line);
+                    if (picture == null)
+                        return;
                     Image old = pictureBoxJTFA.Image;
                     pictureBoxJTFA.Image = picture;
                     old?.Dispose();
