@@ -203,6 +203,36 @@ namespace Tests
             view.Dispose();
         }
 
+        // Port 0 driven L0 high and port 1 L1 high, then one view reads Port 1 alone, Ports 0 and 1,
+        // and Port 0 alone, with Stop between: each run reads its own ports (5500 family).
+        [Fact]
+        public void RestartWithOtherPortsReadsTheViewsPorts()
+        {
+            var view = OpenDIO("JYPXIe5510:0");
+            for (int r = 0; r < 2; r++)
+            {
+                Config(view).Rows[r].Cells[1].Value = true;
+                ConfigClick(view, AllO, r);
+            }
+            Start(view);
+            IOClick(view, IOL0, 0);
+            IOClick(view, IOL0 + 1, 1);
+            Stop(view);
+            ConfigClick(view, AllI, 0);
+            ConfigClick(view, AllI, 1);
+            foreach (var rows in new[] { new[] { 1 }, new[] { 0, 1 }, new[] { 0 } })
+            {
+                for (int r = 0; r < 2; r++)
+                    Config(view).Rows[r].Cells[1].Value = rows.Contains(r);
+                Start(view);
+                Tick(view);
+                Stop(view);
+                var cells = rows.SelectMany(r => new[] { 0, 1 }.Select(l => new { r, l }));
+                Assert.Equal(cells.Select(c => (c.r + c.l) % 2 == 0 ? "1" : "0"), cells.Select(c => IOTag(view, c.r, c.l)));
+            }
+            view.Dispose();
+        }
+
         // Stop, then Start with other lines on a card set by line (PCIe-5711): L1 driven high and L2
         // low, then both read back as inputs while L0 turns to an output.
         [Fact]

@@ -4,8 +4,8 @@ using System;
 namespace JalvaVio.DIO.Implement
 {
     /// <summary>
-    /// Digital-input wrapper. Edge mode is set at construction, and the raw task starts once, on
-    /// the first AddChannel; later ports join the running task.
+    /// Digital-input wrapper. Edge mode is set at construction, and the raw task starts on each
+    /// run's first AddChannel; later ports join the running task.
     /// </summary>
     class SPAlsaDexDITask:SPDITaskBase
     {
@@ -46,7 +46,8 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            DIRawTask.Channels.Clear();
+            _isstart = false;
         }
 
         public override void start()

@@ -5,7 +5,7 @@ namespace JalvaVio.DIO.Implement
 {
     /// <summary>
     /// Digital-output wrapper. On-demand mode is set at construction, and adding ports never starts
-    /// the task; it starts once, right after the first write.
+    /// the task; it starts right after each run's first write.
     /// </summary>
     class SPAlsaDexDOTask:SPDOTaskBase
     {
@@ -46,7 +46,8 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            DORawTask.Channels.Clear();
+            _isstart = false;
         }
 
         public override void start()

@@ -5,7 +5,7 @@ namespace JalvaVio.DIO.Implement
 {
     /// <summary>
     /// Digital-output wrapper. On-demand mode is set at construction, and adding ports never starts
-    /// the task; it starts once, right after the first write.
+    /// the task; it starts right after each run's first write.
     /// </summary>
     class SPJYPCIe5113DOTask : SPDOTaskBase
     {
@@ -46,7 +46,9 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            if (_isstart) DORawTask.Stop();
+            DORawTask.RemoveChannel(-1);
+            _isstart = false;
         }
 
         public override void start()

@@ -4,8 +4,8 @@ using System;
 namespace JalvaVio.DIO.Implement
 {
     /// <summary>
-    /// Digital-input wrapper. No mode is set here; the raw task starts once, on the first
-    /// AddChannel, and start and stop do nothing.
+    /// Digital-input wrapper. No mode is set here; the raw task starts on each run's
+    /// first AddChannel, stop stops it and drops its ports, and start does nothing.
     /// </summary>
     class SPJYPCIe5323DITask : SPDITaskBase
     {
@@ -44,7 +44,9 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            if (_isstart) DIRawTask.Stop();
+            DIRawTask.RemoveChannel(-1);
+            _isstart = false;
         }
 
         public override void start()

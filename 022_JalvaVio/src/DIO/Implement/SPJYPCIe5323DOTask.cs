@@ -18,7 +18,7 @@ namespace JalvaVio.DIO.Implement {
         }
 
         /// <summary>
-        /// The first write loads the sample before the hardware starts, and Start runs only once.
+        /// The first write loads the sample before the hardware starts, and Start runs once a run.
         /// Later calls only write.
         /// </summary>
         public override void WriteSinglePoint(bool[] buf) {
@@ -37,7 +37,7 @@ namespace JalvaVio.DIO.Implement {
                 DORawTask.RemoveChannel(portNum);
             }
         }
-        public override void stop(){ }
+        public override void stop(){ if(_isstart) DORawTask.Stop(); DORawTask.RemoveChannel(-1); _isstart = false; }
         public override void start(){ }
     }
 }

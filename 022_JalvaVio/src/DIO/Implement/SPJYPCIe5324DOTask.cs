@@ -17,7 +17,7 @@ namespace JalvaVio.DIO.Implement {
         }
 
         /// <summary>
-        /// The first write loads the sample before Start runs once. Later calls only write.
+        /// The first write loads the sample before Start runs once a run. Later calls only write.
         /// </summary>
         public override void WriteSinglePoint(bool[] buf) {
             DORawTask.WriteSinglePoint(buf);
@@ -34,7 +34,7 @@ namespace JalvaVio.DIO.Implement {
                 DORawTask.RemoveChannel(portNum);
             }
         }
-        public override void stop() { }
+        public override void stop() { if(_isstart) DORawTask.Stop(); DORawTask.RemoveChannel(-1); _isstart = false; }
         public override void start() { }
     }
 }

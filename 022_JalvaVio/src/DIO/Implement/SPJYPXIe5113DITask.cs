@@ -4,8 +4,8 @@ using System;
 namespace JalvaVio.DIO.Implement
 {
     /// <summary>
-    /// Digital-input wrapper. Single mode is set at construction, and the raw task starts once, on
-    /// the first AddChannel; later ports join the running task.
+    /// Digital-input wrapper. Single mode is set at construction, and the raw task starts on each
+    /// run's first AddChannel; later ports join the running task.
     /// </summary>
     class SPJYPXIe5113DITask : SPDITaskBase
     {
@@ -46,7 +46,9 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            if (_isstart) DIRawTask.Stop();
+            DIRawTask.RemoveChannel(-1);
+            _isstart = false;
         }
 
         public override void start()

@@ -4,8 +4,8 @@ using System;
 namespace JalvaVio.DIO.Implement
 {
     /// <summary>
-    /// Digital-output wrapper. Adding ports never starts the raw task; it starts once, right after
-    /// the first write, and start and stop do nothing.
+    /// Digital-output wrapper. Adding ports never starts the raw task; it starts right after each
+    /// run's first write, stop stops it and drops its ports, and start does nothing.
     /// </summary>
     class SPJYPXIe5312DOTask : SPDOTaskBase
     {
@@ -44,7 +44,9 @@ namespace JalvaVio.DIO.Implement
 
         public override void stop()
         {
-
+            if (_isstart) DORawTask.Stop();
+            DORawTask.RemoveChannel(-1);
+            _isstart = false;
         }
 
         public override void start()

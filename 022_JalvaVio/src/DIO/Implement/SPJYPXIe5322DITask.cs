@@ -14,7 +14,7 @@ namespace JalvaVio.DIO.Implement {
         }
         /// <summary>
         /// Hardware starts when the first port is added. Later ports join a running task, because
-        /// the flag is never cleared.
+        /// the flag is cleared only at stop.
         /// </summary>
         public override void AddChannel(int portNum, int[] lineNum) {
             DIRawTask.AddChannel(portNum);
@@ -36,7 +36,7 @@ namespace JalvaVio.DIO.Implement {
             }
         }
 
-        public override void stop() { }
+        public override void stop() { if(_isstart) DIRawTask.Stop(); DIRawTask.RemoveChannel(-1); _isstart = false; }
         public override void start() { }
     }
 }

@@ -38,7 +38,7 @@ namespace JalvaVio.DIO.Implement {
             }
         }
 
-        public override void stop() { }
+        public override void stop() { if(_isstart) DIRawTask.Stop(); DIRawTask.RemoveChannel(-1); _isstart = false; }
         public override void start() { }
     }
 }

@@ -35,7 +35,7 @@ namespace JalvaVio.DIO.Implement {
                 DIRawTask.RemoveChannel(portNum);
             }
         }
-        public override void stop() { }
+        public override void stop() { if(_isstart) DIRawTask.Stop(); DIRawTask.RemoveChannel(-1); _isstart = false; }
         public override void start() { }
     }
 }
