@@ -45,6 +45,20 @@ namespace Tests
         }
 
         [Fact]
+        public void RetriggeredFiniteAIReturnsEveryShot()
+        {
+            var task = NewTask(AIMode.Finite, 4);
+            task.SamplesToAcquire = 1000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 3;
+            task.Start();
+            var buf = new double[3000, 1];
+            task.ReadData(ref buf, 5000);
+            task.Stop();
+            Assert.Equal(Volts(2999, 4), buf[2999, 0], 12);
+        }
+
+        [Fact]
         public void ContinuousAIAsSyncMasterReadsFollowOn()
         {
             var task = NewTask(AIMode.Continuous, 3);

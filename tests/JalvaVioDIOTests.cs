@@ -335,6 +335,7 @@ namespace Tests
             var form = OpenCounterForm(formType);
             Click(form, "button_start_Click");
             Assert.False(Field<Button>(form, "btStart").Enabled);
+            Thread.Sleep(20);
             Click(form, "timer1_Tick");
             Assert.True(Field<Button>(form, "btStart").Enabled);
             form.Close();

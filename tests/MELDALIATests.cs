@@ -103,6 +103,18 @@ namespace Tests
         }
 
         [Fact]
+        public void SinglePulseTrainTakesItsPulsesOverTheFrequency()
+        {
+            var task = new JY5211COTask(0, 7);
+            task.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 100));
+            task.Start();
+            Assert.True(task.TransferedPulses < 100);
+            System.Threading.Thread.Sleep(150);
+            Assert.Equal(100U, task.TransferedPulses);
+            task.Stop();
+        }
+
+        [Fact]
         public void DigitalInputReadsWhatOutputWrote()
         {
             var lines = new[] { IOTerminal.PFI20, IOTerminal.PFI21 };

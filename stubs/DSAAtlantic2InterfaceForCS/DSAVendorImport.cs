@@ -1,8 +1,9 @@
 // Stand-in for DSAAtlantic2InterfaceForCS.DSAVendorImport, the outside interop class of the 8-channel dynamic
 // signal card of 013 BrareRel, which no folder holds: a plain device. Card 0 registers as card ID 0. Acquisition
 // fills the registered buffers with signed 24-bit samples (in 32-bit words) computed from the sample index and the
-// channel (see Wave), for the enabled channels in ascending order; a single-buffer or retriggered run is done, and
-// the next double buffer ready, once its samples' time has passed at the configured rate. Scaling maps 24-bit full scale
+// channel (see Wave), for the enabled channels in ascending order; a single-buffer run is done, and the next double
+// buffer ready, once its samples' time has passed at the configured rate; a retriggered run completes a shot of those
+// samples each such time, up to its retrigger count (0: no end). Scaling maps 24-bit full scale
 // onto 10 V (range code 1) or 1 V (range code 10). The multi-card sync status reports every stage ready. Every
 // call succeeds.
 using System;
@@ -21,7 +22,8 @@ namespace DSAAtlantic2InterfaceForCS
         private static double _rate = 1;
         private static bool _dbf;
         private static ulong _index;            // next scan index
-        private static uint _filled;            // double buffers handed out
+        private static uint _filled;            // double buffers or retriggered shots handed out
+        private static ushort _reTrigCount;
         private static readonly Stopwatch _clock = new Stopwatch();
 
         /// <summary>
@@ -132,16 +134,23 @@ namespace DSAAtlantic2InterfaceForCS
         }
 
         /// <summary>
-        /// A retriggered run has its record in, and stops, once its samples' time has passed.
+        /// A retriggered run completes a shot each time its samples' time passes, up to the retrigger count, and then
+        /// stops. With one buffer the shots fill it one after another and rdyTrigCnt counts the shots completed; with two
+        /// (double-buffer mode) each call hands out the next completed shot in the next buffer, alternating, and
+        /// rdyTrigCnt tells which.
         /// </summary>
         public static short DSA_AI_AsyncReTrigNextReady(ushort cardID, out bool ready, out bool stopFlag, out ushort rdyTrigCnt)
         {
-            ready = stopFlag = RunDone;
-            rdyTrigCnt = (ushort)(ready ? 1 : 0);
-            if (_buffers.Count > 0 && ready)
+            uint shots = (uint)(_clock.Elapsed.TotalSeconds * _rate / (_readCount / Math.Max(_chans.Length, 1)));
+            shots = Math.Min(shots, _reTrigCount > 0 ? _reTrigCount : uint.MaxValue);
+            shots = Math.Min(shots, _buffers.Count > 1 ? _filled + 1 : uint.MaxValue);
+            ready = _buffers.Count > 0 && shots > _filled;
+            rdyTrigCnt = (ushort)(_buffers.Count > 1 ? _filled % 2 : shots);
+            while (_buffers.Count > 0 && _filled < shots)
             {
-                Fill(_buffers[0]);
+                Fill(_buffers.Count > 1 ? _buffers[(int)(_filled++ % 2)] : _buffers[0] + (int)(_filled++ * _readCount * 4));
             }
+            stopFlag = _reTrigCount > 0 && _filled >= _reTrigCount;
             return 0;
         }
 
@@ -160,7 +169,11 @@ namespace DSAAtlantic2InterfaceForCS
             return 0;
         }
 
-        public static short DSA_TRG_Config(ushort cardID, ushort fncType, ushort trigMode, ushort reTrigCount, uint delayCount) { return 0; }
+        public static short DSA_TRG_Config(ushort cardID, ushort fncType, ushort trigMode, ushort reTrigCount, uint delayCount)
+        {
+            _reTrigCount = reTrigCount;
+            return 0;
+        }
 
         public static short DSA_TRG_ConfigAnalogTrigger(ushort cardID, ushort channel, ushort condition, double level) { return 0; }
 

@@ -3,10 +3,12 @@
    Counts: sample n (from 0, running since CI_Start) of counter c reads init + (n+1)*(c+1), or
    init - (n+1)*(c+1) when counting down.
    Measurements: counter c gives the pair (0.0004*(c+1), 0.0006*(c+1)) seconds, a steady signal.
-   CO: what is written is kept; status reports all samples and pulses sent (the train is done).
+   CO: what is written is kept; status reports all written samples and pulses sent, and a train of a set
+   pulse count (Single mode) its pulses sent at timebase / (high + low ticks) since CO_Start, up to that count.
    DI lines read back what DO last wrote on them. */
 #include <stdint.h>
 #include <string.h>
+#include "clock.h"
 
 #define HANDLE ((void *)0x5211)
 #define COUNTERS 8
@@ -18,6 +20,7 @@ static uint64_t ci_read[COUNTERS];
 static uint64_t co_samples[COUNTERS];
 static uint32_t co_pulses[COUNTERS];
 static int co_pulse_count[COUNTERS];
+static double co_timebase[COUNTERS], co_ticks[COUNTERS], co_start[COUNTERS];
 static uint32_t lines[LINES];
 static int ref_clock;
 
@@ -154,26 +157,27 @@ int MELDALIA_CO_SetSourceTermianl(void *hDevice, uint32_t channel, int sourceTer
 
 int MELDALIA_CO_SetTimebase(void *hDevice, uint32_t channel, int timebaseSrc, double externalTimebaseFreq, double *actualTimebaseFreq)
 {
-    *actualTimebaseFreq = externalTimebaseFreq;
+    static const double internal[] = { 200e6, 5e6, 100e3 };
+    *actualTimebaseFreq = co_timebase[channel % COUNTERS] = timebaseSrc >= 0 && timebaseSrc < 3 ? internal[timebaseSrc] : externalTimebaseFreq;
     return 0;
 }
 
 int MELDALIA_CO_SetOutTermianl(void *hDevice, uint32_t channel, int outTerminal) { return 0; }
 int MELDALIA_CO_SetSampleMode(void *hDevice, uint32_t channel, int mode) { return 0; }
 int MELDALIA_CO_SetSamplesToUpdate(void *hDevice, uint32_t channel, uint32_t samplesToUpdate) { return 0; }
-int MELDALIA_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
+int MELDALIA_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { co_ticks[channel % COUNTERS] = (double)highTicks + lowTicks; return 0; }
 int MELDALIA_CO_SetFrequencyOnFly(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
 
 int MELDALIA_CO_Start(void *hDevice, uint32_t channel)
 {
-    if (co_pulse_count[channel % COUNTERS] > 0)
-        co_pulses[channel % COUNTERS] = co_pulse_count[channel % COUNTERS];
+    co_start[channel % COUNTERS] = now();
     return 0;
 }
 
 int MELDALIA_CO_Stop(void *hDevice, uint32_t channel)
 {
     co_samples[channel % COUNTERS] = co_pulses[channel % COUNTERS] = 0;
+    co_start[channel % COUNTERS] = 0;
     return 0;
 }
 
@@ -196,7 +200,9 @@ int MELDALIA_CO_CheckBufferStatus(void *hDevice, uint32_t channel, uint32_t *buf
 
 int MELDALIA_CO_CheckCounterStatus(void *hDevice, uint32_t channel, uint32_t *pulseTransfered, int *underflow)
 {
-    *pulseTransfered = co_pulses[channel % COUNTERS];
+    uint32_t c = channel % COUNTERS;
+    double sent = co_start[c] > 0 && co_ticks[c] > 0 ? (now() - co_start[c]) * co_timebase[c] / co_ticks[c] : 0;
+    *pulseTransfered = co_pulse_count[c] > 0 ? (uint32_t)(sent < co_pulse_count[c] ? sent : co_pulse_count[c]) : co_pulses[c];
     *underflow = 1;
     return 0;
 }
