@@ -50,7 +50,7 @@ namespace Tests
             var task = NewTask(AIMode.Finite, 4);
             task.SamplesToAcquire = 1000;
             task.Trigger.Type = AITriggerType.Digital;
-            task.Trigger.ReTriggerCount = 3;
+            task.Trigger.ReTriggerCount = 2;
             task.Start();
             var buf = new double[3000, 1];
             task.ReadData(ref buf, 5000);

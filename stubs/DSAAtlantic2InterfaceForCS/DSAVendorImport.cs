@@ -3,7 +3,7 @@
 // fills the registered buffers with signed 24-bit samples (in 32-bit words) computed from the sample index and the
 // channel (see Wave), for the enabled channels in ascending order; a single-buffer run is done, and the next double
 // buffer ready, once its samples' time has passed at the configured rate; a retriggered run completes a shot of those
-// samples each such time, up to its retrigger count (0: no end). Scaling maps 24-bit full scale
+// samples each such time, the first shot and one a retrigger (count 0: no end). Scaling maps 24-bit full scale
 // onto 10 V (range code 1) or 1 V (range code 10). The multi-card sync status reports every stage ready. Every
 // call succeeds.
 using System;
@@ -134,7 +134,7 @@ namespace DSAAtlantic2InterfaceForCS
         }
 
         /// <summary>
-        /// A retriggered run completes a shot each time its samples' time passes, up to the retrigger count, and then
+        /// A retriggered run completes a shot each time its samples' time passes, the first and one a retrigger, and then
         /// stops. With one buffer the shots fill it one after another and rdyTrigCnt counts the shots completed; with two
         /// (double-buffer mode) each call hands out the next completed shot in the next buffer, alternating, and
         /// rdyTrigCnt tells which.
@@ -142,7 +142,7 @@ namespace DSAAtlantic2InterfaceForCS
         public static short DSA_AI_AsyncReTrigNextReady(ushort cardID, out bool ready, out bool stopFlag, out ushort rdyTrigCnt)
         {
             uint shots = (uint)(_clock.Elapsed.TotalSeconds * _rate / (_readCount / Math.Max(_chans.Length, 1)));
-            shots = Math.Min(shots, _reTrigCount > 0 ? _reTrigCount : uint.MaxValue);
+            shots = Math.Min(shots, _reTrigCount > 0 ? _reTrigCount + 1u : uint.MaxValue);
             shots = Math.Min(shots, _buffers.Count > 1 ? _filled + 1 : uint.MaxValue);
             ready = _buffers.Count > 0 && shots > _filled;
             rdyTrigCnt = (ushort)(_buffers.Count > 1 ? _filled % 2 : shots);
@@ -150,7 +150,7 @@ namespace DSAAtlantic2InterfaceForCS
             {
                 Fill(_buffers.Count > 1 ? _buffers[(int)(_filled++ % 2)] : _buffers[0] + (int)(_filled++ * _readCount * 4));
             }
-            stopFlag = _reTrigCount > 0 && _filled >= _reTrigCount;
+            stopFlag = _reTrigCount > 0 && _filled > _reTrigCount;
             return 0;
         }
 
