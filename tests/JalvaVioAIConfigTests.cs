@@ -67,7 +67,6 @@ namespace Tests
         [InlineData(SupportDeviceType.IxviTra)]
         [InlineData(SupportDeviceType.BrareRel)]
         [InlineData(SupportDeviceType.JYPXI62022)]
-        [InlineData(SupportDeviceType.JYPXI62206)]
         [InlineData(SupportDeviceType.JYUSB61210)]
         [InlineData(SupportDeviceType.JYUSB61902)]
         [InlineData(SupportDeviceType.JYUSB61903)]

@@ -125,7 +125,8 @@ namespace Tests
         }
 
         // Stop ends polling and writing and releases the lines (the ELDETO driver reserves them
-        // while its tasks run); the next Start writes the grid's levels and reads again.
+        // while its tasks run); the next Start writes the grid's new levels on the same lines and
+        // reads them (the driver skips lines it holds, so a restart must not keep the old ones).
         [Fact]
         public void StopEndsPollingAndTheNextStartRunsAgain()
         {
@@ -133,36 +134,16 @@ namespace Tests
             foreach (DataGridViewRow row in Config(view).Rows)
                 row.Cells[1].Value = true;
             Start(view);
-            IOClick(view, All0, 1);
+            IOClick(view, IOL0, 1);
             Tick(view);
             Stop(view);
             Assert.False(Field<System.Windows.Forms.Timer>(view, "tmrDigitalIn").Enabled);
-            // Line 0 of OutputPort0 turns high on the grid only: nothing is written or read.
-            IOClick(view, IOL0, 1);
-            Tick(view);
-            Assert.Equal((int)DIODStatus.HighLevel, IOTag(view, 1, 0));
-            Assert.Equal("0", IOTag(view, 0, 0));
-            Start(view);
-            Tick(view);
-            Stop(view);
-            Assert.Equal("1", IOTag(view, 0, 0));
-            view.Dispose();
-        }
-
-        // ELDETO: Stop then Start with other output levels reads back the new levels on the same
-        // lines (the driver skips lines it holds, so a restart must not keep the old ones).
-        [Fact]
-        public void ElDetoRestartReadsTheNewLevelsOnTheirOwnLines()
-        {
-            var view = OpenDIO("ELDETO:0");
-            foreach (DataGridViewRow row in Config(view).Rows)
-                row.Cells[1].Value = true;
-            Start(view);
-            IOClick(view, IOL0, 1);
-            Tick(view);
-            Stop(view);
+            // L0 of OutputPort0 turns low and L1 high on the grid only: nothing is written or read.
             IOClick(view, IOL0, 1);
             IOClick(view, IOL0 + 1, 1);
+            Tick(view);
+            Assert.Equal((int)DIODStatus.HighLevel, IOTag(view, 1, 1));
+            Assert.Equal("0", IOTag(view, 0, 1));
             Start(view);
             Tick(view);
             Stop(view);
