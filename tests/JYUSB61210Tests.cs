@@ -32,10 +32,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Frame mode runs finite blocks back to back (Start, read, Stop). The driver ends a finite run with a Stop of
-        /// its own on another thread; here the first block runs on a thread that holds the task's lock 0.1 s past its
-        /// Stop, so that Stop comes late, as on a busy machine, after the next Start. The next block must still read
-        /// all its samples.
+        /// Frame mode: the driver ends a finite block with a Stop of its own on another thread; when that Stop comes
+        /// after the next Start (see BackToBackBlocks), the next block must still read all its samples.
         /// </summary>
         [Fact]
         public void FiniteBlocksBackToBackEachReadAllTheirSamples()
@@ -44,26 +42,7 @@ namespace Tests
             task.AddChannel(2, -10, 10);
             task.SampleRate = 10000;
             task.SamplesToAcquire = 2500;
-            var first = new double[2500, 1];
-            var buf = new double[2500, 1];
-            var firstRead = new ManualResetEventSlim();
-            var holder = new Thread(() =>
-            {
-                lock (task)
-                {
-                    task.Start();
-                    task.ReadData(ref first, 2500, 5000);
-                    task.Stop();
-                    firstRead.Set();
-                    Thread.Sleep(100);
-                }
-            });
-            holder.Start();
-            firstRead.Wait();
-            task.Start();
-            task.ReadData(ref buf, 2500, 5000);
-            task.Stop();
-            holder.Join();
+            var buf = BackToBackBlocks.SecondBlock(task, 2500, () => task.Start(), (ref double[,] b) => task.ReadData(ref b, 2500, 5000), () => task.Stop());
             Assert.Equal(Raw(2499, 2) / 32768.0 * 10, buf[2499, 0], 9);
         }
 
