@@ -995,7 +995,6 @@ namespace DradeNor
                     {
                         _thdWriteDataFile.Start();
                     }
-                    _devHandle.AIReserved = true;
                 }
                 else
                 {

@@ -872,7 +872,6 @@ namespace JYPXIe69852
                         {
                             _thdWriteDataFile.Start();
                         }
-                        _devHandle.AIReserved = true;
                     }
                     else
                     {
