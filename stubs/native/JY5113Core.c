@@ -148,26 +148,12 @@ int VALDERIX_AI_SendSoftTrigger(void *hDevice, int triggerMode) { return 0; }
 int VALDERIX_DisableAICalibration(void *hDevice, int DisableCalibration) { return 0; }
 int VALDERIX_AI_Stop(void *hDevice) { return 0; }
 
-#include "clock.h"
-
-/* samples per channel produced since Start at the set rate; a finite run stops at its samples to acquire */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - ai.t0) * ai.rate);
-    return ai.mode == 0 && n > ai.samples ? ai.samples : n;
-}
-
-/* finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
-   (ms, -1 none) has passed */
-static void wait_produced(uint64_t end, int timeout)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (ai.mode == 0 && end > ai.samples)
-        end = ai.samples;
-    while ((ai.mode == 0 || ai.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 ai.t0
+#define PACE_RATE ai.rate
+#define PACE_FINITE (ai.mode == 0)
+#define PACE_SAMPLES ai.samples
+#define PACE_WAITS (ai.mode == 0 || ai.mode == 1)
+#include "pace.h"
 
 int VALDERIX_AI_Start(void *hDevice)
 {

@@ -21,19 +21,12 @@ static int di_ports[PORTS], di_count, do_ports[PORTS], do_count, di_samples;
 static uint8_t lines[PORTS][2];
 static uint64_t di_n, do_written;
 
-#include "clock.h"
-
-/* A finite or continuous task: waits until sample end - 1 is produced (at most a finite task's last)
-   or timeOut ms (-1 none) have passed. */
-static void wait_produced(uint64_t end, int timeOut)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (ai_mode == 0 && end > ai_samples)
-        end = ai_samples;
-    while ((ai_mode == 0 || ai_mode == 1) && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 ai_t0
+#define PACE_RATE ai_rate
+#define PACE_FINITE (ai_mode == 0)
+#define PACE_SAMPLES ai_samples
+#define PACE_WAITS (ai_mode == 0 || ai_mode == 1)
+#include "pace.h"
 
 int PRITATIX_Open(int slotNumber, void **hDevice)
 {
@@ -105,13 +98,6 @@ int PRITATIX_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength,
             dataBuffer[i * ai_count + c] = raw(ai_n, c) / 32767.0 * ai_high[c];
     *actualReadLength = dataLength;
     return 0;
-}
-
-/* Samples per channel produced since Start at the rate; a finite task stops at its samples to acquire. */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - ai_t0) * ai_rate);
-    return ai_mode == 0 && n > ai_samples ? ai_samples : n;
 }
 
 int PRITATIX_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, int *overrun)

@@ -30,19 +30,12 @@ static uint64_t co_samples[COUNTERS];
 static uint32_t co_pulses[COUNTERS];
 static int co_pulse_count[COUNTERS];
 
-#include "clock.h"
-
-/* A finite or continuous task: waits until sample end - 1 is produced (at most a finite task's last)
-   or timeOut ms (-1 none) have passed. */
-static void wait_produced(uint64_t end, int timeOut)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (ai_mode == 0 && end > ai_samples)
-        end = ai_samples;
-    while ((ai_mode == 0 || ai_mode == 1) && (now() - ai_t0) * ai_rate < end && (timeOut < 0 || now() - start < timeOut / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 ai_t0
+#define PACE_RATE ai_rate
+#define PACE_FINITE (ai_mode == 0)
+#define PACE_SAMPLES ai_samples
+#define PACE_WAITS (ai_mode == 0 || ai_mode == 1)
+#include "pace.h"
 
 int TELTEZO_Open(int slotNumber, void **hDevice)
 {
@@ -140,13 +133,6 @@ int TELTEZO_AI_ReadSinglePoint(void *hDevice, double *dataBuffer, int channelID)
             dataBuffer[k++] = raw(ai_n, c) / 32767.0 * ai_high[c];
     ai_n++;
     return 0;
-}
-
-/* Samples per channel produced since Start at the rate; a finite task stops at its samples to acquire. */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - ai_t0) * ai_rate);
-    return ai_mode == 0 && n > ai_samples ? ai_samples : n;
 }
 
 int TELTEZO_AI_CheckBufferStatus(void *hDevice, uint64_t *avaliableSamples, uint64_t *tranferSamples, int *overrun)

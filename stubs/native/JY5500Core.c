@@ -87,26 +87,12 @@ int ZALLENOR_SetPFIFilter(intptr_t hDevice, int32_t line, int32_t filterEnabled,
 }
 
 /* ---- AI ---- */
-#include "clock.h"
-
-/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
-static uint64_t ai_produced(void)
-{
-    uint64_t n = (uint64_t)((now() - board.aiT0) * board.aiRate);
-    return board.aiMode == 0 && n > board.aiSamples ? board.aiSamples : n;
-}
-
-/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
-   (ms, -1 none) has passed. */
-static void ai_wait(uint64_t end, int32_t timeout)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (board.aiMode == 0 && end > board.aiSamples)
-        end = board.aiSamples;
-    while ((board.aiMode == 0 || board.aiMode == 1) && ai_produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 board.aiT0
+#define PACE_RATE board.aiRate
+#define PACE_FINITE (board.aiMode == 0)
+#define PACE_SAMPLES board.aiSamples
+#define PACE_WAITS (board.aiMode == 0 || board.aiMode == 1)
+#include "pace.h"
 
 static double volts(uint64_t k, int channel)
 {
@@ -159,7 +145,7 @@ int ZALLENOR_AI_Stop(intptr_t hDevice) { return 0; }
 /* What has been produced since Start and not read. */
 int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overrun)
 {
-    *available = ai_produced() > board.aiIndex ? ai_produced() - board.aiIndex : 0;
+    *available = produced() > board.aiIndex ? produced() - board.aiIndex : 0;
     *transfered = board.aiIndex;
     *overrun = 0;
     return 0;
@@ -168,7 +154,7 @@ int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint6
 /* Samples per channel; the buffer is channel-interleaved. */
 int ZALLENOR_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
-    ai_wait(board.aiIndex + length, timeout);
+    wait_produced(board.aiIndex + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.aiIndex++)
         for (int i = 0; i < board.aiCount; i++)
             buffer[j * board.aiCount + i] = volts(board.aiIndex, board.aiIds[i]);
@@ -178,7 +164,7 @@ int ZALLENOR_AI_ReadData(intptr_t hDevice, double *buffer, uint32_t length, int3
 
 int ZALLENOR_AI_ReadRawData(intptr_t hDevice, int32_t *buffer, uint32_t length, int32_t timeout, uint32_t *actual)
 {
-    ai_wait(board.aiIndex + length, timeout);
+    wait_produced(board.aiIndex + length, timeout);
     for (uint32_t j = 0; j < length; j++, board.aiIndex++)
         for (int i = 0; i < board.aiCount; i++)
             buffer[j * board.aiCount + i] = code(volts(board.aiIndex, board.aiIds[i]));

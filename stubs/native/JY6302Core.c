@@ -89,26 +89,12 @@ int SOLLEREL_AI_SetUserRJTemperature(intptr_t hDevice, uint32_t index, double te
     return 0;
 }
 
-#include "clock.h"
-
-/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - board.t0) * board.sampleRate);
-    return board.mode == 0 && n > board.samplesToAcquire ? board.samplesToAcquire : n;
-}
-
-/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
-   (ms, -1 none) has passed. */
-static void wait_produced(uint64_t end, int timeout)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (board.mode == 0 && end > board.samplesToAcquire)
-        end = board.samplesToAcquire;
-    while ((board.mode == 0 || board.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 board.t0
+#define PACE_RATE board.sampleRate
+#define PACE_FINITE (board.mode == 0)
+#define PACE_SAMPLES board.samplesToAcquire
+#define PACE_WAITS (board.mode == 0 || board.mode == 1)
+#include "pace.h"
 
 int SOLLEREL_AI_Start(intptr_t hDevice) { board.index = board.rjIndex = 0; board.t0 = now(); return 0; }
 int SOLLEREL_AI_Stop(intptr_t hDevice) { return 0; }

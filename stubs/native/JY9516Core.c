@@ -81,26 +81,12 @@ int ZENDEREX_AI_EnableChannel(intptr_t hDevice, uint32_t count, const int32_t *i
 int ZENDEREX_AI_SetSampleRate(intptr_t hDevice, double sampleRate) { board.sampleRate = sampleRate; return 0; }
 int ZENDEREX_AI_SetSampleMode(intptr_t hDevice, int32_t mode) { board.mode = mode; return 0; }
 int ZENDEREX_AI_SetSamplesToAcquire(intptr_t hDevice, int32_t samples) { board.samplesToAcquire = samples; return 0; }
-#include "clock.h"
-
-/* Samples per channel produced since Start at the sample rate; a finite run stops at its samples to acquire. */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - board.t0) * board.sampleRate);
-    return board.mode == 0 && n > (uint64_t)board.samplesToAcquire ? (uint64_t)board.samplesToAcquire : n;
-}
-
-/* Finite or continuous: waits until sample end - 1 is produced (at most a finite run's last) or the timeout
-   (ms, -1 none) has passed. */
-static void wait_produced(uint64_t end, int timeout)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (board.mode == 0 && end > (uint64_t)board.samplesToAcquire)
-        end = board.samplesToAcquire;
-    while ((board.mode == 0 || board.mode == 1) && produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 board.t0
+#define PACE_RATE board.sampleRate
+#define PACE_FINITE (board.mode == 0)
+#define PACE_SAMPLES board.samplesToAcquire
+#define PACE_WAITS (board.mode == 0 || board.mode == 1)
+#include "pace.h"
 
 int ZENDEREX_AI_Start(intptr_t hDevice) { board.running = 1; board.index = 0; board.t0 = now(); return 0; }
 int ZENDEREX_AI_Stop(intptr_t hDevice) { board.running = 0; return 0; }

@@ -91,25 +91,12 @@ int ZALDARIX_AI_SetAnalogWindowReferenceTrigger(void *dev, uint32_t source, int 
 int ZALDARIX_AI_SetPreTriggerSamples(void *dev, uint32_t samples) { return 0; }
 int ZALDARIX_AI_SetReTriggerCount(void *dev, uint64_t count) { return 0; }
 
-#include "clock.h"
-
-/* samples per channel produced since Start at the set rate; a finite run stops at its samples to acquire */
-static uint64_t produced(void)
-{
-    uint64_t n = (uint64_t)((now() - ai.t0) * ai.rate);
-    return ai.mode == 0 && n > ai.samples ? ai.samples : n;
-}
-
-/* waits until sample end - 1 is produced (at most a finite run's last) or the timeout (ms, -1 none) has passed */
-static void wait_produced(uint64_t end, int timeout)
-{
-    double start = now();
-    struct timespec ms = { 0, 1000000 };
-    if (ai.mode == 0 && end > ai.samples)
-        end = ai.samples;
-    while (produced() < end && (timeout < 0 || now() - start < timeout / 1000.0))
-        nanosleep(&ms, NULL);
-}
+#define PACE_T0 ai.t0
+#define PACE_RATE ai.rate
+#define PACE_FINITE (ai.mode == 0)
+#define PACE_SAMPLES ai.samples
+#define PACE_WAITS 1
+#include "pace.h"
 
 int ZALDARIX_AI_Start(void *dev)
 {
