@@ -17,8 +17,9 @@ namespace Tests
     {
         /// <summary>
         /// The 5510 stand-in reads 0.1 * (c + 1) * sin(2 pi k / 100) on channel c: at 100 kS/s a 1000 Hz sine of
-        /// 0.1 V on channel 0 and 0.2 V on channel 1. Finite frames of 1600 samples: the spectrum chart peaks
-        /// there, the measurement table gives each channel's line, and the JTFA picture's brightest row is 1000 Hz.
+        /// 0.1 V on channel 0 and 0.2 V on channel 1. Finite frames of 1600 samples: the spectrum chart and the
+        /// measurement table shown after a frame find each channel's line there, and the JTFA picture shown before
+        /// the next frame has its brightest row at 1000 Hz.
         /// </summary>
         [Fact]
         public void AnalysisViewsOfA5510FrameFindItsSine()
@@ -26,9 +27,10 @@ namespace Tests
             using (MainDAQForm df = new MainDAQForm("JYPXIe5510:0"))
             {
                 df.Show();
+                Frame(df);
                 df.ShowSpectrum();
                 df.ShowMeasurement();
-                Frame(df);
+                Application.DoEvents();
                 var chart = (Control)df.Controls.Find("easyChartSpectrum", true).Single();
                 Assert.True(chart.Visible);
                 double[][] x = (double[][])chart.GetType().GetField("_x", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);

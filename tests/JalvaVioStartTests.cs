@@ -156,6 +156,52 @@ namespace Tests
         }
 
         /// <summary>
+        /// In the main window the PXIe-5510's continuous blocks of 1000 samples at 1 MS/s come far faster than the
+        /// workspace draws them; with the window's messages pumped, the ribbon's Stop clicked a second in ends the run
+        /// within a few seconds.
+        /// </summary>
+        [Fact]
+        public void RibbonStopEndsARunWhoseBlocksComeFasterThanTheWindowDrawsThem()
+        {
+            var cancel = new System.Windows.Forms.Timer { Interval = 100 };
+            cancel.Tick += (s, e) => { foreach (var list in Application.OpenForms.OfType<frmDeviceList>().ToArray()) list.Close(); };
+            cancel.Start();
+            var frame = new MainFrameForm();
+            frame.Show();
+            cancel.Dispose();
+            frame.ShowMainFrameForm("JYPXIe5510:0");
+            MainDAQForm df = MainDAQForm.OpenedDeviceList["JYPXIe5510:0"];
+            // What the PXIe-5510 AI config form sets for channels 0,1, Continuous, 1 MS/s, 1000 samples.
+            var task = ((SPJYPXIe5510AITask)df.AIInfo.AITask).AIRawTask;
+            task.RemoveChannel(-1);
+            task.AddChannel(new[] { 0, 1 });
+            task.Mode = ZALLENOR.AIMode.Continuous;
+            task.SampleRate = 1000000;
+            task.SamplesToAcquire = 1000;
+            df.AIInfo.Channels = new[] { 0, 1 };
+            df.AIInfo.IsDaqReady = true;
+            frame.UpdateRibbon();
+            Button start = RibbonView<Button>(frame, "ribbonButton_start"), stop = RibbonView<Button>(frame, "ribbonButton_stop");
+            start.PerformClick();
+            Assert.True(df.AIInfo.IsDaqRunning);
+            Stopwatch clock = Stopwatch.StartNew();
+            long stopped = 0;
+            // Like a user's click, the window's timer gets through only when the window has caught up; the second
+            // timer ends a run that the click does not reach.
+            using (var click = new System.Windows.Forms.Timer { Interval = 1000, Enabled = true })
+            using (new System.Threading.Timer(_ => df.AIInfo.IsDaqRunning = false, null, 6000, -1))
+            {
+                click.Tick += (s, e) => { click.Stop(); stop.PerformClick(); stopped = clock.ElapsedMilliseconds; };
+                while (stopped == 0)
+                    Application.DoEvents();
+            }
+            Assert.True(df.AIInfo.IsDaqExit);
+            df.Close();
+            frame.Dispose();
+            Assert.InRange(stopped, 1000, 4000);
+        }
+
+        /// <summary>
         /// Frame mode runs one finite block after another; a card takes samples / rate for each, so on the USB-61902
         /// five blocks of 100 samples at 2000 S/s take about five times 50 ms.
         /// </summary>

@@ -30,6 +30,10 @@ namespace JalvaVio
         private string _deviceName;
         //采集线程
         private Thread _aiThread;
+        //窗口还未显示完上一帧时为true，此时新帧只读取和保存
+        private volatile bool _viewPending;
+        //工作区最后读取的一帧，及其通道和采样率
+        private Tuple<double[,], int[], double> _lastFrame;
 
         //设备配置
         internal DeviceConfig Config { get; private set; }
@@ -141,9 +145,17 @@ namespace JalvaVio
                     AIInfo.ViewData = viewData;
                     AIInfo.ViewDataSetEvent.Set();
                     SaveData(viewData);
+                    _lastFrame = Tuple.Create(viewData, channels, task.GetSampleRate());
+                    if (_viewPending)
+                        continue;
                     DeviceUltility.UpdateChartData(easyChartX1, viewData, 0, 1.0 / task.GetSampleRate());
                     ShowData(viewData);
                     ShowAnalysis(viewData, channels, task.GetSampleRate());
+                    if (IsHandleCreated)
+                    {
+                        _viewPending = true;
+                        BeginInvoke(new Action(() => _viewPending = false));
+                    }
                 } while ((continuous || AIInfo.IsFrame) && AIInfo.IsDaqRunning);
                 if (continuous)
                     task.Stop();
@@ -219,6 +231,14 @@ namespace JalvaVio
                 }));
         }
 
+        //新显示的视图按工作区最后读取的一帧计算
+        private void ShowLastFrame()
+        {
+            Tuple<double[,], int[], double> frame = _lastFrame;
+            if (frame != null)
+                ShowAnalysis(frame.Item1, frame.Item2, frame.Item3);
+        }
+
         //幅度谱：0到采样率一半的n/2+1条谱线，直流为均值，其余为该频率正弦的幅值
         private static double[] AmplitudeSpectrum(double[] x)
         {
@@ -277,18 +297,21 @@ namespace JalvaVio
         internal void ShowSpectrum()
         {
             ShowView(easyChartSpectrum);
+            ShowLastFrame();
         }
 
         //显示测量表
         internal void ShowMeasurement()
         {
             dgvMeasurement.Visible = !dgvMeasurement.Visible;
+            ShowLastFrame();
         }
 
         //显示第一个通道的时频图
         internal void ShowJTFA()
         {
             ShowView(pictureBoxJTFA);
+            ShowLastFrame();
         }
 
         //模拟输出（AO部分实现）
