@@ -43,6 +43,23 @@ namespace Tests
         }
 
         [Fact]
+        public void RetriggeredFiniteAIReturnsEveryShot()
+        {
+            var task = NewAITask(AIMode.Finite, 10, 2);
+            task.SamplesToAcquire = 1000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 2;
+            task.Start();
+            var buf = new double[3000, 1];
+            task.ReadData(ref buf, 3000, 5000);
+            task.Stop();
+            for (int k = 0; k < 3000; k += 37)
+            {
+                Assert.Equal(Volts(k, 2, 10), buf[k, 0], 9);
+            }
+        }
+
+        [Fact]
         public void ContinuousAIReadsFollowOnAcrossReads()
         {
             var task = NewAITask(AIMode.Continuous, 10, 3);

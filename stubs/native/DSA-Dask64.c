@@ -2,9 +2,10 @@
    trigger and multi-card sync setup, DMA buffers, finite and double-buffered acquisition, raw-to-volt
    scaling). One card, number 0, answers a register. Acquisition fills the caller's registered buffers with
    signed 24-bit samples (in 32-bit words) computed from the sample index and the channel (see wave), for the
-   enabled channels in ascending order; a finite or retriggered run is done, and a double-buffer half ready,
-   once its samples' time has passed at the configured rate. Every call succeeds; the sync status reports
-   the cards ready. */
+   enabled channels in ascending order; a finite run is done, and a double-buffer half ready, once its
+   samples' time has passed at the configured rate; a retriggered run completes a shot of its samples each
+   such time, the first shot and one a retrigger (count 0: no end). Every call succeeds; the sync status
+   reports the cards ready. */
 #include <math.h>
 #include <stdint.h>
 #include <time.h>
@@ -16,9 +17,10 @@ static struct
     int nbuf, dbf, next_buf, enabled[8];
     int nch, ch[8];
     double rate;
-    uint32_t read_count;     /* samples (all channels) of the run or of one half */
+    uint32_t read_count;     /* samples (all channels) of the run, of one half or of one retriggered shot */
     uint64_t index;          /* next sample index per channel */
-    uint64_t halves;
+    uint64_t halves;         /* double-buffer halves or retriggered shots handed out */
+    uint16_t retrig;
     double t0;
 } ai = { .rate = 1 };
 
@@ -49,7 +51,11 @@ static void fill(void *buf, uint32_t count)
 short DSA_Register_Card(uint16_t cardType, uint16_t cardNum) { return cardNum == 0 ? 1 : -1; }
 short DSA_Register_Card_ByID(uint16_t cardType, uint16_t cardNum) { return cardNum == 0 ? 1 : -1; }
 short DSA_Release_Card(uint16_t card) { return 0; }
-short DSA_TRG_Config(uint16_t card, uint16_t func, uint16_t mode, uint16_t retrigCount, uint32_t delay) { return 0; }
+short DSA_TRG_Config(uint16_t card, uint16_t func, uint16_t mode, uint16_t retrigCount, uint32_t delay)
+{
+    ai.retrig = retrigCount;
+    return 0;
+}
 short DSA_TRG_ConfigAnalogTrigger(uint16_t card, uint16_t channel, uint16_t condition, double level) { return 0; }
 short DSA_TRG_SoftTriggerGen(uint16_t card) { return 0; }
 short DSA_TRG_SourceConn(uint16_t card, uint16_t terminal) { return 0; }
@@ -131,20 +137,24 @@ short DSA_AI_AsyncDblBufferHalfReady(uint16_t card, int *halfReady, int *stopped
     return 0;
 }
 
-/* retriggered run: once the time of the next buffer's records (of the whole run, with one buffer) has passed,
-   they are all in and the task stops */
+/* retriggered run: a shot completes each time its samples' time passes, the first and one a retrigger, and then
+   the run stops. With one buffer the shots fill it one after another (no more than it holds) and idx counts the
+   shots completed; with two (double-buffer mode) each call hands out the next completed shot in the next
+   buffer, alternating, and idx tells which */
 short DSA_AI_AsyncReTrigNextReady(uint16_t card, int *ready, int *stop, uint16_t *idx)
 {
     int b = ai.next_buf;
-    *ready = *stop = 0;
-    *idx = (uint16_t)b;
-    if (scans() < (double)(ai.nbuf > 1 ? ai.halves + 1 : 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
-        return 0;
-    fill(ai.buf[b], ai.size[b]);
-    ai.halves++;
-    ai.next_buf = (b + 1) % (ai.nbuf ? ai.nbuf : 1);
-    *ready = *stop = 1;
-    *idx = (uint16_t)b;
+    uint64_t shots = (uint64_t)(scans() / (ai.read_count / (ai.nch ? ai.nch : 1)));
+    uint64_t most = ai.nbuf > 1 ? ai.halves + 1 : ai.size[0] / ai.read_count;
+    if (ai.retrig && most > ai.retrig + 1u)
+        most = ai.retrig + 1u;
+    shots = shots < most ? shots : most;
+    *ready = shots > ai.halves;
+    *idx = (uint16_t)(ai.nbuf > 1 ? b : shots);
+    for (; ai.halves < shots; ai.halves++)
+        fill(ai.nbuf > 1 ? ai.buf[b] : (int32_t *)ai.buf[0] + ai.halves * ai.read_count, ai.read_count);
+    ai.next_buf = (b + *ready) % (ai.nbuf ? ai.nbuf : 1);
+    *stop = ai.retrig && ai.halves > ai.retrig;
     return 0;
 }
 
