@@ -56,6 +56,29 @@ namespace Tests
             Assert.Equal(Raw(2499, 1) / 32768.0 * 10, buf[2499, 0], 9);
         }
 
+        /// <summary>
+        /// A retriggered run of 3 shots returns their samples in order (1024 a shot, so the run is no whole number
+        /// of the stand-in wave's 100-sample periods).
+        /// </summary>
+        [Fact]
+        public void RetriggeredFiniteAIReturnsEveryShot()
+        {
+            var task = NewAITask(AIMode.Finite);
+            task.AddChannel(1, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 1024;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 3;
+            task.Start();
+            var buf = new double[3072, 1];
+            task.ReadData(ref buf, 3072, 5000);
+            task.Stop();
+            for (int n = 0; n < 3072; n++)
+            {
+                Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 0], 9);
+            }
+        }
+
         [Fact]
         public void ContinuousAIReadsFollowOnAcrossReads()
         {

@@ -53,6 +53,28 @@ namespace Tests
             Assert.Equal(Raw(4999, 2) / 32768.0 * 10, buf[4999, 0], 9);
         }
 
+        /// <summary>
+        /// A retriggered run of 3 shots returns their samples in order (1024 a shot, so the run is no whole number
+        /// of the stand-in wave's 100-sample periods).
+        /// </summary>
+        [Fact]
+        public void RetriggeredFiniteAIReturnsEveryShot()
+        {
+            var task = NewAITask(AIMode.Finite, 10, 2);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 1024;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 3;
+            task.Start();
+            var buf = new double[3072, 1];
+            task.ReadData(ref buf, 3072, 5000);
+            task.Stop();
+            for (int n = 0; n < 3072; n++)
+            {
+                Assert.Equal(Raw(n, 2) / 32768.0 * 10, buf[n, 0], 9);
+            }
+        }
+
         [Fact]
         public void ContinuousAIReadsFollowOnAcrossReads()
         {

@@ -4,7 +4,8 @@
    Acquisition fills the caller's registered buffers with signed 16-bit samples computed from the sample
    index and the channel (see wave); a finite, retriggered or SDRAM run is done, and a double-buffer half
    ready, once its samples' time has passed at the scan interval, counted in ticks of the card's timebase:
-   80 MHz for the 9834 cards (types 0x37, 0x39), 200 MHz for any other. Every call succeeds. */
+   80 MHz for the 9834 cards (types 0x37, 0x39), 200 MHz for any other; a retriggered run into one buffer
+   completes one shot (its samples over the retrigger count) each such time. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -18,8 +19,9 @@ static struct
     uint16_t nch, ch[64];
     uint32_t read_count;     /* samples per channel of one half (double buffer) or of the whole run */
     uint32_t scan_ticks;
+    uint32_t retrig;         /* retrigger count (0: no end) */
     uint64_t index;          /* next sample index per channel */
-    uint64_t halves;         /* halves handed out since the start */
+    uint64_t halves;         /* halves or retriggered shots handed out since the start */
     uint64_t left;           /* samples (all channels) still to move in an SDRAM run */
     double t0;
 } ai;
@@ -59,7 +61,11 @@ short WD_AI_CH_Config(uint16_t card, short channel, uint16_t range) { return 0; 
 short WD_AI_CH_ChangeParam(uint16_t card, short channel, uint16_t param, uint16_t value) { return 0; }
 short WD_AI_Config(uint16_t card, uint16_t timebase, int dutyRestore, uint16_t convSrc, int doubleEdged, int autoReset) { return 0; }
 short WD_AI_Trig_Config(uint16_t card, uint16_t mode, uint16_t source, uint16_t action, uint16_t channel, double level,
-                        uint32_t post, uint32_t pre, uint32_t delay, uint32_t count) { return 0; }
+                        uint32_t post, uint32_t pre, uint32_t delay, uint32_t count)
+{
+    ai.retrig = count;
+    return 0;
+}
 short WD_AI_Set_Mode(uint16_t card, uint16_t mode, uint16_t option) { return 0; }
 short WD_SoftTriggerGen(uint16_t card, uint8_t op) { return 0; }
 short WD_SSI_SourceConn(uint16_t card, uint16_t signal) { return 0; }
@@ -131,14 +137,29 @@ short WD_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t *
     return 0;
 }
 
-/* retriggered run: once the time of the next buffer's records (of the whole run, with one buffer) has passed,
-   they are all in and the task stops */
+/* retriggered run: with one buffer, a shot (the run's scans over the retrigger count) completes each time its
+   scans' time passes, up to the count and no more than the buffer holds; the shots fill it one after another,
+   idx counts those completed and the call after the last one reports the stop. With two, once the time of the
+   next buffer's records has passed they are in it, idx tells which, and the task stops */
 short WD_AI_AsyncReTrigNextReady(uint16_t card, uint8_t *ready, uint8_t *stop, uint32_t *idx)
 {
     int b = ai.next_buf;
     *ready = *stop = 0;
     *idx = (uint32_t)b;
-    if (scans() < (double)(ai.nbuf > 1 ? ai.halves + 1 : 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
+    if (ai.nbuf < 2) {
+        uint32_t shot = ai.read_count / (ai.retrig ? ai.retrig : 1);
+        uint64_t most = ai.size[0] / (shot * ai.nch), shots = (uint64_t)(scans() / shot);
+        if (ai.retrig && most > ai.retrig)
+            most = ai.retrig;
+        shots = shots < most ? shots : most;
+        *stop = ai.halves >= most;
+        *ready = shots > ai.halves;
+        *idx = (uint32_t)shots;
+        for (; ai.halves < shots; ai.halves++)
+            fill((int16_t *)ai.buf[0] + ai.halves * shot * ai.nch, shot * ai.nch);
+        return 0;
+    }
+    if (scans() < (double)(ai.halves + 1) * (ai.size[b] / (ai.nch ? ai.nch : 1)))
         return 0;
     fill(ai.buf[b], ai.size[b]);
     ai.halves++;
