@@ -73,6 +73,19 @@ namespace Tests
             return Descendants(Field<Ribbon>(frame, "ribbon1")).OfType<T>().Single(c => c.Text == text);
         }
 
+        // The main window opens the device list on Shown; it is cancelled, and the devices opened on this window.
+        static MainFrameForm ShowMainWindow()
+        {
+            using (var cancel = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                cancel.Tick += (s, e) => { foreach (var list in Application.OpenForms.OfType<frmDeviceList>().ToArray()) list.Close(); };
+                cancel.Start();
+                var frame = new MainFrameForm();
+                frame.Show();
+                return frame;
+            }
+        }
+
         /// <summary>
         /// With the Simulation device and the PCIe-5113 open side by side, the main window's ribbon acts on the
         /// tab in front: Start with Save Data checked runs only the Simulation device, Start on the 5113's tab
@@ -84,16 +97,10 @@ namespace Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "ribbon_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            // The main window opens the device list on Shown; it is cancelled, and the devices opened on this window.
-            var cancel = new System.Windows.Forms.Timer { Interval = 100 };
-            cancel.Tick += (s, e) => { foreach (var list in Application.OpenForms.OfType<frmDeviceList>().ToArray()) list.Close(); };
-            cancel.Start();
-            var frame = new MainFrameForm();
+            var frame = ShowMainWindow();
             MainDAQForm sim = null, card = null;
             try
             {
-                frame.Show();
-                cancel.Stop();
                 frame.ShowMainFrameForm("Simulation:0");
                 frame.ShowMainFrameForm("JYPCIe5113:0");
                 sim = MainDAQForm.OpenedDeviceList["Simulation:0"];
@@ -147,7 +154,6 @@ namespace Tests
             finally
             {
                 // Closing a workspace stops its acquisition; the window is disposed, not closed, as closing it ends the program.
-                cancel.Dispose();
                 sim?.Close();
                 card?.Close();
                 frame.Dispose();
@@ -163,12 +169,7 @@ namespace Tests
         [Fact]
         public void RibbonStopEndsARunWhoseBlocksComeFasterThanTheWindowDrawsThem()
         {
-            var cancel = new System.Windows.Forms.Timer { Interval = 100 };
-            cancel.Tick += (s, e) => { foreach (var list in Application.OpenForms.OfType<frmDeviceList>().ToArray()) list.Close(); };
-            cancel.Start();
-            var frame = new MainFrameForm();
-            frame.Show();
-            cancel.Dispose();
+            var frame = ShowMainWindow();
             frame.ShowMainFrameForm("JYPXIe5510:0");
             MainDAQForm df = MainDAQForm.OpenedDeviceList["JYPXIe5510:0"];
             // What the PXIe-5510 AI config form sets for channels 0,1, Continuous, 1 MS/s, 1000 samples.
