@@ -1,6 +1,7 @@
 using System;
 using IxviTra;
 using Xunit;
+using AITriggerType = DradeNor.AITriggerType;
 using JYDriverException = VALDERIX.JYDriverException;
 
 namespace Tests
@@ -64,6 +65,31 @@ namespace Tests
             task.ReadData(ref buf, 5000);
             task.Stop();
             Assert.InRange(clock.Elapsed.TotalSeconds, 0.45, 0.75);
+        }
+
+        /// <summary>
+        /// A retriggered run of 3 shots on two channels returns their samples in order (1024 a shot, so the run is
+        /// no whole number of the stand-in wave's 100-sample periods).
+        /// </summary>
+        [Fact]
+        public void RetriggeredFiniteAIOnTwoChannelsReturnsEveryShot()
+        {
+            var task = new IxviTraAITask(0);
+            task.AddChannel(0, -10, 10);
+            task.AddChannel(1, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 1024;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 3;
+            task.Start();
+            var buf = new double[3072, 2];
+            task.ReadData(ref buf, 3072, 5000);
+            task.Stop();
+            for (int n = 0; n < 3072; n++)
+            {
+                Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
+                Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 1], 9);
+            }
         }
 
         [Fact]

@@ -1928,13 +1928,13 @@ namespace IxviTra
                     if (readyBuffer == 1)
                     {
                         // The ready index counts completed retriggers. Only records after the last
-                        // one seen are returned, at offset lastIdx × SamplesToAcquire inside the
-                        // single buffer.
+                        // one seen are returned, at offset lastIdx × SamplesToAcquire × Channels.Count
+                        // inside the single buffer.
                         newData = reTrigCnt - _lastRdyIdx;
                         JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", newData, reTrigCnt);
                         if (newData > 0)
                         {
-                            startIdx = (int)_lastRdyIdx * _samplesToAcquire;
+                            startIdx = (int)_lastRdyIdx * _samplesToAcquire * Channels.Count;
                             bufferPtr = _readbuffer0;
                             _lastRdyIdx = reTrigCnt;
                         }
@@ -1947,7 +1947,7 @@ namespace IxviTra
                         JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", newData, reTrigCnt);
                         if (newData > 0)
                         {
-                            startIdx = (int)_lastRdyIdx * SamplesToAcquire;
+                            startIdx = (int)_lastRdyIdx * SamplesToAcquire * Channels.Count;
                             bufferPtr = _readbuffer0;
                         }
 
