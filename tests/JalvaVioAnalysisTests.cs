@@ -30,7 +30,10 @@ namespace Tests
                 Frame(df);
                 df.ShowSpectrum();
                 df.ShowMeasurement();
-                Application.DoEvents();
+                var table = (DataGridView)df.Controls.Find("dgvMeasurement", true).Single();
+                // The views are worked out on a pool thread, which posts the chart before the table's lines.
+                for (DateTime end = DateTime.Now.AddSeconds(10); table.Rows.Count == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+                    Application.DoEvents();
                 var chart = (Control)df.Controls.Find("easyChartSpectrum", true).Single();
                 Assert.True(chart.Visible);
                 double[][] x = (double[][])chart.GetType().GetField("_x", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
@@ -43,7 +46,6 @@ namespace Tests
                     Assert.Equal(0.1 * (c + 1), y[c][peak], 6);
                 }
 
-                var table = (DataGridView)df.Controls.Find("dgvMeasurement", true).Single();
                 Assert.True(table.Visible);
                 Assert.Equal(new[] { "CH0", "1000.00", "0.1000", "CH1", "1000.00", "0.2000" },
                     table.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>().Select(cell => (string)cell.Value)));

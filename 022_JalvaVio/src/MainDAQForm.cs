@@ -231,12 +231,16 @@ namespace JalvaVio
                 }));
         }
 
-        //新显示的视图按工作区最后读取的一帧计算
+        //新显示的视图按工作区最后读取的一帧计算，在线程池线程上算，窗口线程不等
         private void ShowLastFrame()
         {
             Tuple<double[,], int[], double> frame = _lastFrame;
             if (frame != null)
-                ShowAnalysis(frame.Item1, frame.Item2, frame.Item3);
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    //算完前工作区已关闭时BeginInvoke抛出InvalidOperationException，此时无需显示
+                    try { ShowAnalysis(frame.Item1, frame.Item2, frame.Item3); } catch (InvalidOperationException) { }
+                });
         }
 
         //幅度谱：0到采样率一半的n/2+1条谱线，直流为均值，其余为该频率正弦的幅值
