@@ -51,6 +51,20 @@ namespace Tests
             Assert.Equal(Volts(999, 3), buf[499], 12);
         }
 
+        /// <summary>
+        /// Frame mode: the driver ends a finite block with a Stop of its own on another thread; when that Stop comes
+        /// after the next Start (see BackToBackBlocks, with the thread pool busy, as this Stop takes no lock), the next
+        /// block must still read all its samples.
+        /// </summary>
+        [Fact]
+        public void FiniteBlocksBackToBackEachReadAllTheirSamples()
+        {
+            var task = NewTask(AIMode.Finite, 1);
+            task.SamplesToAcquire = 2500;
+            var buf = BackToBackBlocks.SecondBlock(task, 2500, () => task.Start(), (ref double[,] b) => task.ReadData(ref b, 2500, 5000), () => task.Stop(), true);
+            Assert.Equal(Volts(2499, 1), buf[2499, 0], 12);
+        }
+
         [Fact]
         public void DOLinesReadBackOnDILines()
         {

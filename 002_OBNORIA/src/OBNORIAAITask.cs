@@ -23,6 +23,8 @@ namespace OBNORIA
         private ushort[] _rangesArray;             //电压范围
         private uint[] _channelValuesArray;        //通道值
         private WaitEvent _waitUntilDoneEvent;
+        // The Stop a run's own thread started when the run ended; the next Start waits for it.
+        private IAsyncResult _pendingStop;
 
         private bool _enableAIDbfMode = false;      //启用双缓冲模式
         private uint _AIDoubleBuffSize;            //AI双缓冲尺寸
@@ -857,6 +859,10 @@ namespace OBNORIA
         public void Start()
         {
             int ret = SolbeNorCode.NoError;
+            // A run that ended on its own is stopped on another thread. A Start before that Stop is
+            // done would have the new run marked done and its buffer freed under it.
+            if (_pendingStop != null)
+                _pendingStop.AsyncWaitHandle.WaitOne();
 
             // The reservation flag lives on the shared device object, so only one AI task per
             // board may run at a time.
@@ -1152,7 +1158,7 @@ namespace OBNORIA
                         // Stop joins this thread, so it is run on another thread. Calling it here
                         // would have the acquisition thread wait on itself until the 200 ms join
                         // timeout.
-                        printLater.BeginInvoke(null, null);
+                        _pendingStop = printLater.BeginInvoke(null, null);
                         // Setting TaskDone ends the loop and sets the WaitUntilDone event.
                         TaskDone = true;
                     }
@@ -1175,7 +1181,7 @@ namespace OBNORIA
                                 };
                                 // Stop is again deferred to another thread for the same self-join
                                 // reason; TaskDone is set right after so the loop exits.
-                                delayedAction1.BeginInvoke(null, null);
+                                _pendingStop = delayedAction1.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1186,7 +1192,7 @@ namespace OBNORIA
                             {
                                 Stop();
                             };
-                            delayedAction1.BeginInvoke(null, null);
+                            _pendingStop = delayedAction1.BeginInvoke(null, null);
                             TaskDone = true;
                         }
                     }
