@@ -957,10 +957,10 @@ namespace OBNORIA
                 }
                 else
                 {
-                    // If the start call fails, the reservation is released and the method returns
-                    // without throwing.
+                    // If the start call fails, the reservation is released and the driver error
+                    // is raised to the caller.
                     _devHandle.AIReserved = false;
-                    return;
+                    ThrowException(ret);
                 }
                 #endregion
 
@@ -1009,10 +1009,6 @@ namespace OBNORIA
                         JYLog.Print("UD_AI_AsyncClear Failed! Error Code:{0}", ret);
                     }
                     JYLog.Print("UD_AI_AsyncClear OK...");
-                    // The unaligned original pointer is the one freed. The aligned pointer is not
-                    // reset, so it must not be used until the next Start.
-                    Marshal.FreeHGlobal(_AIReadbuffer);
-                    _AIReadbuffer = System.IntPtr.Zero;
                 }
 
                 if (_thdAcquireData.IsAlive)
@@ -1025,6 +1021,10 @@ namespace OBNORIA
                     }
                 }
                 JYLog.Print("Acquire Thread Exit OK...");
+                // The unaligned original pointer is the one freed. The aligned pointer is not
+                // reset, so it must not be used until the next Start.
+                Marshal.FreeHGlobal(_AIReadbuffer);
+                _AIReadbuffer = System.IntPtr.Zero;
             }
             catch (Exception ex)
             {
@@ -1245,7 +1245,7 @@ namespace OBNORIA
             // into.
             lock (EventQueue)
             {
-                for (int i = 0; i < EventQueue.Count; i++)
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
                     WaitEvent tmpEvent = EventQueue.Dequeue();
                     if (tmpEvent.IsEnabled) //如果事件被取消，则将对象从队列移除
@@ -1610,6 +1610,7 @@ namespace OBNORIA
         {
             // Reset on every Start, so each acquisition decides double-buffer mode anew.
             _enableAIDbfMode = false;
+            _enableRetrigger = false;
 
             if (_acqMode == AIMode.Undefined)
             {
@@ -1664,8 +1665,8 @@ namespace OBNORIA
                         // samples with block 512 and 3 triggers gives 1024*3 = 3072 per channel.
                         _AIDoubleBuffSize *= (uint)Trigger.ReTriggerCount;
                     }
-                    // This flag is never cleared in ConfigContAcq, so once retrigger mode has been
-                    // set up it stays on for later Start calls on this task.
+                    // This flag is cleared at the top of ConfigContAcq, so it applies only to the
+                    // acquisition being configured.
                     _enableRetrigger = true;
                 }
             }
