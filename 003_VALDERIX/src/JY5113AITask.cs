@@ -698,8 +698,8 @@ namespace VALDERIX
         public void ReadSinglePoint(ref double[] readValues)
         {
             int stat = 0;
-            // readValues may be shorter than the channel count but not longer.
-            if (readValues.Length > Channels.Count)
+            // readValues must hold at least one value per channel.
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "InvalidUserDataBuffer!");
             }
@@ -1087,7 +1087,7 @@ namespace VALDERIX
             if (Mode == AIMode.Record)
             {
                 this._recordDone = false;
-                if (this._thdWriteDataFile.IsAlive)
+                if (this._thdWriteDataFile != null && this._thdWriteDataFile.IsAlive)
                 {
                     // Clearing _recordDone ends the writer loop. The writer gets 30 s to finish
                     // and close the file before it is aborted.
@@ -1098,9 +1098,16 @@ namespace VALDERIX
                         JYLog.Print(JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
                     }
                 }
+                if (this._thdReadData != null && this._thdReadData.IsAlive)
+                {
+                    this._thdReadData.Join();
+                }
                 this._blockBuffer = null;
                 this._dataBuffer = null;
-                this._circularBuffer.Clear();
+                if (this._circularBuffer != null)
+                {
+                    this._circularBuffer.Clear();
+                }
             }
             if (_aiStarted)
             {
@@ -1854,6 +1861,8 @@ namespace VALDERIX
             GCHandle pinnedArray = GCHandle.Alloc(tempByteArrayToWriteFile, GCHandleType.Pinned);
             IntPtr pointerToWriteArray = pinnedArray.AddrOfPinnedObject();
 
+            try
+            {
             while (this._recordDone)
             {
                 if (Record.Mode == RecordMode.Finite)
@@ -1894,18 +1903,24 @@ namespace VALDERIX
                 }
 
             }
+            }
+            catch (Exception ex)
+            {
+                this._recordDone = false;
+                _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.ErrorParam, ex.Message));
+            }
             // The file is closed on this thread after the loop exits, so Stop's join also waits
             // for the close.
             CloseRecordFile();
+            pinnedArray.Free();
             tempByteArrayToWriteFile = null;
             System.GC.Collect(2);
         }
 
         private int CreateRecordFile()
         {
-            // OpenOrCreate keeps an existing file's content. Writing from the start over a longer
-            // file leaves its tail in place. The share flags let other processes open the file
-            // while it is being recorded.
+            // Create empties an existing file before recording starts. The share flags let other
+            // processes open the file while it is being recorded.
             recordFileHandle = CreateFile(
                Record.FilePath, // 文件名
                FileAccess.Write, // 访问模式（写/读）
@@ -1913,7 +1928,7 @@ namespace VALDERIX
                FileShare.Write |
                FileShare.Delete,  // 共享模式
                IntPtr.Zero, // 4.File security or inherit
-               FileMode.OpenOrCreate, // 创建方式
+               FileMode.Create, // 创建方式
                0, // 6.possibilities
                IntPtr.Zero // 7.    
             ); // 8.
