@@ -1014,11 +1014,11 @@ namespace VALDERIX
             switch (Type)
             {
                 case CIType.Pulse:
-                    // Pulse passes bufMeasurement2 as the driver's first array and bufMeasurement1
-                    // as its second. This is the reverse of the TwoEdgeSeparation call below and
-                    // of the single-point Pulse read, which fills measurement1 from the first
+                    // Pulse passes bufMeasurement1 as the driver's first array and bufMeasurement2
+                    // as its second. This matches the TwoEdgeSeparation call below and
+                    // the single-point Pulse read, which fills measurement1 from the first
                     // slot.
-                    errorCode = JY5113Import.VALDERIX_CI_ReadMeasureValues(_devHandle.Handle, _channelID, bufMeasurement2, bufMeasurement1, (UInt32)samplesToAcquire, timeout, out samplesRead);
+                    errorCode = JY5113Import.VALDERIX_CI_ReadMeasureValues(_devHandle.Handle, _channelID, bufMeasurement1, bufMeasurement2, (UInt32)samplesToAcquire, timeout, out samplesRead);
                     if (errorCode != (int)JYDriverExceptionPublic.Successful)
                     {
                         throw new JYDriverException(errorCode, SolbeNor.GetErrorCodeMessage(errorCode));
