@@ -532,6 +532,10 @@ namespace VALDERIX
             // 配置时钟源和外时钟参数
             result |= JY5113Import.VALDERIX_DO_SetSampleClock(_deviceHandle.Handle, (int)SampleClock.Source,
                 (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if (result != 0)
+            {
+                return (result);
+            }
 
             result = JY5113Import.VALDERIX_DO_SetUpdateRate(_deviceHandle.Handle, _adjustedUpdateRate, out _actualUpdateRate);
 
