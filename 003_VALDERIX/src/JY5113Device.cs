@@ -267,7 +267,7 @@ namespace VALDERIX
         {
             // The cache is a plain static list with no lock, so concurrent first calls for the
             // same slot can open the card twice.
-            if ((_listThisInst == null) || !_listThisInst.Exists((t) => (t._cardnumber == cardNum)))
+            if ((_listThisInst == null) || !_listThisInst.Exists((t) => (t._cardName == null && t._cardnumber == cardNum)))
             {
                 JY5113Device instance = null;
                 try
@@ -291,7 +291,7 @@ namespace VALDERIX
             }
             else
             {
-                return _listThisInst.Find((t) => (t._cardnumber == cardNum));
+                return _listThisInst.Find((t) => (t._cardName == null && t._cardnumber == cardNum));
             }
         }
 
