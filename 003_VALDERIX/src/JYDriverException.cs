@@ -60,10 +60,9 @@ namespace VALDERIX
         /// <param name="errorCode">向驱动申请数据时返回的ErrorCode</param>
         /// <param name="msg">出错信息</param>
         public JYDriverException(int errorCode, string msg, params object[] args)
-            : this(string.Format(msg, args), null)
+            : this(args == null || args.Length == 0 ? msg : string.Format(msg, args), null)
         {
-            // msg always passes through string.Format, even with no args, so a literal brace in
-            // msg throws FormatException.
+            // msg passes through string.Format only when args are given; otherwise it is used as is.
             this.ErrorCode = errorCode;
         }
 
