@@ -906,7 +906,7 @@ namespace VALDERIX
             {
                 for (int i = 0; i < buf.GetLength(0); i++)
                 {
-                    tmpBuf[i * buf.GetLength(1) + j] = (ushort)(buf[i, j] / _AORangeValue * 32767.0);
+                    tmpBuf[i * buf.GetLength(1) + j] = (ushort)(short)(buf[i, j] / _AORangeValue * 32767.0);
                 }
             }
             WriteRawData(tmpBuf, timeout);
@@ -949,7 +949,7 @@ namespace VALDERIX
             {
                 for (int i = 0; i < samplesPerChannel; i++)
                 {
-                    tmpBuf[i * Channels.Count + j] = (ushort)(buf[i * Channels.Count + j] / _AORangeValue * 32767.0);
+                    tmpBuf[i * Channels.Count + j] = (ushort)(short)(buf[i * Channels.Count + j] / _AORangeValue * 32767.0);
                 }
             }
             WriteRawData(tmpBuf, timeout);
@@ -1031,7 +1031,7 @@ namespace VALDERIX
             {
                 for (var i = 0; i < Channels.Count; i++)
                 {
-                    _aoWriteSinglePoint[i] = (ushort)(writeValues[i] / _AORangeValue * 32767.0);
+                    _aoWriteSinglePoint[i] = (ushort)(short)(writeValues[i] / _AORangeValue * 32767.0);
                 }
             }
         }
@@ -1056,7 +1056,7 @@ namespace VALDERIX
                 {
                     // Same volts-to-code scaling as WriteData: for example, ->
                     // writeValue/10*32767.
-                    _aoWriteSinglePoint[chnOrder] = (ushort)(writeValue / _AORangeValue * 32767.0);
+                    _aoWriteSinglePoint[chnOrder] = (ushort)(short)(writeValue / _AORangeValue * 32767.0);
                 }
             }
             else
@@ -1294,8 +1294,10 @@ namespace VALDERIX
             int res = 0;
             double tmpValue = 0;
             // The clock source is set before the rate so the rate is applied against the chosen
-            // clock. Only the status from the second call is returned.
+            // clock. A failure setting the clock is returned before the rate is set.
             res |= JY5113Import.VALDERIX_AO_SetSampleClock(_deviceHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if (res != 0)
+                return res;
             res = JY5113Import.VALDERIX_AO_SetUpdateRate(_deviceHandle.Handle,_adjustedUpdateRate, out tmpValue);
             return res;
         }
