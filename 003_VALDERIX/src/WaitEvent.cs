@@ -62,17 +62,34 @@ namespace VALDERIX
 
             bool isCompelete;
             // The lock is held through WaitOne, so a second waiter on this instance blocks until
-            // the first returns. Set takes no lock and can still signal.
+            // the first returns. Set does not take this lock and can still signal.
             lock (this)
             {
                 _isEnabled = true;
+                // 置位后再测一次条件,避免在测试与置位之间发出的 Set 丢失
+                if (this.ConditionHandler())
+                {
+                    lock (_autoEvent)
+                    {
+                        _isEnabled = false;
+                        this.Event.Reset();
+                    }
+                    return true;
+                }
+                // The queue's own lock is the one the tasks' ActivateWaitEvents holds while it
+                // dequeues and requeues, so the queue is never changed by two threads at once.
                 if (evQueue != null)
-                    evQueue.Enqueue(this);
+                    lock (evQueue)
+                        evQueue.Enqueue(this);
                 // 等有令牌或是超时进入
                 isCompelete = this.Event.WaitOne(timeout);
-                // A timed-out entry stays in the queue. Clearing the flag makes a later Set on it
-                // do nothing.
-                _isEnabled = false;
+                // A timed-out entry stays in the queue. Clearing the flag and the event under the
+                // lock Set takes makes a later Set on it do nothing.
+                lock (_autoEvent)
+                {
+                    _isEnabled = false;
+                    this.Event.Reset();
+                }
             }
             // True means signalled; the condition is not tested again.
             return isCompelete;
@@ -89,8 +106,11 @@ namespace VALDERIX
         public void Set()
         {
             // A Set with no waiter is dropped, so it cannot release a later wait at once.
-            if (_isEnabled)
-                this.Event.Set();
+            lock (_autoEvent)
+            {
+                if (_isEnabled)
+                    this.Event.Set();
+            }
         }
     }
 
