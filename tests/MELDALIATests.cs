@@ -158,7 +158,7 @@ namespace Tests
             var first = new JY5211CITask(0, 5);
             var second = new JY5211CITask(0, 5);
             first.Start();
-            var e = Assert.Throws<Exception>(() => second.Start());
+            var e = Assert.Throws<JYDriverException>(() => second.Start());
             first.Stop();
             Assert.Contains("Counter:5 is reserved", e.Message);
         }

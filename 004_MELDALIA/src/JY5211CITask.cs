@@ -279,11 +279,10 @@ namespace MELDALIA
             catch (Exception ex)
             {
                 // On any setup failure both sets of reservations are released so another task can
-                // claim the channel. The rethrow keeps only the message, not the original
-                // exception type.
+                // claim the channel. The rethrow keeps the original exception and its type.
                 ReleaseOnboardItems();
                 func.ReleaseOnboardItems();
-                throw new Exception(ex.Message);
+                throw;
             }
 
             int result = 0;
