@@ -123,9 +123,13 @@ namespace MELDALIA
         ///<param name="lineID">The terminal IDs(type:IOTerminal) of the lines to be disabled</param>
         public void RemoveLine(IOTerminal lineID)
         {
-            // Changing lines while running changes Lines but not what is registered; the new set
-            // takes effect only at the next Start.
-            if (this.Lines.FindIndex(t => t == lineID) >= 0) this.Lines.Remove(lineID);
+            // Removing a line while running also logs it out; the new set is enabled on the
+            // device only at the next Start.
+            if (this.Lines.FindIndex(t => t == lineID) >= 0)
+            {
+                if (this._isRuning) this.Device.ResourceManager.Logout(OnboardItemType.IOTerminal, (int)lineID, this.GetHashCode());
+                this.Lines.Remove(lineID);
+            }
         }
         ///<summary>
         ///Removes the given line from the enabled lines.
@@ -135,7 +139,11 @@ namespace MELDALIA
         {
             foreach (var lineID in linesID)
             {
-                if (this.Lines.FindIndex(t => t == lineID) >= 0) this.Lines.Remove(lineID);
+                if (this.Lines.FindIndex(t => t == lineID) >= 0)
+                {
+                    if (this._isRuning) this.Device.ResourceManager.Logout(OnboardItemType.IOTerminal, (int)lineID, this.GetHashCode());
+                    this.Lines.Remove(lineID);
+                }
             }
         }
 
