@@ -60,9 +60,9 @@ namespace MELDALIA
         /// </summary>
         public static JY5211Device GetInstance(int slotNum)
         {
-            // The cache is matched by slot number only, so the first cached instance with this
-            // slot is returned.
-            if (_listThisInst == null || !_listThisInst.Exists(t => (t._slotNum == slotNum)))
+            // The cache is matched by slot number among instances opened by slot; one opened by
+            // name keeps the default slot 0 and is skipped.
+            if (_listThisInst == null || !_listThisInst.Exists(t => (t._cardName == null && t._slotNum == slotNum)))
             {
                 JY5211Device thisInst = null;
                 try
@@ -84,7 +84,7 @@ namespace MELDALIA
             }
             else
             {
-                return _listThisInst.Find(t => t._slotNum == slotNum);
+                return _listThisInst.Find(t => t._cardName == null && t._slotNum == slotNum);
             }
         }
 
@@ -185,8 +185,8 @@ namespace MELDALIA
         }
 
         /// <summary>
-        /// Returns 0 immediately when the handle is already zero. The driver close is called only
-        /// while tasks are registered, and the handle is zeroed either way.
+        /// Returns 0 immediately when the handle is already zero. Otherwise the driver close is
+        /// called, and the handle is then zeroed.
         /// </summary>
         private int Release()
         {
@@ -195,7 +195,7 @@ namespace MELDALIA
                 return 0;
             }
             int result = -1;
-            if (Reserved)
+            if (_handle != IntPtr.Zero)
             {
                 result = JY5211Import.MELDALIA_Close(_handle);
                 if (result < 0)
