@@ -69,8 +69,8 @@ namespace MELDALIA
                 return false;
             }
             bool isTimeout;
-            // Set takes no lock, so it can still signal while this lock is held for the whole
-            // wait.
+            // Set does not take this lock, so it can still signal while this lock is held for the
+            // whole wait.
             lock (this)
             {
                 // IsEnabled is true only during the wait. A Set that arrives outside a wait is
@@ -82,8 +82,14 @@ namespace MELDALIA
                 }
                 // WaitOne returns true when the event was signaled and false on timeout; -1 waits
                 // without limit.
-                isTimeout = this.Event.WaitOne(timeout);
-                this._isEnabled = false;
+                isTimeout = this.ConditionHandler() || this.Event.WaitOne(timeout);
+                // Cleared under the lock Set takes, so a Set after a timeout cannot leave the
+                // event signaled for the next wait.
+                lock (this._autoEvent)
+                {
+                    this._isEnabled = false;
+                    this.Event.Reset();
+                }
             }
             return isTimeout;
         }
@@ -104,9 +110,12 @@ namespace MELDALIA
         /// </summary>
         public void Set()
         {
-            if (this.IsEnabled)
+            lock (this._autoEvent)
             {
-                this.Event.Set();
+                if (this.IsEnabled)
+                {
+                    this.Event.Set();
+                }
             }
         }
     }
