@@ -461,7 +461,7 @@ namespace PRITATIX
                 // when the length changes.
                 if (_pBuffer == null || _pBuffer.Length != buf.Length)
                     _pBuffer = new short[buf.Length];
-                ReadRawData(ref _pBuffer, buf.Length / Channels.Count, timeout);
+                ReadRawData(ref _pBuffer, samplesPerChannel, timeout);
                 // Scaling uses _channelGain, which is filled during Start.
                 rawDataScale(_pBuffer, buf);
             }
@@ -1043,7 +1043,7 @@ namespace PRITATIX
                 // Clearing this ends both record thread loops. The writer closes the file when its
                 // loop ends.
                 RecordDone = false;
-                if (_thdWriteDataFile.IsAlive)
+                if (_thdWriteDataFile != null && _thdWriteDataFile.IsAlive)
                 {
                     // Stop waits up to 30 s for the writer to leave its loop and close the file
                     // before aborting the thread.
@@ -1053,9 +1053,17 @@ namespace PRITATIX
                         JYLog.Print(JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
                     }
                 }
+                if (_thdReadData != null && _thdReadData.IsAlive)
+                {
+                    if (!_thdReadData.Join(30000))
+                    {
+                        _thdReadData.Abort();
+                        JYLog.Print(JYLogLevel.DEBUG, "ReadData Thread Exit Abnormally...");
+                    }
+                }
                 _blockBuffer = null;
                 _dataBuffer = null;
-                _circularBuffer.Clear();
+                _circularBuffer?.Clear();
             }
             if (_aiStarted)
             {
@@ -1376,35 +1384,27 @@ namespace PRITATIX
         /// <param name="scaleData"></param>
         private void ScaleData(Int16[] originalData, ref Double[] scaleData)
         {
-            if (1 >= Channels[0].RangeHigh && -1 <= Channels[0].RangeLow)
+            for (int i = 0; i < originalData.Length; i++)
             {
-                for (int i = 0; i < originalData.Length; i++)
+                // This uses the same gain table as GetChannelGain, chosen from the range of the
+                // channel that each interleaved sample belongs to.
+                int ch = i % Channels.Count;
+                if (1 >= Channels[ch].RangeHigh && -1 <= Channels[ch].RangeLow)
                 {
-                    // This uses the same gain table as GetChannelGain, chosen from the first
-                    // channel's range.
                     scaleData[i] = (originalData[i] / 32767.0) * 1.08;
                 }
-                return;
-            }
-            if (2 >= Channels[0].RangeHigh && -2 <= Channels[0].RangeLow)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (2 >= Channels[ch].RangeHigh && -2 <= Channels[ch].RangeLow)
                 {
                     scaleData[i] = (originalData[i] / 32767.0) * 2.17;
                 }
-                return;
-            }
-            if (5 >= Channels[0].RangeHigh && -5 <= Channels[0].RangeLow)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (5 >= Channels[ch].RangeHigh && -5 <= Channels[ch].RangeLow)
                 {
                     scaleData[i] = (originalData[i] / 32767.0) * 5.42;
                 }
-                return;
-            }
-            for (int i = 0; i < originalData.Length; i++)
-            {
-                scaleData[i] = (originalData[i] / 32767.0) * 10.83;
+                else
+                {
+                    scaleData[i] = (originalData[i] / 32767.0) * 10.83;
+                }
             }
         }
 
@@ -1573,7 +1573,9 @@ namespace PRITATIX
             GCHandle bufferHandle = GCHandle.Alloc(tempBuffer, GCHandleType.Pinned);           
             IntPtr pDataToDequeue = bufferHandle.AddrOfPinnedObject();
             // This loop exits only when RecordDone is cleared, either here after a FiniteSamples
-            // record completes or by Stop.
+            // record completes, by Stop, or when a file write fails.
+            try
+            {
             while (RecordDone)
             {        
                 if (Record.Mode == RecordMode.Finite)         //记录数量结束后退出
@@ -1607,12 +1609,24 @@ namespace PRITATIX
                     continue;
                 }
             }
-            // The file is closed and the preview queue emptied only after the loop ends, so Stop
-            // must clear RecordDone for this to run.
-            CloseRecordFile();
-            _circularBuffer.Clear();
-            tempBuffer = null;
-            GC.Collect(2);
+            }
+            catch (Exception ex)
+            {
+                // A failed write ends the recording, and the error is kept with the thread
+                // exceptions.
+                RecordDone = false;
+                _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.ErrorParam, ex.Message));
+            }
+            finally
+            {
+                // The file is closed, the preview queue emptied and the buffer unpinned only after
+                // the loop ends, so Stop must clear RecordDone for this to run.
+                CloseRecordFile();
+                _circularBuffer.Clear();
+                bufferHandle.Free();
+                tempBuffer = null;
+                GC.Collect(2);
+            }
         }
 
         /// <summary>
@@ -1621,9 +1635,9 @@ namespace PRITATIX
         private int CreateRecordFile()
         {
             // Sharing read, write and delete lets other processes open the file while recording.
-            // OpenOrCreate keeps an existing file and writes from its start without truncating it.
+            // Create replaces an existing file, so it starts empty.
             recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete
-                    , IntPtr.Zero, FileMode.OpenOrCreate, (int)0, IntPtr.Zero);
+                    , IntPtr.Zero, FileMode.Create, (int)0, IntPtr.Zero);
             _fs = new FileStream(recordFileHandle, FileAccess.Write);
             return SolbeNorCode.Success;
         }
