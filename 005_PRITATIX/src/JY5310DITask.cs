@@ -684,7 +684,11 @@ namespace PRITATIX
         private int ConfigSampleRate()
         {           
 
-            JY5310Import.PRITATIX_DI_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            int result = JY5310Import.PRITATIX_DI_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if (result != 0)
+            {
+                return result;
+            }
             // The SDK writes back the rate it actually applied into _actualSampleRate.
             return JY5310Import.PRITATIX_DI_SetSampleRate(_devHandle.Handle, _adjustedSampleRate,
                  out _actualSampleRate);
