@@ -597,7 +597,11 @@ namespace PRITATIX
         {
             int result = (int)SolbeNorCode.NoError;
 
-            JY5310Import.PRITATIX_DO_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            result = JY5310Import.PRITATIX_DO_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if (result != (int)SolbeNorCode.NoError)
+            {
+                return result;
+            }
             // The board reports the rate it actually applied into _actualUpdateRate.
             result = JY5310Import.PRITATIX_DO_SetUpdateRate(_devHandle.Handle, _adjustedUpdateRate, out _actualUpdateRate);
 
