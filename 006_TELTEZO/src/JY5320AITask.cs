@@ -383,9 +383,8 @@ namespace TELTEZO
                     _pBufferInt = new int[buf.Length];
                 }
 
-                // The count read is taken from the buffer size; samplesPerChannel only gates the
-                // length check above.
-                ReadRawData(ref _pBufferInt, buf.Length / Channels.Count, timeout);
+                // The count read is samplesPerChannel, which the length check above bounds.
+                ReadRawData(ref _pBufferInt, samplesPerChannel, timeout);
                 // Rows of buf are samples and columns are channels, scaled with the gains fixed at
                 // Start.
                 rawDataScale(_pBufferInt, buf);
@@ -397,7 +396,7 @@ namespace TELTEZO
                     _pBufferShort = new short[buf.Length];
                 }
 
-                ReadRawData(ref _pBufferShort, buf.Length / Channels.Count, timeout);
+                ReadRawData(ref _pBufferShort, samplesPerChannel, timeout);
                 rawDataScale(_pBufferShort, buf);
             }
         }
@@ -729,9 +728,9 @@ namespace TELTEZO
         {
             int result = 0;
 
-            // The buffer may be shorter than the channel count but not longer. -1 asks the driver
+            // The buffer may be longer than the channel count but not shorter. -1 asks the driver
             // for every added channel.
-            if (readValues.Length > this.Channels.Count)
+            if (readValues.Length < this.Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "InvalidUserDataBuffer!");
             }
@@ -1177,23 +1176,27 @@ namespace TELTEZO
                 this._recordDone = false;
                 // The writer gets up to 30 s to finish its last block and close the file before it
                 // is aborted.
-                if (this._thdWriteDataFile.IsAlive && !this._thdWriteDataFile.Join(30000))
+                if (this._thdWriteDataFile != null && this._thdWriteDataFile.IsAlive && !this._thdWriteDataFile.Join(30000))
                 {
                     this._thdWriteDataFile.Abort();
                     JYLog.Print(JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
+                }
+                if (this._thdReadData != null && this._thdReadData.IsAlive)
+                {
+                    this._thdReadData.Join();
                 }
 
                 if (_deviceHandle.SubCardADCType == 0)
                 {
                     this._blockBuffer_U32 = null;
                     this._dataBuffer_U32 = null;
-                    this._circularBuffer_U32.Clear();
+                    this._circularBuffer_U32?.Clear();
                 }
                 else
                 {
                     this._blockBuffer_U16 = null;
                     this._dataBuffer_U16 = null;
-                    this._circularBuffer_U16.Clear();
+                    this._circularBuffer_U16?.Clear();
                 }
 
             }
@@ -1495,46 +1498,49 @@ namespace TELTEZO
 
         private void ScaleData(int[] originalData, ref double[] scaleData)
         {
-            if (Channels[0].RangeHigh <= 0.25 && Channels[0].RangeLow >= -0.25)
+            for (int column = 0; column < Channels.Count; column++)
             {
-                for (int i = 0; i < originalData.Length; i++)
+                if (Channels[column].RangeHigh <= 0.25 && Channels[column].RangeLow >= -0.25)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 0.25;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 0.25;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 0.5 && Channels[0].RangeLow >= -0.5)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 0.5 && Channels[column].RangeLow >= -0.5)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 0.5;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 0.5;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 1 && Channels[0].RangeLow >= -1)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 1 && Channels[column].RangeLow >= -1)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 1.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 1.0;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 2.5 && Channels[0].RangeLow >= -2)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 2.5 && Channels[column].RangeLow >= -2.5)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 2.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 2.0;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 5 && Channels[0].RangeLow >= -5)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 5 && Channels[column].RangeLow >= -5)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 5.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 5.0;
+                    }
                 }
-            }
-            else
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 10.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFFFFFF) * 10.0;
+                    }
                 }
             }
 
@@ -1565,7 +1571,7 @@ namespace TELTEZO
                         scaleData[i, column] = ((double)originalData[i, column] / (double)0x7FFFFFFF) * 1.0;
                     }
                 }
-                else if (Channels[column].RangeHigh <= 2.5 && Channels[column].RangeLow >= -2)
+                else if (Channels[column].RangeHigh <= 2.5 && Channels[column].RangeLow >= -2.5)
                 {
                     for (int i = 0; i < originalData.GetLength(0); i++)
                     {
@@ -1592,32 +1598,35 @@ namespace TELTEZO
 
         private void ScaleData(short[] originalData, ref double[] scaleData)
         {
-            if (Channels[0].RangeHigh <= 0.5 && Channels[0].RangeLow >= -0.5)
+            for (int column = 0; column < Channels.Count; column++)
             {
-                for (int i = 0; i < originalData.Length; i++)
+                if (Channels[column].RangeHigh <= 0.5 && Channels[column].RangeLow >= -0.5)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 0.5;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 0.5;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 1 && Channels[0].RangeLow >= -1)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 1 && Channels[column].RangeLow >= -1)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 1.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 1.0;
+                    }
                 }
-            }
-            else if (Channels[0].RangeHigh <= 5 && Channels[0].RangeLow >= -5)
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else if (Channels[column].RangeHigh <= 5 && Channels[column].RangeLow >= -5)
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 5.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 5.0;
+                    }
                 }
-            }
-            else
-            {
-                for (int i = 0; i < originalData.Length; i++)
+                else
                 {
-                    scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 10.0;
+                    for (int i = column; i < originalData.Length; i += Channels.Count)
+                    {
+                        scaleData[i] = ((double)originalData[i] / (double)0x7FFF) * 10.0;
+                    }
                 }
             }
         }
@@ -1865,6 +1874,8 @@ namespace TELTEZO
             // iterations.
             System.Runtime.InteropServices.GCHandle writeByteHandle = System.Runtime.InteropServices.GCHandle.Alloc(pWriteFileBytes, System.Runtime.InteropServices.GCHandleType.Pinned);//固定 byte 型缓冲区以获取其地址
             System.IntPtr pWriteFileBytesPtr = writeByteHandle.AddrOfPinnedObject();
+            try
+            {
             while (this._recordDone)
             {
                 //判断数据缓冲区是否记录了blocksize的多通道数据
@@ -1935,9 +1946,15 @@ namespace TELTEZO
                     }
                 }
             };
+            }
+            catch (Exception)
+            {
+                this._threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.ErrorParam, "write record file failed"));
+            }
             // The file is closed here on the writer thread after its loop exits. Stop waits on
             // this thread for that reason.
             CloseRecordFile();
+            writeByteHandle.Free();
             pWriteFileBytes = null;
             System.GC.Collect();
         }
@@ -1960,9 +1977,9 @@ namespace TELTEZO
 
         private int CreateRecordFile()
         {
-            // An existing file is opened rather than truncated, and writing starts at offset 0.
+            // An existing file is truncated, and writing starts at offset 0.
             // The share flags let other processes read the file while it is being recorded.
-            recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero);
+            recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.Create, 0, IntPtr.Zero);
             _fs = new FileStream(recordFileHandle, FileAccess.Write);
             return JY5320Constants.NoError;
         }
