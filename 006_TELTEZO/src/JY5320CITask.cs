@@ -816,8 +816,8 @@ namespace TELTEZO
         }
 
         /// <summary>
-        /// Unlike the one-buffer overload, this does not check buffer lengths or that
-        /// samplesToAcquire is positive.
+        /// Like the one-buffer overload, both buffers must hold at least samplesToAcquire items
+        /// and samplesToAcquire must be positive.
         /// </summary>
         public void ReadData(ref double[] bufMeasurement1, ref double[] bufMeasurement2, Int32 samplesToAcquire, Int32 timeout = 10000)
         {
@@ -833,13 +833,23 @@ namespace TELTEZO
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "The current sample mode is not applicable to this method overload.");
             }
 
+            if (bufMeasurement1.Length < samplesToAcquire || bufMeasurement2.Length < samplesToAcquire)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "InvalidUserDataBuffer!");
+            }
+
+            if (samplesToAcquire <= 0)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.UserBufferError, "ReadPointInvalid!");
+            }
+
             switch (this.Type)
             {
                 case CIType.Pulse:
-                    // Pulse passes the caller's buffers in swapped order, so bufMeasurement1 gets
-                    // the driver's second output.
+                    // Pulse passes the caller's buffers in the driver's order, so bufMeasurement1 gets
+                    // the driver's first output, as in the single-point read.
                     result = JY5320Import.TELTEZO_CI_ReadMeasureValues(_devHandle.Handle, _channelID,
-                                                                              bufMeasurement2, bufMeasurement1,
+                                                                              bufMeasurement1, bufMeasurement2,
                                                                               (UInt32)samplesToAcquire,
                                                                               timeout,
                                                                               out PointRead);
