@@ -328,9 +328,9 @@ namespace TELTEZO
                 }
             }
 
-            // Buffered pulses are converted at a fixed 200 MHz, not at Timebase.ActualFreq as
-            // Single mode uses. E.g. a 1 µs high time gives 200 ticks.
-            double timebase = 200000000;
+            // Buffered pulses are converted at Timebase.ActualFreq, as Single mode uses. E.g. at
+            // 200 MHz a 1 µs high time gives 200 ticks.
+            double timebase = Timebase.ActualFreq;
 
             for (int i = 0; i < samplesToWrite; i++)
             {
