@@ -78,7 +78,7 @@ namespace TELTEZO
         {
             int err = SolbeNorCode.NoError;
             // -1 stands for every port on the device, so it passes this check.
-            if (portNum < -1 || portNum > _devHandle.DIOPortCount)
+            if (portNum < -1 || portNum >= _devHandle.DIOPortCount)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "portNum Invalid");
             }
@@ -118,7 +118,7 @@ namespace TELTEZO
             // the single-port overload.
             for (int i = 0; i < portsNum.Length; i++)
             {
-                if (portsNum[i] < 0 || portsNum[i] > _devHandle.DIOPortCount)
+                if (portsNum[i] < 0 || portsNum[i] >= _devHandle.DIOPortCount)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "portNum Invalid");
                 }
