@@ -65,7 +65,7 @@ namespace TELTEZO
         {
             int err = SolbeNorCode.NoError;
             // -1 stands for every port and passes this check.
-            if (portNum < -1 || portNum > _devHandle.DIOPortCount)
+            if (portNum < -1 || portNum >= _devHandle.DIOPortCount)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
             }
@@ -102,7 +102,7 @@ namespace TELTEZO
             // Duplicates are skipped.
             for (int i = 0; i < portsNum.Length; i++)
             {
-                if (portsNum[i] < 0 || portsNum[i] > _devHandle.DIOPortCount)
+                if (portsNum[i] < 0 || portsNum[i] >= _devHandle.DIOPortCount)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
                 }
@@ -137,6 +137,10 @@ namespace TELTEZO
                 if (i >= 0)
                 {
                     Channels.RemoveAt(i);
+                    for (int k = i * 2; k < _writeAllPoint.Length; k++)
+                    {
+                        _writeAllPoint[k] = k + 2 < _writeAllPoint.Length ? _writeAllPoint[k + 2] : (byte)0;
+                    }
                 }
             }
         }
