@@ -187,7 +187,7 @@ public class JY5320Device
     {
         // Lookup and insert are not locked, so concurrent first opens of the same card can create
         // two instances.
-        if (_listThisInst == null || !_listThisInst.Exists(t => t._cardnumber == (cardNum)))
+        if (_listThisInst == null || !_listThisInst.Exists(t => t._cardName == null && t._cardnumber == (cardNum)))
         {
             JY5320Device? tmp = null;
             try
@@ -213,7 +213,7 @@ public class JY5320Device
 
         // Cached by slot number only; an instance opened by alias has no slot number set and is
         // not matched here.
-        return _listThisInst.Find(t => t._cardnumber == (cardNum)) !;
+        return _listThisInst.Find(t => t._cardName == null && t._cardnumber == (cardNum)) !;
     }
     internal static JY5320Device GetInstance(string aliasName)
     {
