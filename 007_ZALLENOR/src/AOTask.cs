@@ -823,10 +823,13 @@ namespace ZALLENOR
         {
             int ret = 0;
             double actualRate = 0;
-            // The result of setting the sample clock is overwritten, so only the rate-setting
-            // result is returned. The achieved rate is discarded here; UpdateRate works it out on
-            // its own.
+            // A failure setting the sample clock is returned before the rate is set. The achieved
+            // rate is discarded here; UpdateRate works it out on its own.
             ret = JY5500Import.ZALLENOR_AO_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if ((int)TER.ZALLENOR_SUCCESS != ret)
+            {
+                return ret;
+            }
             return JY5500Import.ZALLENOR_AO_SetUpdateRate(_devHandle.Handle, _adjustedUpdateRate, out actualRate);
         }
 
