@@ -765,14 +765,22 @@ namespace ZALLENOR
             {
                 throw new JYDriverException(JYDriverExceptionPublic.MethodNotPermitedToCallWhenCurrentStatus, "The current sample mode is not applicable to this method overload.");
             }
-            // Buffer lengths and count are not checked here; the overload below checks only that
+            // Both buffers must hold the requested count; the overload below also checks that
             // the two lengths match.
+            if (samplesToAcquire < 0)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.ReadPointInvalid, "ReadPointInvalid!");
+            }
+            if (bufMeasurement1.Length < samplesToAcquire || bufMeasurement2.Length < samplesToAcquire)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
+            }
             switch (Type)
             {
                 case CIType.Pulse:
-                    // For pulse the driver fills its second array into the caller's first buffer,
-                    // the reverse of two-edge.
-                    result = JY5500Import.ZALLENOR_CI_ReadMeasureValues(_devHandle.Handle, _channelID, bufMeasurement2, bufMeasurement1, (uint)samplesToAcquire, timeout,
+                    // For pulse the driver fills its first array into the caller's first buffer,
+                    // as for two-edge and the single-point read.
+                    result = JY5500Import.ZALLENOR_CI_ReadMeasureValues(_devHandle.Handle, _channelID, bufMeasurement1, bufMeasurement2, (uint)samplesToAcquire, timeout,
                         out actualSamples);
                     if (result != 0)
                     {
