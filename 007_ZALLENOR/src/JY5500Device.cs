@@ -304,7 +304,7 @@ namespace ZALLENOR
             // the already-open device. Lookup by slot and lookup by alias are separate, so one
             // card opened both ways gets two instances and two handles. The list is not locked, so
             // concurrent first calls can open the same slot twice.
-            if (_listThisInst == null || !_listThisInst.Exists(t => { return t._cardnumber == cardNum;}))
+            if (_listThisInst == null || !_listThisInst.Exists(t => { return t._cardnumber == cardNum && t._cardName == null;}))
             {
                 JY5500Device inst = null;
                 try
@@ -327,7 +327,7 @@ namespace ZALLENOR
             {
                 return _listThisInst.Find(t =>
                 {
-                    return t._cardnumber == cardNum;
+                    return t._cardnumber == cardNum && t._cardName == null;
                 });
             }
         }
