@@ -145,7 +145,7 @@ namespace SOLLAREX
         {
             // The list is created lazily and is not locked; concurrent calls can open the same
             // card twice.
-            if (_listThisInst == null || _listThisInst.Exists(t => (t._slotNumber == cardNum)) == false) {
+            if (_listThisInst == null || _listThisInst.Exists(t => (t._cardName == null && t._slotNumber == cardNum)) == false) {
                 JY6301Device inst = null;
                 inst = new JY6301Device(cardNum);
                 if (_listThisInst == null) {
@@ -154,7 +154,7 @@ namespace SOLLAREX
                 _listThisInst.Add(inst);
                 return inst;
             } else {
-                return _listThisInst.Find(t => (t._slotNumber == cardNum));
+                return _listThisInst.Find(t => (t._cardName == null && t._slotNumber == cardNum));
             }
         }
 
@@ -187,7 +187,7 @@ namespace SOLLAREX
         public bool AIReserved { get; set; }
 
         /// <summary>
-        /// The native close runs only when AIReserved is set; otherwise the handle is just cleared.
+        /// The native close runs whenever the handle is open, and the handle is then cleared.
         /// </summary>
         private int Release()
         {
@@ -195,7 +195,7 @@ namespace SOLLAREX
                 return 0;
             }
             int ret = -1;
-            if (AIReserved) {
+            if (_handle != System.IntPtr.Zero) {
                 ret = JY6301Import.SOLLAREX_Close(_handle);
                 // Only negative codes count as failure here, unlike the open and query paths,
                 // which treat any non-zero code as failure.
