@@ -45,11 +45,11 @@ namespace SOLLAREX.Utility
             // temperature fails every test and returns 0.
             if (temperature < MinTemperature)
             {
-                return R0 * (0.238 + B * Math.Pow(MinTemperature, 2) + 7.2e-9 * Math.Pow(MinTemperature, 3));
+                return R0 * (0.238 + B * Math.Pow(MinTemperature, 2) + 1.8e-9 * Math.Pow(MinTemperature, 3));
             }
             else if (temperature <= 0 && temperature >= MinTemperature)
             {
-                return R0 * (1 + A * temperature + B * Math.Pow(temperature, 2) + C * (temperature - R0) * Math.Pow(temperature, 3));
+                return R0 * (1 + A * temperature + B * Math.Pow(temperature, 2) + C * (temperature - 100) * Math.Pow(temperature, 3));
             }
             else if (temperature > 0 && temperature <= MaxTemperature)
             {
