@@ -74,8 +74,8 @@ namespace SOLLEREL
 
             bool result;
 
-            // The lock lets only one waiter per instance wait at a time. Set takes no lock, so it
-            // can signal while the waiter holds it.
+            // The lock lets only one waiter per instance wait at a time. Set does not take this
+            // lock, so it can signal while the waiter holds it.
             lock (this)
             {
                 // Enabled before enqueuing, so a signaler that finds this instance in the queue
@@ -87,10 +87,14 @@ namespace SOLLEREL
                     evQueue.Enqueue(this);
                 }
                 //等待收到指定事件的对象唤醒。
-                result = Event.WaitOne(timeout);
-                // result only says whether the event fired before the timeout; the condition is
-                // not checked again. A timeout of -1 waits without limit.
-                _isEnabled = false;
+                result = ConditionHandler() || Event.WaitOne(timeout);
+                // result says whether the condition held once enabled or the event fired before
+                // the timeout. A timeout of -1 waits without limit.
+                lock (_autoEvent)
+                {
+                    _isEnabled = false;
+                    Event.Reset();
+                }
             }
             return result;
         }
@@ -111,9 +115,12 @@ namespace SOLLEREL
         public void Set()
         {
             // Signals are dropped when no wait is active.
-            if (_isEnabled)
+            lock (_autoEvent)
             {
-                Event.Set();
+                if (_isEnabled)
+                {
+                    Event.Set();
+                }
             }
         }
     }
