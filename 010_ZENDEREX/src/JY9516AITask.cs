@@ -1115,14 +1115,26 @@ namespace ZENDEREX
     {
       if (Trigger.Type == AITriggerType.Immediately)
       {
-        // These three results overwrite each other, and only the last is checked below.
+        // Each result is checked; the last one is checked below.
         _result = JY9516Import.ZENDEREX_AI_SetPreTriggerSamples(_device.Handle, 0);
+        if (_result != SolbeNor.SUCCESS)
+        {
+          throw new Exception(SolbeNor.GetErrorCodeMessage(_result, MethodBase.GetCurrentMethod()));
+        }
         _result = JY9516Import.ZENDEREX_AI_SetReTriggerCount(_device.Handle, 0);
+        if (_result != SolbeNor.SUCCESS)
+        {
+          throw new Exception(SolbeNor.GetErrorCodeMessage(_result, MethodBase.GetCurrentMethod()));
+        }
         _result = JY9516Import.ZENDEREX_AI_SetReferenceTriggerType(_device.Handle, 0);
       }
       else
       {
         _result = JY9516Import.ZENDEREX_AI_SetReTriggerCount(_device.Handle, Trigger.ReTriggerCount);
+        if (_result != SolbeNor.SUCCESS)
+        {
+          throw new Exception(SolbeNor.GetErrorCodeMessage(_result, MethodBase.GetCurrentMethod()));
+        }
         Trigger.Analog.Commit(_device.Handle);
         if (Trigger.Mode == AITriggerMode.Start)
         {
@@ -1138,9 +1150,17 @@ namespace ZENDEREX
           }
           _result = JY9516Import.ZENDEREX_AI_SetPreTriggerSamples(_device.Handle, Trigger.PreTriggerSamples);
         }
-        // The digital trigger source and edge are sent for every non-immediate type. Only the
-        // final _result, from SetDigitalReferenceTrigger, is tested below.
+        if (_result != SolbeNor.SUCCESS)
+        {
+          throw new Exception(SolbeNor.GetErrorCodeMessage(_result, MethodBase.GetCurrentMethod()));
+        }
+        // The digital trigger source and edge are sent for every non-immediate type. The final
+        // _result, from SetDigitalReferenceTrigger, is tested below.
         _result = JY9516Import.ZENDEREX_AI_SetReferenceTriggerType(_device.Handle, (int)Trigger.Type);
+        if (_result != SolbeNor.SUCCESS)
+        {
+          throw new Exception(SolbeNor.GetErrorCodeMessage(_result, MethodBase.GetCurrentMethod()));
+        }
         _result = JY9516Import.ZENDEREX_AI_SetDigitalReferenceTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
       }
       if (_result != SolbeNor.SUCCESS)
