@@ -27,9 +27,9 @@ namespace MELMETO
         {
             get
             {
-                // Returns 9 only for an independent card and 0 for a master or slave card, so the
-                // 9-sample delay applies only without synchronization.
-                if (Topology != SyncTopology.Independent)
+                // Returns 9 for a master or slave card and 0 for an independent card, so the
+                // 9-sample delay applies only with synchronization.
+                if (Topology == SyncTopology.Independent)
                     return 0;
                 return 9;
             }
