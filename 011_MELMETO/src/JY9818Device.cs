@@ -269,7 +269,7 @@ namespace MELMETO
         {
             // An existing instance for the slot is returned without reopening the card. The list
             // is created on the first successful open.
-            if (_listThisInst == null || !(_listThisInst.Exists(t => t._cardnumber == slotNumber)))
+            if (_listThisInst == null || !(_listThisInst.Exists(t => t._cardName == null && t._cardnumber == slotNumber)))
             {
                 JY9818Device inst = null;
                 try
@@ -296,7 +296,7 @@ namespace MELMETO
             else
             {
                 JYLog.Print("硬件已经初始化，直接返回实例!");
-                return _listThisInst.Find(t => t._cardnumber == slotNumber);
+                return _listThisInst.Find(t => t._cardName == null && t._cardnumber == slotNumber);
             }
 
         }
@@ -352,8 +352,11 @@ namespace MELMETO
                 int ret = JY9818Import.MELMETO_Close(_handle);
                 JYLog.Print("Release Card, ret = {0}", ret);
                 // The lookup is by handle, so it must run before _handle is zeroed.
-                int index = _listThisInst.FindIndex(t => t.Handle == _handle);
-                _listThisInst.RemoveAt(index);
+                int index = _listThisInst == null ? -1 : _listThisInst.FindIndex(t => t.Handle == _handle);
+                if (index >= 0)
+                {
+                    _listThisInst.RemoveAt(index);
+                }
                 _handle = IntPtr.Zero;
             }
             return 0;
