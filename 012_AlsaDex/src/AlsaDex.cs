@@ -681,7 +681,7 @@ namespace AlsaDex
 		}
 
 		/// <summary>
-		/// Neither buffer length nor a nonpositive count is checked here; the overload without a
+		/// Both buffers must hold at least samplesToAcquire points; the overload without a
 		/// count requires both buffers to be the same length.
 		/// </summary>
 		public void ReadData(ref double[] bufMeasurement1, ref double[] bufMeasurement2, Int32 samplesToAcquire, Int32 timeout = 10000)
@@ -698,14 +698,22 @@ namespace AlsaDex
 				throw new JYDriverException(JYDriverExceptionPublic.MethodNotPermitedToCallWhenCurrentStatus, "The current sample mode is not applicable to this method overload.");
 			}
 
+			if (bufMeasurement1.Length < samplesToAcquire || bufMeasurement2.Length < samplesToAcquire)
+			{
+				throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
+			}
+			if (samplesToAcquire < 0)
+			{
+				throw new JYDriverException(JYDriverExceptionPublic.ReadPointInvalid, "ReadPointInvalid!");
+			}
 			switch (Type)
 			{
 				case CIType.Pulse:
-					// For pulse measurement, the driver's first array goes to bufMeasurement2 and
-					// the second to bufMeasurement1. Two-edge separation keeps the driver's order.
+					// For pulse measurement, the driver's first array goes to bufMeasurement1 and
+					// the second to bufMeasurement2, as for two-edge separation and the single read.
 					rlt = AlsaDexImport.AlsaDex_CI_ReadMeasureValues(
 						_devHandle.Handle, _channelID,
-						bufMeasurement2, bufMeasurement1,
+						bufMeasurement1, bufMeasurement2,
 						(uint)samplesToAcquire, timeout,
 						out availableSamples);
 					if (rlt != 0)
