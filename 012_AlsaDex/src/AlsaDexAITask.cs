@@ -779,8 +779,8 @@ namespace AlsaDex
         public void ReadSinglePoint(ref double[] readValues)
         {
             int result = 0;
-            // The buffer may be shorter than the channel list but not longer.
-            if (readValues.Length > Channels.Count)
+            // The buffer may be longer than the channel list but not shorter.
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -841,7 +841,7 @@ namespace AlsaDex
         public void ReadRawSinglePoint(ref uint[] readValues)
         {
             int result = 0;
-            if (readValues.Length > Channels.Count)
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -1008,7 +1008,16 @@ namespace AlsaDex
                 _thdWriteDataFile = new Thread(WriteFileThread);
                 // The file must be open and RecordDone set before the thread starts, because the
                 // thread writes through _wt and exits at once if the flag is false.
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    SignalExport.Reset();
+                    AlsaDexImport.AlsaDex_AI_Stop(_devHandle.Handle);
+                    throw;
+                }
                 RecordDone = true;
                 _thdWriteDataFile.Start();
             }
@@ -1441,9 +1450,9 @@ namespace AlsaDex
         /// <returns></returns>
         private int CreateRecordFile()
         {
-            // FileMode.OpenOrCreate does not truncate. If the file already exists and is longer
-            // than the new recording, its trailing bytes remain after the written data.
-            _fs = new System.IO.FileStream(this.Record.FilePath, FileMode.OpenOrCreate);
+            // FileMode.Create truncates an existing file, so no bytes from an earlier recording
+            // remain after the written data.
+            _fs = new System.IO.FileStream(this.Record.FilePath, FileMode.Create);
             _wt = new BinaryWriter(_fs);
             return (int)SolbeNorCode.None;
         }
