@@ -139,12 +139,12 @@ namespace AlsaDex
 
         public bool AOReserved { get; set; }
         /// <summary>
-        /// Returns the cached instance for this slot. A card opened only by alias has _cardnumber
-        /// 0, so looking up slot 0 can match it.
+        /// Returns the cached instance for this slot. A card opened only by alias has a non-null
+        /// _cardName and never matches here.
         /// </summary>
         internal static AlsaDexDevice GetInstance(ushort cardNum)
         {
-            if (_listThisInst == null || !_listThisInst.Exists(t => t._cardnumber == cardNum))
+            if (_listThisInst == null || !_listThisInst.Exists(t => t._cardName == null && t._cardnumber == cardNum))
             {
                 AlsaDexDevice cardInst = null;
                 try
@@ -169,7 +169,7 @@ namespace AlsaDex
             }
             else
             {
-                return _listThisInst.Find(t => t._cardnumber == cardNum);
+                return _listThisInst.Find(t => t._cardName == null && t._cardnumber == cardNum);
             }
         }
         /// <summary>
