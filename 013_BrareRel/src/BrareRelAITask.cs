@@ -225,6 +225,7 @@ namespace BrareRel
             // The buffer length is recomputed from the current rate at every start.
             _bufLenInSamples = (int)(_adjustedSampleRate * 20);
             _readyCount = 0;
+            _enableReTrigger = false;
             _recordDone = false;
             _fetchCnt = 0;
             _threadException.ClearThreadExceptions();
@@ -267,8 +268,8 @@ namespace BrareRel
                     // it.
                     _syncEventM2S = new AutoResetEvent(false);
                     _syncEventS2M = new AutoResetEvent(false);
-                    _listSyncSlaveEventM2S.Add(_syncEventM2S);
-                    _listSyncSlaveEventS2M.Add(_syncEventS2M);
+                    lock (_listSyncSlaveEventM2S) { _listSyncSlaveEventM2S.Add(_syncEventM2S); }
+                    lock (_listSyncSlaveEventS2M) { _listSyncSlaveEventS2M.Add(_syncEventS2M); }
                 }
 
                 _syncConfigThread.Start();
@@ -295,10 +296,11 @@ namespace BrareRel
                     _localBuffer = new CircularBufferEx<int>(_bufLenInSamples * _channels.Count);
                     if (Mode == AIMode.Record)
                     {
-                        // Only the per-channel rate is truncated to uint before multiplying by the
-                        // channel count. Example: 10000 S/s with 4 channels gives (uint)500 * 4 =
-                        // 2000, which GetNearest2N turns into a block of 8192 ints.
-                        _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20)*(uint)Channels.Count);
+                        // 1/20 s per channel is rounded up by GetNearest2N and then multiplied by
+                        // the channel count, so a block holds whole frames. Example: 10000 S/s
+                        // gives (uint)500, which GetNearest2N turns into 2048, so 4 channels give
+                        // a block of 8192 ints.
+                        _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20))*Channels.Count;
                         // The preview buffer holds at least one record block and at least one
                         // second of interleaved data. Example: 8192 versus 10000*4 = 40000 ints
                         // gives a capacity of 40000.
@@ -357,14 +359,20 @@ namespace BrareRel
 
             // Removes this slave's events so that a master no longer signals them or waits for
             // them.
-            if (_listSyncSlaveEventM2S.Contains(_syncEventM2S))
+            lock (_listSyncSlaveEventM2S)
             {
-                _listSyncSlaveEventM2S.Remove(_syncEventM2S);
+                if (_listSyncSlaveEventM2S.Contains(_syncEventM2S))
+                {
+                    _listSyncSlaveEventM2S.Remove(_syncEventM2S);
+                }
             }
 
-            if (_listSyncSlaveEventS2M.Contains(_syncEventS2M))
+            lock (_listSyncSlaveEventS2M)
             {
-                _listSyncSlaveEventS2M.Remove(_syncEventS2M);
+                if (_listSyncSlaveEventS2M.Contains(_syncEventS2M))
+                {
+                    _listSyncSlaveEventS2M.Remove(_syncEventS2M);
+                }
             }
 
             int iRetVal = SolbeNorCode.NoError;
@@ -453,12 +461,12 @@ namespace BrareRel
                     // waits up to 20 s for each one to acknowledge.
                     if (((status & 0x02) == 0x02) || ((status & 0x01) == 0x01))
                     {
-                        foreach (AutoResetEvent ev in _listSyncSlaveEventM2S)
+                        foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventM2S))
                         {
                             ev.Set();
                         }
 
-                        foreach (AutoResetEvent ev in _listSyncSlaveEventS2M)
+                        foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventS2M))
                         {
                             if (!ev.WaitOne(20000))
                             {
@@ -512,12 +520,12 @@ namespace BrareRel
                 {
                     if (Sync.Topology == SyncTopology.Master)
                     {
-                        foreach (AutoResetEvent ev in _listSyncSlaveEventM2S)
+                        foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventM2S))
                         {
                             ev.Set();
                         }
 
-                        foreach (AutoResetEvent ev in _listSyncSlaveEventS2M)
+                        foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventS2M))
                         {
                             if (!ev.WaitOne(20000))
                             {
@@ -542,6 +550,14 @@ namespace BrareRel
             }
 
             return true;
+        }
+
+        private static AutoResetEvent[] SnapshotSlaveEvents(List<AutoResetEvent> list)
+        {
+            lock (list)
+            {
+                return list.ToArray();
+            }
         }
 
         private int AICheckParam()
@@ -715,7 +731,7 @@ namespace BrareRel
                 {
                     // The master starts only after each slave has acknowledged, waiting up to 20 s
                     // per slave. A timeout here is ignored and the start goes ahead.
-                    foreach (AutoResetEvent ev in _listSyncSlaveEventS2M)
+                    foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventS2M))
                     {
                         ev.WaitOne(20000);
                     }
@@ -733,8 +749,8 @@ namespace BrareRel
                     JYLog.Print("{0} AI Started OK! ", Sync.Topology);
                     TaskDone = false;
                     _syncError = false;
-                    _thdAcquireData.Start();
                     _syncOK = true;
+                    _thdAcquireData.Start();
                 }
                 else
                 {
@@ -777,12 +793,12 @@ namespace BrareRel
             // sync configuration.
             if (Sync.Topology == SyncTopology.Master)
             {
-                foreach (AutoResetEvent ev in _listSyncSlaveEventM2S)
+                foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventM2S))
                 {
                     ev.Set();
                 }
 
-                foreach (AutoResetEvent ev in _listSyncSlaveEventS2M)
+                foreach (AutoResetEvent ev in SnapshotSlaveEvents(_listSyncSlaveEventS2M))
                 {
                     if (!ev.WaitOne(20000))
                     {
@@ -955,11 +971,11 @@ namespace BrareRel
             }
 
             double[,] buffer = new double[samplesPerChannel, Channels.Count];
-            // Copies the whole 1-D buffer into a [samples, channels] array. Both have the same
-            // row-major interleaved layout.
-            Buffer.BlockCopy(buf, 0, buffer, 0, buf.Length * sizeof(double));
-            GetRecordPreviewData(ref buffer, buf.Length/Channels.Count, timeout);
-            Buffer.BlockCopy(buffer, 0, buf, 0, buf.Length * sizeof(double));
+            // Copies the first samplesPerChannel frames of the 1-D buffer into a [samples, channels]
+            // array. Both have the same row-major interleaved layout.
+            Buffer.BlockCopy(buf, 0, buffer, 0, buffer.Length * sizeof(double));
+            GetRecordPreviewData(ref buffer, samplesPerChannel, timeout);
+            Buffer.BlockCopy(buffer, 0, buf, 0, buffer.Length * sizeof(double));
         }
 
         /// <summary>
@@ -1469,19 +1485,23 @@ namespace BrareRel
         {
             // Each event is taken from the front. It is signalled if its condition holds or the
             // task is done, and otherwise it goes back to the rear. Disabled events are dropped.
-            for (int i = 0; i < EventQueue.Count; i++)
+            lock (EventQueue)
             {
-                WaitEvent evt = EventQueue.Dequeue();
-
-                if (evt.IsEnabled)
+                int count = EventQueue.Count;
+                for (int i = 0; i < count; i++)
                 {
-                    if ((TaskDone) || evt.ConditionHandler())
+                    WaitEvent evt = EventQueue.Dequeue();
+
+                    if (evt.IsEnabled)
                     {
-                        evt.Set();
-                    }
-                    else
-                    {
-                        EventQueue.Enqueue(evt);
+                        if ((TaskDone) || evt.ConditionHandler())
+                        {
+                            evt.Set();
+                        }
+                        else
+                        {
+                            EventQueue.Enqueue(evt);
+                        }
                     }
                 }
             }
@@ -1489,7 +1509,7 @@ namespace BrareRel
 
         private int CreateRecordFile()
         {
-            _fs = new FileStream(Record.FilePath, FileMode.OpenOrCreate);
+            _fs = new FileStream(Record.FilePath, FileMode.Create);
             _wt = new BinaryWriter(_fs);
             return SolbeNorCode.NoError;
         }
@@ -1634,10 +1654,10 @@ namespace BrareRel
             {
                 for (int iSamp = 0; iSamp < iSampsPerChn; iSamp++)
                 {
-                    // Indexes the flat buffer in channel-major blocks of iSampsPerChn samples.
-                    rawValue_Temp[0] = rawbuf[iSampsPerChn * iChn + iSamp];
+                    // Indexes the flat buffer as interleaved frames of one value per channel.
+                    rawValue_Temp[0] = rawbuf[iSamp * _channels.Count + iChn];
                     iRetVal = (short)(DSAVendorImport.DSA_AI_ContVScale(_devHandle.CardID, _rangeArray[iChn], rawValue_Temp, scaledValue_Temp, rawValue_Temp.Length));
-                    scaledData[iSampsPerChn * iChn + iSamp] = scaledValue_Temp[0];
+                    scaledData[iSamp * _channels.Count + iChn] = scaledValue_Temp[0];
                 }
             }
             // Returns only the code of the last scaling call.
@@ -1751,7 +1771,7 @@ namespace BrareRel
                 }
 
                 // Retrigger is applied only in finite mode. A count of -1 is passed to the card as
-                // 0, and the retrigger flag then stays set for the life of the task.
+                // 0, and the retrigger flag then stays set until the next start.
                 if ((Trigger.ReTriggerCount != 0) && (_acqMode == AIMode.Finite))
                 {
                     TrgSrc |= 0x00000200;
