@@ -879,7 +879,7 @@ namespace JYPCIe69814
 
             var data2D = new short[buf.Length/Channels.Count,Channels.Count];
             ReadRawData(ref data2D, (buf.Length/Channels.Count), timeout);
-            Buffer.BlockCopy(data2D, 0, buf, 0, buf.Length*sizeof (short));
+            Buffer.BlockCopy(data2D, 0, buf, 0, data2D.Length*sizeof (short));
             data2D = null;
         }
 
@@ -976,7 +976,7 @@ namespace JYPCIe69814
             _threadException.ReportThreadExceptions();
             var data2D = new double[samplesPerChannel,Channels.Count];
             GetRecordPreviewData(ref data2D, samplesPerChannel, timeout);
-            Buffer.BlockCopy(data2D, 0, buf, 0, buf.Length*sizeof (double));
+            Buffer.BlockCopy(data2D, 0, buf, 0, Math.Min(buf.Length, data2D.Length)*sizeof (double));
             data2D = null;
             GC.Collect();
         }
@@ -1121,6 +1121,7 @@ namespace JYPCIe69814
                         JYLog.Print(JYLogLevel.ERROR, "缓冲区设置太小！");
                         throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
                     }
+                    localBufferSize = (uint) ((long) BufLenInSamples*Channels.Count);
                 }
 
                 if (Mode == AIMode.Finite && _enableRetrigger)
@@ -1171,9 +1172,10 @@ namespace JYPCIe69814
                 _localBuffer = new CircularBufferEx<short>((int) localBufferSize);
                 if (Mode == AIMode.Record)
                 {
-                    // Each record block is 1/20 s of all channels, rounded up to a power of two.
-                    // For example, 1 MS/s with 4 channels gives 200000, which becomes 262144.
-                    _recordBlockSize = (int) GetNearest2N((uint) (_adjustedSampleRate/20)*(uint) Channels.Count);
+                    // Each record block is 1/20 s per channel, rounded up to a power of two, times
+                    // the channel count. For example, 1 MS/s gives 50000, which becomes 65536, so 4
+                    // channels give 262144.
+                    _recordBlockSize = (int) GetNearest2N((uint) (_adjustedSampleRate/20))*Channels.Count;
                     _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     if (Record.WriteToDiskEnabled)
                     {
@@ -1322,10 +1324,10 @@ namespace JYPCIe69814
                             JYLog.Print(JYLogLevel.DEBUG, "WD_SSI_SourceClear Failed! Error Code:{0}", ret);
                         }
                     }
-                    if (_enableAIDbfMode)
+                    if (_enableAIDbfMode || _confgiAI2Buffer)
                     {
-                        // The second buffer is only freed in double-buffer mode. In infinite
-                        // retriggering it is allocated but not freed here.
+                        // The second buffer is freed whenever it was allocated, in double-buffer
+                        // mode and in infinite retriggering.
                         PCIe69814Import.WD_Buffer_Free(_devHandle.CardID, _readbuffer1);
                     }
 
@@ -1400,8 +1402,8 @@ namespace JYPCIe69814
                     byte bStopped, bRdy;
                     uint currentRdyBufIdex;
                     var ret = 0;
-                    var ret2 = PCIe69814Import.WD_AI_AsyncReTrigNextReady(_devHandle.CardID, out bStopped,
-                        out bRdy, out currentRdyBufIdex);
+                    var ret2 = PCIe69814Import.WD_AI_AsyncReTrigNextReady(_devHandle.CardID, out bRdy,
+                        out bStopped, out currentRdyBufIdex);
                     ret = ret2;
                     if (ret2 < 0)
                     {
@@ -1740,10 +1742,10 @@ namespace JYPCIe69814
             lock (EventQueue)
             {
                 WaitEvent ev;
-                // Count is read on every pass while events that are not ready are put back at the
-                // tail. An event that is not satisfied waits for the next activation. Once the
-                // task is done, every event is released.
-                for (var i = 0; i < EventQueue.Count; i++)
+                // Count is read once, so each queued event is examined once while events that are
+                // not ready are put back at the tail. An event that is not satisfied waits for the
+                // next activation. Once the task is done, every event is released.
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
                     ev = EventQueue.Dequeue();
                     if (ev != null && ev.IsEnabled)
@@ -1768,11 +1770,11 @@ namespace JYPCIe69814
         private int CreateRecordFile()
         {
             // FILE_FLAG_NO_BUFFERING bypasses the system cache. Writes then normally have to be
-            // multiples of the sector size, which the power-of-two block size provides.
-            // OpenOrCreate keeps any existing content past the written length.
+            // multiples of the sector size, which the power-of-two samples per channel of the
+            // block provide. Create truncates an existing file, so no old content remains.
             _recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write,
                 FileShare.Read | FileShare.Write | FileShare.Delete,
-                IntPtr.Zero, FileMode.OpenOrCreate, FileFlagNoBuffering, IntPtr.Zero);
+                IntPtr.Zero, FileMode.Create, FileFlagNoBuffering, IntPtr.Zero);
             _fs = new FileStream(_recordFileHandle, FileAccess.Write);
             return 0;
         }
@@ -2221,13 +2223,16 @@ namespace JYPCIe69814
                         // Once stopped, the records still to deliver are the configured retrigger
                         // count minus those already taken. The acquisition is then cleared here so
                         // the next poll does not report the same stop again.
-                        dwNewACQData = (uint) (Trigger.ReTriggerCount - (long)_lastRdyIdx);
-                        JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", dwNewACQData, newBufferReady);
-                        if (dwNewACQData > 0)
+                        var remaining = Trigger.ReTriggerCount > (long) _lastRdyIdx
+                            ? (uint) (Trigger.ReTriggerCount - (long) _lastRdyIdx)
+                            : 0;
+                        if (dwNewACQData == 0 && remaining > 0)
                         {
                             startIdx = (int) _lastRdyIdx*SamplesToAcquire*Channels.Count;
                             bufferPtr = _readbuffer0;
                         }
+                        dwNewACQData += remaining;
+                        JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", dwNewACQData, newBufferReady);
                         uint a, b;
                         ret = PCIe69814Import.WD_AI_AsyncClear(_devHandle.CardID, out a, out b);
                         if (ret != 0)
