@@ -660,7 +660,7 @@ namespace DradeNor
             // left untouched.
             short[,] tmpBuf = new short[buf.Length / Channels.Count, Channels.Count];
             ReadRawData(ref tmpBuf, buf.Length / Channels.Count, timeout);
-            System.Buffer.BlockCopy(tmpBuf, 0, buf, 0, buf.Length * 2);
+            System.Buffer.BlockCopy(tmpBuf, 0, buf, 0, tmpBuf.Length * 2);
             tmpBuf = null;
         }
         /// <summary>
@@ -884,6 +884,7 @@ namespace DradeNor
                         JYLog.Print(JYLogLevel.ERROR, "缓冲区设置太小！");
                         throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
                     }
+                    retBufferSize = (uint)((long)BufLenInSamples * Channels.Count);
                 }
                 if (Mode == AIMode.Finite && _enableRetrigger == true)
                 {
@@ -938,8 +939,9 @@ namespace DradeNor
                 _localBuffer = new CircularBufferEx<short>((int)retBufferSize);
                 if (Mode == AIMode.Record)
                 {
-                    // About 50ms of data per write to disk;
-                    _recordBlockSize = (int)Math.Max(GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count), 4096);
+                    // About 50ms of data per write to disk: a power of two of samples per channel
+                    // times the channel count, so a block holds whole frames of all channels;
+                    _recordBlockSize = (int)GetNearest2N(Math.Max((uint)(_adjustedSampleRate / 20), 4096 / (uint)Channels.Count)) * Channels.Count;
                     // The preview buffer holds exactly one record block. The writer clears it
                     // before each refill, so only the newest block is ever previewed.
                     _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
@@ -1090,8 +1092,8 @@ namespace DradeNor
                     {
                         JYLog.Print(JYLogLevel.DEBUG, "D2K_AI_ContBufferReset Failed! Error Code:{0}", retVal);
                     }
-                    // The second buffer exists only in double-buffer mode.
-                    if (_enableAIDbfMode == true)
+                    // The second buffer exists in double-buffer mode and in two-buffer mode.
+                    if (_enableAIDbfMode == true || _confgiAI2Buffer == true)
                     {
                         PCIE69852Import.WD_Buffer_Free(_devHandle.CardID, _readbuffer1);
                     }
@@ -1465,7 +1467,7 @@ namespace DradeNor
                 // Each event is removed from the queue. It is signalled and dropped if the task is
                 // done or its condition holds. Otherwise it is put back for a later pass. Disabled
                 // or null entries are discarded.
-                for (int i = 0; i < EventQueue.Count; i++)
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
                     var ev = EventQueue.Dequeue();
                     if (ev == null || !ev.IsEnabled)
@@ -1493,11 +1495,11 @@ namespace DradeNor
         /// <returns>0:OK!</returns>
         int CreateRecordFile()
         {
-            // The file opens with OpenOrCreate. An existing file is written from its start and is
-            // not truncated first. Unbuffered mode requires every write size to be a multiple of
-            // the sector size, which the power-of-two record block satisfies.
+            // The file opens with Create, so an existing file is truncated first. Unbuffered mode
+            // requires every write size to be a multiple of the sector size, which the power-of-two
+            // samples per channel of the record block satisfy.
             recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete,
-                                                   IntPtr.Zero, FileMode.OpenOrCreate, FileFlagNoBuffering, IntPtr.Zero);
+                                                   IntPtr.Zero, FileMode.Create, FileFlagNoBuffering, IntPtr.Zero);
             _fs = new FileStream(recordFileHandle, FileAccess.Write);
             return 0;
         }
@@ -1901,17 +1903,19 @@ namespace DradeNor
                                 _lastRdyIdx = idx;
                             }
                         }
-                        // On stop, the remaining records up to ReTriggerCount are returned, and
-                        // the asynchronous operation is cleared to end triggering.
+                        // On stop, the records after _lastRdyIdx up to ReTriggerCount are added to
+                        // any just reported ready, and the asynchronous operation is cleared to end
+                        // triggering.
                         if (stop == 1)
                         {
-                            nNewACQData = (uint)(Trigger.ReTriggerCount - _lastRdyIdx);
-                            JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", nNewACQData, idx);
-                            if (nNewACQData > 0)
+                            uint remaining = Trigger.ReTriggerCount > _lastRdyIdx ? (uint)(Trigger.ReTriggerCount - _lastRdyIdx) : 0;
+                            if (nNewACQData == 0 && remaining > 0)
                             {
                                 startIdx = (int)_lastRdyIdx * SamplesToAcquire * Channels.Count;
                                 bufferPtr = _readbuffer0;
                             }
+                            nNewACQData += remaining;
+                            JYLog.Print("NewACQData={0},dwRdyBufIdx={1}", nNewACQData, idx);
                             //循环读取次数已经到达次数以后，需要中断触发
                             uint funcReadyCount;
                             uint emptyCount;
@@ -2294,7 +2298,7 @@ namespace DradeNor
                             // records at 1e6 Hz give 0.2 / 0.001 = 200 records per half.
                             if (dbflength / _adjustedSampleRate >= 1.0 / Trigger.ReTriggerFrequency)
                             {
-                                expectedlength = ((uint)(_doubleBufferLengthInSecond / (SamplesToAcquire / _adjustedSampleRate)));
+                                expectedlength = Math.Max(1u, (uint)(_doubleBufferLengthInSecond / (SamplesToAcquire / _adjustedSampleRate)));
                                 _AIDoubleBuffSize *= (uint)(expectedlength);
                                 _enableMultiRecInOneBuffer = true;
 
