@@ -134,7 +134,8 @@ namespace Tests
         [Fact]
         public void PulseOutputHoldsItsTimerUntilStopped()
         {
-            var coTask = new JYPXI62022COTask(0, 0);
+            // a continuous train: a single pulse frees its timer by itself once it is done
+            var coTask = new JYPXI62022COTask(0, 0) { Mode = COMode.ContGatedPulseGen };
             coTask.Start();
             // a refused counter must not free the timer the pulse output holds
             Assert.Throws<JYDriverException>(() => new JYPXI62022CITask(0, 0).Start());

@@ -567,6 +567,7 @@ namespace JYPXI62022
         private readonly JYPXI62022Device _devHandle;
         private readonly int _channelID; // CO引脚索引
         private bool _coStarted;
+        private bool _timerHeld;
 
         public JYPXI62022COTask(int boardNum, int channelID)
         {
@@ -677,6 +678,7 @@ namespace JYPXI62022
                 }
 
                 _coStarted = true;
+                StopTask(SolbeNorCode.NoError);
             }
             catch (JYDriverException e)
             {
@@ -691,10 +693,11 @@ namespace JYPXI62022
         }
 
         /// <summary>
-        /// Called only from Start's failure handlers. It stops the task unless the code is NoError
-        /// or HardwareResourceReserved. For the two single-pulse modes it then starts a poller on a
-        /// thread-pool delegate. The poller calls Stop once bit 0x08 of D2K_GCTR_Status is set, or
-        /// once the status read fails.
+        /// Called from Start, with NoError after success and with the error code on failure. It
+        /// stops the task unless the code is NoError or HardwareResourceReserved. For the two
+        /// single-pulse modes, after a successful start, it starts a poller on a thread-pool
+        /// delegate. The poller calls Stop once bit 0x08 of D2K_GCTR_Status is set, or once the
+        /// status read fails, and it ends when the task has been stopped.
         /// </summary>
         private void StopTask(int errCode)
         {
@@ -703,8 +706,9 @@ namespace JYPXI62022
                 Stop();
             }
 
-            if (_applicationType == COMode.SingleGatedPulseGen ||
-                _applicationType == COMode.SingleTrigPulseGen)
+            if (errCode == SolbeNorCode.NoError &&
+                (_applicationType == COMode.SingleGatedPulseGen ||
+                _applicationType == COMode.SingleTrigPulseGen))
             {
                 Action process = () => {
                     ushort status;
@@ -712,6 +716,11 @@ namespace JYPXI62022
 
                     while (true)
                     {
+                        if (!_coStarted)
+                        {
+                            return;
+                        }
+
                         err = PXI62022Import.D2K_GCTR_Status(_devHandle.CardID, (ushort)_channelID, out status);
 
                         if (err < 0)
@@ -734,18 +743,19 @@ namespace JYPXI62022
         }
 
         /// <summary>
-        /// Returns at once if the task is not started, so a second Stop does nothing. Otherwise it
+        /// Returns at once if the task is not started and holds no timer, so a second Stop does nothing. Otherwise it
         /// clears the reservation flag first, then disables the timer.
         /// </summary>
         public void Stop()
         {
             var err = SolbeNorCode.NoError;
-            if (!_coStarted)
+            if (!_coStarted && !_timerHeld)
             {
                 return;
             }
 
             _coStarted = false;
+            _timerHeld = false;
             if (_channelID == 0)
             {
                 _devHandle.TimerReserved[0] = false;
@@ -812,6 +822,8 @@ namespace JYPXI62022
                     (int)JYDriverExceptionPublic.ErrorParam,
                     "DIO引脚索引只能是0和1。");
             }
+
+            _timerHeld = true;
 
             // The cfg1/cfg2 bit meanings match ConfigCI: 0x08 means external clock, 0x04 external
             // gate, 0x02 non-HighActive polarity, 0x01 non-Rising edge.
@@ -1213,6 +1225,7 @@ namespace JYPXI62022
             if (buf.Length < idx.BitNum.Length)
             {
                 JYLog.Print("User buffer error...bit count={0}, user buffer length={1}", idx.BitNum.Length, buf.Length);
+                UnReserveDIO();
                 throw new JYDriverException(
                  (int)JYDriverExceptionPublic.UserBufferError,
                  "用户缓冲区不足。");
@@ -1227,6 +1240,7 @@ namespace JYPXI62022
                 if (err1 < 0)
                 {
                     JYLog.Print("D2K_DI_ReadLine failed.Error code={0}", err);
+                    UnReserveDIO();
                     throw new JYDriverException((int)JYDriverExceptionPublic.InterError, " API调用异常（内部错误）");
                 }
 
