@@ -40,7 +40,7 @@ namespace ObroTix
         public static int LCD(int m, int n)
         {
             //最小公倍数 = m * n/最大公约数
-            return m * n / GCD(m, n);
+            return m / GCD(m, n) * n;
         }
     }
 }
