@@ -773,11 +773,12 @@ namespace ObroTix
             {
                 throw new JYDriverException(JYDriverExceptionPublic.TimeOut, "读取超时，需要返回确定性结果！");
             }
-            // The overflow flag is not cleared here, unlike in the managed-array overload. Every
-            // later read through this path throws until Start resets it.
+            // The overflow flag is cleared before throwing, so only one read reports each
+            // overflow episode.
             if (_isOverflow)
             {
                 JYLog.Print(JYLogLevel.ERROR, "缓冲区溢出，请提高读取速度");
+                _isOverflow = false;
                 throw new JYDriverException(JYDriverExceptionPublic.BufferOverflow, "缓冲区溢出，请提高读取速度。");
             }
         }
@@ -1124,6 +1125,7 @@ namespace ObroTix
             this._readyCount = 0;
             _recordDone = false;
             _enableMultiRecInOneBuffer = false;
+            _enableReTrigger = false;
             //fetchCnt
             _fetchCnt = 0;
             _threadException.ClearThreadExceptions();
@@ -1165,6 +1167,23 @@ namespace ObroTix
             // immediately, and failures appear through _syncError on the next read.
             if (Sync.Topology != SyncTopology.NoSync)
             {
+                // 初始化预览缓冲区
+                if (Mode == AIMode.Record) // 只有录制模式才新建缓冲区
+                {
+                    _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count);
+                    _localPreviewBuffer = new CircularBufferEx<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
+
+                    // 创建录制用的文件流
+                    CreateRecordFile();
+
+                    // 申请互斥锁资源
+                    _previewBufferLock = new System.Threading.Mutex();
+
+                    // 启动线程
+                    this._thdWriteDataFile = new Thread(ThdWriteDataFile);
+
+                    _previewDataConvertBuffer = new int[_localPreviewBuffer.BufferSize << 1, Channels.Count];
+                }
                 _autoEvent = new AutoResetEvent(false);
                 _syncConfigThread = new Thread(SyncConfig);
                 _syncConfigThread.Start();
@@ -1261,16 +1280,17 @@ namespace ObroTix
             Int32 returnValue = SolbeNorCode.NoError;
             if (Sync.Topology != SyncTopology.NoSync)
             {
-                // In sync mode, Stop blocks until SyncConfig has reached StartContAI. This blocks
-                // forever if sync configuration failed earlier.
+                // In sync mode, Stop blocks until SyncConfig has reached StartContAI or failed.
+                // The event is set again so a later Stop does not block.
                 _autoEvent.WaitOne();
+                _autoEvent.Set();
             }
             if (!_aiStarted)
             {
                 return;
             }
-            // Clearing the real channel list here is what lets the next AICheckParam rebuild it
-            // from scratch.
+            // The real channel list is cleared here; the next AICheckParam rebuilds it from
+            // scratch in any case.
             _realEnabledChannels.Clear();
             // 恢复任务完成的标志
             _taskDone = true;
@@ -1410,8 +1430,8 @@ namespace ObroTix
                     throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "SamplesModeInvalid");
                 }
             }
-            // This appends to the real channel list without clearing it first, so it relies on
-            // Stop having cleared the list after the previous run.
+            // The real channel list is rebuilt from the user channels on every call.
+            _realEnabledChannels.Clear();
             _realEnabledChannels.AddRange(_channels);
             int addCnt = 0;
 
@@ -1454,8 +1474,8 @@ namespace ObroTix
         /// </summary>
         private void ThdAcquireData()
         {
-            // The sync thread is aborted as soon as acquisition starts, because its last steps run
-            // after it has started this thread.
+            // The sync thread is aborted as soon as acquisition starts; it has done all its steps
+            // before starting this thread.
             if (Sync.Topology != SyncTopology.NoSync)
             {
                 _syncConfigThread.Abort();
@@ -1541,17 +1561,20 @@ namespace ObroTix
             retValue = CommitSync();
             if (retValue != SolbeNorCode.NoError)
             {
+                _autoEvent.Set();
                 _syncError = true;
                 return;
             }
             if (!GetSyncStatus())
             {
+                _autoEvent.Set();
                 _syncError = true;
                 return;
             }
             //配置通道
             if ((retValue = this.AIConfigChannel()) < 0)
             {
+                _autoEvent.Set();
                 _syncError = true;
                 return;
 
@@ -1560,6 +1583,7 @@ namespace ObroTix
             //配置触发
             if ((retValue = this.AIConfigTrigger()) != SolbeNorCode.NoError)
             {
+                _autoEvent.Set();
                 _syncError = true;
                 return;
 
@@ -1578,21 +1602,30 @@ namespace ObroTix
                 bufferID = 0;
                 retValue = this.StartContAI();
                 // Stop blocks on this event in sync mode, so it is set whether or not StartContAI
-                // succeeded. It is not set on the early error returns above.
+                // succeeded. It is also set on the early error returns above.
                 _autoEvent.Set();
                 // 如果启动失败 报错并返回。
                 if (retValue == 0)
                 {
                     this.TaskDone = false;
                     _syncError = false;
-                    this._thdAcquireData.Start();
                     _syncOK = true;
+                    if (Mode == AIMode.Record)
+                    {
+                        this._thdWriteDataFile.Start();
+                    }
+                    this._thdAcquireData.Start();
                 }
                 else
                 {
                     _devHandle.AIReserved = false;
                     _syncError = true;
                 }
+            }
+            else
+            {
+                _autoEvent.Set();
+                _syncError = true;
             }
         }
 
@@ -1606,7 +1639,7 @@ namespace ObroTix
             //配置时钟
             if ((retValue = this.AIConfigClock()) != SolbeNorCode.NoError)
             {
-                ThrowException(retValue);
+                return retValue;
             }
 
             if (Sync.Topology != SyncTopology.NoSync)
@@ -1614,13 +1647,13 @@ namespace ObroTix
                 //配置同步
                 if ((retValue = this.AISyncConfig()) < 0)
                 {
-                    ThrowException(retValue);
+                    return retValue;
                 }
                 if (Sync.Topology == SyncTopology.Master)
                 {
                     if ((retValue = this.SendSyncSignal()) < 0)
                     {
-                        ThrowException(retValue);
+                        return retValue;
                     }
                 }
             }
@@ -1783,20 +1816,23 @@ namespace ObroTix
         {
             WaitEvent evt;
             // Each queued event is examined exactly once per pass. Events not yet satisfied are
-            // re-enqueued at the back, so the loop relies on the count captured by i rather than
+            // re-enqueued at the back, so the loop runs for the count taken before it rather than
             // emptying the queue.
-            for (int i = 0; i < this.EventQueue.Count;)
+            lock (this.EventQueue)
             {
-                evt = this.EventQueue.Dequeue();
-                // Events disabled by a timeout are dropped from the queue here.
-                if (evt.IsEnabled) // 等待事件超时时会置此标志为false，而线程或缓冲区未满足初始条件的事件仍停留在队列中。
+                for (int i = 0, n = this.EventQueue.Count; i < n;)
                 {
-                    if (TaskDone || evt.ConditionHandler())
-                        evt.Set();
-                    else
-                        this.EventQueue.Enqueue(evt);
+                    evt = this.EventQueue.Dequeue();
+                    // Events disabled by a timeout are dropped from the queue here.
+                    if (evt.IsEnabled) // 等待事件超时时会置此标志为false，而线程或缓冲区未满足初始条件的事件仍停留在队列中。
+                    {
+                        if (TaskDone || evt.ConditionHandler())
+                            evt.Set();
+                        else
+                            this.EventQueue.Enqueue(evt);
+                    }
+                    ++i;
                 }
-                ++i;
             }
         }
 
@@ -1806,9 +1842,8 @@ namespace ObroTix
         /// <returns></returns>
         private int CreateRecordFile()
         {
-            // OpenOrCreate does not truncate. A shorter recording over an existing file leaves the
-            // old bytes beyond the new end.
-            this._fs = new FileStream(Record.FilePath, FileMode.OpenOrCreate);
+            // Create truncates any existing file at the path before recording.
+            this._fs = new FileStream(Record.FilePath, FileMode.Create);
             this._wt = new BinaryWriter(_fs);
             return 0;
 
@@ -1912,11 +1947,11 @@ namespace ObroTix
             {
                 for (var i = 0; i < samples; i++)
                 {
-                    // The raw pointer is indexed as channel-major blocks of samplePerChannel
-                    // values. Example: channel 1, sample 3 is element samplePerChannel + 3.
-                    source[0] = ((int*)rawData + samplePerChannel * j)[i];
+                    // The raw pointer is interleaved like the local buffer it is read from.
+                    // Example: channel 1, sample 3 is element 3 × channels + 1.
+                    source[0] = ((int*)rawData)[i * channels + j];
                     returnCode = PXIE69529Import.DSA_AI_ContVScale(_devHandle.CardID, _rangeArray[j], source, dest, source.Length);
-                    *((double*)scaleData + samplePerChannel * j + i) = dest[0];
+                    *((double*)scaleData + i * channels + j) = dest[0];
                 }
             }
         }
@@ -1928,7 +1963,7 @@ namespace ObroTix
             Int32 samples;
             Int32 channels;
 
-            samples = scaledData.GetLength(0);
+            samples = Math.Min(scaledData.GetLength(0), rawbuf.GetLength(0));
             channels = scaledData.GetLength(1);
 
             Int32[] source = new Int32[1];
@@ -1970,12 +2005,11 @@ namespace ObroTix
             {
                 for (int i = 0; i < samples; i++)
                 {
-                    // The one-dimensional buffer is indexed channel-major here (samples × j + i).
-                    // The raw data from the local buffer is interleaved, so the caller's layout
-                    // determines which sample goes to which channel.
-                    source[0] = rawbuf[samples * j + i];
+                    // The one-dimensional buffer is interleaved (i × channels + j), matching the
+                    // raw data from the local buffer, so each sample uses its own channel's range.
+                    source[0] = rawbuf[i * _channels.Count + j];
                     returnCode = PXIE69529Import.DSA_AI_ContVScale(_devHandle.CardID, _rangeArray[j], source, dest, source.Length);
-                    scaledData[samples * j + i] = dest[0];
+                    scaledData[i * _channels.Count + j] = dest[0];
                 }
             }
             return returnCode;
@@ -2167,8 +2201,8 @@ namespace ObroTix
                     {
                         wRetriggerCount = (ushort)_trigger.ReTriggerCount;
                     }
-                    // This flag latches on and nothing shown here clears it. A later run without
-                    // retriggering keeps the retrigger code paths.
+                    // Start clears this flag, so a later run without retriggering uses the normal
+                    // code paths.
                     this._enableReTrigger = true;
                 }
                 if (_trigger.Type == AITriggerType.Analog)
@@ -2473,12 +2507,12 @@ namespace ObroTix
                             if ((AIDoubleBuffSize) / this._adjustedSampleRate >= 1.0 / this.Trigger.ReTriggerFrequency)
                             {
                                 // Example: 0.2 s / (1000 / 10000 s) = 2 records per buffer. A
-                                // record longer than 0.2 s truncates this to 0, which would make
-                                // the buffer size 0.
+                                // record longer than 0.2 s truncates this to 0, and the
+                                // single-record size is then kept.
                                 bufferSize = (UInt32)(_doubleBufferLengthInSecond / (SamplesToAcquire / _adjustedSampleRate));
                                 this._enableMultiRecInOneBuffer = true;
 
-                                this._AIDoubleBuffSize = this._AIDoubleBuffSize * bufferSize;
+                                this._AIDoubleBuffSize = this._AIDoubleBuffSize * Math.Max(bufferSize, 1u);
                             }
                             else
                             {
@@ -2500,7 +2534,7 @@ namespace ObroTix
                             {
                                 bufferSize = (UInt32)(_doubleBufferLengthInSecond / (SamplesToAcquire / _adjustedSampleRate));
                                 this._enableMultiRecInOneBuffer = true;
-                                this._AIDoubleBuffSize = this._AIDoubleBuffSize * bufferSize;
+                                this._AIDoubleBuffSize = this._AIDoubleBuffSize * Math.Max(bufferSize, 1u);
                             }
                         }
                     }
