@@ -555,7 +555,7 @@ namespace JYPXIe69852
             if (buf == null) { JYLog.Print(JYLogLevel.ERROR, "User Buffer is NULL!"); throw new JYDriverException(JYDriverExceptionPublic.UserBufferError); }
             Int16[,] tempBuf = new Int16[buf.Length / Channels.Count, Channels.Count];
             ReadRawData(ref tempBuf, buf.Length / Channels.Count, timeout);
-            Buffer.BlockCopy(tempBuf, 0, buf, 0, buf.Length * sizeof(Int16));
+            Buffer.BlockCopy(tempBuf, 0, buf, 0, tempBuf.Length * sizeof(Int16));
             tempBuf = null;
         }
         /// <summary>
@@ -637,7 +637,7 @@ namespace JYPXIe69852
             Double[,] tempBuf = new Double[samplesPerChannel, Channels.Count];
             GetRecordPreviewData(ref tempBuf, samplesPerChannel, timeout);
 
-            Buffer.BlockCopy(tempBuf, 0, buf, 0, buf.Length * sizeof(Double));
+            Buffer.BlockCopy(tempBuf, 0, buf, 0, Math.Min(buf.Length, tempBuf.Length) * sizeof(Double));
             GC.Collect();
         }
         public void GetRecordPreviewData(ref Double[] buf, int timeout = -1)
@@ -768,6 +768,7 @@ namespace JYPXIe69852
                             JYLog.Print(JYLogLevel.ERROR, "缓冲区设置太小！");
                             throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
                         }
+                        requestReadSamples = (uint)((long)BufLenInSamples * Channels.Count);
                     }
                     else if (Mode == AIMode.Finite)
                     {
@@ -925,7 +926,7 @@ namespace JYPXIe69852
                 }
                 _aiStarted = false;
                 _devHandle.AIReserved = false;
-                _taskDone = true;
+                TaskDone = true;
 
                 try
                 {
@@ -981,9 +982,9 @@ namespace JYPXIe69852
                             JYLog.Print(JYLogLevel.DEBUG, "D2K_AI_ContBufferReset Failed! Error Code:{0}", ret);
                         }
 
-                        // The second buffer exists only in double-buffer mode. Buffer 0 is always
-                        // freed.
-                        if (_enableAIDbfMode)
+                        // The second buffer exists in double-buffer mode and with infinite
+                        // retriggering. Buffer 0 is always freed.
+                        if (_enableAIDbfMode || _confgiAI2Buffer)
                         {
                             PXIE69852Import.WD_Buffer_Free(_devHandle.CardID, _readbuffer1);//buffer1
                         }
@@ -1238,7 +1239,7 @@ namespace JYPXIe69852
             lock (this.EventQueue)
             {
                 WaitEvent we;
-                for (int i = 0; i < this.EventQueue.Count; i++)
+                for (int i = 0, n = this.EventQueue.Count; i < n; i++)
                 {
                     we = this.EventQueue.Dequeue();
                     if (we != null && we.IsEnabled)//已经链接过的才执行
@@ -1361,7 +1362,7 @@ namespace JYPXIe69852
                     {
                         // On a wait timeout with retriggering, the run ends once buffered plus
                         // written samples cover every retrigger record.
-                        if (_enableRetrigger &&_localBuffer.NumOfElement<_recordBlockSize && ((_localBuffer.NumOfElement+ recordedCount) / Channels.Count / SamplesToAcquire >= Trigger.ReTriggerCount))
+                        if (_enableRetrigger && Trigger.ReTriggerCount > 0 && _localBuffer.NumOfElement<_recordBlockSize && ((_localBuffer.NumOfElement+ recordedCount) / Channels.Count / SamplesToAcquire >= Trigger.ReTriggerCount))
                         {
                             this.TaskDone = true;
                         }
@@ -1466,7 +1467,7 @@ namespace JYPXIe69852
             // Windows自己的读写方式
             this.recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write
                                         , FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero
-                                        , FileMode.OpenOrCreate, FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
+                                        , FileMode.Create, FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
             _fs = new FileStream(recordFileHandle, FileAccess.Write);
             return 0;
         }
@@ -2363,7 +2364,10 @@ namespace JYPXIe69852
                             if(tempDBF/this._adjustedSampleRate>=1.0/Trigger.ReTriggerFrequency)
                             {
                                 _dbfTimes = (uint)(_doubleBufferLengthInSecond / (SamplesToAcquire / _adjustedSampleRate));
-                                _AIDoubleBuffSize *= _dbfTimes;
+                                if(_dbfTimes > 0)
+                                {
+                                    _AIDoubleBuffSize *= _dbfTimes;
+                                }
                             }
                             else
                             {
