@@ -111,9 +111,9 @@ namespace BelbeDex
             {
                 throw (new Exception("Device Initial Failed !" + SolbeNor.GetErrorCodeMessage(ret)));
             }
-            // An alias-opened card has no real slot, so its slot key becomes the count of cached
-            // instances (0 when the cache is empty); a later slot lookup may match it.
-            _slotNumber = _listThisInst == null ? 0 : _listThisInst.Count;
+            // An alias-opened card has no real slot, so its slot key is -1, which no slot lookup
+            // matches.
+            _slotNumber = -1;
             _aliasName = aliasName;
             AOReserved = false;
             this.ReferenceClock = new ReferenceClock(_cardID);
@@ -170,14 +170,20 @@ namespace BelbeDex
         public void Dispose()
         {
             Release();
-            // Clears the whole shared cache, not just this card, so every later GetInstance opens
-            // a new device.
-            _listThisInst.Clear();
+            // Removes only this card from the shared cache, so a later GetInstance for it opens a
+            // new device.
+            _listThisInst.Remove(this);
         }
 
         ~BelbeDexDevice()
         {
-            Release();
+            try
+            {
+                Release();
+            }
+            catch (Exception)
+            {
+            }
         }
     }
 
@@ -209,7 +215,11 @@ namespace BelbeDex
             int terminal = Source == ReferenceClockSource.Internal ? 0 : (int)External.Terminal;
             // Both branches give 1, so the reference clock is exported whichever source is chosen.
             int exportRef = Source == ReferenceClockSource.Internal ? 1 : 1;
-            BelbeDexImport.JY9702Core_ConfigDeviceClock(_deviceID, terminal, frequency, exportRef, 0);
+            int ret = BelbeDexImport.JY9702Core_ConfigDeviceClock(_deviceID, terminal, frequency, exportRef, 0);
+            if (ret < 0)
+            {
+                throw new JYDriverException(ret);
+            }
         }
     }
 
