@@ -23,9 +23,9 @@ namespace BelbeDex
         private int _writeSampleCount;
         private uint _writeDataLength;
         /// <summary>
-        /// 1 after ConfigAndCommit has pushed settings, 0 after Stop; the write and start paths
-        /// commit only when it is not 1, so settings changed after a commit are not sent again
-        /// until Stop.
+        /// 1 after ConfigAndCommit has pushed settings, 0 after Stop or a channel change; the write
+        /// and start paths commit only when it is not 1, so other settings changed after a commit
+        /// are not sent again until Stop.
         /// </summary>
         private int _isCommitFlag;
         /// <summary>
@@ -245,6 +245,7 @@ namespace BelbeDex
             _writeSampleCount = 0;
             _writeDataLength = 0;
             CheckIsAoNotStart();
+            Thread.VolatileWrite(ref this._isCommitFlag, 0);
 
             if (-1 == chnId)
             {
@@ -275,6 +276,7 @@ namespace BelbeDex
             _writeSampleCount = 0;
             _writeDataLength = 0;
             CheckIsAoNotStart();
+            Thread.VolatileWrite(ref this._isCommitFlag, 0);
 
             // Throws from Max on an empty array, before the range check runs.
             if (chnsId.Max() < _devHandle.AOChannelCount && chnsId.Min() >= 0)
@@ -302,6 +304,7 @@ namespace BelbeDex
             _writeSampleCount = 0;
             _writeDataLength = 0;
             CheckIsAoNotStart();
+            Thread.VolatileWrite(ref this._isCommitFlag, 0);
 
             if (chnsId.Max() < _devHandle.AOChannelCount && chnsId.Min() >= 0)
             {
@@ -330,6 +333,8 @@ namespace BelbeDex
                 throw new JYDriverException((int)JYDriverExceptionPublic.TaskHasStartedCannotPerformTheSetOperation,
                    "TaskHasStartedCannotPerformTheSetOperation");
             }
+
+            Thread.VolatileWrite(ref this._isCommitFlag, 0);
 
             if (chnId == -1)
             {
@@ -414,8 +419,16 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            IntPtr dataPtr = GetArrayStartPointer(buf);
-            this.InternalWriteData(dataPtr, (uint)numSampsPerChan, timeout);
+            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+            try
+            {
+                IntPtr dataPtr = GetArrayStartPointer(buf);
+                this.InternalWriteData(dataPtr, (uint)numSampsPerChan, timeout);
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         public void WriteData(IntPtr buf, int samplesPerChannel, int timeout = 10000)
@@ -450,8 +463,16 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            IntPtr dataPtr = GetArrayStartPointer(buf);
-            this.InternalWriteData(dataPtr, sampleCountPerChannel, timeout);
+            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+            try
+            {
+                IntPtr dataPtr = GetArrayStartPointer(buf);
+                this.InternalWriteData(dataPtr, sampleCountPerChannel, timeout);
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         private void InternalWriteData(IntPtr buf, uint samplesPerChannel, int timeout)
@@ -480,8 +501,16 @@ namespace BelbeDex
             }
 
             this.CheckChannelCount();
-            IntPtr dataPtr = GetArrayStartPointer(buf);
-            this.InternalWriteRawData(dataPtr, (uint)numSampsPerChan, timeout);
+            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+            try
+            {
+                IntPtr dataPtr = GetArrayStartPointer(buf);
+                this.InternalWriteRawData(dataPtr, (uint)numSampsPerChan, timeout);
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         public void WriteRawData(IntPtr buf, int samplesPerChannel, int timeout = 10000)
@@ -514,8 +543,16 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            IntPtr dataPtr = GetArrayStartPointer(buf);
-            this.InternalWriteRawData(dataPtr, sampleCountPerChannel, timeout);
+            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+            try
+            {
+                IntPtr dataPtr = GetArrayStartPointer(buf);
+                this.InternalWriteRawData(dataPtr, sampleCountPerChannel, timeout);
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         private void InternalWriteRawData(IntPtr buf, uint samplesPerChannel, int timeout)
@@ -622,14 +659,11 @@ namespace BelbeDex
         }
 
         /// <summary>
-        /// Pushes every setting to the driver and ends with one Commit; the flag is set first, so a
-        /// throw part way still stops later calls from committing again until Stop.
+        /// Pushes every setting to the driver and ends with one Commit; the flag is set only after
+        /// the Commit succeeds, so a throw part way lets a later call commit again.
         /// </summary>
         private void ConfigAndCommit(params DDSConfig[] ddsConfigs)
         {
-            // Written with VolatileWrite; the write paths read the flag without locking.
-            Thread.VolatileWrite(ref this._isCommitFlag, 1);
-
             BelbeDexImport.JY9702Core_DisableCalibration(_devHandle.CardID, this.DisableCalibration);
 
             if (this.Sync.Topology == SyncTopology.Independent)
@@ -694,6 +728,9 @@ namespace BelbeDex
             }
 
             CheckErrorCode(BelbeDexImport.JY9702Core_AWG_Commit(_devHandle.CardID), "JY9702Core_AWG_Commit failed.");
+
+            // Written with VolatileWrite; the write paths read the flag without locking.
+            Thread.VolatileWrite(ref this._isCommitFlag, 1);
         }
 
         public void SendSoftwareTrigger()
@@ -963,8 +1000,8 @@ namespace BelbeDex
 
         private static IntPtr GetArrayStartPointer(Array arrayData)
         {
-            // Gives only an address; the array is not pinned here, so the GC may move it during
-            // the native call.
+            // Gives only an address; the array is not pinned here, so callers pin it for the
+            // duration of the native call.
             return Marshal.UnsafeAddrOfPinnedArrayElement(arrayData, 0);
         }
 
