@@ -137,6 +137,8 @@ namespace BelbeDex
             if (index >= 0)
             {
                 Channels.RemoveAt(index);
+                Array.Copy(_writeSingleValues, index + 1, _writeSingleValues, index, _writeSingleValues.Length - index - 1);
+                _writeSingleValues[_writeSingleValues.Length - 1] = 0;
             }
         }
 
