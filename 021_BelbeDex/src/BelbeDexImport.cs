@@ -171,7 +171,7 @@ namespace BelbeDex
         /// </summary>
         public const string ZALBERIO_DLL_FILE_NAME = "JY9702Core.dll";
 
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
         public static extern void CopyMemory(IntPtr dest, IntPtr src, uint count);
 
         /// <summary>

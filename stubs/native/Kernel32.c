@@ -1,5 +1,5 @@
-/* Stand-in for the Windows Kernel32 calls the drivers make (record to file, CopyMemory),
-   done with POSIX write/close and memcpy so that recorded files really land on disk.
+/* Stand-in for the Windows Kernel32 calls the drivers make (record to file, RtlMoveMemory, which is what
+   CopyMemory calls), done with POSIX write/close and memmove so that recorded files really land on disk.
    The drivers wrap the handle of CreateFile in a FileStream; under Mono a FileStream only takes
    handles of the runtime's own file layer, so CreateFile opens the file through it (System.IO.MonoIO.Open,
    reached with Mono's embedding API) and the handle is the file descriptor.
@@ -46,7 +46,7 @@ int CloseHandle(intptr_t handle)
     return close((int)handle) == 0;
 }
 
-void CopyMemory(void *dest, const void *src, uint32_t count)
+void RtlMoveMemory(void *dest, const void *src, uint32_t count)
 {
-    memcpy(dest, src, count);
+    memmove(dest, src, count);
 }
