@@ -12,6 +12,8 @@ namespace JalvaVio.AI.Config
     {
         SPAlsaDexAITask _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
+        AIMode _savedMode;
+        bool _savedIsFrame;
         const int MaxDiffChannelCount = 16;
         const int MaxSEChannelCount = 32;
         public AlsaDexAIConfigForm(string deviceName)
@@ -25,6 +27,8 @@ namespace JalvaVio.AI.Config
             cbTerminal.Items.AddRange(Enum.GetNames(typeof(AITerminal)));
             // Setting SelectedIndex fires cbMode_SelectedIndexChanged, which writes to _task, so
             // _task must be assigned first. Index 2 needs at least three designer items.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             cbTerminal.SelectedIndex = 0;
             cbRange.SelectedIndex = 0;
@@ -139,6 +143,8 @@ namespace JalvaVio.AI.Config
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                     //第二步选择触发模式
                     _task.AIRawTask.Trigger.Mode  = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
                     //第三步  选择触发源
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     //第三步选择触发比较方式  边沿   滞回   窗口模式
@@ -169,6 +175,10 @@ namespace JalvaVio.AI.Config
                         
                     }
                 }                
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediate;
+                }
             }
             catch (Exception err)
             {
@@ -181,6 +191,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }       
         
@@ -200,8 +212,8 @@ namespace JalvaVio.AI.Config
                     numericUpDown_PreSamples.Enabled = false;//连续采集不需要采集前置点
                 else {
                     numericUpDown_PreSamples.Enabled = true;
-                    // PreTriggerSamples is copied only when a trigger selection changes, not on
-                    // OK. The box's range of 0 to 10,000,000 fits in uint.
+                    // PreTriggerSamples is copied here and again on OK. The box's range of 0 to
+                    // 10,000,000 fits in uint.
                     _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
                 }
                     
@@ -237,8 +249,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// This writes to the shared task at selection time, so a mode change stays even if the
-        /// dialog is then cancelled.
+        /// This writes to the shared task at selection time; Cancel restores the mode and frame
+        /// flag saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
