@@ -14,6 +14,8 @@ namespace JalvaVio.AI.Config
     {
         Implement.SPDradeNorAITask _task = null;
         AITask.AITaskGlobalInfo _aITaskGlobalInfo;
+        DradeNor.AIMode _savedMode;
+        bool _savedIsFrame;
 
         /// <summary>
         /// Passed to ChannelParsing as the channel limit.
@@ -64,6 +66,8 @@ namespace JalvaVio.AI.Config
 
             // Setting SelectedIndex fires cbMode_SelectedIndexChanged, which writes Mode and
             // IsFrame straight to the shared task before OK is pressed.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             comboBox_coupling.Items.Clear();
             // The items are the enum names, so the ignore-case Enum.Parse in btn_Check_Click
@@ -154,8 +158,8 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.IsDaqReady = true;
                 _aITaskGlobalInfo.Channels = channel;
 
-                // Index 0 means the trigger is enabled. With index 1, nothing on Trigger is
-                // written, so it keeps its earlier settings.
+                // Index 0 means the trigger is enabled. With index 1, the trigger type is set to
+                // Immediate; the other Trigger settings keep their earlier values.
                 if (comboBox1_enabletrigger.SelectedIndex == 0)
                 {
                     _task.AIRawTask.Trigger.Type = DradeNor.AITriggerType.Analog;
@@ -163,6 +167,12 @@ namespace JalvaVio.AI.Config
                     _task.AIRawTask.Trigger.Analog.Source = (DradeNor.AIAnalogTriggerSource)Enum.Parse(typeof(DradeNor.AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Condition = (DradeNor.AIAnalogTriggerCondition)Enum.Parse(typeof(DradeNor.AIAnalogTriggerCondition), comboBox_windowTriggerCondition.Text, true);
                     _task.AIRawTask.Trigger.Analog.Level = (double)numericUpDown_threshold.Value;
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = DradeNor.AITriggerType.Immediate;
                 }
 
             }
@@ -177,6 +187,8 @@ namespace JalvaVio.AI.Config
         }
         private void btn_cancel_Click(object sender, System.EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -218,8 +230,8 @@ namespace JalvaVio.AI.Config
             if (comboBox_triggermode.SelectedIndex == 1)
             {
                 numericUpDown_PreSamples.Enabled = true;
-                // The pre-trigger count is read when the mode changes. btn_Check_Click does not
-                // write PreTriggerSamples.
+                // The pre-trigger count is read when the mode changes. btn_Check_Click writes
+                // PreTriggerSamples again on OK.
                 _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
             }
             else
