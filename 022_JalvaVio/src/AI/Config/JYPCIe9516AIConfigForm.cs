@@ -13,6 +13,8 @@ namespace JalvaVio.AI.Config
     {       
         SPJYPCIe9516AITask _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
+        AIMode _previousMode;
+        bool _previousIsFrame;
 
         const int MaxChannelCount = 16;
         
@@ -30,8 +32,10 @@ namespace JalvaVio.AI.Config
             // cbMode_SelectedIndexChanged, which writes to _task. If AITask is not an
             // SPJYPCIe9516AITask, _task is null and that handler throws.
             _task = _aITaskGlobalInfo.AITask as SPJYPCIe9516AITask;
-            // This writes the mode to the shared task at once, so merely opening the dialog
-            // changes it, even if the dialog is then cancelled.
+            // This writes the mode to the shared task at once; btn_cancel_Click restores the
+            // values saved here.
+            _previousMode = _task.AIRawTask.Mode;
+            _previousIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -166,10 +170,14 @@ namespace JalvaVio.AI.Config
                 //Trigger
                 if (comboBox1_enabletrigger.SelectedIndex == 0)
                 {
-                    // Runs only when the enable combo is at index 0; otherwise the task's Trigger
-                    // settings are left as they were.
+                    // Runs only when the enable combo is at index 0; otherwise the trigger type is
+                    // set to Immediately.
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                     _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                    {
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
+                    }
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
                     // The comparator decides which sub-object gets the thresholds. Edge uses only
@@ -193,6 +201,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)this.numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediately;
+                }
                 #endregion
 
             }
@@ -207,6 +219,8 @@ namespace JalvaVio.AI.Config
         }
         void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _previousMode;
+            _aITaskGlobalInfo.IsFrame = _previousIsFrame;
             this.Close();
         }
 
@@ -228,8 +242,8 @@ namespace JalvaVio.AI.Config
                 else
                 {
                     numericUpDown_PreSamples.Enabled = true;
-                    // PreTriggerSamples is read only when a selection changes. btn_Check_Click
-                    // never writes it, so later edits of the control are not applied.
+                    // PreTriggerSamples is also written by btn_Check_Click, so later edits of the
+                    // control are applied on OK.
                     _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
                 }
             }
