@@ -22,6 +22,8 @@ namespace JalvaVio.AI.Config
         /// 配置的global
         /// </summary>
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private ZALDARIX.AIMode _savedMode;
+        private bool _savedIsFrame;
 
         private const int MaxSEChannelCount = 4;
 
@@ -37,6 +39,8 @@ namespace JalvaVio.AI.Config
             // Setting the index raises cbMode_SelectedIndexChanged, which writes to
             // _task.AIRawTask, so _task must be assigned first. The global task must be a
             // SPJYPCIe9813AITask, or the "as" cast leaves _task null and this line throws.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             cbRange.SelectedIndex = 0;
 
@@ -179,6 +183,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = ZALDARIX.AITriggerType.Immediate;
+                }
                 // Pre-trigger samples are written whenever the trigger mode is index 1, even when
                 // triggering is disabled. The control limits the value to 0 to 10,000,000, so the
                 // uint cast cannot overflow.
@@ -197,6 +205,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -251,8 +261,8 @@ namespace JalvaVio.AI.Config
         #endregion
 
         /// <summary>
-        /// The mode is written to the shared task as soon as the selection changes, so it takes
-        /// effect even if the dialog is later cancelled.
+        /// The mode is written to the shared task as soon as the selection changes; Cancel restores
+        /// the mode and frame flag saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
