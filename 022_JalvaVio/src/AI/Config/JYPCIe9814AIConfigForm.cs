@@ -22,6 +22,8 @@ namespace JalvaVio.AI.Config
     {
         SPJYPCIe9814AITask _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
+        JYPCIe69814.AIMode _savedMode;
+        bool _savedIsFrame;
 
         const int MaxSEChannelCount = 4;
 
@@ -37,6 +39,8 @@ namespace JalvaVio.AI.Config
             // Setting the index fires cbMode_SelectedIndexChanged, which writes to _task, so _task
             // must be assigned first. If the shared task is not an SPJYPCIe9814AITask, the cast
             // yields null and this line throws.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             cbRange.SelectedIndex = 0;
             comboBox_Impedance.Items.Clear();
@@ -138,6 +142,10 @@ namespace JalvaVio.AI.Config
                     _task.AIRawTask.Trigger.Analog.Condition = (JYPCIe69814.AIAnalogTriggerCondition)Enum.Parse(typeof(JYPCIe69814.AIAnalogTriggerCondition), comboBox_analogTriggerEdge.Text, true);
                     _task.AIRawTask.Trigger.Analog.Level = (double)numericUpDown_threshold.Value;
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = JYPCIe69814.AITriggerType.Immediate;
+                }
                 // Only trigger mode index 1 takes a pre-trigger count, as in
                 // comboBox_triggermode_SelectedIndexChanged.
                 if (comboBox_triggermode.SelectedIndex == 1)
@@ -160,6 +168,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -214,8 +224,8 @@ namespace JalvaVio.AI.Config
 
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // This runs on every selection, including the one made in the constructor, so the task
-            // mode changes even if the dialog is later cancelled.
+            // This runs on every selection, including the one made in the constructor; Cancel
+            // restores the mode saved when the dialog opened.
             if (this.cbMode.Text == "Frame")
             {
                 _task.AIRawTask.Mode = JYPCIe69814.AIMode.Finite;
