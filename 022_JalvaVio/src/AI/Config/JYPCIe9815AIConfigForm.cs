@@ -17,6 +17,8 @@ namespace JalvaVio.AI.Config
         const int MaxChannelCount = 4;
         //多设备公共参数
         AITaskGlobalInfo _aITaskGlobalInfo;
+        JY9810.AIMode _savedMode;
+        bool _savedIsFrame;
         /// <summary>
         /// 初始化函数
         /// </summary>
@@ -31,6 +33,8 @@ namespace JalvaVio.AI.Config
 
             // This runs after _task is assigned because setting the index fires
             // cbMode_SelectedIndexChanged, which writes the mode into the task straight away.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -88,12 +92,16 @@ namespace JalvaVio.AI.Config
             try
             {
                 int[] channels = DeviceUltility.ChannelParsing(tbx_ChannelsConfig.Text, MaxChannelCount);
-                // This runs before the range switch, so a failed parse or an unmatched range below
-                // comes after the task's channels were already changed here.
+                if (cbRange.SelectedIndex < 0 || cbRange.SelectedIndex > 3)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
+                // This runs before the range switch, so a failed parse below comes after the
+                // task's channels were already changed here.
                 _task.AIRawTask.RemoveChannel(-1);
 
-                // Only indices 0 to 3 are handled. Any other index returns with no message and
-                // leaves the dialog open.
+                // Only indices 0 to 3 are handled; any other index is rejected above with an
+                // error, before the channels are removed, and the dialog stays open.
                 switch (cbRange.SelectedIndex)
                 {
                     case 0:
@@ -179,6 +187,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Immediate;
+                }
             }
             catch (Exception ex)
             {
@@ -192,6 +204,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             Close();
         }
         #endregion
@@ -262,7 +276,7 @@ namespace JalvaVio.AI.Config
             if (cbMode.Text == "Frame")
             {
 
-                // The mode is applied to the task on every change, before OK, and Cancel keeps it.
+                // The mode is applied to the task on every change, before OK, and Cancel restores the earlier value.
                 _task.AIRawTask.Mode = JY9810.AIMode.Finite;
                 _aITaskGlobalInfo.IsFrame = true;
 
