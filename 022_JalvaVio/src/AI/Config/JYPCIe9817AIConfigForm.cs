@@ -15,17 +15,21 @@ namespace JalvaVio.AI.Config
         /// <summary>
         /// The dialog writes into the shared per-device task and info objects directly. It returns
         /// nothing, so changes made by the selection handlers take effect even if the dialog is
-        /// cancelled.
+        /// cancelled, except the mode and frame flag, which Cancel restores.
         /// </summary>
         // SPJYPCIe9817AITask, or SPJYPXIe9817AITask for the PXIe card: both hold a JY9810.JY9810AITask as AIRawTask.
         dynamic _task;
         AITask.AITaskGlobalInfo _aITaskGlobalInfo;
+        JY9810.AIMode _savedMode;
+        bool _savedIsFrame;
         const int MaxChannelCount = 4;
         public JYPCIe9817AIConfigForm(string deviceName)
         {
             InitializeComponent();
             _aITaskGlobalInfo = AITask.AITaskGlobalInfo.GetInstance(deviceName);
             _task = _aITaskGlobalInfo.AITask;
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;//0:单次,1:连续,2:帧
             comboBox_coupling.Items.Clear();
             // Filling the lists from enum names lets the later Enum.Parse calls on .Text match by
@@ -89,6 +93,10 @@ namespace JalvaVio.AI.Config
                 //prepare params
                 int[] mutipleChannel = null;
                 mutipleChannel = DeviceUltility.ChannelParsing(tbx_ChannelsConfig.Text, MaxChannelCount);
+                if (cbRange.SelectedIndex < 0 || cbRange.SelectedIndex > 3)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
                 _task.AIRawTask.RemoveChannel(-1);
                 // Index maps to a symmetric range in volts: 0 is ±10, 1 is ±5, 2 is ±1, 3 is ±0.5.
                 switch (cbRange.SelectedIndex)
@@ -145,13 +153,17 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.Channels = mutipleChannel;
                 #endregion
                 #region trigger
-                // Index 0 means enabled. When disabled, earlier trigger settings on the task are
-                // left as they were.
+                // Index 0 means enabled. When disabled, the trigger type is set to immediate and
+                // other earlier trigger settings on the task are left as they were.
                 if (comboBox1_enabletrigger.SelectedIndex == 0)
                 {
                     _task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Analog;//Always use analog trigger.
                     // Unlike the neighbouring parses, this one is case-sensitive.
                     _task.AIRawTask.Trigger.Mode = (JY9810.AITriggerMode)Enum.Parse(typeof(JY9810.AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)// 1 for re-trigger
+                    {
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+                    }
                     _task.AIRawTask.Trigger.Analog.Source = (JY9810.AIAnalogTriggerSource)Enum.Parse(typeof(JY9810.AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (JY9810.AIAnalogTriggerComparator)Enum.Parse(typeof(JY9810.AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
                     //edge
@@ -177,6 +189,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Immediate;
+                }
                 #endregion
             }
             catch (Exception ee)
@@ -191,6 +207,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
