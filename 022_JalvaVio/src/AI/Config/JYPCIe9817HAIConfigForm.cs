@@ -11,6 +11,8 @@ namespace JalvaVio.AI.Config
 
         private Implement.SPJYPCIe9817HAITask _task;
         private AITask.AITaskGlobalInfo _aITaskGlobalInfo;
+        private JY9810.AIMode _savedMode;
+        private bool _savedIsFrame;
         private const int MaxChannelCount = 4;
 
         #endregion
@@ -28,6 +30,8 @@ namespace JalvaVio.AI.Config
 
             // Selecting an index here already runs cbMode_SelectedIndexChanged, which writes to
             // _task.AIRawTask, so _task has to be assigned above before this line.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -89,13 +93,16 @@ namespace JalvaVio.AI.Config
             {
                 int[] analogChs = Device.DeviceUltility.ChannelParsing(this.tbx_ChannelsConfig.Text, MaxChannelCount);
 
-                // The existing channels are removed before the range switch, so this happens even
-                // when the switch below returns early.
+                if (cbRange.SelectedIndex != 0 && cbRange.SelectedIndex != 1)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
+                // The existing channels are removed before the range switch.
                 _task.AIRawTask.RemoveChannel(-1);
 
                 // cbRange has four items, but only index 0 (-50..50) and index 1 (-25..25) add
-                // channels. Any other index returns without closing the form or setting the
-                // remaining fields.
+                // channels. Any other index is rejected above with an error, before any channel
+                // is removed, and the dialog stays open.
                 switch (cbRange.SelectedIndex)
                 {
                     case 0:
@@ -142,13 +149,14 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.Channels = analogChs;//记录通道
 
 
-                // Index 0 means the trigger is enabled. When it is disabled, the trigger settings
-                // on the task are left as they were.
+                // Index 0 means the trigger is enabled. When it is disabled, the task is set back
+                // to an immediate start.
                 if (this.comboBox1_enabletrigger.SelectedIndex ==0)
                 {
                     ///配置模拟输入触发
                     _task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Analog;
                     _task.AIRawTask.Trigger.Mode = (JY9810.AITriggerMode)Enum.Parse(typeof(JY9810.AITriggerMode), comboBox_triggermode.Text);
+                    _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
                     _task.AIRawTask.Trigger.Analog.Source = (JY9810.AIAnalogTriggerSource)Enum.Parse(typeof(JY9810.AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (JY9810.AIAnalogTriggerComparator)Enum.Parse(typeof(JY9810.AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
                     // The comparator decides which thresholds are used. Edge uses only the high
@@ -172,6 +180,10 @@ namespace JalvaVio.AI.Config
                     }
 
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Immediate;
+                }
 
             }
             catch (Exception ex)
@@ -186,11 +198,13 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// Cancel only closes the form. The mode and pre-trigger samples were already written to
-        /// the task by the selection handlers, so they are not rolled back.
+        /// Cancel restores the mode and frame flag saved when the form opened. Pre-trigger samples
+        /// already written by the selection handlers are not rolled back.
         /// </summary>
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -212,8 +226,8 @@ namespace JalvaVio.AI.Config
                     this.numericUpDown_PreSamples.Enabled = false;
                 else
                     this.numericUpDown_PreSamples.Enabled = true;
-                // PreTriggerSamples is written only here and in the trigger-mode handler.
-                // btn_Check_Click never sets it.
+                // PreTriggerSamples is written here, in the trigger-mode handler and in
+                // btn_Check_Click.
                 _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
             }
             else
