@@ -24,6 +24,8 @@ namespace JalvaVio.AI.Config
 		private SPJYPCIe9818AITask _task;
 
 		private AITaskGlobalInfo _aITaskGlobalInfo;
+		private AIMode _savedMode;
+		private bool _savedIsFrame;
 
 		private const int MaxChannelCount = 8;
 
@@ -115,6 +117,8 @@ namespace JalvaVio.AI.Config
 			// Keep this after _task is assigned. Setting SelectedIndex raises
 			// cbMode_SelectedIndexChanged, which writes the mode into the shared task at once,
 			// before the user presses OK.
+			this._savedMode = this._task.AIRawTask.Mode;
+			this._savedIsFrame = this._aITaskGlobalInfo.IsFrame;
 			this.cbMode.SelectedIndex = 2;
 			this.comboBox_coupling.Items.Clear();
 			this.comboBox_coupling.Items.AddRange(Enum.GetNames(typeof(AICoupling)));
@@ -165,6 +169,10 @@ namespace JalvaVio.AI.Config
 				// The channel text is parsed against eight channels. A parse error reaches the
 				// catch before any channel is removed from the task.
 				int[] channels = DeviceUltility.ChannelParsing(this.tbx_ChannelsConfig.Text, 8);
+				if (this.cbRange.SelectedIndex < 0 || this.cbRange.SelectedIndex > 3)
+				{
+					throw new InvalidOperationException("The selected range is not supported.");
+				}
 				this._task.AIRawTask.RemoveChannel(-1);
 				switch (this.cbRange.SelectedIndex)
 				{
@@ -209,6 +217,10 @@ namespace JalvaVio.AI.Config
 				{
 					this._task.AIRawTask.Trigger.Type = AITriggerType.Analog;
 					this._task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), this.comboBox_triggermode.Text);
+					if (this.comboBox_triggermode.SelectedIndex == 1)
+					{
+						this._task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
+					}
 					this._task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), this.comboBox_triggersource.Text, true);
 					this._task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), this.comboBox_triggercomparator.Text, true);
 					// The comparator decides which block of the task's trigger gets filled. The
@@ -235,6 +247,10 @@ namespace JalvaVio.AI.Config
 						this._task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)this.numericUpDown_LowThreshold.Value;
 					}
 				}
+				else
+				{
+					this._task.AIRawTask.Trigger.Type = AITriggerType.Immediate;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -247,6 +263,8 @@ namespace JalvaVio.AI.Config
 
 		private void btn_cancel_Click(object sender, EventArgs e)
 		{
+			this._task.AIRawTask.Mode = this._savedMode;
+			this._aITaskGlobalInfo.IsFrame = this._savedIsFrame;
 			base.Close();
 		}
 
@@ -267,9 +285,9 @@ namespace JalvaVio.AI.Config
 					return;
 				}
 				this.numericUpDown_PreSamples.Enabled = true;
-				// The pre-trigger sample count reaches the task only here and in the trigger mode
-				// handler, using the spinner value at the moment of selection. btn_Check_Click
-				// does not write it.
+				// The pre-trigger sample count is written here and in the trigger mode handler,
+				// using the spinner value at the moment of selection. btn_Check_Click writes the
+				// final value.
 				this._task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
 				return;
 			}
@@ -301,8 +319,8 @@ namespace JalvaVio.AI.Config
 		}
 
 		/// <summary>
-		/// Writes the mode to the shared task on every selection, so a mode picked here stays in
-		/// the task even when the dialog is closed with Cancel.
+		/// Writes the mode to the shared task on every selection; Cancel restores the mode saved
+		/// when the dialog opened.
 		/// </summary>
 		private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
