@@ -22,6 +22,8 @@ namespace JalvaVio.AI.Config
         // SPJYPXIe6301AITask, or SPJYPCIe6301AITask for the PCIe card: both hold a SOLLAREX.JY6301AITask as AIRawTask.
         dynamic _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
+        SOLLAREX.AIMode _savedMode;
+        bool _savedIsFrame;
         private const int MaxFourWireChannelCount = 20;
 
         public static SOLLAREX.RTDTerminal terminal;
@@ -63,6 +65,8 @@ namespace JalvaVio.AI.Config
             _task = _aITaskGlobalInfo.AITask;
             // Setting the index raises cbMode_SelectedIndexChanged, which writes the mode to the
             // task at once. _task must be assigned before this line.
+            this._savedMode = this._task.AIRawTask.Mode;
+            this._savedIsFrame = this._aITaskGlobalInfo.IsFrame;
             this.cbMode.SelectedIndex = 2;
 
             comboBox_PhysicalQuantityType.SelectedIndex = 0;
@@ -148,13 +152,19 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.Channels = channels;
 
 
-                // When the trigger is off, the task's existing trigger settings are not touched.
+                // When the trigger is off, the task is set to start without a trigger.
                 if (this.comboBox1_enabletrigger.SelectedIndex == 0)//如果启动触发设置
                 {
                     _task.AIRawTask.Trigger.Type = SOLLAREX.AITriggerType.Digital;
                     _task.AIRawTask.Trigger.Mode = (SOLLAREX.AITriggerMode)Enum.Parse(typeof(SOLLAREX.AITriggerMode), this.comboBox_triggermode.Text);
+                    if (this.comboBox_triggermode.Text == "Reference")
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (UInt32)(numericUpDown_PreSamples.Value);
                     this._task.AIRawTask.Trigger.Digital.Edge = (SOLLAREX.AIDigitalTriggerEdge)Enum.Parse(typeof(SOLLAREX.AIDigitalTriggerEdge), this.cbTrgEdge.Text);
                     this._task.AIRawTask.Trigger.Digital.Source = (SOLLAREX.AIDigitalTriggerSource)Enum.Parse(typeof(SOLLAREX.AIDigitalTriggerSource), this.comboBox_triggersource.Text);
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = SOLLAREX.AITriggerType.Immediately;
                 }
 
             }
@@ -170,11 +180,13 @@ namespace JalvaVio.AI.Config
 
         #region 按钮事件-取消
         /// <summary>
-        /// Cancel does not undo the mode or pre-trigger values that the combo handlers already
-        /// wrote.
+        /// Cancel restores the mode and frame flag saved when the dialog opened. It does not undo
+        /// pre-trigger values that the combo handlers already wrote.
         /// </summary>
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            this._task.AIRawTask.Mode = this._savedMode;
+            this._aITaskGlobalInfo.IsFrame = this._savedIsFrame;
             this.Close();
         }
         #endregion
@@ -189,8 +201,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// The pre-trigger count is read from the spin box only when this mode changes to
-        /// "Reference", not on OK.
+        /// The pre-trigger count is read from the spin box when this mode changes to
+        /// "Reference", and again on OK.
         /// </summary>
         private void comboBox_triggermode_SelectedIndexChanged_1(object sender, EventArgs e)
         {
@@ -228,7 +240,7 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// The mode and IsFrame take effect on selection, even if the dialog is later cancelled.
+        /// The mode and IsFrame take effect on selection; Cancel restores the earlier values.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
