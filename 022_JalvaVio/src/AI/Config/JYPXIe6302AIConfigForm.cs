@@ -36,6 +36,8 @@ namespace JalvaVio.AI.Config
         private System.Windows.Forms.ComboBox cbTrgEdge;
         private System.Windows.Forms.Label label3;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private SOLLEREL.AIMode _savedMode;
+        private bool _savedIsFrame;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.NumericUpDown numericUpDown_b;
         private System.Windows.Forms.NumericUpDown numericUpDown_a;
@@ -53,6 +55,8 @@ namespace JalvaVio.AI.Config
             // This must run before any SelectedIndex assignment below. Those assignments raise
             // SelectedIndexChanged, and cbMode's handler writes to _task straight away.
             _task = _aITaskGlobalInfo.AITask;
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             comboBox_TerminalType.Items.Clear();
             comboBox_TerminalType.Items.AddRange(Enum.GetNames(typeof(SOLLEREL.ThermocoupleType)));
@@ -128,13 +132,21 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.IsDaqReady = true;
                 _aITaskGlobalInfo.Channels = channels;
 
-             // With triggering off, the task's earlier trigger settings are left unchanged.
+             // With triggering off, the task is set to start without a trigger.
              if (this.comboBox1_enabletrigger.SelectedIndex==0)
                 {
                     _task.AIRawTask.Trigger.Type = SOLLEREL.AITriggerType.Digital;
                     _task.AIRawTask.Trigger.Mode = (SOLLEREL.AITriggerMode)Enum.Parse(typeof(SOLLEREL.AITriggerMode), this.comboBox_triggermode.Text);         
+                    if (this.comboBox_triggermode.Text == "Reference")
+                    {
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
+                    }
                     _task.AIRawTask.Trigger.Digital.Edge = (SOLLEREL.AIDigitalTriggerEdge)Enum.Parse(typeof(SOLLEREL.AIDigitalTriggerEdge), this.cbTrgEdge.Text);
                     _task.AIRawTask.Trigger.Digital.Source = (SOLLEREL.AIDigitalTriggerSource)Enum.Parse(typeof(SOLLEREL.AIDigitalTriggerSource), this.comboBox_triggersource.Text);
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = SOLLEREL.AITriggerType.Immediately;
                 }
             }
             catch (Exception ex)
@@ -162,6 +174,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -175,9 +189,8 @@ namespace JalvaVio.AI.Config
                 if(this.comboBox_triggermode.Text== "Reference")
                 {
                     this.numericUpDown_PreSamples.Enabled = true;
-                    // Pre-trigger samples are written to the task only here and in the
-                    // trigger-mode handler, with the value held at the moment the selection
-                    // changes.
+                    // Pre-trigger samples are written to the task here, in the trigger-mode
+                    // handler, and again from the current value when OK is pressed.
                     _task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
                 }
                 else
@@ -208,7 +221,7 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// This writes to the task immediately, so Cancel does not undo a mode change.
+        /// This writes to the task immediately; Cancel restores the mode saved on opening.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
