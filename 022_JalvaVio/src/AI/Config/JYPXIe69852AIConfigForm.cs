@@ -11,6 +11,8 @@ namespace JalvaVio.AI.Config
     {
         private SPJYPXIe69852AITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private JYPXIe69852.AIMode _savedMode;
+        private bool _savedIsFrame;
 
         private const int MaxChannelCount = 2;
         public JYPXIe69852AIConfigForm(string deviceName)
@@ -24,6 +26,8 @@ namespace JalvaVio.AI.Config
             _task = _aITaskGlobalInfo.AITask as SPJYPXIe69852AITask;
 
             //init controls
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -147,6 +151,13 @@ namespace JalvaVio.AI.Config
                     // accepted.
                     _task.AIRawTask.Trigger.Analog.Level = (double)numericUpDown_threshold.Value;
 
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = JYPXIe69852.AITriggerType.Immediate;
                 }
 
             }
@@ -162,6 +173,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -183,8 +196,8 @@ namespace JalvaVio.AI.Config
                 else
                 {
                     numericUpDown_PreSamples.Enabled = true;
-                    // PreTriggerSamples is written only here and in the trigger-mode handler, not
-                    // by OK.
+                    // PreTriggerSamples is written here, in the trigger-mode handler and again by
+                    // OK.
                     _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
                 }
 
@@ -237,7 +250,7 @@ namespace JalvaVio.AI.Config
         #region 
 
         /// <summary>
-        /// Mode is written to the task as soon as the selection changes. Cancel does not undo it.
+        /// Mode is written to the task as soon as the selection changes. Cancel restores it.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
