@@ -18,6 +18,8 @@ namespace JalvaVio.AI.Config
         private const int MaxChannelCount = 16;
         private SPJYPXIe9516AITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private AIMode _savedMode;
+        private bool _savedIsFrame;
 
         public JYPXIe9516AIConfigForm(string deviceName)
         {
@@ -29,6 +31,8 @@ namespace JalvaVio.AI.Config
             // Setting this index fires cbMode_SelectedIndexChanged, which writes to _task, so
             // _task has to be assigned first. If the shared task is not an SPJYPXIe9516AITask, the
             // "as" cast leaves it null and this line throws.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -148,6 +152,10 @@ namespace JalvaVio.AI.Config
                 {
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                     _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                    {
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+                    }
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
                     // Only the settings group for the chosen comparator is written. Edge uses
@@ -172,6 +180,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediately;
+                }
             }
             catch (Exception ex)
             {
@@ -185,6 +197,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -206,8 +220,8 @@ namespace JalvaVio.AI.Config
                 else
                 {
                     numericUpDown_PreSamples.Enabled = true;
-                    // Pre-trigger samples are copied to the task only when a selection changes,
-                    // never by the OK handler. The 0 to 10,000,000 range of the control always
+                    // Pre-trigger samples are copied to the task when a selection changes and
+                    // again by the OK handler. The 0 to 10,000,000 range of the control always
                     // fits in a uint.
                     this._task.AIRawTask.Trigger.PreTriggerSamples = (uint)this.numericUpDown_PreSamples.Value;
                 }
@@ -243,8 +257,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// The selected mode goes to the shared task as soon as the selection changes, so Cancel
-        /// does not undo it.
+        /// The selected mode goes to the shared task as soon as the selection changes; Cancel
+        /// restores the mode saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
