@@ -13,6 +13,8 @@ namespace JalvaVio.AI.Config
     {
         private SPJYPXIe9815AITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private AIMode _savedMode;
+        private bool _savedIsFrame;
 
         private const int MaxChannelCount = 4;
         public JYPXIe9815AIConfigForm(string deviceName)
@@ -26,6 +28,8 @@ namespace JalvaVio.AI.Config
             _task = _aITaskGlobalInfo.AITask as SPJYPXIe9815AITask;
 
             //设置默认值
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             comboBox_coupling.Items.Clear();
             comboBox_coupling.Items.AddRange(Enum.GetNames(typeof(AICoupling)));
@@ -87,6 +91,10 @@ namespace JalvaVio.AI.Config
             {
                 // At most MaxChannelCount channels are allowed by the parser.
                 int[] _channels = DeviceUltility.ChannelParsing(tbx_ChannelsConfig.Text, MaxChannelCount);
+                if (cbRange.SelectedIndex < 0 || cbRange.SelectedIndex > 3)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
 
                 //移除原先通道配置
                 _task.AIRawTask.RemoveChannel(-1);
@@ -147,6 +155,8 @@ namespace JalvaVio.AI.Config
                 {
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                     _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                        _task.AIRawTask.Trigger.PreTriggerSamples = Convert.ToUInt32(numericUpDown_PreSamples.Value);
 
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
@@ -174,6 +184,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = Convert.ToDouble(this.numericUpDown_LowThreshold.Value);
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediate;
+                }
 
             }
             catch (Exception ex)
@@ -189,13 +203,15 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
 
             this.Close();
         }
 
         /// <summary>
-        /// The pre-trigger sample count reaches the task only here and in the trigger-mode handler.
-        /// btn_Check_Click does not write it.
+        /// The pre-trigger sample count reaches the task here, in the trigger-mode handler and in
+        /// btn_Check_Click.
         /// </summary>
         private void comboBox1_enabletrigger_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -253,8 +269,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// This writes the mode as soon as the selection changes, before OK. Cancel does not
-        /// restore the previous mode.
+        /// This writes the mode as soon as the selection changes, before OK. Cancel restores the
+        /// previous mode.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
