@@ -15,6 +15,8 @@ namespace JalvaVio.AI.Config
         private const int MaxChannelCount = 4;
         private SPJYPXIe9817HAITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private JY9810.AIMode _savedMode;
+        private bool _savedIsFrame;
 
         public JYPXIe9817HAIConfigForm(String deviceName)
         {
@@ -27,6 +29,8 @@ namespace JalvaVio.AI.Config
 
             // Setting the index fires cbMode_SelectedIndexChanged, which already writes the mode
             // to the shared task, so _task must be assigned before this line.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -86,6 +90,10 @@ namespace JalvaVio.AI.Config
             try
             {
                 Int32[] channels = DeviceUltility.ChannelParsing(this.tbx_ChannelsConfig.Text, MaxChannelCount);
+                if (cbRange.SelectedIndex != 0 && cbRange.SelectedIndex != 1)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
                 this._task.AIRawTask.RemoveChannel(-1);
                 // Index 0 gives channels a -50..50 range and index 1 gives -25..25.
                 switch (cbRange.SelectedIndex)
@@ -96,8 +104,8 @@ namespace JalvaVio.AI.Config
                     case 1:
                         this._task.AIRawTask.AddChannel(channels, -25, 25, (JY9810.AICoupling)Enum.Parse(typeof(JY9810.AICoupling), comboBox_coupling.Text, true), (JY9810.AIImpedance)Enum.Parse(typeof(JY9810.AIImpedance), comboBox_impendance.Text, true));
                         break;
-                    // cbRange holds three entries; the third one lands here, leaves the dialog
-                    // open and skips every setting below.
+                    // cbRange holds three entries; the third one is rejected above, before any
+                    // channel is removed, with an error shown and the dialog left open.
                     default:
                         return;
                 }
@@ -129,12 +137,14 @@ namespace JalvaVio.AI.Config
                 // without an exception.
                 this._aITaskGlobalInfo.IsDaqReady = true;
                 this._aITaskGlobalInfo.Channels = channels;
-                // Index 0 turns the analog trigger on; with any other index the trigger settings
-                // on the task are left as they are.
+                // Index 0 turns the analog trigger on; with any other index the task is set back
+                // to an immediate start.
                 if (this.comboBox1_enabletrigger.SelectedIndex == 0)
                 {
                     this._task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Analog;
                     this._task.AIRawTask.Trigger.Mode = (JY9810.AITriggerMode)Enum.Parse(typeof(JY9810.AITriggerMode), this.comboBox_triggermode.Text);
+                    if (this.comboBox_triggermode.SelectedIndex == 1)
+                        this._task.AIRawTask.Trigger.PreTriggerSamples = (UInt32)this.numericUpDown_PreSamples.Value;
                     this._task.AIRawTask.Trigger.Analog.Source = (JY9810.AIAnalogTriggerSource)Enum.Parse(typeof(JY9810.AIAnalogTriggerSource), this.comboBox_triggersource.Text, true);
                     this._task.AIRawTask.Trigger.Analog.Comparator = (JY9810.AIAnalogTriggerComparator)Enum.Parse(typeof(JY9810.AIAnalogTriggerComparator), this.comboBox_triggercomparator.Text, true);
                     // Edge uses only the high threshold box; hysteresis and window use both, and
@@ -158,6 +168,10 @@ namespace JalvaVio.AI.Config
                     }
 
                 }
+                else
+                {
+                    this._task.AIRawTask.Trigger.Type = JY9810.AITriggerType.Immediate;
+                }
 
             }
             catch (Exception ex)
@@ -172,6 +186,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(Object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
@@ -195,8 +211,8 @@ namespace JalvaVio.AI.Config
                 else
                 {
                     this.numericUpDown_PreSamples.Enabled = true;
-                    // PreTriggerSamples is written only when a selection changes, not in
-                    // btn_Check_Click, so the task keeps the box's value from that moment.
+                    // PreTriggerSamples is written when a selection changes and again in
+                    // btn_Check_Click.
                     this._task.AIRawTask.Trigger.PreTriggerSamples = (UInt32)this.numericUpDown_PreSamples.Value;
                 }
 
@@ -217,8 +233,8 @@ namespace JalvaVio.AI.Config
             if (this.comboBox_triggermode.SelectedIndex == 1)
             {
                 this.numericUpDown_PreSamples.Enabled = true;
-                // Same as in the enable handler: the value is taken now, when the selection
-                // changes, and later edits of the box do not reach the task.
+                // Same as in the enable handler: the value is taken now, and btn_Check_Click
+                // writes the box's value again.
                 this._task.AIRawTask.Trigger.PreTriggerSamples = (UInt32)this.numericUpDown_PreSamples.Value;
             }
             else
@@ -234,7 +250,7 @@ namespace JalvaVio.AI.Config
 
         /// <summary>
         /// Runs on every selection, including the one made in the constructor, and writes straight
-        /// to the shared task, so the mode stays changed even when the dialog is cancelled.
+        /// to the shared task; Cancel restores the mode saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(Object sender, EventArgs e)
         {
