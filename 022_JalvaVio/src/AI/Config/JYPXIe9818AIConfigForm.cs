@@ -14,6 +14,8 @@ namespace JalvaVio.AI.Config
     {
         SPJYPXIe9818AITask _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
+        AIMode _savedMode;
+        bool _savedIsFrame;
 
         private const int MaxChannelCount = 8;
 
@@ -27,6 +29,8 @@ namespace JalvaVio.AI.Config
 
             // Setting this index raises cbMode_SelectedIndexChanged, which writes to _task, so
             // _task must already be assigned by this point.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             comboBox_coupling.Items.Clear();
             comboBox_coupling.Items.AddRange(Enum.GetNames(typeof(AICoupling)));
@@ -81,9 +85,12 @@ namespace JalvaVio.AI.Config
             try
             {
                 int[] channels = DeviceUltility.ChannelParsing(tbx_ChannelsConfig.Text, MaxChannelCount);
-                // This runs before the range switch. If the switch reaches default, the method
-                // returns with channels removed, none added, no message, and the dialog still
-                // open.
+                if (cbRange.SelectedIndex < 0 || cbRange.SelectedIndex > 3)
+                {
+                    throw new InvalidOperationException("The selected range is not supported.");
+                }
+                // This runs before the range switch; an unsupported range was rejected above, with
+                // an error shown, before any channel is removed.
                 _task.AIRawTask.RemoveChannel(-1);
                 // Index to range in volts: 0 is ±10, 1 is ±5, 2 is ±1 and 3 is ±0.5.
                 switch (cbRange.SelectedIndex)
@@ -128,11 +135,15 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.IsDaqReady = true;
                 _aITaskGlobalInfo.Channels = channels;
 
-                // When the trigger is off, the task's trigger settings are left as they were.
+                // When the trigger is off, the task is set to start without a trigger.
                 if (comboBox1_enabletrigger.SelectedIndex == 0)
                 {
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                     _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                    {
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+                    }
 
                     _task.AIRawTask.Trigger.Analog.Source = (AIAnalogTriggerSource)Enum.Parse(typeof(AIAnalogTriggerSource), comboBox_triggersource.Text, true);
                     _task.AIRawTask.Trigger.Analog.Comparator = (AIAnalogTriggerComparator)Enum.Parse(typeof(AIAnalogTriggerComparator), comboBox_triggercomparator.Text, true);
@@ -157,6 +168,10 @@ namespace JalvaVio.AI.Config
                     }
 
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediate;
+                }
             }
             catch (Exception ex)
             {
@@ -169,6 +184,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             Close();
         }
 
@@ -190,8 +207,7 @@ namespace JalvaVio.AI.Config
                 else
                 {
                     numericUpDown_PreSamples.Enabled = true;
-                    // Pre-trigger samples are written only when a selection changes, not on OK. A
-                    // value typed into the box afterwards is not applied.
+                    // Pre-trigger samples are written when a selection changes and again on OK.
                     _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
                 }
             }
@@ -227,7 +243,7 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// The mode goes to the shared task as soon as it is picked, so Cancel does not undo it.
+        /// The mode goes to the shared task as soon as it is picked; Cancel restores it.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
