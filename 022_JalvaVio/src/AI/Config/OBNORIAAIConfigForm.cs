@@ -114,6 +114,18 @@ namespace JalvaVio.AI.Config
                 _task.AIRawTask.SampleRate = (double)numSampleRate.Value;
                 // The maximum of 1,000,000 fits in int.
                 _task.AIRawTask.SamplesToAcquire = (int)numSampleToAcq.Value;
+                if (comboBox1_enabletrigger.SelectedIndex == 0)
+                {
+                    _task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
+                    if (comboBox_triggermode.SelectedIndex == 1)
+                        _task.AIRawTask.Trigger.PreTriggerSamples = (uint)numericUpDown_PreSamples.Value;
+                    _task.AIRawTask.Trigger.Analog.Condition = (AIAnalogTriggerCondition)Enum.Parse(typeof(AIAnalogTriggerCondition), comboBox_triggerCondition.Text);
+                    _task.AIRawTask.Trigger.Analog.Threshold = (double)numericUpDown_highthreshold.Value;
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.None;
+                }
 
                 // This is reached only after every step above has succeeded.
                 _aITaskGlobalInfo.IsDaqReady = true;//标记配置表已发生修改，配置表已经准备就绪
@@ -139,8 +151,8 @@ namespace JalvaVio.AI.Config
                 comboBox_triggerCondition.Enabled = true;
                 numericUpDown_highthreshold.Enabled = true;
                 numericUpDown_PreSamples.Enabled = true;
-                // Trigger settings are copied to the task only when this selection changes.
-                // btn_Check_Click does not write them.
+                // Trigger settings are copied to the task when this selection changes.
+                // btn_Check_Click writes them again, and sets no trigger when it is disabled.
                 this._task.AIRawTask.Trigger.Type = AITriggerType.Analog;
                 this._task.AIRawTask.Trigger.Mode = (AITriggerMode)Enum.Parse(typeof(AITriggerMode), comboBox_triggermode.Text);
                 this._task.AIRawTask.Trigger.Analog.Condition = (AIAnalogTriggerCondition)Enum.Parse(typeof(AIAnalogTriggerCondition), comboBox_triggerCondition.Text);
