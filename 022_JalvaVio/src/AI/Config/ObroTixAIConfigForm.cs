@@ -12,6 +12,8 @@ namespace JalvaVio.AI.Config
     {
         private SPObroTixAITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private AIMode _savedMode;
+        private bool _savedIsFrame;
         private const int MaxDiffChannelCount = 8;//板卡最大通道数
 
         public ObroTixAIConfigForm(string deviceName)
@@ -31,6 +33,8 @@ namespace JalvaVio.AI.Config
             // Setting SelectedIndex here fires cbMode_SelectedIndexChanged, which writes to
             // _task.AIRawTask, so _task must already be assigned above. Index 2 picks the third
             // designer item.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             if (cbMode.SelectedIndex < 0)
                 cbMode.SelectedIndex = 2;
             if (cbTerminal.SelectedIndex < 0)
@@ -131,8 +135,8 @@ namespace JalvaVio.AI.Config
                 _aITaskGlobalInfo.IsDaqReady = true;
                 _aITaskGlobalInfo.Channels = channels;
 
-                // Index 0 means trigger enabled. Otherwise the task's trigger settings are left as
-                // they were.
+                // Index 0 means trigger enabled. Otherwise the task's trigger type is set to
+                // immediate.
                 if(comboBox1_enabletrigger.SelectedIndex == 0)
                 {
                     _task.AIRawTask.Trigger.Type = AITriggerType.Analog;
@@ -142,6 +146,10 @@ namespace JalvaVio.AI.Config
                     // 10^-1 = 3.00.
                     _task.AIRawTask.Trigger.Analog.Level = (double)numericUpDown_threshold.Value;
                     _task.AIRawTask.Trigger.Delay = (double)numericUpDown_delaytime.Value;
+                }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = AITriggerType.Immediate;
                 }
 
             }
@@ -155,6 +163,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             Close();
         }
 
@@ -182,8 +192,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// Applies the mode to the shared task as soon as it is picked, so it stays set even if the
-        /// dialog is then cancelled.
+        /// Applies the mode to the shared task as soon as it is picked; Cancel restores the mode
+        /// saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
