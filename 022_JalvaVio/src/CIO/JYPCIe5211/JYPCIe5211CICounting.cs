@@ -51,6 +51,7 @@ namespace JalvaVio.CIO.JYPCIe5211
             }
             catch (Exception ex)
             {
+                timer1.Enabled = false;
                 MessageBox.Show(ex.Message);
             }
         }
