@@ -187,7 +187,7 @@ namespace JalvaVio.CIO.JYPCIe5211
         private void timer1_Tick(object sender, EventArgs e)
         {
             // A count of -1 is skipped here, so it never triggers the automatic stop.
-            if ((this.numericUpDown_pulseTimes.Value != -1) && ((decimal)cotask.TransferedPulses >= this.numericUpDown_pulseTimes.Value))
+            if ((this.numericUpDown_pulseTimes.Value != -1) && ((decimal)cotask.TransferedPulses >= (int)this.numericUpDown_pulseTimes.Value))
             {
                 // PerformClick reuses the stop path, which stops the task, turns the timer off and
                 // resets the buttons. It fires only while btStop is enabled and visible; start
