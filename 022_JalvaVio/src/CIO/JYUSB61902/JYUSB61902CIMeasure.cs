@@ -63,6 +63,8 @@ namespace JalvaVio.CIO.JYUSB61902
             // The read runs on the UI thread, so the button stays disabled until the value comes
             // back.
             Start.Enabled = false;
+            try
+            {
             measureValue = 0;
 
             // Mode and type are set on every click, so a type changed in the combo applies to the
@@ -72,8 +74,11 @@ namespace JalvaVio.CIO.JYUSB61902
 
             citask.ReadMeasure(ref measureValue);
             textBox_measureValue.Text = measureValue.ToString();
-
+            }
+            finally
+            {
             Start.Enabled = true;
+            }
         }
         #endregion
 
