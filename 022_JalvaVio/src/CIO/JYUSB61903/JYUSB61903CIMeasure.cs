@@ -65,13 +65,23 @@ namespace JalvaVio.CIO.JYUSB61903
             // Disabled during the read, which runs on the UI thread, so a second click cannot
             // start another read.
             this.Start.Enabled = false;
-            // Cleared before each read; the value comes back through the ref argument.
-            this.measureValue = 0;
-            this.citask.Mode = CIMode.OneShot;
-            this.citask.Measure.Type = (MeasureType)Enum.Parse(typeof(MeasureType), cbMeasType.Text, true);
-            this.citask.ReadMeasure(ref measureValue);
-            this.textBox_measureValue.Text = this.measureValue.ToString();
-            this.Start.Enabled = true;
+            try
+            {
+                // Cleared before each read; the value comes back through the ref argument.
+                this.measureValue = 0;
+                this.citask.Mode = CIMode.OneShot;
+                this.citask.Measure.Type = (MeasureType)Enum.Parse(typeof(MeasureType), cbMeasType.Text, true);
+                this.citask.ReadMeasure(ref measureValue);
+                this.textBox_measureValue.Text = this.measureValue.ToString();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                this.Start.Enabled = true;
+            }
         }
 
         private void cbClkSrc_SelectedIndexChanged(object sender, System.EventArgs e)
