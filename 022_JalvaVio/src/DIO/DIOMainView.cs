@@ -953,10 +953,10 @@ namespace JalvaVio.DIO
                 }
             }
 
-            // Separate output rows are added only when DI and DO are independent, or when no DO
-            // lines are listed.
-            if (IsDIDOIndependent || DeviceConfig.Devices[_deviceType].DOLines == null ||
-                DeviceConfig.Devices[_deviceType].DOLines.Length == 0)
+            // Separate output rows are added only when DI and DO are independent and DO lines
+            // are listed.
+            if (IsDIDOIndependent && DeviceConfig.Devices[_deviceType].DOLines != null &&
+                DeviceConfig.Devices[_deviceType].DOLines.Length > 0)
             {
                 //配置为DI/DO统一时，DO的写入窗体不显示，仅在输入时手动将配置窗体的颜色显示为输出
                 for (int i = 0; i < DeviceConfig.Devices[_deviceType].DOLines.Length; i++)
