@@ -113,6 +113,8 @@ namespace JalvaVio.Device
 
                 chart.SeriesNames = seriesNames;
                 chart.LineNum = chnsInfo.Count();
+                if(seriesNames.Length < chnsInfo.Count)
+                    Array.Resize(ref seriesNames, chnsInfo.Count);
                 for(int i = 0; i < chnsInfo.Count; i++)
                     seriesNames[i] = chnsInfo[i].ChannelName;
                 chart.SeriesNames = seriesNames;
