@@ -957,6 +957,7 @@ namespace JYUSB61210
                 }
             }
             _samplesFetchedPerChannel = 0;
+            _recordedLength = 0;
             _readyCount = 0;
             _recordDone = false;
             _threadException.ClearThreadExceptions();
@@ -979,9 +980,10 @@ namespace JYUSB61210
                 JYLog.Print(JYLogLevel.ERROR, "缓冲区设置太小！");
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
             }
-            // Start always overwrites the buffer length with 20 seconds of samples. A user value
-            // is only checked against the half-second minimum above and is never kept.
-            _bufLenInSamples = (int)(SampleRate * 20);
+            // Without a user value, Start sets the buffer length to 20 seconds of samples. A user
+            // value is checked against the half-second minimum above and is kept.
+            if (!_bufferLenSetByUser)
+                _bufLenInSamples = (int)(SampleRate * 20);
 
 
             if ((result = ConfigContAcq()) == SolbeNorCode.NoError)
@@ -992,16 +994,17 @@ namespace JYUSB61210
                 if (Mode == AIMode.Record)
                 {
                     // A record block is about 1/20 s of interleaved samples, rounded up to a power
-                    // of two. Example: 1000 Hz and 3 channels gives 50*3=150, which rounds up to
-                    // 256.
+                    // of two, then multiplied by the channel count if it is not whole rows.
+                    // Example: 1000 Hz and 3 channels gives 50*3=150, which rounds up to 256 and
+                    // then becomes 768.
                     _recordBlockSize = (int)GetNearest2N((uint)(this._adjustedSampleRate / 20) * (uint)Channels.Count);
+                    if (_recordBlockSize % Channels.Count != 0) _recordBlockSize *= Channels.Count;
                     _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     CreateRecordFile();
                     _previewBufferLock = new Mutex();
                     _thdWriteDataFile = new Thread(ThdWriteDataFile);
-                    // The preview conversion buffer uses integer division. With a block of 256 and
-                    // 3 channels it holds 85 rows, so one leftover element does not fit a whole
-                    // row.
+                    // The preview conversion buffer holds whole rows. With a block of 768 and
+                    // 3 channels it holds 256 rows.
                     _previewDataConvertBuffer = new short[_recordBlockSize / Channels.Count, Channels.Count];
                 }
                 _thdAcquireData = new Thread(ThdAcquireData);
@@ -1253,8 +1256,8 @@ namespace JYUSB61210
                     Buffer.BlockCopy(readBufferS, 0, readBuffer, 0, _recordBlockSize * 2);
                     WriteDataToFile(readBuffer, 0, _recordBlockSize * 2);
                     // Recorded seconds are block rows divided by the rate. Example: 256/4 = 64
-                    // rows at 1000 Hz is 0.064 s. This uses integer division for the rows, so a
-                    // leftover sample is not counted.
+                    // rows at 1000 Hz is 0.064 s. A block holds whole rows, so the integer
+                    // division loses no sample.
                     _recordedLength += ((_recordBlockSize / Channels.Count) / _adjustedSampleRate);
                     // The preview is refreshed at most every 100 ms, and only while the backlog is
                     // under 5 blocks. WaitOne(1) lets a busy reader skip this refresh instead of
@@ -1376,10 +1379,10 @@ namespace JYUSB61210
         /// </summary>
         private void ActivateWaitEvents()
         {
-            // The loop count is read on every pass while events are re-enqueued, so each event in
-            // the queue is checked at most once per call. Events that are satisfied or disabled
+            // The loop count is read once before the loop, so each event in the queue is checked
+            // once per call. Events that are satisfied or disabled
             // are removed for good.
-            for (int i = 0; i < EventQueue.Count; i++)
+            for (int i = 0, n = EventQueue.Count; i < n; i++)
             {
                 var evt = EventQueue.Dequeue();
                 if (evt == null) continue;
@@ -1404,7 +1407,7 @@ namespace JYUSB61210
         {
             // The file is opened without OS buffering. Writes therefore depend on the byte counts
             // and buffer alignment meeting the unbuffered-I/O rules of the Windows API.
-            _recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.OpenOrCreate,
+            _recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.Create,
                 FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
             _fs = new FileStream(_recordFileHandle, FileAccess.Write);
             return 0;
@@ -1687,6 +1690,7 @@ namespace JYUSB61210
                     // configuration.
                     TrigCfg = 0x0380;
                     TrigEvtCfg = 0;
+                    _enableRetrigger = false;
                 }
 
                 switch (Trigger.Type)
