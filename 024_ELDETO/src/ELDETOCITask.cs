@@ -244,31 +244,39 @@ namespace ELDETO
                                 i18n.GetStr("CITask.InvalidExtClkFreq"));
             }
 
+            // 忽略设置的初始值，均从零开始
+            this.InitCount = 0;
+
             // 没有开始任务
             if (!this._isStart)
             {
                 this.Start();
             }
-
-            // 忽略设置的初始值，均从零开始
-            this.InitCount = 0;
             uint firstSample = 0;
             uint secondSample = 0;
             var startTime = DateTime.Now;
             double clkRate;
 
-            // 两次取值相等且不为零时，退出读取
-            while ((firstSample != secondSample) || (0 == firstSample))
+            try
             {
-                // 读取第一次值
-                int err = USB62401Import.UD_GPTC_Read(this._deviceHandle.CardID, (ushort)this._channel, out firstSample);
-                CheckErrCode(err, "CITask.ReadDataFail");
-                System.Threading.Thread.Sleep(0);   // 线程释放自己的CPU时间片
+                // 两次取值相等且不为零时，退出读取
+                while ((firstSample != secondSample) || (0 == firstSample))
+                {
+                    // 读取第一次值
+                    int err = USB62401Import.UD_GPTC_Read(this._deviceHandle.CardID, (ushort)this._channel, out firstSample);
+                    CheckErrCode(err, "CITask.ReadDataFail");
+                    System.Threading.Thread.Sleep(0);   // 线程释放自己的CPU时间片
 
-                // 读取第二次值
-                err = USB62401Import.UD_GPTC_Read(this._deviceHandle.CardID, (ushort)this._channel, out secondSample);
-                CheckErrCode(err, "CITask.ReadDataFail");
-                CheckTimeOut(startTime);
+                    // 读取第二次值
+                    err = USB62401Import.UD_GPTC_Read(this._deviceHandle.CardID, (ushort)this._channel, out secondSample);
+                    CheckErrCode(err, "CITask.ReadDataFail");
+                    CheckTimeOut(startTime);
+                }
+            }
+            catch
+            {
+                this.Stop();
+                throw;
             }
 
             // 内时基则为设备的时钟频率，外时基则为Measure.ExternalClockRate
