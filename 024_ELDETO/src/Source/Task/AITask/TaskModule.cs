@@ -393,9 +393,9 @@ namespace ELDETO.Source.Task.AITask
                         0, (int) halfBufferSamples);
                     this._taskCheck.CheckErrCode(retVal, "AITask.BufOverflow");
                     // While thermocouples are present, a fresh cold-junction temperature is read
-                    // every few half-buffers rather than on each one, because of the
-                    // post-increment against ColdJuncReadLoop.
-                    if (this._apiParam.HasThermoCouple && readColdJuncIdx++ >= ColdJuncReadLoop)
+                    // every few half-buffers rather than on each one: every 2*ColdJuncReadLoop
+                    // half-buffers, which spans singleWriteCount samples per channel.
+                    if (this._apiParam.HasThermoCouple && ++readColdJuncIdx >= ColdJuncReadLoop * 2)
                     {
                         this.EnqueueColdJuncValue();
                         readColdJuncIdx = 0;
