@@ -152,10 +152,10 @@ namespace ELDETO
             ushort polCtr;
 
             InitGPTCCtrlParams(out srcCtr, out polCtr, out dwLReg_Val1, out dwLReg_Val2);
-            // The return code of the setup call is overwritten by the next call before any check,
-            // so a setup failure is not reported here.
+            // The return code of the setup call is checked before the next call reuses it.
             int errCode = USB62401Import.UD_GPTC_Setup_N(_deviceHandle.CardID, (ushort)_channel, (ushort)Mode, srcCtr,
               polCtr, dwLReg_Val1, dwLReg_Val2, 0);
+            CheckErrCode(errCode, "COParam.ConfigureCOFail");
 
             errCode = USB62401Import.UD_GPTC_Control(_deviceHandle.CardID, (ushort)_channel, (ushort)GPTCCtrlCode.CTRL_CMD_RESET,
                  (ushort)GPTCCtrlResetOption.CTRL_OPTION_OUTPUT_CTRL);
