@@ -1,7 +1,7 @@
 namespace JYUSB67230 {
 	/// <summary>
-	/// Counter-input task for one of the two counters on a board. The control word built here is
-	/// kept across calls, so bits set by one call stay set for later ones.
+	/// Counter-input task for one of the two counters on a board. The control word is rebuilt by
+	/// Start and kept for later calls, so bits set after Start stay set until the next Start.
 	/// </summary>
 	public sealed class JYUSB67230CITask {
 		private ushort _minPulseWidthTick;
@@ -40,10 +40,9 @@ namespace JYUSB67230 {
 			if (_devHandle == null) {
 				throw new JYDriverException(JYDriverExceptionPublic.InitializeFailed, "初始化失败，请检查board number或硬件连接！");
 			}
-			// This test runs before _channelID is assigned, so it sees the default 0 and does not
-			// check chnId.
-			if (_channelID != 0 && _channelID != 1) {
-				throw new JYDriverException(JYDriverExceptionPublic.InitializeFailed, "计数器：" + _channelID + ",不支持CI操作！");
+			// Only counters 0 and 1 support counter input.
+			if (chnId != 0 && chnId != 1) {
+				throw new JYDriverException(JYDriverExceptionPublic.InitializeFailed, "计数器：" + chnId + ",不支持CI操作！");
 			}
 			_channelID = chnId;
 			MinPulseWidth = 0.0;
@@ -105,10 +104,11 @@ namespace JYUSB67230 {
 				JYLog.Print(JYLogLevel.ERROR, "定时计数器{0}被占用", _channelID);
 				throw new JYDriverException(JYDriverExceptionPublic.CannotCall, "定时计数器{0}被占用", _channelID);
 			}
+			_dwCtrl = 0u;
 			if (MinPulseWidth != 0.0) {
 				// Bit 1 turns the filter on.
 				_dwCtrl |= 1u;
-				short num = USB67230Import.UD_CTR_SetupMinPulseWidth(_devHandle.CardID, _devHandle.CardID, _minPulseWidthTick);
+				short num = USB67230Import.UD_CTR_SetupMinPulseWidth(_devHandle.CardID, (ushort)_channelID, _minPulseWidthTick);
 				if (num < 0) {
 					int num2 = num;
 					JYLog.Print(JYLogLevel.ERROR, "UD_CTR_SetupMinPulseWidth error code:{0}", num2);
