@@ -301,13 +301,14 @@ namespace JYUSB67230 {
 			uint data;
 			short num = USB67230Import.UD_DI_GetCOSLatchData32(_deviceHandle.CardID, 0, out data);
 			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_GetCOSLatchData32 error code:{0}", num);
+				JYLog.Print(JYLogLevel.ERROR, "UD_DI_GetCOSLatchData32 error code:{0}", num);
+			} else {
+				this.OnDIStateEvent(this, new DIStateEventArgs((ushort)data));
 			}
-			this.OnDIStateEvent(this, new DIStateEventArgs((ushort)data));
 			IntPtr pcb = IntPtr.Zero;
 			num = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
 			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:err");
+				JYLog.Print(JYLogLevel.ERROR, "UD_DIO_INT_EventMessage error code:{0}", num);
 			}
 		}
 
