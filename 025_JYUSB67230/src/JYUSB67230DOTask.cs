@@ -115,9 +115,10 @@ namespace JYUSB67230 {
 				ushort data = (ushort)((!buf[bufIdx++]) ? ((ushort)0) : 1);
 				short num2 = USB67230Import.UD_DO_WriteLine(_deviceHandle.CardID, 0, (ushort)num, data);
 				int num3 = num2;
-				// Any non-zero status, not only a negative one, counts as failure. Throwing here
-				// skips UnReserveDO, so the lines stay reserved.
+				// Any non-zero status, not only a negative one, counts as failure. The lines are
+				// released before throwing.
 				if (num2 != 0) {
+					UnReserveDO();
 					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_WriteLine error code:{0}", num3);
 				}
 			}
