@@ -73,6 +73,7 @@ namespace SeldaTec.JY.DataLogger.Controls
             {
                 this.xLData.Clear();
                 this.yLData.Clear();
+                this.xyMode = false;
                 this.easyChartX1.Clear();
             }
             catch (Exception ex)
