@@ -254,7 +254,7 @@ namespace SeldaTec.JY.DataLogger.FileIO
                         anaWfmHandle.Read(readData_expect);
                         for (int i = 0; i < yRangeArrayDisplay.Length; i++) //copy转成二维数组
                         {
-                            Buffer.BlockCopy(readData_expect, yRangeArrayDisplay[i] * frameSize * doublepoints, datasource_expect, (i * byteSize + j * frameSize_expect) * doublepoints, frameSize_expect * doublepoints);
+                            Buffer.BlockCopy(readData_expect, yRangeArrayDisplay[i] * frameSize_expect * doublepoints, datasource_expect, (i * byteSize + j * frameSize) * doublepoints, frameSize_expect * doublepoints);
                         }
                     }
                     chartData.Y = datasource_expect;
