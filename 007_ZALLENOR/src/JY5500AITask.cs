@@ -679,9 +679,9 @@ namespace ZALLENOR
         {
             int ret = 0;
 
-            // An array longer than the channel count is rejected, while a shorter one passes. The
-            // -1 channel argument is used for the whole-array read.
-            if (readValues.Length > Channels.Count)
+            // readValues must hold at least one value per channel. The -1 channel argument is
+            // used for the whole-array read.
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -738,7 +738,7 @@ namespace ZALLENOR
         {
             int ret = 0;
 
-            if (readValues.Length > Channels.Count)
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -1193,6 +1193,10 @@ namespace ZALLENOR
             int count = 0;
             ulong availableSamples = 0;
             bool overrun = false;
+            try
+            {
+            try
+            {
             while (RecordDone)
             {
                 _result = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
@@ -1260,8 +1264,20 @@ namespace ZALLENOR
                     _circularBuffer.Clear();
                 }
             }
+            }
+            finally
+            {
             // The file is closed by this thread on exit, not by Stop.
             CloseRecordFile();
+            }
+            }
+            catch (Exception ex)
+            {
+                // A failed write or close ends the recording, and the error is kept with the
+                // thread exceptions.
+                RecordDone = false;
+                _threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
+            }
             fileBuf = null;
             buf = null;
             GC.Collect();
@@ -1272,9 +1288,8 @@ namespace ZALLENOR
         /// </summary>
         private int CreateRecordFile()
         {
-            // OpenOrCreate does not truncate, so bytes of an existing longer file remain past the
-            // new data.
-            _fs = new FileStream(Record.FilePath, FileMode.OpenOrCreate);
+            // Create empties an existing file before recording starts.
+            _fs = new FileStream(Record.FilePath, FileMode.Create);
             _wt = new BinaryWriter(_fs);
             return 0;
         }
