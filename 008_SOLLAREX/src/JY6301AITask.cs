@@ -1384,6 +1384,10 @@ namespace SOLLAREX
             // The read type is set once at thread start. A user read issued during recording could
             // switch it to raw.
             JY6301Import.SOLLAREX_AI_SetReadDataType(_device.Handle, 1);
+            try
+            {
+            try
+            {
             while (_recordRuning)
             {
                 // The block-size threshold is compared with the per-channel sample count reported
@@ -1398,8 +1402,8 @@ namespace SOLLAREX
                         _circularBuffer.Clear();
                     }
                     // The 150 ms timeout is short because data already available was checked
-                    // first. An error throws on this thread and ends the writer without closing
-                    // the file.
+                    // first. An error ends the writer, which closes the file and keeps the error
+                    // with the thread exceptions.
                     errCode = JY6301Import.SOLLAREX_AI_ReadData(_device.Handle, t_data, (uint)_recordBlockSize, 150, out actualRead);
                     if (errCode != 0)
                     {
@@ -1435,17 +1439,27 @@ namespace SOLLAREX
                     Thread.Sleep(50);
                 }
             }
-
+            }
+            finally
+            {
             // Once the loop ends, the file is closed and the hardware stopped here, so a
             // SpecificLength recording finishes without waiting for Stop().
             CloseRecordFile();
+            }
+            }
+            catch (Exception ex)
+            {
+                // A failed read, write or close ends the recording, and the error is kept with
+                // the thread exceptions.
+                _recordRuning = false;
+                _threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
+            }
             errCode = JY6301Import.SOLLAREX_AI_Stop(_device.Handle);
         }
         private int CreateRecordFile()
         {
-            // OpenOrCreate keeps any existing file content past the bytes written, so a longer
-            // earlier file keeps its tail.
-            _fs = new FileStream(Record.FilePath, FileMode.OpenOrCreate);
+            // Create empties an existing file before recording starts.
+            _fs = new FileStream(Record.FilePath, FileMode.Create);
             return 0;
         }
         private int WriteDataToFile(byte[] data, int index, int count)
