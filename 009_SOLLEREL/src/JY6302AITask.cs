@@ -1661,10 +1661,15 @@ namespace SOLLEREL
 			uint read_successed_num = 0, read_r_num = 0;
 			int record_count = 0;
 			
+			try
+			{
+			try
+			{
 			while(_recordRuning == true)
 			{
 				// AvailableSamples also throws on overflow, cold-junction faults and diagnose
-				// errors. On this thread such an exception is not caught by the loop.
+				// errors. Such an exception, like a failed write, ends the recording and is kept
+				// with the thread exceptions.
 				if (this.AvailableSamples >= (ulong)_recordBlockSize)
 				{
 					//check if preview size is 0, if yes then clear preview buffer
@@ -1706,18 +1711,27 @@ namespace SOLLEREL
 					Thread.Sleep(50);
 				}
 			}//while
+			}
+			finally
+			{
 			// The file is closed and acquisition stopped on this thread whether the loop ended on
-			// its own or because Stop cleared the flag.
+			// its own, because Stop cleared the flag, or on an error.
 			CloseRecordFile();
+			}
+			}
+			catch (Exception ex)
+			{
+				_recordRuning = false;
+				_threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
+			}
 			JY6302Import.SOLLEREL_AI_Stop(_device.Handle);
 
 		}
 		
 		private int CreateRecordFile()
 		{
-		    // OpenOrCreate does not truncate an existing file, so a shorter recording leaves the
-		    // old file's tail bytes after the new data.
-		    _fs = new FileStream(Record.FilePath, FileMode.OpenOrCreate);
+		    // Create empties an existing file before recording starts.
+		    _fs = new FileStream(Record.FilePath, FileMode.Create);
 		    return 0;
 		}
 		
