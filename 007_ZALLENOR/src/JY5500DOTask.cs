@@ -570,8 +570,13 @@ namespace ZALLENOR
         }
         private int ConfigSampleRate()
         {
-            JY5500Import.ZALLENOR_DO_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal,
+            int ret = JY5500Import.ZALLENOR_DO_SetSampleClock(_devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal,
                  (double)SampleClock.External.ExpectedRate);
+            // A failure setting the sample clock is returned before the rate is set.
+            if (ret != SolbeNor.Sucess)
+            {
+                return ret;
+            }
             // The requested rate goes to the driver and the driver's rate is stored in
             // _actualUpdateRate. The UpdateRate getter computes its own value instead.
             return JY5500Import.ZALLENOR_DO_SetUpdateRate(_devHandle.Handle, _adjustedUpdateRate, out _actualUpdateRate);
