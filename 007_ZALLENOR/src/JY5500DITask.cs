@@ -554,8 +554,10 @@ namespace ZALLENOR
         {
             // The clock source and terminal are set before the rate. The driver's actual rate goes
             // to _actualSampleRate, while the SampleRate getter computes its own value from the
-            // divider.
-            JY5500Import.ZALLENOR_DI_SetSampleClock(this._devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            // divider. A failure setting the clock is returned before the rate is set.
+            int result = JY5500Import.ZALLENOR_DI_SetSampleClock(this._devHandle.Handle, (int)SampleClock.Source, (int)SampleClock.External.Terminal, SampleClock.External.ExpectedRate);
+            if (result != (int)JYDriverExceptionPublic.Success)
+                return result;
             return JY5500Import.ZALLENOR_DI_SetSampleRate(this._devHandle.Handle, _adjustedSampleRate, out _actualSampleRate);    //设置采样频率
         }
 
