@@ -65,7 +65,7 @@ namespace MELDALIA
         {
             // The chain goes (enum) → (int) → (string, Exception). ErrorCode ends up as the enum's
             // integer value, and the name is set last, after the chain. Messages pass through
-            // string.Format even when there are no args, so literal braces in msg must be doubled.
+            // string.Format only when args are given; otherwise msg is used as is.
             this.ExceptionName = exceptionCode;
         }
 
@@ -76,7 +76,7 @@ namespace MELDALIA
         /// <param name="errorCode">导致该异常的错误码.</param>
         /// <param name="args">错误讯息中的格式化对象.</param>
         public JYDriverException(int errorCode, string msg, params object[] args)
-            : this(string.Format(msg, args), null)
+            : this(args == null || args.Length == 0 ? msg : string.Format(msg, args), null)
         {
             // The null argument selects the (string, Exception) overload, so these exceptions
             // carry no inner exception.
