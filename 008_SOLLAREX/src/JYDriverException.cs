@@ -29,7 +29,7 @@ namespace SOLLAREX
         }
 
         public JYDriverException(int errorCode, string msg, params object[] args)
-            : base(string.Format(msg, args))
+            : base(args == null || args.Length == 0 ? msg : string.Format(msg, args))
         {
             this.ErrorCode = errorCode;
         }
