@@ -74,10 +74,9 @@ namespace SOLLEREL
         /// <param name="msg">异常描述</param>
         /// <param name="args">异常发生时附带的参数</param>
         public JYDriverException(Int32 errorCode, string msg, params object[] args)
-            : this(String.Format(msg, args), null)
+            : this(args == null || args.Length == 0 ? msg : String.Format(msg, args), null)
         {
-            // msg always goes through String.Format, even without args. Literal braces must be
-            // doubled, or construction throws FormatException.
+            // msg goes through String.Format only when args are given; otherwise it is used as is.
             this.ErrorCode = errorCode;
         }
 
