@@ -109,6 +109,30 @@ namespace Tests
         }
 
         [Fact]
+        public void RecordOverALongerFileKeepsOnlyTheNewSamples()
+        {
+            var task = NewAITask(AIMode.Record, 2.5, 0);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "valderix_record_" + Guid.NewGuid() + ".bin");
+            File.WriteAllBytes(task.Record.FilePath, new byte[100000]);
+            task.Record.Mode = RecordMode.Finite;
+            task.Record.Length = 0.1;
+            task.Start();
+            bool done = false;
+            double length;
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out length, out done);
+            }
+            task.Stop();
+            long size = new FileInfo(task.Record.FilePath).Length;
+            File.Delete(task.Record.FilePath);
+            Assert.Equal(1000 * 2, size);
+            // A Record task that never started stops without error.
+            NewAITask(AIMode.Record, 2.5, 0).Stop();
+        }
+
+        [Fact]
         public void DOLevelsReadBackOnDILines()
         {
             var doTask = new JY5113DOTask(0);
@@ -183,6 +207,22 @@ namespace Tests
             task.Stop();
             Assert.Equal(0.25 / 2000, high, 12);
             Assert.Equal(0.75 / 2000, low, 12);
+        }
+
+        // A buffered pulse read fills the two buffers in the order of the single-point read above.
+        [Fact]
+        public void CIBufferedPulseFillsTheBuffersLikeTheSingleRead()
+        {
+            var task = new JY5113CITask(0, 1);
+            task.Type = CIType.Pulse;
+            task.Mode = CIMode.Finite;
+            task.SamplesToAcquire = 3;
+            task.Start();
+            double[] first = new double[3], second = new double[3];
+            task.ReadData(ref first, ref second);
+            task.Stop();
+            Assert.All(first, v => Assert.Equal(0.25 / 2000, v, 12));
+            Assert.All(second, v => Assert.Equal(0.75 / 2000, v, 12));
         }
 
         [Fact]
