@@ -61,6 +61,14 @@ namespace Tests
             }
         }
 
+        // Below 0 degrees the cubic term is C*(t-100)*t^3: 199.52 ohm at -200, and the same below it.
+        [Fact]
+        public void TCR3750BelowZeroUsesTheCubicTermOfTMinus100()
+        {
+            Assert.Equal(199.52, RTD.ConvertTemperatureToResistance(-200, SOLLAREX.Utility.RTDType.TCR3750, R0.R1000ohm), 1e-6);
+            Assert.Equal(199.52, RTD.ConvertTemperatureToResistance(-250, SOLLAREX.Utility.RTDType.TCR3750, R0.R1000ohm), 1e-6);
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {
