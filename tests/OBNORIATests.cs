@@ -66,6 +66,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ContinuousAfterARetriggeredRunReadsFollowOn()
+        {
+            var task = NewTask(AIMode.Finite, 3);
+            task.SamplesToAcquire = 500;
+            task.Trigger.ReTriggerCount = 2;
+            task.Start();
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+            task.Trigger.ReTriggerCount = 0;
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            var buf = new double[500];
+            task.ReadData(ref buf, 5000);
+            task.ReadData(ref buf, 5000);
+            task.Stop();
+            Assert.Equal(Volts(999, 3), buf[499], 12);
+        }
+
+        [Fact]
         public void DOLinesReadBackOnDILines()
         {
             var doTask = new OBNORIADOTask(0);
