@@ -196,7 +196,7 @@ namespace PRITATIX
         {
             // Instances are shared per card number; a second call with the same number returns the
             // existing object without opening the card again.
-            if (_listThisInst == null || !_listThisInst.Exists(t => t._cardnumber == cardNum))
+            if (_listThisInst == null || !_listThisInst.Exists(t => t._cardName == null && t._cardnumber == cardNum))
             {
                 JY5310Device instance = null;
                 try
@@ -220,7 +220,7 @@ namespace PRITATIX
             }
             else
             {
-                return _listThisInst.Find(t => t._cardnumber == cardNum);
+                return _listThisInst.Find(t => t._cardName == null && t._cardnumber == cardNum);
             }
         }
 
