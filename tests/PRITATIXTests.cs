@@ -81,6 +81,50 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadDataTakesOnlyTheRequestedSamples()
+        {
+            var task = new JY5310AITask(0);
+            task.AddChannel(2, -1, 1);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 100;
+            task.Start();
+            var buf = new double[50, 1];
+            task.ReadData(ref buf, 10, 1000);
+            task.ReadData(ref buf, 10, 1000);
+            task.Stop();
+            Assert.Equal(Raw(10, 2) / 32767.0 * 1.08, buf[0, 0], 9);
+        }
+
+        [Fact]
+        public void RecordReplacesALongerFileAndPreviewScalesEachChannelByItsRange()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "PRITATIXTests.long.bin");
+            File.WriteAllBytes(path, new byte[100000]);
+            var task = new JY5310AITask(0);
+            task.AddChannel(new[] { 1, 3 }, new[] { -10.0, -1.0 }, new[] { 10.0, 1.0 });
+            task.Mode = AIMode.Record;
+            task.Stop();
+            task.SampleRate = 10000;
+            task.Record.FilePath = path;
+            task.Record.Length = 0.5;
+            task.Start();
+            var preview = new double[20];
+            task.GetRecordPreviewData(ref preview, 10, 1000);
+            double seconds;
+            bool done;
+            var watch = Stopwatch.StartNew();
+            do
+            {
+                Thread.Sleep(20);
+                task.GetRecordStatus(out seconds, out done);
+            } while (!done && watch.ElapsedMilliseconds < 5000);
+            task.Stop();
+            Assert.Equal(Raw(0, 1) / 32767.0 * 10.83, preview[0], 9);
+            Assert.Equal(Raw(0, 3) / 32767.0 * 1.08, preview[1], 9);
+            Assert.Equal(5000 * 2 * 2, new FileInfo(path).Length);
+        }
+
+        [Fact]
         public void DigitalInputUnpacksEachPortFromTheSamples()
         {
             var task = new JY5310DITask(0);
