@@ -31,6 +31,50 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadDataTakesOnlyTheRequestedSamples()
+        {
+            var task = new JY5320AITask(0);
+            task.AddChannel(new[] { 1 }, new[] { -10.0 }, new[] { 10.0 }, new[] { AIBandWidth._25KHz });
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 100;
+            task.Start();
+            var buf = new double[50, 1];
+            task.ReadData(ref buf, 10, 1000);
+            task.ReadData(ref buf, 10, 1000);
+            task.Stop();
+            Assert.Equal(Raw(10, 1) / (double)0x7FFFFFFF * 10.0, buf[0, 0], 9);
+        }
+
+        [Fact]
+        public void RecordReplacesALongerFileAndPreviewScalesEachChannelByItsRange()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "TELTEZOTests.long.bin");
+            System.IO.File.WriteAllBytes(path, new byte[100000]);
+            var task = new JY5320AITask(0);
+            task.AddChannel(new[] { 1, 30 }, new[] { -10.0, -2.5 }, new[] { 10.0, 2.5 }, new[] { AIBandWidth._25KHz, AIBandWidth._25KHz });
+            task.Mode = AIMode.Record;
+            task.Stop();
+            task.SampleRate = 10000;
+            task.Record.FilePath = path;
+            task.Record.Length = 0.5;
+            task.Start();
+            var preview = new double[20];
+            task.GetRecordPreviewData(ref preview, 10, 1000);
+            double seconds;
+            bool done;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            do
+            {
+                Thread.Sleep(20);
+                task.GetRecordStatus(out seconds, out done);
+            } while (!done && watch.ElapsedMilliseconds < 5000);
+            task.Stop();
+            Assert.Equal(Raw(0, 1) / (double)0x7FFFFFFF * 10.0, preview[0], 9);
+            Assert.Equal(Raw(0, 30) / (double)0x7FFFFFFF * 2.0, preview[1], 9);
+            Assert.Equal(5000 * 2 * 4, new System.IO.FileInfo(path).Length);
+        }
+
+        [Fact]
         public void CounterInputCountsAndMeasures()
         {
             var task = new JY5320CITask(0, 0);
@@ -91,6 +135,31 @@ namespace Tests
             input.Stop();
             Assert.Equal(new[] { true, false }, port);
             Assert.Equal(new[] { false, true, true, false }, all);
+        }
+
+        [Fact]
+        public void OutputKeepsEachPortsValueWhenAnEarlierPortIsRemoved()
+        {
+            var output = new JY5320DOTask(0);
+            output.AddChannel(new[] { 3, 4 });
+            output.WriteSinglePoint(new[] { true, true }, 4);
+            output.RemoveChannel(3);
+            output.Start();
+            output.Stop();
+            var input = new JY5320DITask(0);
+            input.AddChannel(4);
+            input.Start();
+            var port = new bool[2];
+            input.ReadSinglePoint(ref port, 4);
+            input.Stop();
+            Assert.Equal(new[] { true, true }, port);
+        }
+
+        [Fact]
+        public void PortPastTheCardIsRefused()
+        {
+            Assert.Throws<JYDriverException>(() => new JY5320DITask(0).AddChannel(8));
+            Assert.Throws<JYDriverException>(() => new JY5320DOTask(0).AddChannel(new[] { 8 }));
         }
 
         [Fact]
