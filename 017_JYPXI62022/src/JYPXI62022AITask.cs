@@ -805,7 +805,7 @@ namespace JYPXI62022
             // scan are left untouched.
             short[,] temp = new short[buf.Length / _channels.Count, _channels.Count];
             ReadRawData(ref temp, buf.Length / _channels.Count, timeout);
-            Buffer.BlockCopy(temp, 0, buf, 0, buf.Length * sizeof(Int16));
+            Buffer.BlockCopy(temp, 0, buf, 0, temp.Length * sizeof(Int16));
             temp = null;
         }
         
@@ -1309,7 +1309,7 @@ namespace JYPXI62022
                 // Each pass examines the waiting events once. Events whose condition holds, or all
                 // events once the task is done, are set and dropped. Unmet events are queued
                 // again, and disabled events are dropped without being set.
-                for (int i = 0; i < EventQueue.Count; i++)
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
                     WaitEvent evt = EventQueue.Dequeue();
                     if (evt.IsEnabled)
