@@ -1823,10 +1823,10 @@ namespace MELMETO
         private int CreateRecordFile(int flag)
         {
 
-            // OpenOrCreate opens an existing file without truncating it, and writing starts at
-            // offset 0. Read, write and delete sharing let other processes open the file while it
-            // is being recorded.
-            _recordFileHandle = CreateFile(this.Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.OpenOrCreate, flag, IntPtr.Zero);
+            // Create truncates an existing file, so no bytes from an earlier recording remain.
+            // Read, write and delete sharing let other processes open the file while it is being
+            // recorded.
+            _recordFileHandle = CreateFile(this.Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.Create, flag, IntPtr.Zero);
 
             return SolbeNorCode.Success;
         }
