@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using JYPXI62022;
 using Xunit;
 using JYDriverException = VALDERIX.JYDriverException;
@@ -143,6 +144,35 @@ namespace Tests
             coTask.Stop();
             var ciTask = new JYPXI62022CITask(0, 0);
             ciTask.Start();
+            ciTask.Stop();
+        }
+
+        [Fact]
+        public void ARefusedStartOrReadFreesWhatItReserved()
+        {
+            var coTask = new JYPXI62022COTask(0, 0) { Mode = COMode.ContGatedPulseGen };
+            coTask.Pulse.Type = COPulseType.HighLowTime;
+            coTask.Pulse.Time.High = 0.001;
+            coTask.Pulse.Time.Low = 0;
+            Assert.Throws<JYDriverException>(() => coTask.Start());
+            var ciTask = new JYPXI62022CITask(0, 0);
+            ciTask.Start();
+            ciTask.Stop();
+            var diTask = new JYPXI62022DITask(0);
+            diTask.AddChannel(0, new[] { 0, 1, 3 });
+            var shortBuf = new bool[2];
+            Assert.Throws<JYDriverException>(() => diTask.ReadSinglePoint(ref shortBuf));
+            var buf = new bool[3];
+            diTask.ReadSinglePoint(ref buf);
+        }
+
+        [Fact]
+        public void ASinglePulseFreesItsTimerOnceDone()
+        {
+            var coTask = new JYPXI62022COTask(0, 1);
+            coTask.Start();
+            var ciTask = new JYPXI62022CITask(0, 1);
+            Assert.True(SpinWait.SpinUntil(() => { try { ciTask.Start(); return true; } catch (JYDriverException) { return false; } }, 2000));
             ciTask.Stop();
         }
     }
