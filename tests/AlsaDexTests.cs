@@ -33,6 +33,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SinglePointAIRefusesAShortBufferAndFillsALongerOne()
+        {
+            var task = new AlsaDexAITask(0);
+            task.AddChannel(new[] { 2, 17 }, -10, 10, AITerminal.RSE);
+            task.Mode = AIMode.Single;
+            var shortBuf = new double[1];
+            var e = Assert.Throws<JYDriverException>(() => task.ReadSinglePoint(ref shortBuf));
+            Assert.Equal(JYDriverExceptionPublic.InvalidUserDataBuffer, e.ExceptionName);
+            var buf = new double[] { 99, 99, 99, 99 };
+            task.ReadSinglePoint(ref buf);
+            task.Stop();
+            Assert.Equal((17 - 2) / 64.0 * 10, buf[1] - buf[0], 6);
+            Assert.Equal(99, buf[2]);
+        }
+
+        [Fact]
         public void CICountsEdgesFromTheInitialCountAndKeepsTheMeasuredValue()
         {
             var task = new AlsaDexCITask(0, 1);
