@@ -45,6 +45,27 @@ namespace Tests
         }
 
         [Fact]
+        public void FiniteAIIntoAFlatBufferScalesEachChannelByItsRange()
+        {
+            var task = new BrareRelAITask(0);
+            task.AddChannel(2, -10, 10);
+            task.AddChannel(5, -1, 1);
+            task.Mode = AIMode.Finite;
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 1000;
+            task.Start();
+            Assert.True(task.WaitUntilDone(5000));
+            var buf = new double[2000];
+            task.ReadData(ref buf, 1000, 5000);
+            task.Stop();
+            for (int k = 0; k < 1000; k += 37)
+            {
+                Assert.Equal(Volts(k, 2), buf[2 * k], 12);
+                Assert.Equal(Volts(k, 5) / 10, buf[2 * k + 1], 12);
+            }
+        }
+
+        [Fact]
         public void RetriggeredFiniteAIReturnsEveryShot()
         {
             var task = NewTask(AIMode.Finite, 4);
