@@ -120,6 +120,104 @@ namespace Tests
         }
 
         [Fact]
+        public void AIReadsIntoOneDimensionalAndLargerBuffers()
+        {
+            var task = new ObroTixAITask(0);
+            task.AddChannel(1, -1, 1);
+            task.AddChannel(6, -10, 10);
+            task.Mode = AIMode.Finite;
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 1500;
+            task.Start();
+            // Interleaved, each channel on its own range.
+            var flat = new double[1000];
+            task.ReadData(ref flat, 500, 5000);
+            var rows = new double[600, 2];
+            task.ReadData(ref rows, 500, 5000);
+            var ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(1000 * sizeof(double));
+            var viaPtr = new double[1000];
+            task.ReadData(ptr, 500, 5000);
+            System.Runtime.InteropServices.Marshal.Copy(ptr, viaPtr, 0, 1000);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
+            task.Stop();
+            for (int k = 0; k < 500; k += 37)
+            {
+                Assert.Equal(Volts(k, 1, 1), flat[2 * k], 9);
+                Assert.Equal(Volts(k, 6, 10), flat[2 * k + 1], 9);
+                Assert.Equal(Volts(500 + k, 6, 10), rows[k, 1], 9);
+                Assert.Equal(Volts(1000 + k, 1, 1), viaPtr[2 * k], 9);
+                Assert.Equal(Volts(1000 + k, 6, 10), viaPtr[2 * k + 1], 9);
+            }
+        }
+
+        [Fact]
+        public void AIRunsWithoutRetriggerAfterARetriggeredRunAndWithLongInfiniteRecords()
+        {
+            var task = NewAITask(AIMode.Finite, 10, 2);
+            task.SamplesToAcquire = 1000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = 2;
+            task.Start();
+            var buf = new double[3000, 1];
+            task.ReadData(ref buf, 3000, 5000);
+            task.Stop();
+            task.Trigger.ReTriggerCount = 0;
+            task.Start();
+            task.ReadData(ref buf, 1000, 5000);
+            task.Stop();
+            Assert.Equal(Volts(999, 2, 10), buf[999, 0], 9);
+
+            // Infinite retriggering of records longer than 0.2 s, without and with a trigger rate.
+            task = NewAITask(AIMode.Finite, 10, 2);
+            task.SamplesToAcquire = 3000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = -1;
+            foreach (int rate in new[] { 0, 10 })
+            {
+                task.Trigger.ReTriggerFrequency = rate;
+                task.Start();
+                task.ReadData(ref buf, 3000, 5000);
+                task.Stop();
+                Assert.Equal(Volts(2999, 2, 10), buf[2999, 0], 9);
+            }
+        }
+
+        [Fact]
+        public void SyncedMasterRecordsToFileAndStopsAgain()
+        {
+            var task = NewAITask(AIMode.Record, 10, 0);
+            task.Sync.Topology = SyncTopology.Master;
+            task.Sync.SyncPulseRouting = SyncSignalTernimal.PXITrig0;
+            task.Sync.TriggerExport = SyncSignalTernimal.PXITrig1;
+            task.Sync.TimeBaseExport = SyncSignalTernimal.PXITrig2;
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "obrotix_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Finite;
+            task.Record.Length = 0.2;
+            // Over a longer earlier file.
+            File.WriteAllBytes(task.Record.FilePath, new byte[100000]);
+            task.Start();
+            double length = 0;
+            bool done = false;
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out length, out done);
+            }
+            // Stop returns, and so does a second one (as the finalizer makes).
+            for (int i = 0; i < 2; i++)
+            {
+                var stop = new Thread(task.Stop) { IsBackground = true };
+                stop.Start();
+                Assert.True(stop.Join(5000));
+            }
+            Assert.True(done);
+            byte[] file = File.ReadAllBytes(task.Record.FilePath);
+            File.Delete(task.Record.FilePath);
+            Assert.Equal((int)(length * 10000) * 4, file.Length);
+            Assert.Equal(Code(1999, 0), BitConverter.ToInt32(file, 1999 * 4));
+        }
+
+        [Fact]
         public void SampleRateBelowTheCardsFloorIsRefused()
         {
             var task = NewAITask(AIMode.Finite, 10, 0);
