@@ -144,6 +144,45 @@ namespace Tests
         }
 
         [Fact]
+        public void StopReleasesAWaitUntilDoneOnAnotherThread()
+        {
+            var task = NewAITask(AIMode.Continuous);
+            task.AddChannel(1, -2, 2);
+            task.Start();
+            bool done = false;
+            var waiter = new Thread(() => done = task.WaitUntilDone()) { IsBackground = true };
+            waiter.Start();
+            Thread.Sleep(100);
+            task.Stop();
+            Assert.True(waiter.Join(5000));
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void RecordOverALongerFileLeavesOnlyTheNewRecord()
+        {
+            var task = NewAITask(AIMode.Record);
+            task.AddChannel(-1, -10, 10);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "jypxie69852_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Finite;
+            task.Record.Length = 0.1;
+            File.WriteAllBytes(task.Record.FilePath, new byte[1000000]);
+            task.Start();
+            double length = 0;
+            bool done = false;
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out length, out done);
+            }
+            task.Stop();
+            long size = new FileInfo(task.Record.FilePath).Length;
+            File.Delete(task.Record.FilePath);
+            Assert.True(done);
+            Assert.Equal((int)Math.Round(length * 1e6) * 2 * 2, size);
+        }
+
+        [Fact]
         public void ChannelOutsideTheCardIsRefused()
         {
             var task = new JYPXIe69852AITask(0);
