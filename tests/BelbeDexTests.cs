@@ -62,6 +62,24 @@ namespace Tests
         }
 
         [Fact]
+        public void DOLevelStaysWithItsLineWhenAnEarlierLineIsRemoved()
+        {
+            var doTask = new BelbeDexDOTask(0);
+            doTask.AddChannel(new[] { 1, 4 });
+            doTask.WriteSinglePoint(true, 4);
+            doTask.RemoveChannel(1);
+            doTask.Start();
+            var diTask = new BelbeDexDITask(0);
+            diTask.AddChannel(-1);
+            diTask.Start();
+            bool level = false;
+            diTask.ReadSinglePoint(ref level, 4);
+            diTask.Stop();
+            doTask.Stop();
+            Assert.True(level);
+        }
+
+        [Fact]
         public void DIReadsLevelsInChannelOrder()
         {
             var doTask = new BelbeDexDOTask(0);
