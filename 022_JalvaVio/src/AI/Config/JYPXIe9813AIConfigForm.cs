@@ -19,6 +19,8 @@ namespace JalvaVio.AI.Config
     {
         private SPJYPXIe9813AITask _task;
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private ZALDARIX.AIMode _savedMode;
+        private bool _savedIsFrame;
         private const int MaxSEChannelCount = 4;
         public JYPXIe9813AIConfigForm(string deviceName)
         {
@@ -28,6 +30,8 @@ namespace JalvaVio.AI.Config
             // _task must be assigned first. Setting SelectedIndex fires
             // cbMode_SelectedIndexChanged, which writes the mode to the task as soon as the dialog
             // is built.
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             cbRange.SelectedIndex = 0;
             comboBox_coupling.Items.Clear();
@@ -168,6 +172,10 @@ namespace JalvaVio.AI.Config
                         _task.AIRawTask.Trigger.Analog.Window.LowThreshold = (double)this.numericUpDown_LowThreshold.Value;
                     }
                 }
+                else
+                {
+                    _task.AIRawTask.Trigger.Type = ZALDARIX.AITriggerType.Immediate;
+                }
                 // This sits outside the enable test, so pre-trigger samples are written whenever
                 // trigger mode index 1 is selected.
                 if (comboBox_triggermode.SelectedIndex == 1)
@@ -186,6 +194,8 @@ namespace JalvaVio.AI.Config
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
         /// <summary>
@@ -240,8 +250,8 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// Writes straight to the shared task on every selection change, so the mode is already
-        /// applied even if the dialog is then cancelled.
+        /// Writes straight to the shared task on every selection change; Cancel restores the mode
+        /// saved when the dialog opened.
         /// </summary>
         private void cbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
