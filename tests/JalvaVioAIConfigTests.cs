@@ -20,7 +20,15 @@ namespace Tests
             info = AITaskGlobalInfo.GetInstance(name);
             info.IsDaqReady = false;
             info.AITask = (SPAITaskBase)Activator.CreateInstance(DeviceConfig.Devices[type].AITaskType, 0);
-            var form = (Form)Activator.CreateInstance(DeviceConfig.Devices[type].AITaskConfigFormType, name);
+            return ShowConfigForm(type);
+        }
+
+        /// <summary>
+        /// Opens the card's config form again on board 0's existing task, as the workspace does.
+        /// </summary>
+        static Form ShowConfigForm(SupportDeviceType type)
+        {
+            var form = (Form)Activator.CreateInstance(DeviceConfig.Devices[type].AITaskConfigFormType, type + ":0");
             form.Show();
             return form;
         }
@@ -30,7 +38,7 @@ namespace Tests
         /// <summary>
         /// Clicks OK through the form's own handler; a message box it raises is closed and its text returned.
         /// </summary>
-        static string ClickOK(Form form)
+        static string ClickOK(Form form, string handlerName = "btn_Check_Click")
         {
             string shown = null;
             var timer = new Timer { Interval = 100 };
@@ -46,10 +54,17 @@ namespace Tests
             timer.Start();
             MethodInfo handler = null;
             for (Type t = form.GetType(); handler == null; t = t.BaseType)
-                handler = t.GetMethod("btn_Check_Click", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                handler = t.GetMethod(handlerName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
             handler.Invoke(form, new object[] { form, EventArgs.Empty });
             timer.Stop();
             return shown;
+        }
+
+        static object RawTrigger(AITaskGlobalInfo info)
+        {
+            object raw = info.AITask.GetType().GetProperty("AIRawTask").GetValue(info.AITask);
+            object trigger = raw.GetType().GetProperty("Trigger").GetValue(raw);
+            return trigger.GetType().GetProperty("Type").GetValue(trigger);
         }
 
         /// <summary>
@@ -123,6 +138,74 @@ namespace Tests
                 Assert.Contains("无效字符串", ClickOK(form));
                 Assert.False(info.IsDaqReady);
                 Assert.Empty(task.Channels);
+                Assert.True(form.Visible);
+            }
+        }
+
+        /// <summary>
+        /// Confirmed once with the trigger on, then opened again (trigger shown off) and confirmed: the
+        /// task gets the driver's no-trigger type and no longer waits for the old trigger.
+        /// </summary>
+        [Theory]
+        [InlineData(SupportDeviceType.JYPCIe9516, "Immediately")]
+        [InlineData(SupportDeviceType.OBNORIA, "None")]
+        [InlineData(SupportDeviceType.JYPXIe9813, "Immediate")]
+        [InlineData(SupportDeviceType.JYPXIe6301, "Immediately")]
+        [InlineData(SupportDeviceType.AlsaDex, "Immediate")]
+        [InlineData(SupportDeviceType.JYPXIe9818, "Immediate")]
+        public void TriggerShownOffIsClearedOnOK(SupportDeviceType type, string noTrigger)
+        {
+            using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
+            {
+                Control<ComboBox>(form, "comboBox1_enabletrigger").SelectedIndex = 0;
+                Assert.Null(ClickOK(form));
+                Assert.NotEqual(noTrigger, RawTrigger(info).ToString());
+                using (Form again = ShowConfigForm(type))
+                {
+                    Assert.Null(ClickOK(again));
+                    Assert.Equal(noTrigger, RawTrigger(info).ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Confirmed Continuous, then opened again (the form preselects another mode on opening) and
+        /// cancelled: the task stays Continuous.
+        /// </summary>
+        [Theory]
+        [InlineData(SupportDeviceType.AlsaDex)]
+        [InlineData(SupportDeviceType.DradeNor)]
+        [InlineData(SupportDeviceType.JYPCIe9516)]
+        [InlineData(SupportDeviceType.JYPCIe9815)]
+        public void CancelKeepsTheConfirmedMode(SupportDeviceType type)
+        {
+            using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
+            {
+                Control<ComboBox>(form, "cbMode").SelectedIndex = 1;
+                Assert.Null(ClickOK(form));
+                using (Form again = ShowConfigForm(type))
+                {
+                    Assert.Null(ClickOK(again, "btn_cancel_Click"));
+                    Assert.Equal("Continuous", info.AITask.GetMode());
+                    Assert.False(info.IsFrame);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A "(not supported)" range entry is refused with a message before the task's channels are
+        /// removed, and the dialog stays open.
+        /// </summary>
+        [Theory]
+        [InlineData(SupportDeviceType.JYPXIe9817H, 2)]
+        [InlineData(SupportDeviceType.JYPXIe9818, 4)]
+        public void UnsupportedRangeIsRefused(SupportDeviceType type, int range)
+        {
+            using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
+            {
+                Control<ComboBox>(form, "cbRange").SelectedIndex = range;
+                Assert.Contains("not supported", ClickOK(form));
+                Assert.False(info.IsDaqReady);
                 Assert.True(form.Visible);
             }
         }
