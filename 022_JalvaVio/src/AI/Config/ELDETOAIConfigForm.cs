@@ -32,6 +32,8 @@ namespace JalvaVio.AI.Config
             {
                 // As in the constructor order, _task is set first because this raises
                 // cbMode_SelectedIndexChanged.
+                this._savedMode = this._task.AIRawTask.Mode;
+                this._savedIsFrame = this._aITaskGlobalInfo.IsFrame;
                 this.cbMode.SelectedIndex = 2;
             }
             if (this.cbRange.SelectedIndex < 0)
@@ -118,10 +120,12 @@ namespace JalvaVio.AI.Config
         }
 
         /// <summary>
-        /// Only closes. Settings already written, such as a mode change, stay on the task.
+        /// Restores the mode and frame flag saved on opening, then closes.
         /// </summary>
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            this._task.AIRawTask.Mode = this._savedMode;
+            this._aITaskGlobalInfo.IsFrame = this._savedIsFrame;
             base.Close();
         }
 
@@ -355,6 +359,8 @@ namespace JalvaVio.AI.Config
         private SPELDETOAITask _task;
 
         private AITaskGlobalInfo _aITaskGlobalInfo;
+        private AIMode _savedMode;
+        private bool _savedIsFrame;
 
         private const int MaxDiffChannelCount = 16;
 
