@@ -177,6 +177,8 @@ namespace Tests
         [InlineData(SupportDeviceType.DradeNor)]
         [InlineData(SupportDeviceType.JYPCIe9516)]
         [InlineData(SupportDeviceType.JYPCIe9815)]
+        [InlineData(SupportDeviceType.JYPXIe9516)]
+        [InlineData(SupportDeviceType.ObroTix)]
         public void CancelKeepsTheConfirmedMode(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
