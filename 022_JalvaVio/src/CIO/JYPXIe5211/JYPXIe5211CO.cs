@@ -190,7 +190,7 @@ namespace JalvaVio.CIO.JYPXIe5211
                 // The count is checked once per tick, at the timer's default 100 ms interval.
                 // PerformClick reuses the stop path: it stops the task, the timer and the buttons
                 // together.
-                if ((decimal)cotask.TransferedPulses >= numericUpDown_pulseTimes.Value)
+                if ((decimal)cotask.TransferedPulses >= (int)numericUpDown_pulseTimes.Value)
                 {
                     btStop.PerformClick();
                 }
