@@ -44,6 +44,11 @@ namespace JalvaVio.CIO.JYPCIe5211
         double readLowLevelTime = 0.0;
         private void Start_Click(object sender, EventArgs e)
         {
+            timer1.Enabled = false;
+            if (citask != null)
+            {
+                citask.Stop();
+            }
             citask = new JY5211CITask(_boardNum, _counterNum);
 
             Start.Enabled = false;
@@ -65,6 +70,16 @@ namespace JalvaVio.CIO.JYPCIe5211
             {
                 citask.Stop();
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            timer1.Enabled = false;
+            if (citask != null)
+            {
+                citask.Stop();
+            }
+            base.OnFormClosed(e);
         }
 
         private void cbMeasType_SelectedIndexChanged(object sender, EventArgs e)
