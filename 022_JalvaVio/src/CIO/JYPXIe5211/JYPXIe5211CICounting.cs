@@ -70,6 +70,7 @@ namespace JalvaVio.CIO.JYPXIe5211
             }
             catch (Exception ex)
             {
+                this.timer1.Enabled = false;
                 MessageBox.Show(ex.Message);
             }
         }
