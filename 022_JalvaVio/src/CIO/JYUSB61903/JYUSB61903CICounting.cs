@@ -73,6 +73,7 @@ namespace JalvaVio.CIO.JYUSB61903
             }
             catch (Exception exception)
             {
+                timer1.Enabled = false;
                 MessageBox.Show(exception.Message);
             }
         }
