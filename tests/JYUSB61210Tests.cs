@@ -96,6 +96,60 @@ namespace Tests
             }
         }
 
+        // Records 0.1 s of the given channels to path and returns the file (the task is stopped).
+        static byte[] Record(JYUSB61210AITask task, string path)
+        {
+            task.Start();
+            bool done = false;
+            for (int i = 0; i < 500 && !(done && new FileInfo(path).Length > 0); i++)
+            {
+                Thread.Sleep(10);
+                task.GetRecordStatus(out double length, out done);
+            }
+            task.Stop();
+            return File.ReadAllBytes(path);
+        }
+
+        /// <summary>
+        /// A second record of the same task over a larger file: the file holds just the new 0.1 s
+        /// (no old bytes after it), and the second record is as long as the first.
+        /// </summary>
+        [Fact]
+        public void RecordAgainOverALargerFileKeepsOnlyTheNewRecord()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "JYUSB61210Record.bin");
+            File.WriteAllBytes(path, new byte[4096]);
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(new[] { 0, 2 }, -10, 10);
+            task.Mode = VALDERIX.AIMode.Record;
+            task.Record.FilePath = path;
+            task.Record.Length = 0.1;
+            Assert.Equal(512, Record(task, path).Length);
+            Assert.Equal(512, Record(task, path).Length);
+        }
+
+        /// <summary>
+        /// A record of three channels writes whole rows, each of one sample of every channel.
+        /// </summary>
+        [Fact]
+        public void ThreeChannelRecordWritesWholeRows()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "JYUSB61210Record3.bin");
+            File.Delete(path);
+            int[] channels = { 0, 1, 3 };
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(channels, -10, 10);
+            task.Mode = VALDERIX.AIMode.Record;
+            task.Record.FilePath = path;
+            task.Record.Length = 0.1;
+            byte[] file = Record(task, path);
+            Assert.Equal(0, file.Length % 6);
+            Assert.True(file.Length >= 600);
+            for (int n = 0; n < file.Length / 6; n++)
+                for (int c = 0; c < 3; c++)
+                    Assert.Equal(Raw(n, channels[c]), BitConverter.ToInt16(file, n * 6 + c * 2));
+        }
+
         [Fact]
         public void SinglePointAIReadsEveryChannel()
         {
