@@ -336,6 +336,23 @@ namespace Tests
             form.Close();
         }
 
+        // Start pressed again while measuring, then closing the form while measuring, leaves the
+        // counter free for the next task.
+        [Theory]
+        [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CIMeasure))]
+        [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CIMeasure))]
+        public void MeasureStartedAgainOrClosedFreesTheCounter(Type formType)
+        {
+            var form = OpenCounterForm(formType);
+            Click(form, "Start_Click");
+            Click(form, "Start_Click");
+            Click(form, "timer1_Tick");
+            form.Close();
+            var task = new MELDALIA.JY5211CITask(0, 0);
+            task.Start();
+            task.Stop();
+        }
+
         // The 5211 forms write the pulse before Start and stop by themselves once the stand-in
         // reports the train (one pulse) sent.
         [Theory]
