@@ -73,12 +73,11 @@ namespace JalvaVio.AO
         }
 
         /// <summary>
-        /// samplesPerChannel is not forwarded. The card writes the whole buffer, so the buffer's
-        /// length must already match the intended count.
+        /// Only the first samplesPerChannel rows of the buffer are written.
         /// </summary>
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
@@ -190,11 +189,11 @@ namespace JalvaVio.AO
         }
 
         /// <summary>
-        /// samplesPerChannel is not forwarded. The buffer's own size decides how much is written.
+        /// Only the first samplesPerChannel rows of the buffer are written.
         /// </summary>
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
@@ -299,11 +298,11 @@ namespace JalvaVio.AO
         }
 
         /// <summary>
-        /// samplesPerChannel is not forwarded. The buffer's own size decides how much is written.
+        /// Only the first samplesPerChannel rows of the buffer are written.
         /// </summary>
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
@@ -401,11 +400,11 @@ namespace JalvaVio.AO
         }
 
         /// <summary>
-        /// samplesPerChannel is not forwarded. The buffer's own size decides how much is written.
+        /// Only the first samplesPerChannel rows of the buffer are written.
         /// </summary>
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
@@ -475,6 +474,18 @@ namespace JalvaVio.AO
         public abstract void SetSamplesToUpdate(int sampleToUpdate);
         public abstract string GetMode();
         public abstract void SetMode(string mode);
+
+        /// <summary>
+        /// The first samplesPerChannel rows of buf, or buf itself when it has no more rows.
+        /// </summary>
+        protected static double[,] FirstRows(double[,] buf, int samplesPerChannel)
+        {
+            if (samplesPerChannel < 0 || samplesPerChannel >= buf.GetLength(0))
+                return buf;
+            var data = new double[samplesPerChannel, buf.GetLength(1)];
+            Array.Copy(buf, data, samplesPerChannel * buf.GetLength(1));
+            return data;
+        }
     }
 
     class AOTaskGlobalInfo
@@ -618,11 +629,11 @@ namespace JalvaVio.AO
         }
 
         /// <summary>
-        /// samplesPerChannel is not forwarded. The buffer's own size decides how much is written.
+        /// Only the first samplesPerChannel rows of the buffer are written.
         /// </summary>
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)

@@ -69,13 +69,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            double[,] data = buf;
-            if (samplesPerChannel >= 0 && samplesPerChannel < buf.GetLength(0))
-            {
-                data = new double[samplesPerChannel, buf.GetLength(1)];
-                Array.Copy(buf, data, samplesPerChannel * buf.GetLength(1));
-            }
-            AORawTask.WriteData(data, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
