@@ -69,7 +69,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[,] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel), timeOut);
         }
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
