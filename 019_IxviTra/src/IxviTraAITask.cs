@@ -697,7 +697,7 @@ namespace IxviTra
             /* read raw data from device*/
             var rawData = new short[buf.Length / Channels.Count, Channels.Count];
             ReadRawData(ref rawData, buf.Length / Channels.Count, timeout);
-            Buffer.BlockCopy(rawData, 0, buf, 0, (int)(buf.Length) * 2);
+            Buffer.BlockCopy(rawData, 0, buf, 0, rawData.Length * 2);
             rawData = null;
         }
 
@@ -795,7 +795,7 @@ namespace IxviTra
 
             var recordDataBuffer = new double[samplesPerChannel, Channels.Count];
             GetRecordPreviewData(ref recordDataBuffer, samplesPerChannel, timeout);
-            Buffer.BlockCopy(recordDataBuffer, 0, buf, 0, buf.Length * 8);
+            Buffer.BlockCopy(recordDataBuffer, 0, buf, 0, Math.Min(buf.Length, recordDataBuffer.Length) * 8);
             recordDataBuffer = null;
             GC.Collect();
         }
@@ -967,6 +967,7 @@ namespace IxviTra
                         JYLog.Print(JYLogLevel.ERROR, "缓冲区设置太小！");
                         throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
                     }
+                    dmaSize = (uint)((long)BufLenInSamples * Channels.Count);
 
                 }
 
@@ -1025,9 +1026,10 @@ namespace IxviTra
                 _localBuffer = new CircularBufferEx<short>((int)dmaSize);
                 if (Mode == AIMode.Record)
                 {
-                    // Record blocks cover about 50 ms of data, rounded to a power of two, and
-                    // never less than 4096 samples. Example: 1e7/20 × 2 = 1e6 rounds to 1,048,576.
-                    _recordBlockSize = (int)Math.Max(GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count), 4096);
+                    // Record blocks cover about 50 ms per channel, rounded to a power of two, times
+                    // the channel count, so a block holds whole frames, and never less than 4096
+                    // samples. Example: 1e7/20 = 5e5 rounds to 524,288, × 2 channels = 1,048,576.
+                    _recordBlockSize = (int)GetNearest2N(Math.Max((uint)(_adjustedSampleRate / 20), 4096 / (uint)Channels.Count)) * Channels.Count;
 
                     _localPreviewBuffer = new CircularBufferEx<short>(_recordBlockSize);
                     CreateRecordFile();
@@ -1399,14 +1401,13 @@ namespace IxviTra
 
         /// <summary>
         /// Each queued waiter is examined once per pass: satisfied ones are signalled, the rest are
-        /// put back. Counting against the live Count works because the queue size is unchanged when
-        /// waiters are re-enqueued.
+        /// put back. Count is read once, as signalled waiters leave the queue.
         /// </summary>
         private void ActivateWaitEvents()
         {
             lock (EventQueue)
             {
-                for (int i = 0; i < EventQueue.Count; i++)
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
                     WaitEvent ev = EventQueue.Dequeue();
                     if (ev != null && ev.IsEnabled)
@@ -1563,10 +1564,10 @@ namespace IxviTra
 
         private int CreateRecordFile()
         {
-            // FILE_FLAG_NO_BUFFERING bypasses the OS cache. With OpenOrCreate, an existing longer
-            // file keeps its old tail beyond the newly written data.
+            // FILE_FLAG_NO_BUFFERING bypasses the OS cache. Create truncates an existing file, so
+            // no old tail remains beyond the newly written data.
             _recordFileHandle = CreateFile(Record.FilePath, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete,
-                                     IntPtr.Zero, FileMode.OpenOrCreate, FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
+                                     IntPtr.Zero, FileMode.Create, FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
 
             _fs = new FileStream(_recordFileHandle, System.IO.FileAccess.Write);
             return 0;
