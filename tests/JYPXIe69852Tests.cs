@@ -144,6 +144,21 @@ namespace Tests
         }
 
         [Fact]
+        public void RawReadIntoAFlatBufferOfOddLengthLeavesTheSlotPastTheLastScan()
+        {
+            var task = NewAITask(AIMode.Finite);
+            task.AddChannel(-1, -10, 10);
+            task.SamplesToAcquire = 1000;
+            task.Start();
+            var buf = new short[2001];
+            buf[2000] = 7;
+            task.ReadRawData(ref buf, 5000);
+            task.Stop();
+            Assert.Equal(Raw(999, 1), buf[1999]);
+            Assert.Equal(7, buf[2000]);
+        }
+
+        [Fact]
         public void StopReleasesAWaitUntilDoneOnAnotherThread()
         {
             var task = NewAITask(AIMode.Continuous);
