@@ -1,6 +1,7 @@
 using System;
 using IxviTra;
 using Xunit;
+using AIMode = VALDERIX.AIMode;
 using AITriggerType = DradeNor.AITriggerType;
 using JYDriverException = VALDERIX.JYDriverException;
 
@@ -90,6 +91,35 @@ namespace Tests
                 Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
                 Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 1], 9);
             }
+        }
+
+        /// <summary>
+        /// Record on three channels: every preview block starts at channel 0, so each column keeps its channel.
+        /// </summary>
+        [Fact]
+        public void RecordPreviewOnThreeChannelsKeepsEachChannelInItsColumn()
+        {
+            var task = new IxviTraAITask(0);
+            task.Mode = AIMode.Record;
+            task.AddChannel(new[] { 0, 1, 2 }, -10, 10);
+            task.SampleRate = 1e5;
+            task.Record.FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ixvitra_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Length = 2;
+            task.Start();
+            var buf = new double[4096, 3];
+            for (int k = 0; k < 4; k++)
+            {
+                // a new preview block comes every 0.16 s: the read finds it there and does not queue its wait
+                System.Threading.Thread.Sleep(300);
+                task.GetRecordPreviewData(ref buf, 4096, 5000);
+                for (int n = 0; n < 4096; n += 97)
+                {
+                    Assert.Equal(1024 / 32768.0 * 10, buf[n, 1] - buf[n, 0], 9);
+                    Assert.Equal(1024 / 32768.0 * 10, buf[n, 2] - buf[n, 1], 9);
+                }
+            }
+            task.Stop();
+            System.IO.File.Delete(task.Record.FilePath);
         }
 
         [Fact]
