@@ -69,6 +69,30 @@ namespace Tests
             Assert.Equal(199.52, RTD.ConvertTemperatureToResistance(-250, SOLLAREX.Utility.RTDType.TCR3750, R0.R1000ohm), 1e-6);
         }
 
+        // A record file that cannot take the data (/dev/full) ends the recording with an error
+        // reported by the status call, not with an exception that ends the process.
+        [Fact]
+        public void RecordWriteErrorIsReportedByTheStatus()
+        {
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 800;
+            task.Record.FilePath = "/dev/full";
+            task.Record.Mode = VALDERIX.RecordMode.Infinite;
+            task.Start();
+            var deadline = DateTime.Now.AddSeconds(2);
+            Assert.Throws<VALDERIX.JYDriverException>(() =>
+            {
+                while (DateTime.Now < deadline)
+                {
+                    task.GetRecordStatus(out ulong length, out bool done);
+                    System.Threading.Thread.Sleep(20);
+                }
+            });
+            task.Stop();
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {
