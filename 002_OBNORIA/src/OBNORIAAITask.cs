@@ -1076,7 +1076,7 @@ namespace OBNORIA
             JYLog.Print("AI Task Started...");
             int[] AIBuffer = null;
 
-            Action printLater = delegate()
+            Action stopLater = delegate()
             {
                 try
                 {
@@ -1158,7 +1158,7 @@ namespace OBNORIA
                         // Stop joins this thread, so it is run on another thread. Calling it here
                         // would have the acquisition thread wait on itself until the 200 ms join
                         // timeout.
-                        _pendingStop = printLater.BeginInvoke(null, null);
+                        _pendingStop = stopLater.BeginInvoke(null, null);
                         // Setting TaskDone ends the loop and sets the WaitUntilDone event.
                         TaskDone = true;
                     }
@@ -1175,24 +1175,24 @@ namespace OBNORIA
                             if (stopped == true)
                             {
                                 JYLog.Print(@"Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                                Action delayedAction1 = delegate()
+                                Action delayedStop = delegate()
                                 {
                                     Stop();
                                 };
                                 // Stop is again deferred to another thread for the same self-join
                                 // reason; TaskDone is set right after so the loop exits.
-                                _pendingStop = delayedAction1.BeginInvoke(null, null);
+                                _pendingStop = delayedStop.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
                         else if (_samplesFetchedPerChannel >= _samplesToAcquire)
                         {
                             JYLog.Print(@"Finite Task Done!");
-                            Action delayedAction1 = delegate()
+                            Action delayedStop = delegate()
                             {
                                 Stop();
                             };
-                            _pendingStop = delayedAction1.BeginInvoke(null, null);
+                            _pendingStop = delayedStop.BeginInvoke(null, null);
                             TaskDone = true;
                         }
                     }
