@@ -1305,12 +1305,12 @@ namespace SOLLEREL
 		#region private methods
 		private void ApplyOnboardItems()
 		{
-            foreach(SignalExportDestination personaTerm in SignalExport.Destination.Keys)
+            foreach(SignalExportDestination destination in SignalExport.Destination.Keys)
             {
                 // Export destinations are registered with the true flag. The external clock and
                 // digital trigger terminals are registered with false. The owner is this task's
                 // hash code, and ReleaseOnboardItems uses the same one.
-                Device.ResourceManager.Register(OnboardItemType.IOTerminal, (int)personaTerm, GetHashCode(), true);
+                Device.ResourceManager.Register(OnboardItemType.IOTerminal, (int)destination, GetHashCode(), true);
             }
 
 			if (SampleClock.Source == AISampleClockSource.External)
@@ -1328,9 +1328,9 @@ namespace SOLLEREL
 		{
 			if (Device == null)
 				return;
-			foreach (SignalExportDestination personaTerm in SignalExport.Destination.Keys)
+			foreach (SignalExportDestination destination in SignalExport.Destination.Keys)
 			{
-				Device.ResourceManager.Logout(OnboardItemType.IOTerminal, (int)personaTerm, GetHashCode());
+				Device.ResourceManager.Logout(OnboardItemType.IOTerminal, (int)destination, GetHashCode());
 			}
 			
 			if (SampleClock.Source == AISampleClockSource.External)
