@@ -417,8 +417,8 @@ namespace TELTEZO
                 throw new JYDriverException(_result, SolbeNor.GetErrorCodeMessage(_result));
             }
 
-            Double actataimebase = 0;
-            _result = JY5320Import.TELTEZO_CO_SetTimeBase(_devHandle.Handle, _channelID, (Int32)Timebase.Source, Timebase.ActualFreq, out actataimebase);
+            Double actualTimebase = 0;
+            _result = JY5320Import.TELTEZO_CO_SetTimeBase(_devHandle.Handle, _channelID, (Int32)Timebase.Source, Timebase.ActualFreq, out actualTimebase);
 
             if (_result != SolbeNor.Sucess)
             {
