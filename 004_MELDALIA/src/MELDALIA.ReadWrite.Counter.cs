@@ -190,9 +190,9 @@ namespace MELDALIA
 
             // Pause gating is switched on for any polarity except None. The polarity value is
             // still passed when gating is off.
-            bool bPawsSet = (Pause.ActivePolarity == LevelPolarity.None) ? false : true;
+            bool pauseEnabled = (Pause.ActivePolarity == LevelPolarity.None) ? false : true;
 
-            if(JY5211Import.MELDALIA_CI_SetPauseTriggerLevel(Device.Handle, ChannelID, bPawsSet, 
+            if(JY5211Import.MELDALIA_CI_SetPauseTriggerLevel(Device.Handle, ChannelID, pauseEnabled, 
                 (Int32)Pause.ActivePolarity) != 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.CounterParametersInvalid,
