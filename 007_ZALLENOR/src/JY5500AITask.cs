@@ -1076,20 +1076,20 @@ namespace ZALLENOR
         private int ConfigTigger()
         {
             int ret = 0;
-            ulong triTemp = 0;
+            ulong retriggerCount = 0;
             // A negative count is mapped to the largest value the call accepts.
             if (Trigger.ReTriggerCount < 0)
             {
-                triTemp = ulong.MaxValue;
+                retriggerCount = ulong.MaxValue;
             }
             else
             {
-                triTemp = (uint)Trigger.ReTriggerCount;
+                retriggerCount = (uint)Trigger.ReTriggerCount;
             }
 
             // The codes are ORed together, so any failing call gives a nonzero result, but a
             // combination of codes may not match a single known error.
-            ret |= JY5500Import.ZALLENOR_AI_SetReTriggerCount(_devHandle.Handle, triTemp);
+            ret |= JY5500Import.ZALLENOR_AI_SetReTriggerCount(_devHandle.Handle, retriggerCount);
             ret |= JY5500Import.ZALLENOR_AI_SetPreTriggerSamples(_devHandle.Handle, Trigger.PreTriggerSamples);
 
             // An immediate trigger needs only the retrigger and pretrigger settings.
