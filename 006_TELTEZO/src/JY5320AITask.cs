@@ -1763,18 +1763,18 @@ namespace TELTEZO
             UInt32 sampleSize = 0;
             ulong transferedSamples = 0;
             bool goonTransfer = true;
-            ulong _retserverSampleNum = 0;
+            ulong availableSamples = 0;
             bool overrun = false;
             while (goonTransfer && _recordDone)
             {
                 try
                 {
-                    JY5320Import.TELTEZO_AI_CheckBufferStatus(_deviceHandle.Handle, out _retserverSampleNum, out tranferSamples, out overrun);
+                    JY5320Import.TELTEZO_AI_CheckBufferStatus(_deviceHandle.Handle, out availableSamples, out tranferSamples, out overrun);
 
                     // Reads happen only when the driver holds at least one whole block per
                     // channel. Otherwise the thread sleeps 1 ms and polls again, so every block
                     // written to disk has the same size.
-                    if (_retserverSampleNum >= (ulong)_recordBlockSize)
+                    if (availableSamples >= (ulong)_recordBlockSize)
                     {
                         if (_deviceHandle.SubCardADCType == 0)
                         {
