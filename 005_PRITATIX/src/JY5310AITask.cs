@@ -550,7 +550,7 @@ namespace PRITATIX
             {
                 // Samples per channel is the whole-number part of buf.Length divided by the
                 // channel count.
-                ReadData(ref buf, (int)(buf.Length / Channels.Count), timeout);
+                ReadData(ref buf, buf.Length / Channels.Count, timeout);
             }
         }
 
@@ -658,7 +658,7 @@ namespace PRITATIX
             }
             else
             {
-                ReadRawData(ref buf, (int)(buf.Length / Channels.Count), timeout);
+                ReadRawData(ref buf, buf.Length / Channels.Count, timeout);
             }
         }
         #region Record Preview
@@ -730,7 +730,7 @@ namespace PRITATIX
         {
             // Samples per channel is derived from the size of buf. For example, 1,001 values over
             // 4 channels gives 250.
-            GetRecordPreviewData(ref buf, (int)(buf.Length / Channels.Count), timeout);
+            GetRecordPreviewData(ref buf, buf.Length / Channels.Count, timeout);
         }
         /// <summary>
         /// 记录预览
@@ -790,7 +790,7 @@ namespace PRITATIX
         /// <param name="timeout"></param>
         public void GetRecordPreviewData(ref Double[] buf, Int32 timeout = 1000)
         {
-            GetRecordPreviewData(ref buf, (int)(buf.Length / Channels.Count), timeout);
+            GetRecordPreviewData(ref buf, buf.Length / Channels.Count, timeout);
         }
         #endregion
 
