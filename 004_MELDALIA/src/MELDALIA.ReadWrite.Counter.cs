@@ -431,7 +431,7 @@ namespace MELDALIA
             // The external frequency is passed even for an internal timebase. The actual frequency
             // the driver returns is not used.
             if (JY5211Import.MELDALIA_CI_SetTimebase(Device.Handle, ChannelID, (Int32)Timebase.Source,
-                                        (Double)Timebase.External.Frequency, out dActureFreq) != 0)
+                                        Timebase.External.Frequency, out dActureFreq) != 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.CounterParametersInvalid,
                   "Config Timebase Failed.");
@@ -638,7 +638,7 @@ namespace MELDALIA
             //设置时基
             double dActureFreq = 0;
             if (JY5211Import.MELDALIA_CI_SetTimebase(Device.Handle, ChannelID, (Int32)Timebase.Source,
-                                        (Double)Timebase.External.Frequency, out dActureFreq) != 0)
+                                        Timebase.External.Frequency, out dActureFreq) != 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.CounterParametersInvalid,
                   "Config Timebase Failed.");
@@ -813,7 +813,7 @@ namespace MELDALIA
             //设置时基
             double dActureFreq = 0;
             if (JY5211Import.MELDALIA_CI_SetTimebase(Device.Handle, ChannelID, (Int32)Timebase.Source,
-                                        (Double)Timebase.External.Frequency, out dActureFreq) != 0)
+                                        Timebase.External.Frequency, out dActureFreq) != 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.CounterParametersInvalid,
                   "Config Timebase Failed.");
