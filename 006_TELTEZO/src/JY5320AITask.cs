@@ -1397,7 +1397,7 @@ namespace TELTEZO
             {
                 this.SampleRate = this.SampleClock.External.ExpectedRate;
             }
-            int result = JY5320Import.TELTEZO_AI_SetSampleClock(_deviceHandle.Handle, (int)this.SampleClock.Source, (int)this.SampleClock.External.Terminal, (double)this.SampleClock.External.ExpectedRate);
+            int result = JY5320Import.TELTEZO_AI_SetSampleClock(_deviceHandle.Handle, (int)this.SampleClock.Source, (int)this.SampleClock.External.Terminal, this.SampleClock.External.ExpectedRate);
             return result;
         }
 
