@@ -18,7 +18,7 @@ namespace ZALLENOR
         /// This holds one port's points for a single-port write, and _writeAllPoint holds up to six
         /// ports in channel order.
         /// </summary>
-        byte[] _writeSinglePoint = new byte[8];
+        byte[] _writeSinglePoint = new byte[ZALLENOR_DO_Define.PointNumPerPort];
         byte[] _writeAllPoint = new byte[48];
 
         public JY5500DOTask(int slotNum)
