@@ -454,7 +454,7 @@ namespace ZALLENOR
                 case CounterInterface.Aux:
                     return 2 + channelID * 3;
                 case CounterInterface.Out:
-                    uint defaultTireminal = 0;
+                    uint defaultTerminal = 0;
                     switch (deviceID)
                     {
                         case 0x370a://NI5500-100
@@ -465,7 +465,7 @@ namespace ZALLENOR
                         case 0xb511://NI5500Pex-100
                             // The Out terminal base depends on the model: channel 1 maps to 13 on
                             // the -100 family and to 9 on the -200 family.
-                            defaultTireminal = (uint)12 + channelID;
+                            defaultTerminal = (uint)12 + channelID;
                             break;
                         case 0x370f://NI5500-200
                         case 0x3710://NI5500-200
@@ -473,7 +473,7 @@ namespace ZALLENOR
                         case 0x5516://NI5500Pex-200
                         case 0xb515://NI5500Pex-200
                         case 0xb516://NI5500Pex-200
-                            defaultTireminal = (uint)8 + channelID;
+                            defaultTerminal = (uint)8 + channelID;
                             break;
                         case 0x370c://NI5500-210
                         case 0x370e://NI5500-210
@@ -482,10 +482,10 @@ namespace ZALLENOR
                         case 0xb512://NI5500Pex-210
                         case 0xb514://NI5500Pex-210
                         default:
-                            defaultTireminal = (uint)12 + channelID;
+                            defaultTerminal = (uint)12 + channelID;
                             break;
                     }
-                    return defaultTireminal;
+                    return defaultTerminal;
                 default:
                     throw new NotImplementedException();
             }
