@@ -1151,7 +1151,7 @@ namespace JYPXI62022
             int bytesGot = 0;
             bool stopped = false;
             int retriggerReadBufferFirstSamp = 0;
-            Action asyncAction = () =>
+            Action stopLater = () =>
             {
                 try
                 {
@@ -1254,7 +1254,7 @@ namespace JYPXI62022
                                     // on a delegate thread instead of this one. Errors it raises
                                     // are stored in _threadException and are reported by the next
                                     // public call.
-                                    _pendingStop = asyncAction.BeginInvoke(null, null);
+                                    _pendingStop = stopLater.BeginInvoke(null, null);
                                     // Setting TaskDone releases WaitUntilDone and ends this loop.
                                     // Readers then take what remains in the local buffer.
                                     TaskDone = true;
@@ -1263,7 +1263,7 @@ namespace JYPXI62022
                             else if (_samplesFetchedPerChannel >= _samplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                _pendingStop = asyncAction.BeginInvoke(null, null);
+                                _pendingStop = stopLater.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
