@@ -1734,8 +1734,8 @@ namespace ObroTix
             {
                 // Stop is invoked asynchronously because it joins this same thread. A synchronous
                 // call would wait 30 s on itself.
-                Action func = () => Stop();
-                func.BeginInvoke(null, null);
+                Action stopLater = () => Stop();
+                stopLater.BeginInvoke(null, null);
             }
 
             // 采集结束 但还有数据未保存 仅限定点录制增加判断防止重复保存
