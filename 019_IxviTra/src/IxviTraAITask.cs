@@ -1240,7 +1240,7 @@ namespace IxviTra
             int startIdx = 0;
             int bufferSampleCount;
             bool stopped = false;
-            Action invoker = () =>
+            Action stopLater = () =>
             {
                 try
                 {
@@ -1281,7 +1281,7 @@ namespace IxviTra
                             TaskDone = true;
                             // Stop is invoked asynchronously because Stop joins this very thread;
                             // a synchronous call would wait on itself.
-                            _pendingStop = invoker.BeginInvoke(null, null);
+                            _pendingStop = stopLater.BeginInvoke(null, null);
                         }
                     }
                     else
@@ -1323,7 +1323,7 @@ namespace IxviTra
                         {
                             _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown, ex.Message));
                             TaskDone = true;
-                            _pendingStop = invoker.BeginInvoke(null, null);
+                            _pendingStop = stopLater.BeginInvoke(null, null);
                         }
                     }
 
@@ -1335,7 +1335,7 @@ namespace IxviTra
                             if (stopped)
                             {
                                 JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                                _pendingStop = invoker.BeginInvoke(null, null);
+                                _pendingStop = stopLater.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                         }
@@ -1345,7 +1345,7 @@ namespace IxviTra
                             if (_samplesFetchedPerChannel >= _samplesToAcquire)
                             {
                                 JYLog.Print("Finite Task Done!");
-                                _pendingStop = invoker.BeginInvoke(null, null);
+                                _pendingStop = stopLater.BeginInvoke(null, null);
                                 TaskDone = true;
                             }
                             else if (_localBuffer.NumOfElement > 80000000 && _aiConvertOk)
@@ -1370,7 +1370,7 @@ namespace IxviTra
                         else if (_samplesFetchedPerChannel >= _samplesToAcquire)
                         {
                             JYLog.Print("Finite Task Done!");
-                            _pendingStop = invoker.BeginInvoke(null, null);
+                            _pendingStop = stopLater.BeginInvoke(null, null);
                             TaskDone = true;
                         }
                     }
@@ -1379,14 +1379,14 @@ namespace IxviTra
                 else if (Mode == AIMode.Finite & stopped)//有限无重触发
                 {
                     JYLog.Print("Finite Task Done!_enableRetrigger = {0},stopped = {1}", _enableRetrigger, stopped);
-                    _pendingStop = invoker.BeginInvoke(null, null);
+                    _pendingStop = stopLater.BeginInvoke(null, null);
                     TaskDone = true;
                 }
 
                 if (bufferSampleCount < 0)
                 {
                     _threadException.AppendThreadException(new JYDriverException(bufferSampleCount));
-                    _pendingStop = invoker.BeginInvoke(null, null);
+                    _pendingStop = stopLater.BeginInvoke(null, null);
                     TaskDone = true;
                 }
                 #endregion
@@ -1435,7 +1435,7 @@ namespace IxviTra
 
             _recordedLength = 0;
             long recordedLengthInSampleCount = 0;
-            Action invoker = () =>
+            Action stopLater = () =>
             {
                 try
                 {
@@ -1500,7 +1500,7 @@ namespace IxviTra
                 {
                     _threadException.AppendThreadException(new JYDriverException(JYDriverExceptionPublic.UnKnown, ex.Message));
                     TaskDone = true;
-                    _pendingStop = invoker.BeginInvoke(null, null);
+                    _pendingStop = stopLater.BeginInvoke(null, null);
                 }
             }
 
@@ -1552,7 +1552,7 @@ namespace IxviTra
                 // Leftover samples are discarded once recording finishes. Stop then finds an empty
                 // buffer and disposes it.
                 _localBuffer.Clear();
-                _pendingStop = invoker.BeginInvoke(null, null);
+                _pendingStop = stopLater.BeginInvoke(null, null);
                 CloseRecordFile();
 
                 h.Free();
