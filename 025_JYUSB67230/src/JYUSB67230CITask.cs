@@ -88,9 +88,8 @@ namespace JYUSB67230 {
 			// the filter and polarity settings from Start are sent again with it.
 			_dwCtrl |= 2u;
 			short num = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
-			int num2 = num;
 			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_Control error code:{0}", num2);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_Control error code:{0}", num);
 			}
 		}
 
@@ -110,9 +109,8 @@ namespace JYUSB67230 {
 				_dwCtrl |= 1u;
 				short num = USB67230Import.UD_CTR_SetupMinPulseWidth(_devHandle.CardID, (ushort)_channelID, _minPulseWidthTick);
 				if (num < 0) {
-					int num2 = num;
-					JYLog.Print(JYLogLevel.ERROR, "UD_CTR_SetupMinPulseWidth error code:{0}", num2);
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_SetupMinPulseWidth error code:{0}", num2);
+					JYLog.Print(JYLogLevel.ERROR, "UD_CTR_SetupMinPulseWidth error code:{0}", num);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_SetupMinPulseWidth error code:{0}", num);
 				}
 			} else {
 				_dwCtrl |= 0u;
@@ -127,7 +125,6 @@ namespace JYUSB67230 {
 				_dwCtrl |= 8u;
 			}
 			short num3 = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
-			int num4 = num3;
 			if (num3 < 0) {
 				JYLog.Print(JYLogLevel.ERROR, "CI Start Failed");
 				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "CI Start Failed");

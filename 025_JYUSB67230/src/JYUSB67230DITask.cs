@@ -102,7 +102,6 @@ namespace JYUSB67230 {
 		}
 
 		public void AddChannel(int[] lineNum) {
-			int num = 0;
 			int portNum = 0;
 			// The range check runs only for a non-empty array. Null or empty means all 16 lines
 			// and replaces any existing port-0 entry.
@@ -201,33 +200,28 @@ namespace JYUSB67230 {
 				JYLog.Print(JYLogLevel.WARN, "DIStateMointorStart error:DIStateEventMask==0");
 				return;
 			}
-			int num = 0;
 			// Debounce must be configured before the COS interrupt is armed, so it applies to the
 			// monitored lines.
 			if (DebounceEnableMask != 0 && MinPulseWidth != 0.0) {
 				short num2 = USB67230Import.UD_DI_Control(_deviceHandle.CardID, 0, DebounceEnableMask);
-				num = num2;
 				if (num2 < 0) {
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_Control error code:{0}", num);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_Control error code:{0}", num2);
 				}
 				num2 = USB67230Import.UD_DI_SetupMinPulseWidth(_deviceHandle.CardID, _minPulseWidthTick);
-				num = num2;
 				if (num2 < 0) {
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetupMinPulseWidth error code:{0}", num);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetupMinPulseWidth error code:{0}", num2);
 				}
 			}
 			// _hEvent receives the event handle that is then bound to COSCallback. The callback is
 			// kept in a field so the delegate outlives the native registration.
 			short num3 = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, DIStateEventMask, out _hEvent, bReset: false);
-			num = num3;
 			if (num3 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num3);
 			}
 			IntPtr pcb = IntPtr.Zero;
 			num3 = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
-			num = num3;
 			if (num3 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num3);
 			}
 		}
 
@@ -235,14 +229,12 @@ namespace JYUSB67230 {
 			IntPtr pcb = IntPtr.Zero;
 			// The event message is unregistered first, then the interrupt mask is cleared to 0.
 			int num = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 0, pcb, pcb, 0u, COSCallback);
-			int num2 = num;
 			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num2);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num);
 			}
 			num = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, 0u, out pcb, bReset: false);
-			int num3 = num;
 			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num3);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num);
 			}
 		}
 

@@ -32,7 +32,6 @@ namespace JYUSB67230 {
 		}
 
 		public void AddChannel(int[] lineNum) {
-			int num = 0;
 			int portNum = 0;
 			// Null or empty selects all 16 lines. Otherwise every index must be between 0 and 15.
 			if (lineNum != null && lineNum.Length != 0 && (lineNum.Max() >= 16 || lineNum.Min() < 0)) {
@@ -114,12 +113,11 @@ namespace JYUSB67230 {
 			foreach (int num in bitNum) {
 				ushort data = (ushort)((!buf[bufIdx++]) ? ((ushort)0) : 1);
 				short num2 = USB67230Import.UD_DO_WriteLine(_deviceHandle.CardID, 0, (ushort)num, data);
-				int num3 = num2;
 				// Any non-zero status, not only a negative one, counts as failure. The lines are
 				// released before throwing.
 				if (num2 != 0) {
 					UnReserveDO();
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_WriteLine error code:{0}", num3);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_WriteLine error code:{0}", num2);
 				}
 			}
 			int num4 = UnReserveDO();
@@ -129,23 +127,19 @@ namespace JYUSB67230 {
 		}
 
 		public void SetInitPattern(uint data) {
-			int num = 0;
 			// The argument is passed as out, so the value the caller supplies is overwritten
 			// rather than sent.
 			short num2 = USB67230Import.UD_DO_SetInitPattern(_deviceHandle.CardID, 0, out data);
-			num = num2;
 			if (num2 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num2);
 			}
 		}
 
 		public uint GetInitPattern() {
-			int num = 0;
 			uint dwPattern = 0u;
 			short num2 = USB67230Import.UD_DO_GetInitPattern(_deviceHandle.CardID, 0, out dwPattern);
-			num = num2;
 			if (num2 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num2);
 			}
 			return dwPattern;
 		}
