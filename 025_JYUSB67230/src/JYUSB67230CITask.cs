@@ -56,10 +56,10 @@ namespace JYUSB67230 {
 			}
 			// Fails with IncorrectCallOrder unless Start has succeeded. The count is written
 			// straight into the caller's variable.
-			short num = USB67230Import.UD_CTR_ReadRisingEdgeCounter(_devHandle.CardID, (ushort)_channelID, out buf);
-			if (num < 0) {
+			short status = USB67230Import.UD_CTR_ReadRisingEdgeCounter(_devHandle.CardID, (ushort)_channelID, out buf);
+			if (status < 0) {
 				JYLog.Print("GCTR Read Failed");
-				throw new JYDriverException((int)num, "GCTR Read Failed");
+				throw new JYDriverException((int)status, "GCTR Read Failed");
 			}
 		}
 
@@ -70,14 +70,14 @@ namespace JYUSB67230 {
 			uint pBuffer = 0u;
 			// The edge counter is read first and its value is discarded, so a failure on this read
 			// also aborts the frequency read.
-			int num = USB67230Import.UD_CTR_ReadRisingEdgeCounter(_devHandle.CardID, (ushort)_channelID, out pBuffer);
-			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_ReadRisingEdgeCounter error code:{0}", num);
+			int status = USB67230Import.UD_CTR_ReadRisingEdgeCounter(_devHandle.CardID, (ushort)_channelID, out pBuffer);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_ReadRisingEdgeCounter error code:{0}", status);
 			}
-			num = USB67230Import.UD_CTR_ReadFrequency(_devHandle.CardID, (ushort)_channelID, out frequency);
-			if (num < 0) {
+			status = USB67230Import.UD_CTR_ReadFrequency(_devHandle.CardID, (ushort)_channelID, out frequency);
+			if (status < 0) {
 				frequency = 0.0;
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_ReadFrequency error code:{0}", num);
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_ReadFrequency error code:{0}", status);
 			}
 			// Readings above 10 MHz are reported as 0.
 			frequency = ((frequency > 10000000.0) ? 0.0 : frequency);
@@ -87,9 +87,9 @@ namespace JYUSB67230 {
 			// Bit 2 is the reset-rising-edge-counter flag. Because _dwCtrl keeps its earlier bits,
 			// the filter and polarity settings from Start are sent again with it.
 			_dwCtrl |= 2u;
-			short num = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
-			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_Control error code:{0}", num);
+			short status = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_Control error code:{0}", status);
 			}
 		}
 
@@ -107,10 +107,10 @@ namespace JYUSB67230 {
 			if (MinPulseWidth != 0.0) {
 				// Bit 1 turns the filter on.
 				_dwCtrl |= 1u;
-				short num = USB67230Import.UD_CTR_SetupMinPulseWidth(_devHandle.CardID, (ushort)_channelID, _minPulseWidthTick);
-				if (num < 0) {
-					JYLog.Print(JYLogLevel.ERROR, "UD_CTR_SetupMinPulseWidth error code:{0}", num);
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_SetupMinPulseWidth error code:{0}", num);
+				short filterStatus = USB67230Import.UD_CTR_SetupMinPulseWidth(_devHandle.CardID, (ushort)_channelID, _minPulseWidthTick);
+				if (filterStatus < 0) {
+					JYLog.Print(JYLogLevel.ERROR, "UD_CTR_SetupMinPulseWidth error code:{0}", filterStatus);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_CTR_SetupMinPulseWidth error code:{0}", filterStatus);
 				}
 			} else {
 				_dwCtrl |= 0u;
@@ -124,8 +124,8 @@ namespace JYUSB67230 {
 			} else {
 				_dwCtrl |= 8u;
 			}
-			short num3 = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
-			if (num3 < 0) {
+			short status = USB67230Import.UD_CTR_Control(_devHandle.CardID, (ushort)_channelID, _dwCtrl);
+			if (status < 0) {
 				JYLog.Print(JYLogLevel.ERROR, "CI Start Failed");
 				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "CI Start Failed");
 			}

@@ -110,9 +110,9 @@ namespace JYUSB67230 {
 				throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
 			}
 			if (lineNum == null || lineNum.Length == 0) {
-				int num2 = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
-				if (num2 >= 0) {
-					Channels.RemoveAt(num2);
+				int existingIndex = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
+				if (existingIndex >= 0) {
+					Channels.RemoveAt(existingIndex);
 				}
 				int[] array = new int[16];
 				for (int i = 0; i < 16; i++) {
@@ -123,18 +123,18 @@ namespace JYUSB67230 {
 			}
 			// Adding to an existing entry rejects any line already present. The merged entry is
 			// moved to the end of the list.
-			int num3 = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
-			if (num3 >= 0) {
+			int portIndex = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
+			if (portIndex >= 0) {
 				for (int i = 0; i < lineNum.Length; i++) {
-					for (int j = 0; j < Channels[num3].BitNum.Length; j++) {
-						if (lineNum[i] == Channels[num3].BitNum[j]) {
+					for (int j = 0; j < Channels[portIndex].BitNum.Length; j++) {
+						if (lineNum[i] == Channels[portIndex].BitNum[j]) {
 							JYLog.Print(JYLogLevel.ERROR, "不能重复添加位号");
 							throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "不能重复添加位号");
 						}
 					}
 				}
-				DIChannel dIChannel = Channels[num3];
-				Channels.RemoveAt(num3);
+				DIChannel dIChannel = Channels[portIndex];
+				Channels.RemoveAt(portIndex);
 				List<int> list = new List<int>();
 				list.AddRange(dIChannel.BitNum);
 				list.AddRange(lineNum);
@@ -148,15 +148,15 @@ namespace JYUSB67230 {
 
 		public void RemoveChannel(int[] bitNum) {
 			int portNum = 0;
-			int num = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
-			if (num >= 0) {
+			int portIndex = Channels.FindIndex((DIChannel t) => t.PortNum == portNum);
+			if (portIndex >= 0) {
 				// Null or empty removes the whole port entry. Lines that are not present are
 				// ignored.
 				if (bitNum == null || bitNum.Length == 0) {
-					Channels.RemoveAt(num);
+					Channels.RemoveAt(portIndex);
 					return;
 				}
-				DIChannel dIChannel = Channels[num];
+				DIChannel dIChannel = Channels[portIndex];
 				List<int> list = new List<int>();
 				list.AddRange(dIChannel.BitNum);
 				int[] array = bitNum;
@@ -165,7 +165,7 @@ namespace JYUSB67230 {
 						list.Remove(item);
 					}
 				}
-				Channels[num].BitNum = list.ToArray();
+				Channels[portIndex].BitNum = list.ToArray();
 			}
 		}
 
@@ -181,17 +181,17 @@ namespace JYUSB67230 {
 			}
 			ushort[] array = new ushort[Channels[0].BitNum.Length];
 			for (int i = 0; i < Channels[0].BitNum.Length; i++) {
-				short num = USB67230Import.UD_DI_ReadLine(_deviceHandle.CardID, 0, (ushort)dIChannel.BitNum[i], out array[i]);
-				if (num < 0) {
+				short readStatus = USB67230Import.UD_DI_ReadLine(_deviceHandle.CardID, 0, (ushort)dIChannel.BitNum[i], out array[i]);
+				if (readStatus < 0) {
 					UnReserveDI();
-					throw new JYDriverException((int)num, "UD_DI_ReadLine error,code={0}", num);
+					throw new JYDriverException((int)readStatus, "UD_DI_ReadLine error,code={0}", readStatus);
 				}
 				buf[i] = Convert.ToBoolean(array[i]);
 			}
-			int num2 = UnReserveDI();
-			if (num2 < 0) {
+			int status = UnReserveDI();
+			if (status < 0) {
 				JYLog.Print(JYLogLevel.ERROR, "DI解除硬件的占用失败");
-				throw new JYDriverException(num2);
+				throw new JYDriverException(status);
 			}
 		}
 
@@ -203,38 +203,38 @@ namespace JYUSB67230 {
 			// Debounce must be configured before the COS interrupt is armed, so it applies to the
 			// monitored lines.
 			if (DebounceEnableMask != 0 && MinPulseWidth != 0.0) {
-				short num2 = USB67230Import.UD_DI_Control(_deviceHandle.CardID, 0, DebounceEnableMask);
-				if (num2 < 0) {
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_Control error code:{0}", num2);
+				short debounceStatus = USB67230Import.UD_DI_Control(_deviceHandle.CardID, 0, DebounceEnableMask);
+				if (debounceStatus < 0) {
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_Control error code:{0}", debounceStatus);
 				}
-				num2 = USB67230Import.UD_DI_SetupMinPulseWidth(_deviceHandle.CardID, _minPulseWidthTick);
-				if (num2 < 0) {
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetupMinPulseWidth error code:{0}", num2);
+				debounceStatus = USB67230Import.UD_DI_SetupMinPulseWidth(_deviceHandle.CardID, _minPulseWidthTick);
+				if (debounceStatus < 0) {
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetupMinPulseWidth error code:{0}", debounceStatus);
 				}
 			}
 			// _hEvent receives the event handle that is then bound to COSCallback. The callback is
 			// kept in a field so the delegate outlives the native registration.
-			short num3 = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, DIStateEventMask, out _hEvent, bReset: false);
-			if (num3 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num3);
+			short status = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, DIStateEventMask, out _hEvent, bReset: false);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", status);
 			}
 			IntPtr pcb = IntPtr.Zero;
-			num3 = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
-			if (num3 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num3);
+			status = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", status);
 			}
 		}
 
 		public void DIStateMointorStop() {
 			IntPtr pcb = IntPtr.Zero;
 			// The event message is unregistered first, then the interrupt mask is cleared to 0.
-			int num = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 0, pcb, pcb, 0u, COSCallback);
-			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", num);
+			int status = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 0, pcb, pcb, 0u, COSCallback);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DIO_INT_EventMessage error code:{0}", status);
 			}
-			num = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, 0u, out pcb, bReset: false);
-			if (num < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", num);
+			status = USB67230Import.UD_DI_SetCOSInterrupt32(_deviceHandle.CardID, 0, 0u, out pcb, bReset: false);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DI_SetCOSInterrupt32 error code:{0}", status);
 			}
 		}
 
@@ -245,17 +245,17 @@ namespace JYUSB67230 {
 			}
 			DIChannel dIChannel = Channels[0];
 			int[] bitNum = dIChannel.BitNum;
-			foreach (int num in bitNum) {
+			foreach (int line in bitNum) {
 				// Every line is checked before any is marked, so a conflict leaves the reservation
 				// table unchanged.
-				if (_deviceHandle.DILineReserved[num]) {
-					JYLog.Print("DI资源已被占用，DILineNumber={0}", num);
+				if (_deviceHandle.DILineReserved[line]) {
+					JYLog.Print("DI资源已被占用，DILineNumber={0}", line);
 					throw new JYDriverException(JYDriverExceptionPublic.HardwareResourceReserved, "DI资源已被占用");
 				}
 			}
 			int[] bitNum2 = dIChannel.BitNum;
-			foreach (int num2 in bitNum2) {
-				_deviceHandle.DILineReserved[num2] = true;
+			foreach (int line in bitNum2) {
+				_deviceHandle.DILineReserved[line] = true;
 			}
 			// If debounce setup fails, the lines are released but no exception is raised, so the
 			// caller goes on reading.
@@ -276,8 +276,8 @@ namespace JYUSB67230 {
 			}
 			DIChannel dIChannel = Channels[0];
 			int[] bitNum = dIChannel.BitNum;
-			foreach (int num in bitNum) {
-				_deviceHandle.DILineReserved[num] = false;
+			foreach (int line in bitNum) {
+				_deviceHandle.DILineReserved[line] = false;
 			}
 			return SolbeNorCode.NoError;
 		}
@@ -291,16 +291,16 @@ namespace JYUSB67230 {
 				return;
 			}
 			uint data;
-			short num = USB67230Import.UD_DI_GetCOSLatchData32(_deviceHandle.CardID, 0, out data);
-			if (num < 0) {
-				JYLog.Print(JYLogLevel.ERROR, "UD_DI_GetCOSLatchData32 error code:{0}", num);
+			short status = USB67230Import.UD_DI_GetCOSLatchData32(_deviceHandle.CardID, 0, out data);
+			if (status < 0) {
+				JYLog.Print(JYLogLevel.ERROR, "UD_DI_GetCOSLatchData32 error code:{0}", status);
 			} else {
 				this.OnDIStateEvent(this, new DIStateEventArgs((ushort)data));
 			}
 			IntPtr pcb = IntPtr.Zero;
-			num = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
-			if (num < 0) {
-				JYLog.Print(JYLogLevel.ERROR, "UD_DIO_INT_EventMessage error code:{0}", num);
+			status = USB67230Import.UD_DIO_INT_EventMessage(_deviceHandle.CardID, 1, _hEvent, pcb, 0u, COSCallback);
+			if (status < 0) {
+				JYLog.Print(JYLogLevel.ERROR, "UD_DIO_INT_EventMessage error code:{0}", status);
 			}
 		}
 

@@ -39,9 +39,9 @@ namespace JYUSB67230 {
 				throw new JYDriverException(JYDriverExceptionPublic.ErrorParam);
 			}
 			if (lineNum == null || lineNum.Length == 0) {
-				int num2 = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
-				if (num2 >= 0) {
-					Channels.RemoveAt(num2);
+				int existingIndex = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
+				if (existingIndex >= 0) {
+					Channels.RemoveAt(existingIndex);
 				}
 				int[] array = new int[16];
 				for (int i = 0; i < 16; i++) {
@@ -52,18 +52,18 @@ namespace JYUSB67230 {
 			}
 			// Duplicates of lines already added are rejected. The merged entry is moved to the end
 			// of the list.
-			int num3 = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
-			if (num3 >= 0) {
+			int portIndex = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
+			if (portIndex >= 0) {
 				for (int i = 0; i < lineNum.Length; i++) {
-					for (int j = 0; j < Channels[num3].BitNum.Length; j++) {
-						if (lineNum[i] == Channels[num3].BitNum[j]) {
+					for (int j = 0; j < Channels[portIndex].BitNum.Length; j++) {
+						if (lineNum[i] == Channels[portIndex].BitNum[j]) {
 							JYLog.Print(JYLogLevel.ERROR, "不能重复添加位号");
 							throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "不能重复添加位号");
 						}
 					}
 				}
-				DOChannel dOChannel = Channels[num3];
-				Channels.RemoveAt(num3);
+				DOChannel dOChannel = Channels[portIndex];
+				Channels.RemoveAt(portIndex);
 				List<int> list = new List<int>();
 				list.AddRange(dOChannel.BitNum);
 				list.AddRange(lineNum);
@@ -77,14 +77,14 @@ namespace JYUSB67230 {
 
 		public void RemoveChannel(int[] bitNum) {
 			int portNum = 0;
-			int num = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
-			if (num >= 0) {
+			int portIndex = Channels.FindIndex((DOChannel t) => t.PortNum == portNum);
+			if (portIndex >= 0) {
 				// Null or empty removes the whole port entry. Unknown lines are ignored.
 				if (bitNum == null || bitNum.Length == 0) {
-					Channels.RemoveAt(num);
+					Channels.RemoveAt(portIndex);
 					return;
 				}
-				DOChannel dOChannel = Channels[num];
+				DOChannel dOChannel = Channels[portIndex];
 				List<int> list = new List<int>();
 				list.AddRange(dOChannel.BitNum);
 				int[] array = bitNum;
@@ -93,7 +93,7 @@ namespace JYUSB67230 {
 						list.Remove(item);
 					}
 				}
-				Channels[num].BitNum = list.ToArray();
+				Channels[portIndex].BitNum = list.ToArray();
 			}
 		}
 
@@ -110,36 +110,36 @@ namespace JYUSB67230 {
 				throw new JYDriverException(JYDriverExceptionPublic.HardwareResourceReserved);
 			}
 			int[] bitNum = dOChannel.BitNum;
-			foreach (int num in bitNum) {
+			foreach (int line in bitNum) {
 				ushort data = (ushort)((!buf[bufIdx++]) ? ((ushort)0) : 1);
-				short num2 = USB67230Import.UD_DO_WriteLine(_deviceHandle.CardID, 0, (ushort)num, data);
+				short writeStatus = USB67230Import.UD_DO_WriteLine(_deviceHandle.CardID, 0, (ushort)line, data);
 				// Any non-zero status, not only a negative one, counts as failure. The lines are
 				// released before throwing.
-				if (num2 != 0) {
+				if (writeStatus != 0) {
 					UnReserveDO();
-					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_WriteLine error code:{0}", num2);
+					throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_WriteLine error code:{0}", writeStatus);
 				}
 			}
-			int num4 = UnReserveDO();
-			if (num4 < 0) {
-				throw new JYDriverException(num4);
+			int status = UnReserveDO();
+			if (status < 0) {
+				throw new JYDriverException(status);
 			}
 		}
 
 		public void SetInitPattern(uint data) {
 			// The argument is passed as out, so the value the caller supplies is overwritten
 			// rather than sent.
-			short num2 = USB67230Import.UD_DO_SetInitPattern(_deviceHandle.CardID, 0, out data);
-			if (num2 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num2);
+			short status = USB67230Import.UD_DO_SetInitPattern(_deviceHandle.CardID, 0, out data);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", status);
 			}
 		}
 
 		public uint GetInitPattern() {
 			uint dwPattern = 0u;
-			short num2 = USB67230Import.UD_DO_GetInitPattern(_deviceHandle.CardID, 0, out dwPattern);
-			if (num2 < 0) {
-				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", num2);
+			short status = USB67230Import.UD_DO_GetInitPattern(_deviceHandle.CardID, 0, out dwPattern);
+			if (status < 0) {
+				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", status);
 			}
 			return dwPattern;
 		}
@@ -152,15 +152,15 @@ namespace JYUSB67230 {
 			DOChannel dOChannel = Channels[0];
 			int[] bitNum = dOChannel.BitNum;
 			// All lines are checked first, so a conflict reserves nothing.
-			foreach (int num in bitNum) {
-				if (_deviceHandle.DOLineReserved[num]) {
-					JYLog.Print("DO资源已被占用，DILineNumber={0}", num);
+			foreach (int line in bitNum) {
+				if (_deviceHandle.DOLineReserved[line]) {
+					JYLog.Print("DO资源已被占用，DILineNumber={0}", line);
 					return SolbeNorCode.HardwareResourceReserved;
 				}
 			}
 			int[] bitNum2 = dOChannel.BitNum;
-			foreach (int num2 in bitNum2) {
-				_deviceHandle.DOLineReserved[num2] = true;
+			foreach (int line in bitNum2) {
+				_deviceHandle.DOLineReserved[line] = true;
 			}
 			return SolbeNorCode.NoError;
 		}
