@@ -119,7 +119,7 @@ namespace JYUSB67230 {
 			// negative polarity for a falling edge.
 			_dwCtrl |= 2u;
 			_dwCtrl |= 4u;
-			if ((int)Polarity == 0) {
+			if (Polarity == CIEdge.Rising) {
 				_dwCtrl |= 0u;
 			} else {
 				_dwCtrl |= 8u;
