@@ -1401,11 +1401,9 @@ namespace JYPCIe69814
                 {
                     byte bStopped, bRdy;
                     uint currentRdyBufIdex;
-                    var ret = 0;
-                    var ret2 = PCIe69814Import.WD_AI_AsyncReTrigNextReady(_devHandle.CardID, out bRdy,
+                    int ret = PCIe69814Import.WD_AI_AsyncReTrigNextReady(_devHandle.CardID, out bRdy,
                         out bStopped, out currentRdyBufIdex);
-                    ret = ret2;
-                    if (ret2 < 0)
+                    if (ret < 0)
                     {
                         JYLog.Print("WD_AI_AsyncReTrigNextReady failed! Error code={0}", ret);
                         _threadException.AppendThreadException(new JYDriverException(ret));
