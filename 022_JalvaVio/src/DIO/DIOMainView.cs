@@ -341,8 +341,8 @@ namespace JalvaVio.DIO
                     // decides it: Input becomes Output, anything else becomes Input.
                     int dioConfig = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)DIODirection.Input ? (int)DIODirection.Output : (int)DIODirection.Input;
                     int dioStatus = (int)DIODStatus.LowLevel;
-                    Bitmap dioStatusBitmapConfig = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)(int)DIODirection.Input ? Resources.DIOStatus1_2 : Resources.DIOStatus1_1;
-                    Bitmap dioStatusBitmapData = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)(int)DIODirection.Input ? Resources.DIOStatus1_6 : Resources._null;
+                    Bitmap dioStatusBitmapConfig = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)DIODirection.Input ? Resources.DIOStatus1_2 : Resources.DIOStatus1_1;
+                    Bitmap dioStatusBitmapData = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)DIODirection.Input ? Resources.DIOStatus1_6 : Resources._null;
 
                     string portName = (string)dgvDIO_Config.Rows[e.RowIndex].Cells[DIOName].Value;
                     int sid, portOrder, lineOrder;
