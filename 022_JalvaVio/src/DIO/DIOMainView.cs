@@ -256,10 +256,10 @@ namespace JalvaVio.DIO
                 //dgvDIO_Config的每行AllI或者AllO按钮按下
                 int dioConfig = dgvDIO_Config.Columns[e.ColumnIndex].Name == dgvcDIO_Config_AllO.Name ?
                                     (int)DIODirection.Output : (int)DIODirection.Input;
-                // -1 equals NullCellTag, so after AllI the IO cells of those lines cannot be
+                // After AllI the IO cells of those lines are tagged NullCellTag, so they cannot be
                 // switched or written.
                 int dioStatus = dgvDIO_Config.Columns[e.ColumnIndex].Name == dgvcDIO_Config_AllO.Name ?
-                    (int)DIODStatus.LowLevel : -1;
+                    (int)DIODStatus.LowLevel : NullCellTag;
                 Bitmap dioStatusBitmapConfig = dgvDIO_Config.Columns[e.ColumnIndex].Name == dgvcDIO_Config_AllO.Name ?
                     Resources.DIOStatus1_2 : Resources.DIOStatus1_1;
                 Bitmap dioStatusBitmapData = dgvDIO_Config.Columns[e.ColumnIndex].Name == dgvcDIO_Config_AllO.Name ?
