@@ -266,19 +266,19 @@ namespace JalvaVio.DIO
                                 Resources.DIOStatus1_6 : Resources._null;
 
                 string portName = (string)dgvDIO_Config.Rows[e.RowIndex].Cells[DIOName].Value;
-                int sid, portOrder, lineOrder;
+                int clickedPort, portOrder, lineOrder;
                 List<int> lineSelectedIndex = new List<int>();
                 // Only split ports have names with "L", e.g. "Port0/L8:L15". All rows whose parsed
                 // port number matches are changed together. The second out value is a line count
                 // and is not used here.
                 if (portName.Contains(LHeaderText))
                 {
-                    GetPortLine(portName, out sid, out lineOrder);
+                    GetPortLine(portName, out clickedPort, out lineOrder);
                     for (int i = 0; i < dgvDIO_Config.Rows.Count; i++)
                     {
                         portName = (string)dgvDIO_Config.Rows[i].Cells[DIOName].Value;
                         GetPortLine(portName, out portOrder, out lineOrder);
-                        if (portOrder == sid)
+                        if (portOrder == clickedPort)
                         {
                             lineSelectedIndex.Add(i);
                         }
@@ -345,16 +345,16 @@ namespace JalvaVio.DIO
                     Bitmap dioStatusBitmapData = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)DIODirection.Input ? Resources.DIOStatus1_6 : Resources._null;
 
                     string portName = (string)dgvDIO_Config.Rows[e.RowIndex].Cells[DIOName].Value;
-                    int sid, portOrder, lineOrder;
+                    int clickedPort, portOrder, lineOrder;
                     List<int> lineSelectedIndex = new List<int>();
                     if (portName.Contains(LHeaderText))
                     {
-                        GetPortLine(portName, out sid, out lineOrder);
+                        GetPortLine(portName, out clickedPort, out lineOrder);
                         for (int i = 0; i < dgvDIO_Config.Rows.Count; i++)
                         {
                             portName = (string)dgvDIO_Config.Rows[i].Cells[DIOName].Value;
                             GetPortLine(portName, out portOrder, out lineOrder);
-                            if (portOrder == sid)
+                            if (portOrder == clickedPort)
                             {
                                 lineSelectedIndex.Add(i);
                             }
