@@ -892,11 +892,11 @@ namespace JalvaVio.DIO
                     // cells.
                     objsConfig = new object[4 + LineCount]; // dgvDIO_Config 2+LineCount+2列组成Cells
                     // dgvDIO_IO 1+LineCount+2扩展列组成Cells，其中1为名称列，2为All1/
-                    object[] objsDIODate = new object[3 + LineCount];    // All0按钮，
+                    object[] objsDIOData = new object[3 + LineCount];    // All0按钮，
                     // IO layout: 0 name, 1..8 L0..L7, 9 All1, 10 All0. ReadIn has already been
                     // removed in DIView_Load.
-                    objsDIODate[1 + LineCount] = All1_Text;
-                    objsDIODate[1 + LineCount + 1] = All0_Text;
+                    objsDIOData[1 + LineCount] = All1_Text;
+                    objsDIOData[1 + LineCount + 1] = All0_Text;
                     // A port needing more than one row is named by its line range, e.g.
                     // "Port0/L8:L15". GetPortLine and the AllI/AllO handling parse that format.
                     if (lineRow > 1)
@@ -907,7 +907,7 @@ namespace JalvaVio.DIO
                     {
                         objsConfig[0] = (IsDIDOIndependent ? IN_PORT_NAME_PREFIX : PORT_NAME_PREFIX) + i; //名称列
                     }
-                    objsDIODate[0] = objsConfig[0];
+                    objsDIOData[0] = objsConfig[0];
 
                     // Input rows start unchecked, so they are not used until the user enables
                     // them.
@@ -927,14 +927,14 @@ namespace JalvaVio.DIO
                         }
 
 
-                        objsDIODate[1 + k] = Resources._null;
+                        objsDIOData[1 + k] = Resources._null;
                     }
 
                     objsConfig[2 + LineCount] = AllIn_Text; // AllI列           
                     objsConfig[2 + LineCount + 1] = AllOut_Text;// AllO列
 
                     dgvDIO_Config.Rows.Add(objsConfig);
-                    dgvDIO_IO.Rows.Add(objsDIODate);
+                    dgvDIO_IO.Rows.Add(objsDIOData);
                     rowIndex += 1;
                     for (int k = 0; k < LineCount; k++)
                     {
@@ -968,9 +968,9 @@ namespace JalvaVio.DIO
                         object[] objsConfig = null;
                         objsConfig = new object[4 + LineCount]; // dgvDIO_Config 2+LineCount+2列组成Cells
                         // dgvDIO_IO 1+LineCount+2扩展列组成Cells，其中1为名称列，2为All1/
-                        object[] objsDIODate = new object[3 + LineCount];    // All0按钮，
-                        objsDIODate[1 + LineCount] = All1_Text;
-                        objsDIODate[1 + LineCount + 1] = All0_Text;
+                        object[] objsDIOData = new object[3 + LineCount];    // All0按钮，
+                        objsDIOData[1 + LineCount] = All1_Text;
+                        objsDIOData[1 + LineCount + 1] = All0_Text;
                         if (lineRow > 1)
                         {
                             objsConfig[0] = string.Format("{0}{1}/L{2}:L{3}", OUT_PORT_NAME_PREFIX, i, j * LineCount, (j * LineCount) + LineCount - 1); //名称列
@@ -979,7 +979,7 @@ namespace JalvaVio.DIO
                         {
                             objsConfig[0] = OUT_PORT_NAME_PREFIX + i; //名称列
                         }
-                        objsDIODate[0] = objsConfig[0];
+                        objsDIOData[0] = objsConfig[0];
 
                         // Output rows start enabled, with every real line Output and driven low.
                         objsConfig[1] = true; // Enabled列
@@ -988,12 +988,12 @@ namespace JalvaVio.DIO
                             if ((k + j * LineCount) < DeviceConfig.Devices[_deviceType].DOLines[i])
                             {
                                 objsConfig[2 + k] = Resources.DIOStatus1_2; // L1开始的各个列
-                                objsDIODate[1 + k] = Resources.DIOStatus1_6;
+                                objsDIOData[1 + k] = Resources.DIOStatus1_6;
                             }
                             else
                             {
                                 objsConfig[2 + k] = Resources._null;
-                                objsDIODate[1 + k] = Resources._null;
+                                objsDIOData[1 + k] = Resources._null;
                             }
 
                         }
@@ -1002,7 +1002,7 @@ namespace JalvaVio.DIO
                         objsConfig[2 + LineCount + 1] = AllOut_Text; // AllO列
 
                         dgvDIO_Config.Rows.Add(objsConfig);
-                        dgvDIO_IO.Rows.Add(objsDIODate);
+                        dgvDIO_IO.Rows.Add(objsDIOData);
                         rowIndex += 1;
                         for (int k = 0; k < LineCount; k++)
                         {
