@@ -198,8 +198,8 @@ namespace JalvaVio
         private void ShowAnalysis(double[,] viewData, int[] channels, double sampleRate)
         {
             int n = viewData.GetLength(1);
-            bool lined = easyChartSpectrum.Visible || dgvMeasurement.Visible;
-            double[,] spectrum = new double[lined ? viewData.GetLength(0) : 0, n / 2 + 1];
+            bool spectraNeeded = easyChartSpectrum.Visible || dgvMeasurement.Visible;
+            double[,] spectrum = new double[spectraNeeded ? viewData.GetLength(0) : 0, n / 2 + 1];
             object[][] lines = new object[spectrum.GetLength(0)][];
             for (int i = 0; i < lines.Length; i++)
             {
@@ -213,13 +213,13 @@ namespace JalvaVio
                 }
                 lines[i] = new object[] { "CH" + channels[i], (peak * sampleRate / n).ToString("F2"), s[peak].ToString("F4") };
             }
-            if (lined)
+            if (spectraNeeded)
                 DeviceUltility.UpdateChartData(easyChartSpectrum, spectrum, 0, sampleRate / n);
             Bitmap picture = pictureBoxJTFA.Visible ? JTFAPicture(Enumerable.Range(0, n).Select(j => viewData[0, j]).ToArray()) : null;
             if (IsHandleCreated)
                 BeginInvoke(new Action(() =>
                 {
-                    if (lined)
+                    if (spectraNeeded)
                         dgvMeasurement.Rows.Clear();
                     foreach (object[] line in lines)
                         dgvMeasurement.Rows.Add(line);
