@@ -266,18 +266,18 @@ namespace JalvaVio.DIO
                                 Resources.DIOStatus1_6 : Resources._null;
 
                 string portName = (string)dgvDIO_Config.Rows[e.RowIndex].Cells[DIOName].Value;
-                int clickedPort, portOrder, lineOrder;
+                int clickedPort, portOrder, lineCnt;
                 List<int> lineSelectedIndex = new List<int>();
                 // Only split ports have names with "L", e.g. "Port0/L8:L15". All rows whose parsed
                 // port number matches are changed together. The second out value is a line count
                 // and is not used here.
                 if (portName.Contains(LHeaderText))
                 {
-                    GetPortLine(portName, out clickedPort, out lineOrder);
+                    GetPortLine(portName, out clickedPort, out lineCnt);
                     for (int i = 0; i < dgvDIO_Config.Rows.Count; i++)
                     {
                         portName = (string)dgvDIO_Config.Rows[i].Cells[DIOName].Value;
-                        GetPortLine(portName, out portOrder, out lineOrder);
+                        GetPortLine(portName, out portOrder, out lineCnt);
                         if (portOrder == clickedPort)
                         {
                             lineSelectedIndex.Add(i);
@@ -345,15 +345,15 @@ namespace JalvaVio.DIO
                     Bitmap dioStatusBitmapData = Convert.ToInt32(dgvDIO_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == (int)DIODirection.Input ? Resources.DIOStatus1_6 : Resources._null;
 
                     string portName = (string)dgvDIO_Config.Rows[e.RowIndex].Cells[DIOName].Value;
-                    int clickedPort, portOrder, lineOrder;
+                    int clickedPort, portOrder, lineCnt;
                     List<int> lineSelectedIndex = new List<int>();
                     if (portName.Contains(LHeaderText))
                     {
-                        GetPortLine(portName, out clickedPort, out lineOrder);
+                        GetPortLine(portName, out clickedPort, out lineCnt);
                         for (int i = 0; i < dgvDIO_Config.Rows.Count; i++)
                         {
                             portName = (string)dgvDIO_Config.Rows[i].Cells[DIOName].Value;
-                            GetPortLine(portName, out portOrder, out lineOrder);
+                            GetPortLine(portName, out portOrder, out lineCnt);
                             if (portOrder == clickedPort)
                             {
                                 lineSelectedIndex.Add(i);
@@ -698,8 +698,8 @@ namespace JalvaVio.DIO
                 if (row.Cells[DIOEnabled].Value.ToString().ToLower().Equals("true"))
                 {
                     int portOrder = -1;
-                    int lineOrder;
-                    GetPortLine((string)row.Cells[DIOName].Value, out portOrder, out lineOrder);
+                    int lineCnt;
+                    GetPortLine((string)row.Cells[DIOName].Value, out portOrder, out lineCnt);
 
                     for (int lineNum = 0; lineNum < LineCount; lineNum++)
                     {
