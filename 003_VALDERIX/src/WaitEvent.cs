@@ -67,22 +67,17 @@ namespace VALDERIX
             {
                 _isEnabled = true;
                 // 置位后再测一次条件,避免在测试与置位之间发出的 Set 丢失
-                if (this.ConditionHandler())
+                isCompelete = this.ConditionHandler();
+                if (!isCompelete)
                 {
-                    lock (_autoEvent)
-                    {
-                        _isEnabled = false;
-                        this.Event.Reset();
-                    }
-                    return true;
+                    // The queue's own lock is the one the tasks' ActivateWaitEvents holds while it
+                    // dequeues and requeues, so the queue is never changed by two threads at once.
+                    if (evQueue != null)
+                        lock (evQueue)
+                            evQueue.Enqueue(this);
+                    // 等有令牌或是超时进入
+                    isCompelete = this.Event.WaitOne(timeout);
                 }
-                // The queue's own lock is the one the tasks' ActivateWaitEvents holds while it
-                // dequeues and requeues, so the queue is never changed by two threads at once.
-                if (evQueue != null)
-                    lock (evQueue)
-                        evQueue.Enqueue(this);
-                // 等有令牌或是超时进入
-                isCompelete = this.Event.WaitOne(timeout);
                 // A timed-out entry stays in the queue. Clearing the flag and the event under the
                 // lock Set takes makes a later Set on it do nothing.
                 lock (_autoEvent)
