@@ -139,11 +139,7 @@ namespace MELDALIA
         {
             foreach (var lineID in linesID)
             {
-                if (this.Lines.FindIndex(t => t == lineID) >= 0)
-                {
-                    if (this._isRuning) this.Device.ResourceManager.Logout(OnboardItemType.IOTerminal, (int)lineID, this.GetHashCode());
-                    this.Lines.Remove(lineID);
-                }
+                RemoveLine(lineID);
             }
         }
 
