@@ -419,16 +419,7 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-            try
-            {
-                IntPtr dataPtr = GetArrayStartPointer(buf);
-                this.InternalWriteData(dataPtr, (uint)numSampsPerChan, timeout);
-            }
-            finally
-            {
-                handle.Free();
-            }
+            WritePinned(buf, dataPtr => this.InternalWriteData(dataPtr, (uint)numSampsPerChan, timeout));
         }
 
         public void WriteData(IntPtr buf, int samplesPerChannel, int timeout = 10000)
@@ -463,16 +454,7 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-            try
-            {
-                IntPtr dataPtr = GetArrayStartPointer(buf);
-                this.InternalWriteData(dataPtr, sampleCountPerChannel, timeout);
-            }
-            finally
-            {
-                handle.Free();
-            }
+            WritePinned(buf, dataPtr => this.InternalWriteData(dataPtr, sampleCountPerChannel, timeout));
         }
 
         private void InternalWriteData(IntPtr buf, uint samplesPerChannel, int timeout)
@@ -501,16 +483,7 @@ namespace BelbeDex
             }
 
             this.CheckChannelCount();
-            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-            try
-            {
-                IntPtr dataPtr = GetArrayStartPointer(buf);
-                this.InternalWriteRawData(dataPtr, (uint)numSampsPerChan, timeout);
-            }
-            finally
-            {
-                handle.Free();
-            }
+            WritePinned(buf, dataPtr => this.InternalWriteRawData(dataPtr, (uint)numSampsPerChan, timeout));
         }
 
         public void WriteRawData(IntPtr buf, int samplesPerChannel, int timeout = 10000)
@@ -543,16 +516,7 @@ namespace BelbeDex
 
             this.CheckChannelCount();
 
-            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-            try
-            {
-                IntPtr dataPtr = GetArrayStartPointer(buf);
-                this.InternalWriteRawData(dataPtr, sampleCountPerChannel, timeout);
-            }
-            finally
-            {
-                handle.Free();
-            }
+            WritePinned(buf, dataPtr => this.InternalWriteRawData(dataPtr, sampleCountPerChannel, timeout));
         }
 
         private void InternalWriteRawData(IntPtr buf, uint samplesPerChannel, int timeout)
@@ -1000,9 +964,26 @@ namespace BelbeDex
 
         private static IntPtr GetArrayStartPointer(Array arrayData)
         {
-            // Gives only an address; the array is not pinned here, so callers pin it for the
-            // duration of the native call.
+            // Gives only an address; the array is not pinned here; WritePinned pins it for
+            // the duration of the native call.
             return Marshal.UnsafeAddrOfPinnedArrayElement(arrayData, 0);
+        }
+
+        /// <summary>
+        /// Pins buf for the duration of write, which gets the address of its first element, so
+        /// the GC cannot move the array during the native call.
+        /// </summary>
+        private static void WritePinned(Array buf, Action<IntPtr> write)
+        {
+            GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+            try
+            {
+                write(GetArrayStartPointer(buf));
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         private void CheckChannelCount()
