@@ -1170,19 +1170,7 @@ namespace ObroTix
                 // 初始化预览缓冲区
                 if (Mode == AIMode.Record) // 只有录制模式才新建缓冲区
                 {
-                    _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count);
-                    _localPreviewBuffer = new CircularBufferEx<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
-
-                    // 创建录制用的文件流
-                    CreateRecordFile();
-
-                    // 申请互斥锁资源
-                    _previewBufferLock = new System.Threading.Mutex();
-
-                    // 启动线程
-                    this._thdWriteDataFile = new Thread(ThdWriteDataFile);
-
-                    _previewDataConvertBuffer = new int[_localPreviewBuffer.BufferSize << 1, Channels.Count];
+                    PrepareRecord();
                 }
                 _autoEvent = new AutoResetEvent(false);
                 _syncConfigThread = new Thread(SyncConfig);
@@ -1217,27 +1205,7 @@ namespace ObroTix
                     // 初始化预览缓冲区
                     if (Mode == AIMode.Record) // 只有录制模式才新建缓冲区
                     {
-                        // One record block holds about 50 ms of interleaved samples, rounded by
-                        // GetNearest2N. For example, 10000 S/s × 4 channels gives 500 × 4 = 2000.
-                        _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count);
-                        // The preview buffer holds at least one block or about one second of
-                        // samples, whichever is larger. That way the write thread's Enqueue of a
-                        // full block always fits after it has dropped the oldest data.
-                        _localPreviewBuffer = new CircularBufferEx<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
-
-                        // 创建录制用的文件流
-                        CreateRecordFile();
-
-                        // 申请互斥锁资源
-                        _previewBufferLock = new System.Threading.Mutex();
-
-                        // 启动线程
-                        this._thdWriteDataFile = new Thread(ThdWriteDataFile);
-
-                        // The conversion buffer has twice the preview capacity in rows. Since the
-                        // whole preview buffer is at most capacity elements, any single dequeue
-                        // fits.
-                        _previewDataConvertBuffer = new int[_localPreviewBuffer.BufferSize << 1, Channels.Count];
+                        PrepareRecord();
                     }
 
                     // 启动线程
@@ -1834,6 +1802,35 @@ namespace ObroTix
                     ++i;
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets up a Record run, in sync mode and without: block size, preview buffer, record
+        /// file, preview lock and the writer thread, which the caller starts with acquisition.
+        /// </summary>
+        private void PrepareRecord()
+        {
+            // One record block holds about 50 ms of interleaved samples, rounded by
+            // GetNearest2N. For example, 10000 S/s × 4 channels gives 500 × 4 = 2000.
+            _recordBlockSize = (int)GetNearest2N((uint)(_adjustedSampleRate / 20) * (uint)Channels.Count);
+            // The preview buffer holds at least one block or about one second of
+            // samples, whichever is larger. That way the write thread's Enqueue of a
+            // full block always fits after it has dropped the oldest data.
+            _localPreviewBuffer = new CircularBufferEx<int>(Math.Max(_recordBlockSize, (int)_adjustedSampleRate * Channels.Count));
+
+            // 创建录制用的文件流
+            CreateRecordFile();
+
+            // 申请互斥锁资源
+            _previewBufferLock = new System.Threading.Mutex();
+
+            // 启动线程
+            this._thdWriteDataFile = new Thread(ThdWriteDataFile);
+
+            // The conversion buffer has twice the preview capacity in rows. Since the
+            // whole preview buffer is at most capacity elements, any single dequeue
+            // fits.
+            _previewDataConvertBuffer = new int[_localPreviewBuffer.BufferSize << 1, Channels.Count];
         }
 
         /// <summary>
