@@ -13,8 +13,8 @@ namespace JalvaVio.AI.Config
     {       
         SPJYPCIe9516AITask _task;
         AITaskGlobalInfo _aITaskGlobalInfo;
-        AIMode _previousMode;
-        bool _previousIsFrame;
+        AIMode _savedMode;
+        bool _savedIsFrame;
 
         const int MaxChannelCount = 16;
         
@@ -34,8 +34,8 @@ namespace JalvaVio.AI.Config
             _task = _aITaskGlobalInfo.AITask as SPJYPCIe9516AITask;
             // This writes the mode to the shared task at once; btn_cancel_Click restores the
             // values saved here.
-            _previousMode = _task.AIRawTask.Mode;
-            _previousIsFrame = _aITaskGlobalInfo.IsFrame;
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
 
             comboBox_coupling.Items.Clear();
@@ -219,8 +219,8 @@ namespace JalvaVio.AI.Config
         }
         void btn_cancel_Click(object sender, EventArgs e)
         {
-            _task.AIRawTask.Mode = _previousMode;
-            _aITaskGlobalInfo.IsFrame = _previousIsFrame;
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
             this.Close();
         }
 
