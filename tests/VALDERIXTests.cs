@@ -238,6 +238,18 @@ namespace Tests
         }
 
         [Fact]
+        public void COWaitUntilDoneWaitsForASinglePointTrainUpToItsTimeout()
+        {
+            // 200 pulses at 1 kHz take 0.2 s on the stand-in.
+            var task = new JY5113COTask(0, 1);
+            task.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 200));
+            task.Start();
+            Assert.False(task.WaitUntilDone(10));
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+        }
+
+        [Fact]
         public void WrongBoardChannelRateAndCallOrderAreRefused()
         {
             Assert.Throws<JYDriverException>(() => new JY5113AITask(1));

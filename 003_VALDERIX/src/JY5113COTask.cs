@@ -513,8 +513,15 @@ namespace VALDERIX
         {
             int err = SolbeNor.Sucess;
             bool bdone = false;
-            // This returns the driver's done flag and throws on any driver error.
+            // This polls the driver's done flag until it is set or timeout ms (-1: no limit) have
+            // passed, returns the last flag, and throws on any driver error.
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
             err = JY5113Import.VALDERIX_CO_WaitUntilDone(_devHandle.Handle, _channelID, out bdone);
+            while (err == SolbeNor.Sucess && !bdone && (timeout == -1 || watch.ElapsedMilliseconds < timeout))
+            {
+                System.Threading.Thread.Sleep(1);
+                err = JY5113Import.VALDERIX_CO_WaitUntilDone(_devHandle.Handle, _channelID, out bdone);
+            }
             if (err != SolbeNor.Sucess)
             {
                 throw new JYDriverException(err, SolbeNor.GetErrorCodeMessage(err), new object[0]);

@@ -6,7 +6,8 @@
    a finite one up to its samples to acquire (a read waits for them, up to its timeout). AO and DO writes are kept;
    DI reads give back what DO last wrote. Counter k sees a (k + 1) kHz input with 25 % duty: each count sample adds k + 1 edges (counting down when asked), and
    measurements return its frequency and period, or its high and low times. A CO run reports every pulse it was
-   given as sent. Every call succeeds and every task reports done. */
+   given as sent; a single-point train of n pulses reports done once n periods have passed since Start. Every
+   call succeeds and every other task reports done. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -45,6 +46,7 @@ static struct
 {
     int pulses;
     uint64_t samples, written;
+    double ticks, timebase, t0;
 } co[4];
 
 /* fraction of full scale: 1/4 full scale sine of period 100 samples, offset by channel * 1/128 full scale */
@@ -525,9 +527,10 @@ int VALDERIX_CO_CheckCounterStatus(void *hDevice, uint32_t channel, uint32_t *pu
     return 0;
 }
 
+/* a single-point train of n pulses is done n periods after Start; written groups are done at once */
 int VALDERIX_CO_WaitUntilDone(void *hDevice, uint32_t channel, int *done)
 {
-    *done = 1;
+    *done = co[channel % 4].pulses <= 0 || now() - co[channel % 4].t0 >= co[channel % 4].pulses * co[channel % 4].ticks / co[channel % 4].timebase;
     return 0;
 }
 
@@ -539,7 +542,7 @@ int VALDERIX_CO_Stop(void *hDevice, uint32_t channel)
 
 int VALDERIX_CO_SetTimeBase(void *hDevice, uint32_t channel, int timeBase, double externalTimebaseFre, double *actualTimebaseFre)
 {
-    *actualTimebaseFre = externalTimebaseFre;
+    co[channel % 4].timebase = *actualTimebaseFre = externalTimebaseFre;
     return 0;
 }
 
@@ -550,9 +553,9 @@ int VALDERIX_CO_SetOutTerminal(void *hDevice, uint32_t channel, int OUTTerminal)
 int VALDERIX_CO_SetPauseTriggerLevel(void *hDevice, uint32_t channel, int enable, int pauseTriggerActiveLevel) { return 0; }
 int VALDERIX_CO_SetMode(void *hDevice, uint32_t channel, int mode) { return 0; }
 int VALDERIX_CO_SetSamplesToUpdate(void *hDevice, uint32_t channel, uint32_t samplesToUpdate) { return 0; }
-int VALDERIX_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
+int VALDERIX_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { co[channel % 4].ticks = (double)highTicks + lowTicks; return 0; }
 int VALDERIX_CO_SetFrequencyOnFly(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
-int VALDERIX_CO_Start(void *hDevice, uint32_t channel) { return 0; }
+int VALDERIX_CO_Start(void *hDevice, uint32_t channel) { co[channel % 4].t0 = now(); return 0; }
 int VALDERIX_CO_SetStartTriggerType(void *hDevice, uint32_t channel, int triggerType) { return 0; }
 int VALDERIX_CO_SetDigitalStartTrigger(void *hDevice, uint32_t channel, int triggerSource, int triggerEdge) { return 0; }
 int VALDERIX_CO_SendSoftTrigger(void *hDevice, uint32_t channel) { return 0; }
