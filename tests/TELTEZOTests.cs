@@ -118,6 +118,18 @@ namespace Tests
         }
 
         [Fact]
+        public void SinglePointTrainWaitUntilDoneWaitsUpToItsTimeout()
+        {
+            // 200 pulses at 1 kHz take 0.2 s on the stand-in.
+            var task = new JY5320COTask(0, 0);
+            task.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 200));
+            task.Start();
+            Assert.False(task.WaitUntilDone(10));
+            Assert.True(task.WaitUntilDone(5000));
+            task.Stop();
+        }
+
+        [Fact]
         public void DigitalInputReadsWhatOutputWrote()
         {
             var output = new JY5320DOTask(0);

@@ -529,11 +529,17 @@ namespace TELTEZO
         /// <returns>超时时返回false,否则返回true</returns>
         public Boolean WaitUntilDone(int timeout = -1)
         {
-            // The timeout argument is never passed on; the result is what the native call reports
-            // in isDone.
+            // The native done flag is polled until it is set or timeout ms (-1: no limit) have
+            // passed; the result is the last isDone it reported.
             _result = SolbeNor.Sucess;
             bool isDone = false;
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
             _result = JY5320Import.TELTEZO_CO_WaitUntilDone(_devHandle.Handle, _channelID, out isDone);
+            while (_result == SolbeNor.Sucess && !isDone && (timeout == -1 || watch.ElapsedMilliseconds < timeout))
+            {
+                System.Threading.Thread.Sleep(1);
+                _result = JY5320Import.TELTEZO_CO_WaitUntilDone(_devHandle.Handle, _channelID, out isDone);
+            }
 
             if (_result != SolbeNor.Sucess)
             {

@@ -7,7 +7,8 @@
    CI: sample n of counter c counts init + (n+1)*(c+1) (minus when counting down); measurements give
    the frequency and period (frequency/period type), else the high and low times, of the pulse train
    counter c sees: high 0.0004*(c+1) s, low 0.0006*(c+1) s.
-   CO: what is written is kept; status reports all samples and pulses sent (the train is done).
+   CO: what is written is kept; status reports all samples and pulses sent (the train is done), but a
+   single-point train of n pulses only waits done once n periods have passed since Start.
    DIO: DI reads give back what DO last wrote on each port. */
 #include <stdint.h>
 #include <string.h>
@@ -29,6 +30,7 @@ static uint64_t ci_read[COUNTERS];
 static uint64_t co_samples[COUNTERS];
 static uint32_t co_pulses[COUNTERS];
 static int co_pulse_count[COUNTERS];
+static double co_ticks[COUNTERS], co_timebase[COUNTERS], co_t0[COUNTERS];
 
 #define PACE_T0 ai_t0
 #define PACE_RATE ai_rate
@@ -287,11 +289,12 @@ int TELTEZO_CO_SetSourceTerminal(void *hDevice, uint32_t channel, int terminal) 
 int TELTEZO_CO_SetOutTerminal(void *hDevice, uint32_t channel, int terminal) { return 0; }
 int TELTEZO_CO_SetMode(void *hDevice, uint32_t channel, int mode) { return 0; }
 int TELTEZO_CO_SetSamplesToUpdate(void *hDevice, uint32_t channel, uint32_t samplesToUpdate) { return 0; }
-int TELTEZO_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
+int TELTEZO_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { co_ticks[channel % COUNTERS] = (double)highTicks + lowTicks; return 0; }
 int TELTEZO_CO_SetFrequencyOnFly(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks) { return 0; }
 
 int TELTEZO_CO_Start(void *hDevice, uint32_t channel)
 {
+    co_t0[channel % COUNTERS] = now();
     if (co_pulse_count[channel % COUNTERS] > 0)
         co_pulses[channel % COUNTERS] = co_pulse_count[channel % COUNTERS];
     return 0;
@@ -327,11 +330,17 @@ int TELTEZO_CO_CheckCounterStatus(void *hDevice, uint32_t channel, uint32_t *pul
     return 0;
 }
 
-int TELTEZO_CO_WaitUntilDone(void *hDevice, uint32_t channel, int *done) { *done = 1; return 0; }
+/* a single-point train of n pulses is done n periods after Start; written groups are done at once */
+int TELTEZO_CO_WaitUntilDone(void *hDevice, uint32_t channel, int *done)
+{
+    uint32_t c = channel % COUNTERS;
+    *done = co_pulse_count[c] <= 0 || now() - co_t0[c] >= co_pulse_count[c] * co_ticks[c] / co_timebase[c];
+    return 0;
+}
 
 int TELTEZO_CO_SetTimeBase(void *hDevice, uint32_t channel, int timeBase, double externalTimebaseFre, double *actualTimebaseFre)
 {
-    *actualTimebaseFre = externalTimebaseFre;
+    co_timebase[channel % COUNTERS] = *actualTimebaseFre = externalTimebaseFre;
     return 0;
 }
 
