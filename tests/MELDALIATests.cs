@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MELDALIA;
 using Xunit;
 
@@ -100,6 +101,20 @@ namespace Tests
             Assert.Equal(2UL, task.TransferedSamples);
             Assert.Equal(8U, task.TransferedPulses);
             task.Stop();
+        }
+
+        [Theory]
+        [InlineData(COMode.Finite)]
+        [InlineData(COMode.ContinuousWrapping)]
+        public void AGroupOverThe64MiBBufferIsRefusedAtStart(COMode mode)
+        {
+            // 5,600,000 samples of 12 bytes exceed the 64 MiB onboard buffer.
+            var task = new JY5211COTask(0, 3);
+            task.Mode = mode;
+            task.WriteData(Enumerable.Repeat(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 1), 5600000).ToArray(), 5600000);
+            var e = Assert.Throws<JYDriverException>(() => task.Start());
+            task.Stop();
+            Assert.Equal(JYDriverExceptionPublic.PointInvalidInFiniteMode, e.ExceptionName);
         }
 
         [Fact]

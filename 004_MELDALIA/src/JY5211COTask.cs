@@ -421,8 +421,8 @@ namespace MELDALIA
             // not be running yet.
             err = JY5211Import.MELDALIA_CO_Stop(this._devHandle.Handle, this._channelID);//保险起见先 stop
 
-            // Must run before SamplesToUpdate is set below, so the 64 MiB check sees the value
-            // from the previous Start, or 0 on the first call.
+            // The 64 MiB check in ChenckParam measures the written group, the value SamplesToUpdate
+            // is set to below.
             this.ChenckParam();
             if (this.Mode == COMode.Finite || this.Mode == COMode.ContinuousWrapping)
             {
@@ -716,7 +716,7 @@ namespace MELDALIA
             if (this.Mode == COMode.Finite || this.Mode == COMode.ContinuousWrapping)
             {
                 //最大采样数Limit:64 * 1024 * 1024 / this.SizeOfSample
-                if (this.SamplesToUpdate * this.SizeOfSample >= 64 * 1024 * 1024)
+                if (this._samplesToWrite * this.SizeOfSample >= 64 * 1024 * 1024)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.PointInvalidInFiniteMode, string.Format("Requeste buffer length (samples to update) exceeds the limit of {0} samples.", 64 * 1024 * 1024 / this.SizeOfSample));
                 }
