@@ -130,6 +130,19 @@ namespace Tests
         }
 
         [Fact]
+        public void WaitUntilDoneWaitsForASinglePulseTrain()
+        {
+            var task = new JY5211COTask(0, 7);
+            task.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 100));
+            task.Start();
+            bool done = task.WaitUntilDone(1000);
+            uint pulses = task.TransferedPulses;
+            task.Stop();
+            Assert.True(done);
+            Assert.Equal(100U, pulses);
+        }
+
+        [Fact]
         public void DigitalInputReadsWhatOutputWrote()
         {
             var lines = new[] { IOTerminal.PFI20, IOTerminal.PFI21 };

@@ -637,11 +637,6 @@ namespace MELDALIA
                 return false;
             }
 
-            if (Mode == COMode.Single)
-            {
-                // A finite Single train is reported as done without asking the hardware.
-                return true;
-            }
             //single pulse count的状态 查看脉冲发送的数量  or Hold or hold tail
 
             Int32 err = SolbeNor.Success;
@@ -672,9 +667,10 @@ namespace MELDALIA
                     throw new JYDriverException(JYDriverExceptionPublic.CheckBufferFailed, string.Format("Check counter status failed, error code = {0}", err));
                 }
 
-                // Done needs both conditions: all samples up to SamplesToUpdate transferred and
-                // the counter status showing underflow.
-                if ((UInt64)this.SamplesToUpdate <= samplesTransfered && counterUnderflow == true)
+                // A finite Single train is done once all its pulses are sent; the buffered modes
+                // need all samples up to SamplesToUpdate transferred and the counter status
+                // showing underflow.
+                if (Mode == COMode.Single ? pulsesTransfered >= (UInt32)_pulse.Count : (UInt64)this.SamplesToUpdate <= samplesTransfered && counterUnderflow == true)
                 {
                     return true;
                 }
