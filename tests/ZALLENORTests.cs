@@ -32,6 +32,41 @@ namespace Tests
         }
 
         [Fact]
+        public void SignalExportsOutliveAStop()
+        {
+            // Each route is still listed after Stop, so the next Start arms it again and Clear
+            // finds it.
+            var ai = new JY5500AITask(0);
+            ai.AddChannel(0);
+            ai.SignalExport.Add(AISignalExportSource.StartTrig, SignalExportDestination.PFI0);
+            ai.Start();
+            ai.Stop();
+            ai.SignalExport.Clear(SignalExportDestination.PFI0);
+            var ao = new JY5500AOTask(0);
+            ao.AddChannel(0);
+            ao.SignalExport.Add(AOSignalExportSource.StartTrig, SignalExportDestination.PFI1);
+            ao.Stop();
+            ao.SignalExport.Clear(SignalExportDestination.PFI1);
+            var ci = new JY5500CITask(0, 1);
+            ci.SignalExport.Add(CISignalExportSource.StartTrig, SignalExportDestination.PFI2);
+            ci.Start();
+            ci.Stop();
+            ci.SignalExport.Clear(SignalExportDestination.PFI2);
+            var co = new JY5500COTask(0, 1);
+            co.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 1));
+            co.SignalExport.Add(COSignalExportSource.Output, SignalExportDestination.PFI3);
+            co.Start();
+            co.Stop();
+            co.SignalExport.Clear(SignalExportDestination.PFI3);
+            var dO = new JY5500DOTask(0);
+            dO.AddChannel(0);
+            dO.SignalExport.Add(DOSignalExportSource.StartTrig, SignalExportDestination.PFI4);
+            dO.Start();
+            dO.Stop();
+            dO.SignalExport.Clear(SignalExportDestination.PFI4);
+        }
+
+        [Fact]
         public void FiniteAOIsGenerated()
         {
             var task = new JY5500AOTask(0);

@@ -170,8 +170,8 @@ namespace ZALLENOR
         /// </summary>
         internal void Reset()
         {
-            // This does the same as ClearAll. It is called from Stop, so the routes are rebuilt by
-            // Arm on the next Start.
+            // This disconnects like ClearAll but keeps the map. It is called from Stop, so the
+            // routes are rebuilt by Arm on the next Start.
             foreach (var item in Destination.Keys)
             {
                 int ret = JY5500Import.ZALLENOR_DisconnectSignalRouting(devHandle.Handle, (int)item);
@@ -180,7 +180,6 @@ namespace ZALLENOR
                     throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
                 }
             }
-            Destination.Clear();
         }
 
         internal AISignalExport(JY5500Device _devHandle)

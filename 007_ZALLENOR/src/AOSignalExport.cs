@@ -89,8 +89,8 @@ namespace ZALLENOR
         }
 
         /// <summary>
-        /// Called from the counter task's Stop; it removes every route and empties the map, so
-        /// exports must be added again before the next start.
+        /// Called from the AO task's Stop; it removes every route but keeps the map, so the next
+        /// start arms the exports again.
         /// </summary>
         internal void Reset()
         {
@@ -102,7 +102,6 @@ namespace ZALLENOR
                     throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
                 }
             }
-            Destination.Clear();
         }
 
         internal AOSignalExport(JY5500Device _devHandle)

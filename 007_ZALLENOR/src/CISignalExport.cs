@@ -112,7 +112,8 @@ namespace ZALLENOR
         }
 
         /// <summary>
-        /// Disconnects and forgets every route, like ClearAll, for internal teardown.
+        /// Disconnects every route like ClearAll but keeps them listed, so the next Start arms
+        /// them again.
         /// </summary>
         internal void Reset()
         {
@@ -122,7 +123,6 @@ namespace ZALLENOR
                 if (result != SolbeNor.Sucess)
                     throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
             }
-            Destination.Clear();
         }
 
         /// <summary>

@@ -112,8 +112,8 @@ namespace ZALLENOR
         }
 
         /// <summary>
-        /// Called by JY5500COTask.Stop; disconnects and forgets every route, so routes must be
-        /// added again before the next Start.
+        /// Called by JY5500COTask.Stop; disconnects every route but keeps it listed, so the next
+        /// Start arms it again.
         /// </summary>
         internal void Reset()
         {
@@ -123,7 +123,6 @@ namespace ZALLENOR
                 if (result != SolbeNor.Sucess)
                     throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
             }
-            Destination.Clear();
         }
 
         /// <summary>

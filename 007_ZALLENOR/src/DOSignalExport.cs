@@ -126,7 +126,8 @@ namespace ZALLENOR
         /// </summary>
         internal  void Reset()
         {
-            // Follows the same steps as ClearAll. With an empty table it makes no driver calls.
+            // Disconnects like ClearAll but keeps the table, so the next Start arms the routes
+            // again. With an empty table it makes no driver calls.
             foreach (SignalExportDestination destination in Destination.Keys)
             {
                 int result = JY5500Import.ZALLENOR_DisconnectSignalRouting(devHandle.Handle, (int)destination);
@@ -135,7 +136,6 @@ namespace ZALLENOR
                     throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
                 }
             }
-            Destination.Clear();
         }
         
         /// <summary>
