@@ -143,6 +143,24 @@ namespace Tests
         }
 
         [Fact]
+        public void SignalExportsOutliveAStop()
+        {
+            // Each route is still listed after Stop, so the next Start arms it again and Clear
+            // finds it.
+            var ci = new JY5211CITask(0, 2);
+            ci.SignalExport.Add(CISignalExportSource.StartTrig, SignalExportDestination.PFI0);
+            ci.Start();
+            ci.Stop();
+            ci.SignalExport.Clear(SignalExportDestination.PFI0);
+            var co = new JY5211COTask(0, 6);
+            co.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 1));
+            co.SignalExport.Add(COSignalExportSource.CO_Source, SignalExportDestination.PFI1);
+            co.Start();
+            co.Stop();
+            co.SignalExport.Clear(SignalExportDestination.PFI1);
+        }
+
+        [Fact]
         public void DigitalInputReadsWhatOutputWrote()
         {
             var lines = new[] { IOTerminal.PFI20, IOTerminal.PFI21 };

@@ -100,7 +100,6 @@ namespace MELDALIA
                     throw new JYDriverException(result, SolbeNor.GetErrorCodeMessage(result));
                 }
             }
-            Destination.Clear();
         }
 
         internal CISignalExport(JY5211Device _devHandle, Int32 channel)

@@ -103,8 +103,7 @@ namespace MELDALIA
         }
 
         /// <summary>
-        /// Called by Stop, so routes last only for one run and have to be added again before the
-        /// next Start.
+        /// Called by Stop; the routes stay listed, so the next Start arms them again.
         /// </summary>
         internal void Reset()
         {
@@ -118,7 +117,6 @@ namespace MELDALIA
                     throw new JYDriverException(err, SolbeNor.GetErrorCodeMessage(err));
                 }
             }
-            this.Destination.Clear();
         }
 
         internal COSignalExport(JY5211Device _devHandle, Int32 channel)

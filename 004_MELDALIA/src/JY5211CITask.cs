@@ -325,8 +325,8 @@ namespace MELDALIA
             // Cleared first so the buffer status properties return 0 right away, even if the stop
             // call below throws.
             _isRuning = false;
-            // Removes every exported signal route and empties the export list, so routes must be
-            // added again before the next Start.
+            // Removes every exported signal route but keeps the export list, so the next Start
+            // arms the routes again.
             SignalExport.Reset();
             FunctionBase func;
             switch (Type)
