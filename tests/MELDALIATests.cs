@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MELDALIA;
 using Xunit;
 
@@ -102,6 +103,20 @@ namespace Tests
             task.Stop();
         }
 
+        [Theory]
+        [InlineData(COMode.Finite)]
+        [InlineData(COMode.ContinuousWrapping)]
+        public void AGroupOverThe64MiBBufferIsRefusedAtStart(COMode mode)
+        {
+            // 5,600,000 samples of 12 bytes exceed the 64 MiB onboard buffer.
+            var task = new JY5211COTask(0, 3);
+            task.Mode = mode;
+            task.WriteData(Enumerable.Repeat(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 1), 5600000).ToArray(), 5600000);
+            var e = Assert.Throws<JYDriverException>(() => task.Start());
+            task.Stop();
+            Assert.Equal(JYDriverExceptionPublic.PointInvalidInFiniteMode, e.ExceptionName);
+        }
+
         [Fact]
         public void SinglePulseTrainTakesItsPulsesOverTheFrequency()
         {
@@ -112,6 +127,37 @@ namespace Tests
             System.Threading.Thread.Sleep(150);
             Assert.Equal(100U, task.TransferedPulses);
             task.Stop();
+        }
+
+        [Fact]
+        public void WaitUntilDoneWaitsForASinglePulseTrain()
+        {
+            var task = new JY5211COTask(0, 7);
+            task.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 100));
+            task.Start();
+            bool done = task.WaitUntilDone(1000);
+            uint pulses = task.TransferedPulses;
+            task.Stop();
+            Assert.True(done);
+            Assert.Equal(100U, pulses);
+        }
+
+        [Fact]
+        public void SignalExportsOutliveAStop()
+        {
+            // Each route is still listed after Stop, so the next Start arms it again and Clear
+            // finds it.
+            var ci = new JY5211CITask(0, 2);
+            ci.SignalExport.Add(CISignalExportSource.StartTrig, SignalExportDestination.PFI0);
+            ci.Start();
+            ci.Stop();
+            ci.SignalExport.Clear(SignalExportDestination.PFI0);
+            var co = new JY5211COTask(0, 6);
+            co.WriteSinglePoint(new COPulse(COPulseType.DutyCycleFrequency, 1000, 0.5, 1));
+            co.SignalExport.Add(COSignalExportSource.CO_Source, SignalExportDestination.PFI1);
+            co.Start();
+            co.Stop();
+            co.SignalExport.Clear(SignalExportDestination.PFI1);
         }
 
         [Fact]

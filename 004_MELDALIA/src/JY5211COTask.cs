@@ -421,8 +421,8 @@ namespace MELDALIA
             // not be running yet.
             err = JY5211Import.MELDALIA_CO_Stop(this._devHandle.Handle, this._channelID);//保险起见先 stop
 
-            // Must run before SamplesToUpdate is set below, so the 64 MiB check sees the value
-            // from the previous Start, or 0 on the first call.
+            // The 64 MiB check in ChenckParam measures the written group, the value SamplesToUpdate
+            // is set to below.
             this.ChenckParam();
             if (this.Mode == COMode.Finite || this.Mode == COMode.ContinuousWrapping)
             {
@@ -637,11 +637,6 @@ namespace MELDALIA
                 return false;
             }
 
-            if (Mode == COMode.Single)
-            {
-                // A finite Single train is reported as done without asking the hardware.
-                return true;
-            }
             //single pulse count的状态 查看脉冲发送的数量  or Hold or hold tail
 
             Int32 err = SolbeNor.Success;
@@ -672,9 +667,10 @@ namespace MELDALIA
                     throw new JYDriverException(JYDriverExceptionPublic.CheckBufferFailed, string.Format("Check counter status failed, error code = {0}", err));
                 }
 
-                // Done needs both conditions: all samples up to SamplesToUpdate transferred and
-                // the counter status showing underflow.
-                if ((UInt64)this.SamplesToUpdate <= samplesTransfered && counterUnderflow == true)
+                // A finite Single train is done once all its pulses are sent; the buffered modes
+                // need all samples up to SamplesToUpdate transferred and the counter status
+                // showing underflow.
+                if (Mode == COMode.Single ? pulsesTransfered >= (UInt32)_pulse.Count : (UInt64)this.SamplesToUpdate <= samplesTransfered && counterUnderflow == true)
                 {
                     return true;
                 }
@@ -716,7 +712,7 @@ namespace MELDALIA
             if (this.Mode == COMode.Finite || this.Mode == COMode.ContinuousWrapping)
             {
                 //最大采样数Limit:64 * 1024 * 1024 / this.SizeOfSample
-                if (this.SamplesToUpdate * this.SizeOfSample >= 64 * 1024 * 1024)
+                if (this._samplesToWrite * this.SizeOfSample >= 64 * 1024 * 1024)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.PointInvalidInFiniteMode, string.Format("Requeste buffer length (samples to update) exceeds the limit of {0} samples.", 64 * 1024 * 1024 / this.SizeOfSample));
                 }
