@@ -42,6 +42,23 @@ namespace Tests
             }
         }
 
+        // A per-channel count whose total over all channels passes the int range is cut to the
+        // 128,000,000 total, not refused for the board's memory nor handed on uncut.
+        [Theory]
+        [InlineData(RTDTerminal.FourWire, 120000000, 6400000)]
+        [InlineData(RTDTerminal.TwoWire, 100000000, 4000000)]
+        public void FiniteCountOverTheTotalIsCutOnAllChannels(RTDTerminal terminal, int samples, int cut)
+        {
+            var task = new JY6301AITask(0, terminal);
+            task.AddChannel(-1);
+            task.Mode = AIMode.Finite;
+            task.SampleRate = 800;
+            task.SamplesToAcquire = samples;
+            task.Start();
+            Assert.Equal(cut, task.SamplesToAcquire);
+            task.Stop();
+        }
+
         // Each convertor's resistance at 100 degrees as its file states it, and back to temperature
         // on both sides of 0 degrees.
         [Theory]

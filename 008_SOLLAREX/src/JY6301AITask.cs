@@ -170,7 +170,7 @@ namespace SOLLAREX
                 // The per-channel count is cut down so that the total across all channels stays
                 // within 128,000,000 samples. For example, 10,000,000 per channel with 20 channels
                 // is 200,000,000, so 6,400,000 per channel is used instead.
-                if (_samplesToAcquire * Channels.Count > 128000000)
+                if ((long)_samplesToAcquire * Channels.Count > 128000000)
                 {
                     // The integer division happens before the cast to double, so Math.Floor has
                     // nothing left to round. With 3 channels, 128000000/3 gives 42,666,666.
@@ -1289,7 +1289,7 @@ namespace SOLLAREX
         {
             // The same 128,000,000 total cap is used as in the SamplesToAcquire getter, so the
             // value sent matches what the getter reports.
-            if (_samplesToAcquire * Channels.Count > 128000000)
+            if ((long)_samplesToAcquire * Channels.Count > 128000000)
             {
                 _actualSamplesToAcquire = (int)Math.Floor((double)(128000000 / Channels.Count));
             }
