@@ -89,6 +89,22 @@ namespace Tests
             }
         }
 
+        // A second recording on the same task sizes its preview as the first did: 512 scans fit.
+        [Fact]
+        public void SecondRecordKeepsThePreviewSize()
+        {
+            var task = NewTask(AIMode.Record, 2, 0, 5);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            var preview = new double[512, 2];
+            for (int run = 0; run < 2; run++)
+            {
+                task.Start();
+                task.GetRecordPreviewData(ref preview, 512, 5000);
+                task.Stop();
+            }
+            File.Delete(task.Record.FilePath);
+        }
+
         [Fact]
         public void StartRefusesRateOutOfRangeAndUnalignedThreeChannelCount()
         {

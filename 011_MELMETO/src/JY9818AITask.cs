@@ -1502,6 +1502,9 @@ namespace MELMETO
             int sizeOneSampleTime = modChannel * 512;// 512 Alignment 
 
             
+            // Sizing starts from the default sizes on each Start, so a second recording does not
+            // divide the sizes the first one left by dev once more.
+            this.Record.Advanced = new AIRecordAdvanced();
             if (dev > 0)
             {
                 // Divides BlockSize by dev, rounds it down to a whole unit and never goes below
