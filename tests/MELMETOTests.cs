@@ -105,6 +105,36 @@ namespace Tests
             File.Delete(task.Record.FilePath);
         }
 
+        // Stop frees the record blocks: at 125 MS/s 16 of 32 MiB, which four more runs would
+        // otherwise add to the process.
+        [Fact]
+        public void RecordStopFreesItsBlocks()
+        {
+            var task = NewTask(AIMode.Record, 2, 0);
+            task.SampleRate = 125000000;
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Length = 0.001;
+            long before = 0;
+            for (int run = 0; run < 5; run++)
+            {
+                task.Start();
+                bool done = false;
+                for (int i = 0; i < 500 && !done; i++)
+                {
+                    Thread.Sleep(10);
+                    task.GetRecordStatus(out double length, out done);
+                }
+                task.Stop();
+                Assert.True(done);
+                if (run == 0)
+                {
+                    before = System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64;
+                }
+            }
+            File.Delete(task.Record.FilePath);
+            Assert.InRange(System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64 - before, long.MinValue, 512L << 20);
+        }
+
         [Fact]
         public void StartRefusesRateOutOfRangeAndUnalignedThreeChannelCount()
         {

@@ -1319,10 +1319,12 @@ namespace MELMETO
             //stop record thread
             if (Mode == AIMode.Record)
             {
-                // Clearing both flags ends the reader and writer loops. Blocks still waiting in
+                // Clearing both flags and cancelling the token ends the reader and writer loops,
+                // also one that has not yet set its flag. Blocks still waiting in
                 // _queueStreaming at this point are not written to the file.
                 _reading = false;
                 _writting = false;
+                _recordCancellationTokenSrc.Cancel();
                 //process which read data from board and write to file can not finish normally.
                 if (_thdWriteDataFile.IsAlive)
                 {
@@ -1335,6 +1337,8 @@ namespace MELMETO
                         JYLog.Print(JYLogLevel.DEBUG, "WriteDataFile Thread Exit Abnormally...");
                     }
                 }            
+                // The reader is waited for too, so CleanUp frees no block it is still filling.
+                _thdReadData.Join();
                 _circularBuffer.Clear();
             }
 
@@ -1804,8 +1808,8 @@ namespace MELMETO
         }
 
         /// <summary>
-        /// Drops the preview scratch arrays and the block queues; the next Record Start builds new
-        /// ones in InitRecord.
+        /// Drops the preview scratch arrays and the block queues and frees the record blocks; the
+        /// next Record Start builds new ones in InitRecord.
         /// </summary>
         private void CleanUp()
         {
@@ -1813,6 +1817,15 @@ namespace MELMETO
             _recoredPreviewDataBuf2DTemp = null;
             _queueRecycle = null;
             _queueStreaming = null;
+            // A writer that was aborted may still be in a write, so its blocks stay allocated.
+            if (_bufferPtr != null && !_thdWriteDataFile.IsAlive)
+            {
+                foreach (IntPtr ptr in _bufferPtr)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+                _bufferPtr = null;
+            }
             GC.Collect();
         }
 
