@@ -46,6 +46,31 @@ namespace Tests
             Assert.Equal(Raw(2499, 2) / 32768.0 * 10, buf[2499, 0], 9);
         }
 
+        /// <summary>
+        /// Retrigger with a fixed count: each record of 101 samples lies one rounded record length (block of 2, so
+        /// 102 scans) after the last in the interleaved buffer; at 1 kHz the records come in one per poll.
+        /// </summary>
+        [Theory]
+        [InlineData(1000, 3)]
+        public void RetriggerReadsEveryRecordFromItsPlace(double rate, int records)
+        {
+            var task = new JYPXI62022AITask(0);
+            task.AddChannel(new[] { 1, 4 }, -10, 10);
+            task.SampleRate = rate;
+            task.SamplesToAcquire = 101;
+            task.Trigger.Type = AITriggerType.SoftWare;
+            task.Trigger.ReTriggerCount = records;
+            task.Start();
+            var buf = new double[101 * records, 2];
+            task.ReadData(ref buf, 101 * records, 5000);
+            task.Stop();
+            for (int n = 0; n < 101 * records; n++)
+            {
+                Assert.Equal(Raw(n / 101 * 102 + n % 101, 1) / 32768.0 * 10, buf[n, 0], 9);
+                Assert.Equal(Raw(n / 101 * 102 + n % 101, 4) / 32768.0 * 10, buf[n, 1], 9);
+            }
+        }
+
         [Fact]
         public void ContinuousAIDeliversConsecutiveSamples()
         {

@@ -2180,14 +2180,15 @@ namespace JYPXI62022
                         {
                             // rdyBufIdx counts records finished so far. The difference from the
                             // previous call gives the new records, and retriggerIdx points to the
-                            // first of them inside the single buffer. For example, going from 2 to
-                            // 5 with 1000 samples per record gives 3 records starting at value
-                            // 2000.
+                            // first of them inside the single buffer, where records lie one rounded
+                            // record length of interleaved scans apart. For example, going from 2 to
+                            // 5 with 1000 samples per record on 2 channels gives 3 records starting
+                            // at value 4000.
                             newACQData = rdyBufIdx - _lastRdyIdx;
                             JYLog.Print("NewACQData={0},dwRdyBufIdx={1}",newACQData,rdyBufIdx);
                             if (newACQData > 0)
                             {
-                                retriggerIdx = (int)_lastRdyIdx * _samplesToAcquire;
+                                retriggerIdx = (int)(_lastRdyIdx * GetNearestOfMBlocksize((uint)_samplesToAcquire, _devHandle.AIDBFBlockSize)) * _channels.Count;
                                 retbuffer = _readbufferAligned0;
                                 _lastRdyIdx = rdyBufIdx;
                             }

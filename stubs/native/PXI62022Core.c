@@ -1,7 +1,7 @@
 /* Stand-in for the PXI-62022 driver library PXI62022Core.dll (017_JYPXI62022/src/PXI62022Import.cs):
    one card, number 0. AI fills the caller's registered buffers with signed 16-bit samples computed
-   from the sample index and the channel (see wave); a finite or retriggered run is done, and a
-   double-buffer half ready, once its samples' time has passed at the scan interval (80 MHz ticks);
+   from the sample index and the channel (see wave); a finite run is done, a retriggered record in, and
+   a double-buffer half ready, once its samples' time has passed at the scan interval (80 MHz ticks);
    a single read takes sample 0 of the run configured last. The four DIO lines read back what was last
    written to them. A counter in mode 1 counts 1000 edges per read from its initial value, in a measure
    mode (2, 3) it reads a period of 80000 ticks; the status reports the output done. Every call succeeds. */
@@ -115,20 +115,23 @@ short D2K_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t 
 }
 
 /* retriggered run: with two buffers (endless retrigger) each call hands over the next buffer once its
-   time has passed; with one buffer every record is in once the run's time has passed, and the run stops */
+   time has passed; with one buffer the records, read count / retrigger count scans each, land one after
+   the other as their time passes, each call reports how many are in, and the run stops with the last */
 short D2K_AI_AsyncReTrigNextReadyEx(uint16_t card, uint8_t *ready, uint8_t *stopFlag, uint32_t *rdyTrigCnt)
 {
     int two = ai.nbuf == 2;
+    uint32_t rec = two || !ai.retrig_count ? ai.read_count : ai.read_count / ai.retrig_count;
+    uint32_t done = two ? 0 : (uint32_t)fmin(scans_done() / rec, ai.retrig_count);
     *ready = *stopFlag = 0;
     *rdyTrigCnt = 0;
-    if (scans_done() < (double)(two ? ai.halves + 1 : 1) * ai.read_count)
+    if (two ? scans_done() < (double)(ai.halves + 1) * ai.read_count : done == 0)
         return 0;
     ai.halves++;
-    fill(ai.buf[two ? ai.next_buf : 0], ai.read_count);
-    *rdyTrigCnt = two ? (uint32_t)ai.next_buf : ai.retrig_count;
+    fill(two ? ai.buf[ai.next_buf] : ai.buf[0] + ai.index * ai.nch, two ? ai.read_count : done * rec - (uint32_t)ai.index);
+    *rdyTrigCnt = two ? (uint32_t)ai.next_buf : done;
     ai.next_buf = two ? (ai.next_buf + 1) % 2 : 0;
     *ready = 1;
-    *stopFlag = !two;
+    *stopFlag = !two && done == ai.retrig_count;
     return 0;
 }
 
