@@ -48,10 +48,12 @@ namespace Tests
 
         /// <summary>
         /// Retrigger with a fixed count: each record of 101 samples lies one rounded record length (block of 2, so
-        /// 102 scans) after the last in the interleaved buffer; at 1 kHz the records come in one per poll.
+        /// 102 scans) after the last in the interleaved buffer; at 1 kHz the records come in one per poll, at
+        /// 250 kHz several between two polls.
         /// </summary>
         [Theory]
         [InlineData(1000, 3)]
+        [InlineData(250000, 20)]
         public void RetriggerReadsEveryRecordFromItsPlace(double rate, int records)
         {
             var task = new JYPXI62022AITask(0);

@@ -1177,21 +1177,27 @@ namespace JYPXI62022
                         if (_enableRetrigger)
                         {
                             // In retrigger mode each ready record adds exactly SamplesToAcquire
-                            // per channel. The value read starts at the offset FetchBuffer
-                            // computed inside the single buffer.
-                            _samplesFetchedPerChannel += _samplesToAcquire;
-                            try
+                            // per channel. A double buffer holds one record. In the single buffer
+                            // FetchBuffer returns SamplesToAcquire per new record, and the records
+                            // are read from the offset it computed on, one rounded record length
+                            // of interleaved scans apart.
+                            for (int rec = 0; rec < (_enableAIDbfMode ? 1 : bytesGot / _samplesToAcquire); rec++)
                             {
-                                _localBuffer.Enqueue(rdyBuf, retriggerReadBufferFirstSamp,
-                                    _samplesToAcquire * _channels.Count);
+                                _samplesFetchedPerChannel += _samplesToAcquire;
+                                try
+                                {
+                                    _localBuffer.Enqueue(rdyBuf, retriggerReadBufferFirstSamp + rec *
+                                        (int)GetNearestOfMBlocksize((uint)_samplesToAcquire, _devHandle.AIDBFBlockSize) * _channels.Count,
+                                        _samplesToAcquire * _channels.Count);
+                                }
+                                catch (Exception e)
+                                {
+                                    _threadException.AppendThreadException(
+                                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
+                                }
+                                JYLog.Print("Retrigger: Enqueue {0}Samples, _samplesFetchedPerChannel={1}",
+                                    _samplesToAcquire, _samplesFetchedPerChannel);
                             }
-                            catch (Exception e)
-                            {
-                                _threadException.AppendThreadException(
-                                    new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
-                            }
-                            JYLog.Print("Retrigger: Enqueue {0}Samples, _samplesFetchedPerChannel={1}",
-                                _samplesToAcquire, _samplesFetchedPerChannel);
                         }
                         else if (_enablePretrigger)
                         {
