@@ -1177,21 +1177,27 @@ namespace JYPXI62022
                         if (_enableRetrigger)
                         {
                             // In retrigger mode each ready record adds exactly SamplesToAcquire
-                            // per channel. The value read starts at the offset FetchBuffer
-                            // computed inside the single buffer.
-                            _samplesFetchedPerChannel += _samplesToAcquire;
-                            try
+                            // per channel. A double buffer holds one record. In the single buffer
+                            // FetchBuffer returns SamplesToAcquire per new record, and the records
+                            // are read from the offset it computed on, one rounded record length
+                            // of interleaved scans apart.
+                            for (int rec = 0; rec < (_enableAIDbfMode ? 1 : bytesGot / _samplesToAcquire); rec++)
                             {
-                                _localBuffer.Enqueue(rdyBuf, retriggerReadBufferFirstSamp,
-                                    _samplesToAcquire * _channels.Count);
+                                _samplesFetchedPerChannel += _samplesToAcquire;
+                                try
+                                {
+                                    _localBuffer.Enqueue(rdyBuf, retriggerReadBufferFirstSamp + rec *
+                                        (int)GetNearestOfMBlocksize((uint)_samplesToAcquire, _devHandle.AIDBFBlockSize) * _channels.Count,
+                                        _samplesToAcquire * _channels.Count);
+                                }
+                                catch (Exception e)
+                                {
+                                    _threadException.AppendThreadException(
+                                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
+                                }
+                                JYLog.Print("Retrigger: Enqueue {0}Samples, _samplesFetchedPerChannel={1}",
+                                    _samplesToAcquire, _samplesFetchedPerChannel);
                             }
-                            catch (Exception e)
-                            {
-                                _threadException.AppendThreadException(
-                                    new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
-                            }
-                            JYLog.Print("Retrigger: Enqueue {0}Samples, _samplesFetchedPerChannel={1}",
-                                _samplesToAcquire, _samplesFetchedPerChannel);
                         }
                         else if (_enablePretrigger)
                         {
@@ -2180,14 +2186,15 @@ namespace JYPXI62022
                         {
                             // rdyBufIdx counts records finished so far. The difference from the
                             // previous call gives the new records, and retriggerIdx points to the
-                            // first of them inside the single buffer. For example, going from 2 to
-                            // 5 with 1000 samples per record gives 3 records starting at value
-                            // 2000.
+                            // first of them inside the single buffer, where records lie one rounded
+                            // record length of interleaved scans apart. For example, going from 2 to
+                            // 5 with 1000 samples per record on 2 channels gives 3 records starting
+                            // at value 4000.
                             newACQData = rdyBufIdx - _lastRdyIdx;
                             JYLog.Print("NewACQData={0},dwRdyBufIdx={1}",newACQData,rdyBufIdx);
                             if (newACQData > 0)
                             {
-                                retriggerIdx = (int)_lastRdyIdx * _samplesToAcquire;
+                                retriggerIdx = (int)(_lastRdyIdx * GetNearestOfMBlocksize((uint)_samplesToAcquire, _devHandle.AIDBFBlockSize)) * _channels.Count;
                                 retbuffer = _readbufferAligned0;
                                 _lastRdyIdx = rdyBufIdx;
                             }
