@@ -336,6 +336,26 @@ namespace Tests
             form.Close();
         }
 
+        // The clock source, edge and rate chosen on a USB-61902/61903 measure form reach its task on Start.
+        [Theory]
+        [InlineData(typeof(JalvaVio.CIO.JYUSB61902.JYUSB61902CIMeasure), "Other")]
+        [InlineData(typeof(JalvaVio.CIO.JYUSB61903.JYUSB61903CIMeasure), "ExtClk")]
+        public void MeasureClockChosenReachesTheTask(Type formType, string external)
+        {
+            var form = OpenCounterForm(formType);
+            Field<ComboBox>(form, "cbClkSrc").Text = external;
+            Field<ComboBox>(form, "cbClkEdge").Text = "Falling";
+            Field<NumericUpDown>(form, "numExtClkRate").Value = 50;
+            Click(form, "Start_Click");
+            var task = Field<object>(form, "citask");
+            var measure = task.GetType().GetProperty("Measure").GetValue(task);
+            object Get(string name) => measure.GetType().GetProperty(name).GetValue(measure);
+            Assert.Equal(external, Get("ClockSource").ToString());
+            Assert.Equal("Falling", Get("ClockEdge").ToString());
+            Assert.Equal(50.0, Get("ExternalClockRate"));
+            form.Close();
+        }
+
         // Start pressed again while measuring, then closing the form while measuring, leaves the
         // counter free for the next task.
         [Theory]

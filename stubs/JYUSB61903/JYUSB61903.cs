@@ -121,6 +121,9 @@ namespace JYUSB61903
     public class CIMeasure
     {
         public MeasureType Type { get; set; }
+        public CIClockSource ClockSource { get; set; }
+        public CIClockEdge ClockEdge { get; set; }
+        public double ExternalClockRate { get; set; }
     }
 
     public class JYUSB61903CITask

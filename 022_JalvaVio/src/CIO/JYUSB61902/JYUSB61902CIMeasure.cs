@@ -67,10 +67,13 @@ namespace JalvaVio.CIO.JYUSB61902
             {
             measureValue = 0;
 
-            // Mode and type are set on every click, so a type changed in the combo applies to the
-            // next reading.
+            // Mode, type and clock are set on every click, so a choice changed in the combos applies
+            // to the next reading.
             citask.Mode = CIMode.Measurement;
             citask.Measure.Type = (MeasureType)Enum.Parse(typeof(MeasureType), cbMeasType.Text, true);
+            citask.Measure.ClockSource = (CIClockSource)Enum.Parse(typeof(CIClockSource), cbClkSrc.Text, true);
+            citask.Measure.ClockEdge = (CIClockEdge)Enum.Parse(typeof(CIClockEdge), cbClkEdge.Text, true);
+            citask.Measure.ExternalClockRate = (double)numExtClkRate.Value;
 
             citask.ReadMeasure(ref measureValue);
             textBox_measureValue.Text = measureValue.ToString();

@@ -71,6 +71,9 @@ namespace JalvaVio.CIO.JYUSB61903
                 this.measureValue = 0;
                 this.citask.Mode = CIMode.OneShot;
                 this.citask.Measure.Type = (MeasureType)Enum.Parse(typeof(MeasureType), cbMeasType.Text, true);
+                this.citask.Measure.ClockSource = (CIClockSource)Enum.Parse(typeof(CIClockSource), cbClkSrc.Text, true);
+                this.citask.Measure.ClockEdge = (CIClockEdge)Enum.Parse(typeof(CIClockEdge), cbClkEdge.Text, true);
+                this.citask.Measure.ExternalClockRate = (double)this.numExtClkRate.Value;
                 this.citask.ReadMeasure(ref measureValue);
                 this.textBox_measureValue.Text = this.measureValue.ToString();
             }
