@@ -62,6 +62,23 @@ namespace Tests
         }
 
         /// <summary>
+        /// A flat buffer longer than the samples a channel asked for writes only those: 300 of 400
+        /// samples a channel on the PXIe-5113's two channels send 300.
+        /// </summary>
+        [Fact]
+        public void FlatBufferWritesOnlyTheSamplesAsked()
+        {
+            var task = new SPJYPXIe5113AOTask(0);
+            task.AddChannel(1, -10, 10);
+            task.AddChannel(2, -10, 10);
+            task.SetMode("Finite");
+            task.WriteData(new double[2 * 400], 300, -1);
+            task.Start();
+            Assert.Equal(300UL, task.AORawTask.TransferedSamples);
+            task.Stop();
+        }
+
+        /// <summary>
         /// Each card's advanced form opens on its task's update rate, and OK writes a rate the card
         /// takes (the BelbeDex card's lie within 31.25 M to 250 M) into that task.
         /// </summary>

@@ -5,6 +5,7 @@
 // counts a 1 kHz clock from Start, and measures a 1 kHz, 50 % duty input. The AI, AO, DI and DO tasks take their common
 // members from the shared stubs/StubDevice.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using StubDevice;
 
@@ -73,6 +74,7 @@ namespace JYUSB61903
             Card.Board.Open(boardNum);
         }
 
+        public List<int> Channels { get { return AddedChannels; } }
         public AOMode Mode { get; set; }
         public AOTrigger Trigger { get; } = new AOTrigger();
 

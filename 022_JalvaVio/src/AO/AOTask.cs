@@ -198,7 +198,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel, AORawTask.Channels.Count), timeOut);
         }
 
         public override void WriteSinglePoint(BelbeDex.DDSConfig[] ddsConfigs)
@@ -307,7 +307,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel, AORawTask.Channels.Count), timeOut);
         }
 
         public override void WriteSinglePoint(double[] writeValue)
@@ -409,7 +409,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel, AORawTask.Channels.Count), timeOut);
         }
 
         public override void WriteSinglePoint(double[] writeValue)
@@ -484,6 +484,19 @@ namespace JalvaVio.AO
                 return buf;
             var data = new double[samplesPerChannel, buf.GetLength(1)];
             Array.Copy(buf, data, samplesPerChannel * buf.GetLength(1));
+            return data;
+        }
+
+        /// <summary>
+        /// The first samplesPerChannel samples of buf, whose channels are interleaved, or buf itself
+        /// when it has no more.
+        /// </summary>
+        protected static double[] FirstRows(double[] buf, int samplesPerChannel, int channelCount)
+        {
+            if (samplesPerChannel < 0 || samplesPerChannel * channelCount >= buf.Length)
+                return buf;
+            var data = new double[samplesPerChannel * channelCount];
+            Array.Copy(buf, data, data.Length);
             return data;
         }
     }
@@ -638,7 +651,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel, AORawTask.Channels.Count), timeOut);
         }
 
         public override void WriteSinglePoint(double[] writeValue)

@@ -74,7 +74,7 @@ namespace JalvaVio.AO
 
         public override void WriteData(double[] buf, int samplesPerChannel, int timeOut)
         {
-            AORawTask.WriteData(buf, timeOut);
+            AORawTask.WriteData(FirstRows(buf, samplesPerChannel, AORawTask.Channels.Count), timeOut);
         }
 
         public override void WriteSinglePoint(double[] writeValue)
