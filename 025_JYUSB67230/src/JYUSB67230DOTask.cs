@@ -127,9 +127,7 @@ namespace JYUSB67230 {
 		}
 
 		public void SetInitPattern(uint data) {
-			// The argument is passed as out, so the value the caller supplies is overwritten
-			// rather than sent.
-			short status = USB67230Import.UD_DO_SetInitPattern(_deviceHandle.CardID, 0, out data);
+			short status = USB67230Import.UD_DO_SetInitPattern(_deviceHandle.CardID, 0, ref data);
 			if (status < 0) {
 				throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "UD_DO_SetInitPattern error code:{0}", status);
 			}

@@ -90,7 +90,7 @@ namespace JYUSB67230 {
 		/// 设置DO上电初始状态
 		/// </summary>
 		[DllImport(USB67230_DLL_FILE_NAME)]
-		public static extern short UD_DO_SetInitPattern(ushort cardID, ushort port, out uint pattern);
+		public static extern short UD_DO_SetInitPattern(ushort cardID, ushort port, ref uint pattern);
 
 		/// <summary>
 		/// 读取DO上电初始状态
