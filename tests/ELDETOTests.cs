@@ -104,6 +104,28 @@ namespace Tests
         }
 
         [Fact]
+        public void DOStartedAfterDIDrivesItsLines()
+        {
+            var diTask = new ELDETODITask(0);
+            var doTask = new ELDETODOTask(0);
+            try
+            {
+                diTask.AddChannel(new[] { 0 });
+                diTask.Start();
+                doTask.AddChannel(new[] { 0 });
+                doTask.WriteSinglePoint(new[] { true });
+                var buf = new bool[1];
+                diTask.ReadSinglePoint(ref buf);
+                Assert.True(buf[0]);
+            }
+            finally
+            {
+                doTask.Stop();
+                diTask.Stop();
+            }
+        }
+
+        [Fact]
         public void CounterCountsFromItsInitialValue()
         {
             var ciTask = new ELDETOCITask(0) { InitCount = 300 };

@@ -658,9 +658,9 @@ namespace ELDETO
         {
             CheckChannelConfig();
 
-            //DI通道配置(所有方向均为输入)
+            //DI通道配置(8线输出,8线输入),不改动已启动的DO线
             short errCode = USB62401Import.UD_DIO_2401_Config(_deviceHandle.CardID,
-                (ushort)DigitalIOChannelConfig.Total16Line_ALLIN);
+                (ushort)DigitalIOChannelConfig.Per8Line_OUT_8LINE_IN);
             CheckErrCode(errCode, "DITask.ConfigChannelFail");
 
             SetLineReservedStatus(true);
@@ -926,9 +926,9 @@ namespace ELDETO
             }
 
             CheckChannelConfig();
-            //DO通道配置(所有方向均为输出)
+            //DO通道配置(8线输出,8线输入)
             short errCode = USB62401Import.UD_DIO_2401_Config(_deviceHandle.CardID,
-              (ushort)DigitalIOChannelConfig.Total16Line_ALLIN);
+              (ushort)DigitalIOChannelConfig.Per8Line_OUT_8LINE_IN);
             CheckErrCode(errCode, "DOTask.ConfigChannelFail");
 
             SetLineReservedStatus(true);

@@ -3,7 +3,8 @@
    sample n (see wave): volts, ohms on RTD inputs (config 3-5), thermocouple EMF (config 7, 10); a finite
    run is done, and a double-buffer half ready, once its samples' time has passed at the sample
    rate. The cold junction reads 25 C and ADC_to_Thermo converts at 40 uV/C for every type. DI reads
-   back what DO last wrote. The counter counts 1000 edges per read from its initial count; in a measure
+   back what DO last wrote while the DIO lines are configured 1 (8 out, 8 in); configured 0 (all in),
+   nothing drives them and DI reads 0. The counter counts 1000 edges per read from its initial count; in a measure
    mode (2, 3) it reads a period of 80000 ticks. Every call succeeds. */
 #include <math.h>
 #include <stdint.h>
@@ -11,7 +12,7 @@
 #include <time.h>
 
 #define CARD_ID 1
-static uint16_t chan_cfg[4];
+static uint16_t chan_cfg[4], dio_cfg;
 static uint16_t nch, chans[4];
 static uint32_t *run_buf, run_count, do_port;
 static int rate;
@@ -134,11 +135,15 @@ short UD_AI_InitialMemoryAllocated(uint16_t card, uint32_t *memSize)
     return 0;
 }
 
-short UD_DIO_2401_Config(uint16_t card, uint16_t cfg) { return 0; }
+short UD_DIO_2401_Config(uint16_t card, uint16_t cfg)
+{
+    dio_cfg = cfg;
+    return 0;
+}
 
 short UD_DI_ReadPort(uint16_t card, uint16_t port, uint32_t *value)
 {
-    *value = do_port;
+    *value = dio_cfg == 1 ? do_port : 0;
     return 0;
 }
 
