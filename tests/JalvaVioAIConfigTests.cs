@@ -179,6 +179,8 @@ namespace Tests
         [InlineData(SupportDeviceType.JYPCIe9815)]
         [InlineData(SupportDeviceType.JYPXIe9516)]
         [InlineData(SupportDeviceType.ObroTix)]
+        [InlineData(SupportDeviceType.OBNORIA)]
+        [InlineData(SupportDeviceType.JYUSB61903)]
         public void CancelKeepsTheConfirmedMode(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
@@ -187,7 +189,7 @@ namespace Tests
                 Assert.Null(ClickOK(form));
                 using (Form again = ShowConfigForm(type))
                 {
-                    Assert.Null(ClickOK(again, "btn_cancel_Click"));
+                    Control<Button>(again, "btn_cancel").PerformClick();
                     Assert.Equal("Continuous", info.AITask.GetMode());
                     Assert.False(info.IsFrame);
                 }

@@ -23,6 +23,8 @@ namespace JalvaVio.AI.Config
             // _task must be assigned before the mode default below, because setting SelectedIndex
             // raises cbMode_SelectedIndexChanged, which writes through _task.
             this._task = (this._aITaskGlobalInfo.AITask as SPJYUSB61903AITask);
+            this._savedMode = this._task.AIRawTask.Mode;
+            this._savedIsFrame = this._aITaskGlobalInfo.IsFrame;
             if (this.cbMode.SelectedIndex < 0)
             {
                 this.cbMode.SelectedIndex = 2;
@@ -85,6 +87,12 @@ namespace JalvaVio.AI.Config
                 return;
             }
             base.Close();
+        }
+
+        private void btn_cancel_Click(object sender, EventArgs e)
+        {
+            this._task.AIRawTask.Mode = this._savedMode;
+            this._aITaskGlobalInfo.IsFrame = this._savedIsFrame;
         }
 
         /// <summary>
@@ -246,6 +254,7 @@ namespace JalvaVio.AI.Config
             this.btn_cancel.Shadow = true;
             this.btn_cancel.ThreeDimensional = false;
             this.btn_cancel.UseVisualStyleBackColor = false;
+            this.btn_cancel.Click += new EventHandler(this.btn_cancel_Click);
             componentResourceManager.ApplyResources(this.btn_Check, "btn_Check");
             this.btn_Check.BackColor = global::System.Drawing.SystemColors.Control;
             this.btn_Check.BackgroundStyle = BackgroundStyle.ERBackStyle;
@@ -292,6 +301,10 @@ namespace JalvaVio.AI.Config
         private SPJYUSB61903AITask _task;
 
         private AITaskGlobalInfo _aITaskGlobalInfo;
+
+        private AIMode _savedMode;
+
+        private bool _savedIsFrame;
 
         private const int MaxChannelCount = 8;
 

@@ -381,6 +381,7 @@ namespace JalvaVio.AI.Config
             this.btn_cancel.Shadow = true;
             this.btn_cancel.ThreeDimensional = false;
             this.btn_cancel.UseVisualStyleBackColor = false;
+            this.btn_cancel.Click += new System.EventHandler(this.btn_cancel_Click);
             // 
             // btn_Check
             // 

@@ -12,6 +12,8 @@ namespace JalvaVio.AI.Config
     {
         SPOBNORIAAITask _task;//用户用于配置的AI任务
         AITaskGlobalInfo _aITaskGlobalInfo;//全局共享信息
+        AIMode _savedMode;
+        bool _savedIsFrame;
 
         /// <summary>
         /// This is passed to ChannelParsing as the highest channel count accepted.
@@ -29,6 +31,8 @@ namespace JalvaVio.AI.Config
             _aITaskGlobalInfo = AITaskGlobalInfo.GetInstance(deviceName);//获取当前设备AI全局唯一配置实例
             _task = _aITaskGlobalInfo.AITask as SPOBNORIAAITask;
             //通道配置初始化
+            _savedMode = _task.AIRawTask.Mode;
+            _savedIsFrame = _aITaskGlobalInfo.IsFrame;
             cbMode.SelectedIndex = 2;
             cbRange.SelectedIndex = 0;
 
@@ -139,6 +143,12 @@ namespace JalvaVio.AI.Config
             }
 
             Close();
+        }
+
+        private void btn_cancel_Click(object sender, EventArgs e)
+        {
+            _task.AIRawTask.Mode = _savedMode;
+            _aITaskGlobalInfo.IsFrame = _savedIsFrame;
         }
 
         private void comboBox1_enabletrigger_SelectedIndexChanged(object sender, EventArgs e)
