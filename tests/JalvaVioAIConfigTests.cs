@@ -153,6 +153,8 @@ namespace Tests
         [InlineData(SupportDeviceType.JYPXIe6301, "Immediately")]
         [InlineData(SupportDeviceType.AlsaDex, "Immediate")]
         [InlineData(SupportDeviceType.JYPXIe9818, "Immediate")]
+        [InlineData(SupportDeviceType.DradeNor, "Immediate")]
+        [InlineData(SupportDeviceType.JYPXIe6302, "Immediately")]
         public void TriggerShownOffIsClearedOnOK(SupportDeviceType type, string noTrigger)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
@@ -203,6 +205,8 @@ namespace Tests
         [Theory]
         [InlineData(SupportDeviceType.JYPXIe9817H, 2)]
         [InlineData(SupportDeviceType.JYPXIe9818, 4)]
+        [InlineData(SupportDeviceType.JYPCIe9817H, 2)]
+        [InlineData(SupportDeviceType.JYPCIe9818, 4)]
         public void UnsupportedRangeIsRefused(SupportDeviceType type, int range)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
