@@ -153,6 +153,8 @@ namespace Tests
         [InlineData(SupportDeviceType.JYPXIe6301, "Immediately")]
         [InlineData(SupportDeviceType.AlsaDex, "Immediate")]
         [InlineData(SupportDeviceType.JYPXIe9818, "Immediate")]
+        [InlineData(SupportDeviceType.DradeNor, "Immediate")]
+        [InlineData(SupportDeviceType.JYPXIe6302, "Immediately")]
         public void TriggerShownOffIsClearedOnOK(SupportDeviceType type, string noTrigger)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
@@ -179,6 +181,8 @@ namespace Tests
         [InlineData(SupportDeviceType.JYPCIe9815)]
         [InlineData(SupportDeviceType.JYPXIe9516)]
         [InlineData(SupportDeviceType.ObroTix)]
+        [InlineData(SupportDeviceType.OBNORIA)]
+        [InlineData(SupportDeviceType.JYUSB61903)]
         public void CancelKeepsTheConfirmedMode(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
@@ -187,7 +191,7 @@ namespace Tests
                 Assert.Null(ClickOK(form));
                 using (Form again = ShowConfigForm(type))
                 {
-                    Assert.Null(ClickOK(again, "btn_cancel_Click"));
+                    Control<Button>(again, "btn_cancel").PerformClick();
                     Assert.Equal("Continuous", info.AITask.GetMode());
                     Assert.False(info.IsFrame);
                 }
@@ -201,6 +205,8 @@ namespace Tests
         [Theory]
         [InlineData(SupportDeviceType.JYPXIe9817H, 2)]
         [InlineData(SupportDeviceType.JYPXIe9818, 4)]
+        [InlineData(SupportDeviceType.JYPCIe9817H, 2)]
+        [InlineData(SupportDeviceType.JYPCIe9818, 4)]
         public void UnsupportedRangeIsRefused(SupportDeviceType type, int range)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
