@@ -41,6 +41,10 @@ namespace Tests
             read(ref buf);
             stop();
             holder.Join();
+            // The second block's run may end with the driver's own Stop on another thread, which the stop() above then
+            // finds under way and returns from at once; it is waited for, so it clears no run of the next test's task.
+            var pendingStop = task.GetType().GetField("_pendingStop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            (pendingStop?.GetValue(task) as IAsyncResult)?.AsyncWaitHandle.WaitOne();
             return buf;
         }
     }
