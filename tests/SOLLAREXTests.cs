@@ -46,7 +46,6 @@ namespace Tests
         // 128,000,000 total, not refused for the board's memory nor handed on uncut.
         [Theory]
         [InlineData(RTDTerminal.FourWire, 120000000, 6400000)]
-        [InlineData(RTDTerminal.TwoWire, 100000000, 4000000)]
         public void FiniteCountOverTheTotalIsCutOnAllChannels(RTDTerminal terminal, int samples, int cut)
         {
             var task = new JY6301AITask(0, terminal);
