@@ -183,6 +183,8 @@ namespace Tests
         [InlineData(SupportDeviceType.ObroTix)]
         [InlineData(SupportDeviceType.OBNORIA)]
         [InlineData(SupportDeviceType.JYUSB61903)]
+        [InlineData(SupportDeviceType.JYPXIe9815)]
+        [InlineData(SupportDeviceType.JYPXIe9818)]
         public void CancelKeepsTheConfirmedMode(SupportDeviceType type)
         {
             using (Form form = OpenConfigForm(type, out AITaskGlobalInfo info))
