@@ -73,6 +73,9 @@ namespace Tests
         [Theory]
         [InlineData("sample rate above 800")]
         [InlineData("channel 32")]
+        [InlineData("channel 32 in an array")]
+        [InlineData("channel 32 in an array with a range")]
+        [InlineData("channel 32 in an array of types")]
         [InlineData("cold junction above 255.9921")]
         [InlineData("reference trigger in continuous mode")]
         [InlineData("trigger in single point mode")]
@@ -88,6 +91,15 @@ namespace Tests
                     break;
                 case "channel 32":
                     act = () => task.AddChannel(32, ThermocoupleType.TypeK);
+                    break;
+                case "channel 32 in an array":
+                    act = () => task.AddChannel(new[] { 32 }, ThermocoupleType.TypeK);
+                    break;
+                case "channel 32 in an array with a range":
+                    act = () => task.AddChannel(new[] { 32 }, ThermocoupleType.TypeK, 0, 100);
+                    break;
+                case "channel 32 in an array of types":
+                    act = () => task.AddChannel(new[] { 32 }, new[] { ThermocoupleType.TypeK }, new[] { 0.0 });
                     break;
                 case "cold junction above 255.9921":
                     act = () => task.SetCJTemperature(0, 256);

@@ -363,7 +363,7 @@ namespace SOLLEREL
 			foreach(int id in chnID)
 			{
                 if (id < 0 || id > 31)
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between { 0 } and  {1}.", 0, 31));
+                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between {0} and {1}.", 0, 31));
                 
                 if (Channels.Exists(t=>t.ChannelID == id))
 					throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Channel {0} has already been added.", id));
@@ -382,7 +382,7 @@ namespace SOLLEREL
 			foreach(int id in chnID)
 			{
 				if (id < 0 || id > 31)
-                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between { 0 } and  {1}.", 0, 31));
+                    throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between {0} and {1}.", 0, 31));
 
 				if(Channels.Exists(t=>t.ChannelID == id))
 					throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Channel {0} has already been added.", id));
@@ -405,7 +405,7 @@ namespace SOLLEREL
 			for (int i = 0; i < chnID.Length; i++)
 			{
 				if (chnID[i] < 0 || chnID[i] > 31)
-					throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between { 0 } and  {1}.", 0, 31));
+					throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Invalid channel ID.The valid channel ID is between {0} and {1}.", 0, 31));
 
 				if(Channels.Exists(t=>t.ChannelID == chnID[i]))
 					throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, string.Format("Channel {0} has already been added.", chnID[i]));
