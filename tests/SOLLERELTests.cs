@@ -65,6 +65,28 @@ namespace Tests
         }
 
         [Fact]
+        public void RecordBelowTwoSamplesPerSecondPreviewsAndReplacesTheFile()
+        {
+            // At 1.5 S/s one write block (2 samples per channel) is more than one second of data;
+            // the path holds a longer earlier recording.
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(path, new byte[4096]);
+            var task = new JY6302AITask(0);
+            task.AddChannel(new[] { 0, 1 }, ThermocoupleType.TypeK);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 1.5;
+            task.Record.FilePath = path;
+            var preview = new double[1, 2];
+            task.Start();
+            task.GetRecordPreviewData(ref preview, 1, 3000);
+            task.Stop();
+
+            Assert.Equal(Thermocouple.ConvertEMFToTemperature(ThermocoupleType.TypeK, Emf(0, 0) * 1e6, BoardCJ(0)), preview[0, 0], 9);
+            Assert.Equal(1 * 2 * 8, new System.IO.FileInfo(path).Length);
+            System.IO.File.Delete(path);
+        }
+
+        [Fact]
         public void AbsentBoardIsRefused()
         {
             Assert.Throws<JYDriverException>(() => new JY6302AITask(1));

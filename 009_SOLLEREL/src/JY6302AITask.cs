@@ -1152,11 +1152,12 @@ namespace SOLLEREL
 			if (_currentMode == AIMode.Record) //if record function is needed
 			{
 				// Record mode only: the preview ring buffer holds about one second of data, for
-				// example 100 S/s with 4 channels gives 400 doubles. The block size is then set so
-				// each write covers about 100 ms and is rounded up to a multiple of 2, for example
+				// example 100 S/s with 4 channels gives 400 doubles, and never less than one block
+				// of 2 samples per channel, which rates below 2 S/s write. The block size is then
+				// set so each write covers about 100 ms and is rounded up to a multiple of 2, for example
 				// 35 S/s gives floor(3.5)=3, which rounds up to 4. SampleRate is read again here,
 				// which recomputes the actual rate from the driver.
-				_circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count); //preview data define
+				_circularBuffer = new CircularBufferEx<double>(Math.Max((int)SampleRate, 2) * Channels.Count); //preview data define
 				//to fit 100ms persample, configure 
 				_recordBlockSize = (int)Math.Floor(SampleRate / 10);
 				//make sure record persample cannot be 0
