@@ -135,6 +135,23 @@ namespace Tests
             Assert.InRange(System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64 - before, long.MinValue, 512L << 20);
         }
 
+        // A Record Start that the busy board refuses ends its writer, which closes the file.
+        [Fact]
+        public void RefusedRecordStartEndsItsWriter()
+        {
+            var running = NewTask(AIMode.Continuous, 10, 0);
+            running.Start();
+            var task = NewTask(AIMode.Record, 2, 0);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            Assert.Throws<JYDriverException>(() => task.Start());
+            running.Stop();
+            Thread.Sleep(100);
+            task.GetRecordStatus(out double length, out bool done);
+            task.Stop();
+            File.Delete(task.Record.FilePath);
+            Assert.True(done);
+        }
+
         [Fact]
         public void StartRefusesRateOutOfRangeAndUnalignedThreeChannelCount()
         {

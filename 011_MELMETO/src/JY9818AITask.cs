@@ -1279,6 +1279,12 @@ namespace MELMETO
             if (errorCode < 0)
             {
                 _aiRecordExit = true;
+                // The record writer ends only when cancelled; it closes the record file as it leaves.
+                if (this.Mode == AIMode.Record)
+                {
+                    _recordCancellationTokenSrc.Cancel();
+                    _thdWriteDataFile.Join();
+                }
                 throw new JYDriverException(errorCode, SolbeNor.GetErrorCodeMessage(errorCode));
             }
 			// Set only after the driver start has succeeded; the reads and the record reader all

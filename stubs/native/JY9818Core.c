@@ -3,7 +3,8 @@
    answers an open. Reads fill the caller's buffer, interleaved by scan, with 16-bit samples computed from
    the sample index and the channel (see wave); scaled reads and ScaleData map them onto each channel's
    range. A finite, continuous or streaming run gets its samples at the set rate since Start, a finite one up to
-   its samples to acquire (a read waits for them, up to its timeout). Every call succeeds. */
+   its samples to acquire (a read waits for them, up to its timeout). Every call succeeds, but a Start while the
+   board's run is going (not yet stopped) fails with -10008, resource reserved. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -11,7 +12,7 @@
 
 static struct
 {
-    int nch, ch[8], mode;
+    int nch, ch[8], mode, running;
     double lo[8], hi[8], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 2000 };
@@ -117,12 +118,19 @@ int MELMETO_AI_SendSoftTrigger(void *dev, int mode) { return 0; }
 
 int MELMETO_AI_Start(void *dev)
 {
+    if (ai.running)
+        return -10008;
+    ai.running = 1;
     ai.index = 0;
     ai.t0 = now();
     return 0;
 }
 
-int MELMETO_AI_Stop(void *dev) { return 0; }
+int MELMETO_AI_Stop(void *dev)
+{
+    ai.running = 0;
+    return 0;
+}
 
 /* available: the samples per channel produced since Start and not read */
 int MELMETO_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *transferred, int *overrun)
