@@ -109,6 +109,30 @@ namespace Tests
             task.Stop();
         }
 
+        // A recording over a longer file from an earlier run leaves only its own 0.1 s: 80 samples of 8 bytes.
+        [Fact]
+        public void RecordReplacesALongerEarlierFile()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(path, new byte[4096]);
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 800;
+            task.Record.FilePath = path;
+            task.Record.Mode = VALDERIX.RecordMode.Finite;
+            task.Record.Length = 0.1;
+            task.Start();
+            bool done = false;
+            for (var deadline = DateTime.Now.AddSeconds(2); !done && DateTime.Now < deadline; System.Threading.Thread.Sleep(20))
+            {
+                task.GetRecordStatus(out ulong length, out done);
+            }
+            task.Stop();
+            Assert.Equal(640, new System.IO.FileInfo(path).Length);
+            System.IO.File.Delete(path);
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {
