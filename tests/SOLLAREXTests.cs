@@ -133,6 +133,30 @@ namespace Tests
             System.IO.File.Delete(path);
         }
 
+        // A setting the card refuses (stubs/native/JY6301Core.c) fails Start, whichever call of its step refused it.
+        [Theory]
+        [InlineData("external clock above 800 S/s")]
+        [InlineData("retrigger count in a continuous run")]
+        public void SettingTheCardRefusesFailsStart(string setting)
+        {
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Continuous;
+            if (setting == "external clock above 800 S/s")
+            {
+                task.SampleClock.Source = AISampleClockSource.External;
+                task.SampleClock.External.ExpectedRate = 1000;
+            }
+            else
+            {
+                task.Trigger.Type = AITriggerType.Digital;
+                task.Trigger.ReTriggerCount = 2;
+            }
+            var e = Assert.Throws<JYDriverException>(task.Start);
+            task.Stop();
+            Assert.Equal(JYDriverExceptionPublic.StartTaskFailed, e.ExceptionName);
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {

@@ -1209,9 +1209,13 @@ namespace SOLLAREX
 
         private int ConfigChannelTopology()
         {
-            // The terminal type is sent before the RTD type, but only the RTD type call's status
-            // is returned to Start().
-            JY6301Import.SOLLAREX_AI_SetTerminalType(_device.Handle, (int)_rtdTerminal);
+            // The terminal type is sent before the RTD type; a refused terminal type is returned
+            // to Start() before the RTD type is sent.
+            int errStatus = JY6301Import.SOLLAREX_AI_SetTerminalType(_device.Handle, (int)_rtdTerminal);
+            if (errStatus != 0)
+            {
+                return errStatus;
+            }
             return JY6301Import.SOLLAREX_AI_SetRTDType(_device.Handle, (int)_rtdType);
         }
         private int ConfigChannels()
@@ -1261,26 +1265,30 @@ namespace SOLLAREX
         private int ConfigSampleRate()
         {
             int errStatus = 0;
-            // Single and onboard-clock modes send the set rate with a clock flag of 0. The driver
-            // status is saved in _result, and the method returns 0 anyway.
+            // Single and onboard-clock modes send the set rate with a clock flag of 0, and the
+            // driver status is returned.
             if (Mode == AIMode.Single)
             {
-                _result = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, _sampleRate, (int)PowerLineRejection.Frequency, 0, out _actualSampleRate, out _pwrRejOn);
+                errStatus = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, _sampleRate, (int)PowerLineRejection.Frequency, 0, out _actualSampleRate, out _pwrRejOn);
                 return errStatus;
             }
             else
             {
                 if (SampleClock.Source == AISampleClockSource.Internal)
                 {
-                    _result = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, _sampleRate, (int)PowerLineRejection.Frequency, 0, out _actualSampleRate, out _pwrRejOn);
+                    errStatus = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, _sampleRate, (int)PowerLineRejection.Frequency, 0, out _actualSampleRate, out _pwrRejOn);
                     return errStatus;
                 }
                 else
                 {
                     // An external clock sends the expected rate with a clock flag of 1 and then
-                    // selects the terminal. Neither status is returned.
-                    _result = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, SampleClock.External.ExpectedRate, (int)PowerLineRejection.Frequency, 1, out _actualSampleRate, out _pwrRejOn);
-                    _result = JY6301Import.SOLLAREX_AI_SetExternalSampleClockTerminal(_device.Handle, (int)SampleClock.External.Terminal);
+                    // selects the terminal. A refused rate is returned before the terminal is set.
+                    errStatus = JY6301Import.SOLLAREX_AI_SetSampleRate(_device.Handle, SampleClock.External.ExpectedRate, (int)PowerLineRejection.Frequency, 1, out _actualSampleRate, out _pwrRejOn);
+                    if (errStatus != 0)
+                    {
+                        return errStatus;
+                    }
+                    errStatus = JY6301Import.SOLLAREX_AI_SetExternalSampleClockTerminal(_device.Handle, (int)SampleClock.External.Terminal);
                 }
             }
             return errStatus;
@@ -1317,46 +1325,46 @@ namespace SOLLAREX
 
             }
             // An immediate trigger clears pre-trigger samples, retriggers and all three trigger
-            // types. Only the last call's status is returned.
+            // types. Once a call fails, the later calls are skipped and its status is returned.
             if (Trigger.Type == AITriggerType.Immediately)
             {
-                errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, 0);
-                errCode = JY6301Import.SOLLAREX_AI_SetReTriggerCount(_device.Handle, 0);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, 0);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetReTriggerCount(_device.Handle, 0);
 
-                errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, 0);
-                errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, 0);
-                errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, 0);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, 0);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, 0);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, 0);
             }
             else
             {
-                errCode = JY6301Import.SOLLAREX_AI_SetReTriggerCount(_device.Handle, Trigger.ReTriggerCount);
+                if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetReTriggerCount(_device.Handle, Trigger.ReTriggerCount);
                 // In Start mode the trigger type is applied to both the start trigger and the
                 // advance trigger, using the same digital source and edge. The reference trigger
                 // is cleared.
                 if (Trigger.Mode == AITriggerMode.Start)
                 {
-                    errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, 0);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, 0);
 
-                    errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, 0);
-                    errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, (int)Trigger.Type);
-                    errCode = JY6301Import.SOLLAREX_AI_SetDigitalStartTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, 0);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, (int)Trigger.Type);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetDigitalStartTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
 
-                    errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, (int)Trigger.Type);
-                    errCode = JY6301Import.SOLLAREX_AI_SetDigitalAdvanceTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, (int)Trigger.Type);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetDigitalAdvanceTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
                 }
                 else if(Trigger.Mode == AITriggerMode.Reference)
                 {
-                    errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, Trigger.PreTriggerSamples);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetPreTriggerSamples(_device.Handle, Trigger.PreTriggerSamples);
 
-                    errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, 0);
-                    errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, (int)(Trigger.Type));
-                    errCode = JY6301Import.SOLLAREX_AI_SetDigitalReferenceTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetStartTriggerType(_device.Handle, 0);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetReferenceTriggerType(_device.Handle, (int)(Trigger.Type));
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetDigitalReferenceTrigger(_device.Handle, (int)Trigger.Digital.Source, (int)Trigger.Digital.Edge);
 
-                    errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, 0);
+                    if (errCode == 0) errCode = JY6301Import.SOLLAREX_AI_SetAdvanceTriggerType(_device.Handle, 0);
                 }
             }
-            // Each call overwrites errCode, so only the status of the last driver call reaches
-            // Start().
+            // Each call runs only while errCode is 0, so the first failing driver call's status
+            // reaches Start().
             return errCode;
         }
 

@@ -1,4 +1,5 @@
-/* Stand-in for the 6301 RTD card library JY6301Core.dll (008 SOLLAREX): one board, slot 0; every call succeeds.
+/* Stand-in for the 6301 RTD card library JY6301Core.dll (008 SOLLAREX): one board, slot 0; every call succeeds, but
+   a sample rate outside 0.275 to 800 S/s, and a retrigger count set in a run that is not finite, are refused.
    Channel c at sample k is at 25 + 5 * (c + 1) * sin(2 pi k / 100) degrees C. Reads give that temperature, or
    (read data type 0) the resistance of a 100 ohm RTD of the set type at it: 100 (1 + A t + B t^2 + C (t - 100) t^3),
    the C term below 0 degrees only, with the coefficients of the part's own convertors. The driver's bools are 4 bytes.
@@ -90,6 +91,8 @@ int SOLLAREX_AI_GetActualSampleRate(double rate, int rej60, int terminalType, co
 
 int SOLLAREX_AI_SetSampleRate(intptr_t hDevice, double rate, int rej60, int clockSource, double *actual, int *rejOn)
 {
+    if (rate < 0.275 || rate > 800)
+        return -10208;
     board.sampleRate = *actual = actual_rate(rate);
     *rejOn = 0;
     return 0;
@@ -115,7 +118,7 @@ int SOLLAREX_AI_SetDigitalReferenceTrigger(intptr_t hDevice, int source, int edg
 int SOLLAREX_AI_SetAdvanceTriggerType(intptr_t hDevice, int type) { return 0; }
 int SOLLAREX_AI_SetDigitalAdvanceTrigger(intptr_t hDevice, int source, int edge) { return 0; }
 int SOLLAREX_AI_SetPreTriggerSamples(intptr_t hDevice, uint32_t samples) { return 0; }
-int SOLLAREX_AI_SetReTriggerCount(intptr_t hDevice, uint32_t count) { return 0; }
+int SOLLAREX_AI_SetReTriggerCount(intptr_t hDevice, uint32_t count) { return count > 0 && board.mode != 0 ? -10409 : 0; }
 int SOLLAREX_AI_SendSoftTrigger(intptr_t hDevice, int triggerSel) { return 0; }
 int SOLLAREX_SignalRouting(intptr_t hDevice, int destination, int source) { return 0; }
 int SOLLAREX_DisconnectSignalRouting(intptr_t hDevice, int destination) { return 0; }
