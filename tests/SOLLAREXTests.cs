@@ -109,6 +109,54 @@ namespace Tests
             task.Stop();
         }
 
+        // A recording over a longer file from an earlier run leaves only its own 0.1 s: 80 samples of 8 bytes.
+        [Fact]
+        public void RecordReplacesALongerEarlierFile()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(path, new byte[4096]);
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 800;
+            task.Record.FilePath = path;
+            task.Record.Mode = VALDERIX.RecordMode.Finite;
+            task.Record.Length = 0.1;
+            task.Start();
+            bool done = false;
+            for (var deadline = DateTime.Now.AddSeconds(2); !done && DateTime.Now < deadline; System.Threading.Thread.Sleep(20))
+            {
+                task.GetRecordStatus(out ulong length, out done);
+            }
+            task.Stop();
+            Assert.Equal(640, new System.IO.FileInfo(path).Length);
+            System.IO.File.Delete(path);
+        }
+
+        // A setting the card refuses (stubs/native/JY6301Core.c) fails Start, whichever call of its step refused it.
+        [Theory]
+        [InlineData("external clock above 800 S/s")]
+        [InlineData("retrigger count in a continuous run")]
+        public void SettingTheCardRefusesFailsStart(string setting)
+        {
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Continuous;
+            if (setting == "external clock above 800 S/s")
+            {
+                task.SampleClock.Source = AISampleClockSource.External;
+                task.SampleClock.External.ExpectedRate = 1000;
+            }
+            else
+            {
+                task.Trigger.Type = AITriggerType.Digital;
+                task.Trigger.ReTriggerCount = 2;
+            }
+            var e = Assert.Throws<JYDriverException>(task.Start);
+            task.Stop();
+            Assert.Equal(JYDriverExceptionPublic.StartTaskFailed, e.ExceptionName);
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {
