@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using SeldaTec.JY.DataLogger.Controls;
 using SeldaTec.JY.DataLogger.FileIO;
 using Xunit;
 
@@ -17,6 +19,28 @@ namespace Tests
         private static double Sample(int group, int channel, int index)
         {
             return 100 * group + 10 * channel + index * 0.001;
+        }
+
+        /// <summary>
+        /// Groups AI and BI of two channels each; one frame of 10 samples is written to AI, none to BI.
+        /// </summary>
+        private static FileLogger LoggerWithAnEmptyGroup(string folder)
+        {
+            Project project = new Project(0, "run", folder);
+            foreach (string name in new[] { "AI", "BI" })
+            {
+                Group group = new Group { Name = name, SampleRate = 1000, FrameLength = 10 };
+                group.Channels.Add(new Channel { Name = "CH0" });
+                group.Channels.Add(new Channel { Name = "CH1" });
+                project.Groups.Add(group);
+            }
+            FileLogger writer = new FileLogger(project, AccessMode.Write);
+            double[,] data = new double[2, 10];
+            for (int i = 0; i < 10; i++)
+                data[1, i] = Sample(0, 1, i);
+            writer.WriteData("AI", data);
+            writer.Close();
+            return new FileLogger(project.Path, AccessMode.Read) { PlotCount = 1 };
         }
 
         /// <summary>
@@ -91,6 +115,28 @@ namespace Tests
 
             FileLogger reader = new FileLogger(project.Path, AccessMode.Read) { PlotCount = 1 };
             Assert.Equal("无效字符串", Assert.Throws<Exception>(() => reader.ReadData("AI", selection)).Message);
+            reader.Close();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// The factory's worker loads a chart made after it started, within a few update intervals: the Y channel gets
+        /// the file's samples and its "TimeData" X channel the time axis.
+        /// </summary>
+        [Fact]
+        public void GraphFactoryWorkerLoadsItsChartsAfterStarting()
+        {
+            string folder = NewFolder();
+            FileLogger reader = LoggerWithAnEmptyGroup(folder);
+            GraphFactory factory = new GraphFactory();
+            JYChart chart = factory.CreateNewGraph();
+            chart.XDataInfo.Add(new ChannelData { ChannelInfo = new Channel { Name = "TimeData" } });
+            chart.YDataInfo.Add(new ChannelData { ChannelInfo = reader.Project.Groups[0].Channels[1], FileHandle = reader });
+            for (int n = 0; n < 50 && chart.XDataInfo[0].Data == null; n++)
+                Thread.Sleep(100);
+            factory.RemoveAllGraphs();
+            Assert.Equal(Sample(0, 1, 9), chart.YDataInfo[0].Data?[9]);
+            Assert.Equal(0.003, chart.XDataInfo[0].Data[3], 9);
             reader.Close();
             Directory.Delete(folder, true);
         }

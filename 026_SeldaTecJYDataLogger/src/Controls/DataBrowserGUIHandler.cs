@@ -256,7 +256,9 @@ namespace SeldaTec.JY.DataLogger.Controls
 
             TreeViewHandler.RefreshTreeView();
 
-            // Charts are redrawn with the removed project, after it has already left the list.
+            // Charts are redrawn with the removed project, after it has already left the list, while
+            // the factory's worker is kept out of them.
+            lock (graphFactory.ChartList)
             foreach (var item in graphFactory.ChartList)
             {
                 item.Redraw(prj);

@@ -33,7 +33,7 @@ namespace SeldaTec.JY.DataLogger.Controls
             }
         }
         /// <summary>
-        /// Set to 1000 in the constructor; Refresh does not read it.
+        /// Set to 1000 in the constructor; the worker waits this many milliseconds after each Refresh.
         /// </summary>
         public int TimeInternal { get; set; }                   // 4.更新时间
         #endregion
@@ -42,14 +42,16 @@ namespace SeldaTec.JY.DataLogger.Controls
         {
             TimeInternal = 1000;
 
-            // The worker runs Refresh once on a separate thread, reading chartList while the UI
-            // thread may be changing it.
-            t_Reload = new Thread(Refresh);
+            // The worker runs Refresh every TimeInternal milliseconds on a separate thread; chartList
+            // is locked while it is read there or changed here. A background thread, it ends with
+            // the program.
+            t_Reload = new Thread(() => { while (true) { Refresh(); Thread.Sleep(TimeInternal); } });
+            t_Reload.IsBackground = true;
             t_Reload.Start();
         }
         /// <summary>
-        /// Abort runs only when the finalizer does, and has no effect once Refresh has already
-        /// returned.
+        /// Abort runs only when the finalizer does; the running worker holds this factory, so that
+        /// is not before the worker ends.
         /// </summary>
         ~GraphFactory()
         {
@@ -68,7 +70,7 @@ namespace SeldaTec.JY.DataLogger.Controls
                 JYChart chart = new JYChart();
                 chart.MouseClick += new MouseEventHandler(Chart_MouseClick);
                 chart.Dock = DockStyle.Fill;
-                chartList.Add(chart);
+                lock (chartList) chartList.Add(chart);
                 return chart;
             }
             catch (Exception e)
@@ -86,8 +88,11 @@ namespace SeldaTec.JY.DataLogger.Controls
             {
                 // Disposed before removal so the chart is released even though the list no longer
                 // holds it afterwards. An index out of range throws before anything changes.
-                chartList[index].Dispose();
-                chartList.RemoveAt(index);
+                lock (chartList)
+                {
+                    chartList[index].Dispose();
+                    chartList.RemoveAt(index);
+                }
             }
             catch (Exception e)
             {
@@ -101,13 +106,16 @@ namespace SeldaTec.JY.DataLogger.Controls
         {
             try
             {
-                foreach (var item in chartList)
+                lock (chartList)
                 {
-                    // Every chart is disposed before the list is cleared; an exception here leaves
-                    // the list unchanged.
-                    item.Dispose();
+                    foreach (var item in chartList)
+                    {
+                        // Every chart is disposed before the list is cleared; an exception here leaves
+                        // the list unchanged.
+                        item.Dispose();
+                    }
+                    chartList.Clear();
                 }
-                chartList.Clear();
             }
             catch (Exception e)
             {
@@ -121,6 +129,9 @@ namespace SeldaTec.JY.DataLogger.Controls
         {
             try
             {
+                // Held for the whole pass; the methods here that change the list, and the Delete
+                // command's redraw in DataBrowserGUIHandler, take it too.
+                lock (chartList)
                 foreach (var chart in ChartList)
                 {
                     //如果有1条以上的数据
