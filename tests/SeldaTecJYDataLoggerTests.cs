@@ -140,5 +140,28 @@ namespace Tests
             reader.Close();
             Directory.Delete(folder, true);
         }
+
+        /// <summary>
+        /// An X channel whose group has recorded nothing reads as null: its data stays as it was and the Y channel is
+        /// still loaded.
+        /// </summary>
+        [Fact]
+        public void RefreshKeepsTheXDataOfAnEmptyGroup()
+        {
+            string folder = NewFolder();
+            FileLogger reader = LoggerWithAnEmptyGroup(folder);
+            GraphFactory factory = new GraphFactory();
+            JYChart chart = factory.CreateNewGraph();
+            double[] x = new double[10];
+            chart.XDataInfo.Add(new ChannelData { ChannelInfo = reader.Project.Groups[1].Channels[0], FileHandle = reader, Data = x });
+            chart.YDataInfo.Add(new ChannelData { ChannelInfo = reader.Project.Groups[0].Channels[1], FileHandle = reader });
+            Exception error = Record.Exception(() => factory.Refresh());
+            factory.RemoveAllGraphs();
+            Assert.Null(error);
+            Assert.Same(x, chart.XDataInfo[0].Data);
+            Assert.Equal(Sample(0, 1, 9), chart.YDataInfo[0].Data[9]);
+            reader.Close();
+            Directory.Delete(folder, true);
+        }
     }
 }

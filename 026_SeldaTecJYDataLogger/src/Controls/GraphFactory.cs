@@ -179,9 +179,10 @@ namespace SeldaTec.JY.DataLogger.Controls
                                         group = chart.XDataInfo[i].ChannelInfo.Parent;
                                         index = group.Channels.FindIndex(x => x.Name == chart.XDataInfo[i].ChannelInfo.Name);
                                         id = index.ToString();
-                                        // Unlike the Y read, the result here is used without a
-                                        // null check.
-                                        chart.XDataInfo[i].Data = chart.SplitTo1DArray(chart.XDataInfo[i].FileHandle.ReadData(group.Name, id).Y);
+                                        // As with the Y read, a null result leaves the data as it was.
+                                        FileIO.ChartData xData = chart.XDataInfo[i].FileHandle.ReadData(group.Name, id);
+                                        if (xData != null)
+                                            chart.XDataInfo[i].Data = chart.SplitTo1DArray(xData.Y);
                                     }
                                 }//if (y != null) End
                             }
