@@ -1189,6 +1189,7 @@ namespace ZALLENOR
             // each.
             double[] buf = new double[_recordBlockSize * Channels.Count];
             byte[] fileBuf = new byte[_recordBlockSize * Channels.Count * 8];
+            int ret = 0;
             uint realRdCount = 0;
             int count = 0;
             ulong availableSamples = 0;
@@ -1199,7 +1200,17 @@ namespace ZALLENOR
             {
             while (RecordDone)
             {
-                _result = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
+                ret = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
+                // A failed status, an overrun or a failed read ends the recording, so no lost or
+                // stale block reaches the file.
+                if (ret != 0)
+                {
+                    throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                }
+                if (overrun)
+                {
+                    throw new JYDriverException(JYDriverExceptionPublic.BufferDataOverflow, "BufferDataOverflow");
+                }
 
                 // Finite stops by itself at the record length, while the other mode writes
                 // every block until Stop.
@@ -1207,7 +1218,11 @@ namespace ZALLENOR
                 {
                     if (availableSamples >= (ulong)_recordBlockSize)
                     {
-                        JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        ret = JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        if (ret != 0)
+                        {
+                            throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                        }
                         Buffer.BlockCopy(buf, 0, fileBuf, 0, fileBuf.Length);
 
                         // Remaining samples per channel before the record length is reached. The
@@ -1244,7 +1259,11 @@ namespace ZALLENOR
                 {
                     if (availableSamples >= (ulong)_recordBlockSize)
                     {
-                        JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        ret = JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        if (ret != 0)
+                        {
+                            throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                        }
                         Buffer.BlockCopy(buf, 0, fileBuf, 0, fileBuf.Length);
                         this.WriteDataToFile(fileBuf, 0, fileBuf.Length);
                         _WriteDateLength += (ulong)_recordBlockSize;
@@ -1273,8 +1292,8 @@ namespace ZALLENOR
             }
             catch (Exception ex)
             {
-                // A failed write or close ends the recording, and the error is kept with the
-                // thread exceptions.
+                // A failed status, read, write or close ends the recording, and the error is kept
+                // with the thread exceptions.
                 RecordDone = false;
                 _threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
             }
