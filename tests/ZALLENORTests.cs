@@ -32,6 +32,27 @@ namespace Tests
         }
 
         [Fact]
+        public void RecordWriteErrorIsReportedByTheStatus()
+        {
+            var task = new JY5500AITask(0);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.Record.FilePath = "/dev/full";
+            task.Record.Mode = RecordMode.Infinite;
+            task.Start();
+            var deadline = DateTime.Now.AddSeconds(2);
+            Assert.Throws<VALDERIX.JYDriverException>(() =>
+            {
+                while (DateTime.Now < deadline)
+                {
+                    task.GetRecordStatus(out double length, out bool done);
+                    System.Threading.Thread.Sleep(20);
+                }
+            });
+            task.Stop();
+        }
+
+        [Fact]
         public void SignalExportsOutliveAStop()
         {
             // Each route is still listed after Stop, so the next Start arms it again and Clear
