@@ -31,6 +31,33 @@ namespace Tests
             Assert.Equal(1e8 / 3333, task.SampleRate, 6);
         }
 
+        [Theory]
+        [InlineData(25000, 1, 25000)]
+        // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.
+        [InlineData(5, 1, 5)]
+        public void FiniteRecordWritesItsLengthAndEnds(double rate, double seconds, int samples)
+        {
+            var path = System.IO.Path.GetTempFileName();
+            var task = new JY5500AITask(0);
+            task.AddChannel(new[] { 0, 2 });
+            task.Mode = AIMode.Record;
+            task.SampleRate = rate;
+            task.Record.FilePath = path;
+            task.Record.Length = seconds;
+            // A Stop before the first Start has no recording to end.
+            task.Stop();
+            task.Start();
+            bool done = false;
+            for (var deadline = DateTime.Now.AddSeconds(seconds + 2); !done && DateTime.Now < deadline; System.Threading.Thread.Sleep(20))
+                task.GetRecordStatus(out double length, out done);
+            task.Stop();
+            Assert.True(done);
+            var data = System.IO.File.ReadAllBytes(path);
+            System.IO.File.Delete(path);
+            Assert.Equal(samples * 2 * 8, data.Length);
+            Assert.Equal(Wave(samples - 1, 2), BitConverter.ToDouble(data, data.Length - 8), 12);
+        }
+
         [Fact]
         public void RecordWriteErrorIsReportedByTheStatus()
         {

@@ -888,8 +888,8 @@ namespace ZALLENOR
                 // channels that is 120000 values.
                 _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
                 // One block is a tenth of a second per channel, for example 3000 samples at 30000
-                // Hz.
-                _recordBlockSize = (int)Math.Floor(SampleRate / 10);
+                // Hz, and at least one sample, so a rate below 10 Hz still records.
+                _recordBlockSize = Math.Max((int)Math.Floor(SampleRate / 10), 1);
                 // Target length in samples per channel, for example 30000 × 2 = 60000 when
                 // Record.Length is 2.
                 _RecordDataLength = (ulong)(SampleRate * Record.Length);
@@ -941,11 +941,12 @@ namespace ZALLENOR
             Device.RemoveRuningTask(this.GetHashCode());
 
             // Clearing RecordDone ends the writer loop, which then closes the file. Stop waits up
-            // to 30 s for that before aborting the thread.
+            // to 30 s for that before aborting the thread. Before the first Start there is no
+            // writer thread.
             if (Mode == AIMode.Record)
             {
                 RecordDone = false;
-                if (_thdWriteDataFile.IsAlive)
+                if (_thdWriteDataFile != null && _thdWriteDataFile.IsAlive)
                 {
                     if (!_thdWriteDataFile.Join(30000))
                     {
