@@ -888,8 +888,8 @@ namespace ZALLENOR
                 // channels that is 120000 values.
                 _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
                 // One block is a tenth of a second per channel, for example 3000 samples at 30000
-                // Hz.
-                _recordBlockSize = (int)Math.Floor(SampleRate / 10);
+                // Hz, and at least one sample, so a rate below 10 Hz still records.
+                _recordBlockSize = Math.Max((int)Math.Floor(SampleRate / 10), 1);
                 // Target length in samples per channel, for example 30000 × 2 = 60000 when
                 // Record.Length is 2.
                 _RecordDataLength = (ulong)(SampleRate * Record.Length);
@@ -941,11 +941,12 @@ namespace ZALLENOR
             Device.RemoveRuningTask(this.GetHashCode());
 
             // Clearing RecordDone ends the writer loop, which then closes the file. Stop waits up
-            // to 30 s for that before aborting the thread.
+            // to 30 s for that before aborting the thread. Before the first Start there is no
+            // writer thread.
             if (Mode == AIMode.Record)
             {
                 RecordDone = false;
-                if (_thdWriteDataFile.IsAlive)
+                if (_thdWriteDataFile != null && _thdWriteDataFile.IsAlive)
                 {
                     if (!_thdWriteDataFile.Join(30000))
                     {
@@ -1189,6 +1190,7 @@ namespace ZALLENOR
             // each.
             double[] buf = new double[_recordBlockSize * Channels.Count];
             byte[] fileBuf = new byte[_recordBlockSize * Channels.Count * 8];
+            int ret = 0;
             uint realRdCount = 0;
             int count = 0;
             ulong availableSamples = 0;
@@ -1199,7 +1201,17 @@ namespace ZALLENOR
             {
             while (RecordDone)
             {
-                _result = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
+                ret = JY5500Import.ZALLENOR_AI_CheckBufferStatusEx(_devHandle.Handle, out availableSamples, out _transferedSamples, out overrun);
+                // A failed status, an overrun or a failed read ends the recording, so no lost or
+                // stale block reaches the file.
+                if (ret != 0)
+                {
+                    throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                }
+                if (overrun)
+                {
+                    throw new JYDriverException(JYDriverExceptionPublic.BufferDataOverflow, "BufferDataOverflow");
+                }
 
                 // Finite stops by itself at the record length, while the other mode writes
                 // every block until Stop.
@@ -1207,7 +1219,11 @@ namespace ZALLENOR
                 {
                     if (availableSamples >= (ulong)_recordBlockSize)
                     {
-                        JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        ret = JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        if (ret != 0)
+                        {
+                            throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                        }
                         Buffer.BlockCopy(buf, 0, fileBuf, 0, fileBuf.Length);
 
                         // Remaining samples per channel before the record length is reached. The
@@ -1244,7 +1260,11 @@ namespace ZALLENOR
                 {
                     if (availableSamples >= (ulong)_recordBlockSize)
                     {
-                        JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        ret = JY5500Import.ZALLENOR_AI_ReadData(_devHandle.Handle, buf, (uint)_recordBlockSize, 100, out realRdCount);
+                        if (ret != 0)
+                        {
+                            throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                        }
                         Buffer.BlockCopy(buf, 0, fileBuf, 0, fileBuf.Length);
                         this.WriteDataToFile(fileBuf, 0, fileBuf.Length);
                         _WriteDateLength += (ulong)_recordBlockSize;
@@ -1273,8 +1293,8 @@ namespace ZALLENOR
             }
             catch (Exception ex)
             {
-                // A failed write or close ends the recording, and the error is kept with the
-                // thread exceptions.
+                // A failed status, read, write or close ends the recording, and the error is kept
+                // with the thread exceptions.
                 RecordDone = false;
                 _threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
             }
