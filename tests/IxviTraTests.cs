@@ -94,6 +94,28 @@ namespace Tests
         }
 
         /// <summary>
+        /// Endless retriggered shots of 0.3 s at 10 triggers a second: a shot is longer than the 0.2 s a buffer half
+        /// packs, so each half holds one shot.
+        /// </summary>
+        [Fact]
+        public void EndlessRetriggerOfShotsLongerThanTheBufferTimeReturnsItsShots()
+        {
+            var task = new IxviTraAITask(0);
+            task.AddChannel(0, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 3000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = -1;
+            task.Trigger.ReTriggerFrequency = 10;
+            task.Start();
+            var buf = new double[6000, 1];
+            task.ReadData(ref buf, 6000, 5000);
+            task.Stop();
+            for (int n = 0; n < 6000; n++)
+                Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
+        }
+
+        /// <summary>
         /// Record on three channels: every preview block starts at channel 0, so each column keeps its channel.
         /// </summary>
         [Fact]

@@ -2482,10 +2482,14 @@ namespace IxviTra
                             {
                                 // Packs several records into one half so each half spans about 0.2
                                 // s. Example: 10000 samples at 1e7 S/s is 1 ms per record, giving
-                                // 200 records per half.
+                                // 200 records per half. A record longer than 0.2 s keeps a half of
+                                // its own.
                                 doubleBufferCount = (uint)(_doubleBufferLengthInSecond / ((double)this.SamplesToAcquire / (double)this._adjustedSampleRate));
-                                this._enableMultiRecInOneBuffer = true;
-                                _AIDoubleBuffSize = _AIDoubleBuffSize * doubleBufferCount;
+                                if (doubleBufferCount > 0)
+                                {
+                                    this._enableMultiRecInOneBuffer = true;
+                                    _AIDoubleBuffSize = _AIDoubleBuffSize * doubleBufferCount;
+                                }
                             }
                             else
                             {
