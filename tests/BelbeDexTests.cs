@@ -126,5 +126,19 @@ namespace Tests
             e = Assert.Throws<VALDERIX.JYDriverException>(() => new BelbeDexDITask(0).AddChannel(8));
             Assert.Equal((int)JYDriverExceptionPublic.InvalidParameter, e.ErrorCode);
         }
+
+        /// <summary>
+        /// The device list's record of slot 0 reads back with each version field in its place.
+        /// </summary>
+        [Fact]
+        public void DeviceListRecordOfSlot0KeepsItsVersionFields()
+        {
+            var args = new object[] { (ushort)0, null, null };
+            typeof(BelbeDexDevice).GetMethod("GetFittedDeviceInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, args);
+            Func<string, object> field = name => args[2].GetType().GetField(name).GetValue(args[2]);
+            Assert.Equal("Board0", field("aliasName"));
+            Assert.Equal("A1", field("HardwareVer"));
+            Assert.Equal("V1", field("FirmwareVer"));
+        }
     }
 }

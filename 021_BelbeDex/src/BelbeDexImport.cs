@@ -398,6 +398,9 @@ namespace BelbeDex
             public string model;
 
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
+            public string PlatformType;
+
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
             public string HardwareVer;
 
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]

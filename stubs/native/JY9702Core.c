@@ -1,6 +1,7 @@
 /* Stand-in for the 9702 arbitrary-waveform card library JY9702Core.dll (021 BelbeDex): one board, slot 0 (alias "Board0"),
    card id 1; every call succeeds. Settings are kept and read back (sample rate, channel delays); the last AO write is kept;
-   generation reports the requested samples done; the 8 digital lines keep what DO last wrote and DI reads them back. */
+   generation reports the requested samples done; the 8 digital lines keep what DO last wrote and DI reads them back.
+   The device list holds that one board. */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
@@ -18,6 +19,29 @@ static struct {
     uint8_t diLines[8], doLines[8];
     int diCount, doCount;
 } board = { .sampleRate = 250e6, .channelMask = 3 };
+
+/* One record of the device list, laid out as the import's JY9702DeviceInfo documents it (264 bytes). */
+typedef struct {
+    char aliasName[64];
+    int32_t slotNumber;
+    char serialNumber[33], model[65];
+    char PlatformType[16], HardwareVer[16], FirmwareVer[16], FrameworkVer[16], DriverSetVer[16], ProductionDate[16];
+} JY9702DeviceInfo;
+
+/* Returns the number of records written: 1, the board in slot 0. */
+int JY9702Core_GetDeviceList(JY9702DeviceInfo *deviceInfos, int deviceInfoLength)
+{
+    if (deviceInfoLength < 1)
+        return 0;
+    memset(deviceInfos, 0, sizeof *deviceInfos);
+    strcpy(deviceInfos->aliasName, "Board0");
+    strcpy(deviceInfos->serialNumber, "0000000001");
+    strcpy(deviceInfos->model, "PXIe-9702");
+    strcpy(deviceInfos->PlatformType, "PXIe");
+    strcpy(deviceInfos->HardwareVer, "A1");
+    strcpy(deviceInfos->FirmwareVer, "V1");
+    return 1;
+}
 
 int JY9702Core_Open(int slotNumber, int *cardId)
 {
