@@ -1382,21 +1382,26 @@ namespace JYUSB61210
             // The loop count is read once before the loop, so each event in the queue is checked
             // once per call. Events that are satisfied or disabled
             // are removed for good.
-            for (int i = 0, n = EventQueue.Count; i < n; i++)
+            // The queue is locked, as WaitEvent.EnqueueWait locks it: the acquisition thread and the
+            // record thread both call this while readers enqueue.
+            lock (EventQueue)
             {
-                var evt = EventQueue.Dequeue();
-                if (evt == null) continue;
-                if (!evt.IsEnabled)
+                for (int i = 0, n = EventQueue.Count; i < n; i++)
                 {
-                    continue;
-                }
-                if (TaskDone || evt.ConditionHandler())
-                {
-                    evt.Set();
-                }
-                else
-                {
-                    EventQueue.Enqueue(evt);
+                    var evt = EventQueue.Dequeue();
+                    if (evt == null) continue;
+                    if (!evt.IsEnabled)
+                    {
+                        continue;
+                    }
+                    if (TaskDone || evt.ConditionHandler())
+                    {
+                        evt.Set();
+                    }
+                    else
+                    {
+                        EventQueue.Enqueue(evt);
+                    }
                 }
             }
         }
