@@ -66,6 +66,9 @@ namespace Tests
             task.ReadData(ref buf, 5000);
             task.Stop();
             Assert.InRange(clock.Elapsed.TotalSeconds, 0.45, 0.75);
+            // The driver's own Stop of the finite run may still be under way: it is waited for (as in BackToBackBlocks),
+            // so it clears no run of the next test's task on the card.
+            (task.GetType().GetField("_pendingStop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(task) as IAsyncResult)?.AsyncWaitHandle.WaitOne();
         }
 
         /// <summary>
