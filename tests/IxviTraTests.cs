@@ -66,6 +66,9 @@ namespace Tests
             task.ReadData(ref buf, 5000);
             task.Stop();
             Assert.InRange(clock.Elapsed.TotalSeconds, 0.45, 0.75);
+            // The driver's own Stop of the finite run may still be under way: it is waited for (as in BackToBackBlocks),
+            // so it clears no run of the next test's task on the card.
+            (task.GetType().GetField("_pendingStop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(task) as IAsyncResult)?.AsyncWaitHandle.WaitOne();
         }
 
         /// <summary>
@@ -91,6 +94,28 @@ namespace Tests
                 Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
                 Assert.Equal(Raw(n, 1) / 32768.0 * 10, buf[n, 1], 9);
             }
+        }
+
+        /// <summary>
+        /// Endless retriggered shots of 0.3 s at 10 triggers a second: a shot is longer than the 0.2 s a buffer half
+        /// packs, so each half holds one shot.
+        /// </summary>
+        [Fact]
+        public void EndlessRetriggerOfShotsLongerThanTheBufferTimeReturnsItsShots()
+        {
+            var task = new IxviTraAITask(0);
+            task.AddChannel(0, -10, 10);
+            task.SampleRate = 10000;
+            task.SamplesToAcquire = 3000;
+            task.Trigger.Type = AITriggerType.Digital;
+            task.Trigger.ReTriggerCount = -1;
+            task.Trigger.ReTriggerFrequency = 10;
+            task.Start();
+            var buf = new double[6000, 1];
+            task.ReadData(ref buf, 6000, 5000);
+            task.Stop();
+            for (int n = 0; n < 6000; n++)
+                Assert.Equal(Raw(n, 0) / 32768.0 * 10, buf[n, 0], 9);
         }
 
         /// <summary>
