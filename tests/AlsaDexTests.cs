@@ -33,6 +33,27 @@ namespace Tests
         }
 
         [Fact]
+        public void RecordWriteErrorIsReportedByTheStatus()
+        {
+            var task = new AlsaDexAITask(0);
+            task.AddChannel(0, -10, 10, AITerminal.RSE);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 10000;
+            task.Record.FilePath = "/dev/full";
+            task.Start();
+            var deadline = DateTime.Now.AddSeconds(2);
+            Assert.Throws<VALDERIX.JYDriverException>(() =>
+            {
+                while (DateTime.Now < deadline)
+                {
+                    task.GetRecordStatus(out double length, out bool done);
+                    Thread.Sleep(20);
+                }
+            });
+            task.Stop();
+        }
+
+        [Fact]
         public void SinglePointAIRefusesAShortBufferAndFillsALongerOne()
         {
             var task = new AlsaDexAITask(0);

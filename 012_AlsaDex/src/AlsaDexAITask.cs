@@ -1363,8 +1363,9 @@ namespace AlsaDex
         /// <summary>
         /// Writer thread for Record mode. It runs while RecordDone is true. Each pass it reads one
         /// block (_recordBlockSize samples per channel), writes it to the file, and queues it for
-        /// preview. It closes the file on exit, whether it stopped by itself or Stop cleared the
-        /// flag.
+        /// preview. It closes the file on exit, whether it stopped by itself, Stop cleared the
+        /// flag or aborted it, or a read or write failed; a failure is kept with the thread
+        /// exceptions.
         /// </summary>
         private void WriteFileThread()
         {
@@ -1378,6 +1379,10 @@ namespace AlsaDex
             bool overrun = false;
             int i = 0;
 
+            try
+            {
+            try
+            {
             while (this.RecordDone)
             {
                 AlsaDexImport.AlsaDex_AI_CheckBufferStatus(Device.Handle, out availables, out samples, out overrun);
@@ -1441,8 +1446,19 @@ namespace AlsaDex
                     _circularBuffer.Clear();
                 }
             }
+            }
+            finally
+            {
             CloseRecordFile();
-
+            }
+            }
+            catch (Exception ex)
+            {
+                // A failed write ends the recording, and the error is reported by the next
+                // GetRecordStatus or GetRecordPreviewData.
+                RecordDone = false;
+                _threadException.AppendThreadException(new VALDERIX.JYDriverException(VALDERIX.JYDriverExceptionPublic.ErrorParam, ex.Message));
+            }
         }
         /// <summary>
         /// 创建文件并初始化相关变量
