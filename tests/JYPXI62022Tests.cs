@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 using JYPXI62022;
 using Xunit;
@@ -70,6 +71,39 @@ namespace Tests
             {
                 Assert.Equal(Raw(n / 101 * 102 + n % 101, 1) / 32768.0 * 10, buf[n, 0], 9);
                 Assert.Equal(Raw(n / 101 * 102 + n % 101, 4) / 32768.0 * 10, buf[n, 1], 9);
+            }
+        }
+
+        [DllImport("PXI62022Core.dll")]
+        static extern void stub_fail_polls(short code);
+
+        /// <summary>
+        /// A poll that fails (the single-buffer check of a finite run, the half-ready check of a continuous one) while
+        /// a reader waits ends the run, and the reader gets the error.
+        /// </summary>
+        [Theory]
+        [InlineData(AIMode.Finite)]
+        [InlineData(AIMode.Continuous)]
+        public void AFailedPollIsReportedToTheWaitingReader(AIMode mode)
+        {
+            var task = new JYPXI62022AITask(0);
+            task.AddChannel(0, -10, 10);
+            task.Mode = mode;
+            task.SampleRate = 1000;
+            task.SamplesToAcquire = 700;
+            task.Start();
+            var fail = new Timer(_ => stub_fail_polls(-1), null, 200, Timeout.Infinite);
+            try
+            {
+                var buf = new double[700, 1];
+                var e = Assert.Throws<JYDriverException>(() => task.ReadData(ref buf, 700, 5000));
+                Assert.Equal((int)JYDriverExceptionPublic.InterError, e.ErrorCode);
+            }
+            finally
+            {
+                fail.Dispose();
+                stub_fail_polls(0);
+                task.Stop();
             }
         }
 

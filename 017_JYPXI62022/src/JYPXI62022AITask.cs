@@ -670,6 +670,8 @@ namespace JYPXI62022
                 {
                     timeOut = true;
                 }
+                // A run that a failed poll ended reports its error here instead of returning short.
+                _threadException.ReportThreadExceptions();
                 // When the task ended with fewer samples than asked, the remainder is returned
                 // instead of failing.
                 if (!timeOut && AvailableSamples < samplesPerChannel)
@@ -739,6 +741,8 @@ namespace JYPXI62022
                 {
                     timeOut = true;
                 }
+                // A run that a failed poll ended reports its error here instead of returning short.
+                _threadException.ReportThreadExceptions();
                 {
                     int availableSamples = AvailableSamples;
                     // On success the full request is read. If the task ended short, retSamples
@@ -1283,8 +1287,17 @@ namespace JYPXI62022
                     Thread.Sleep(0x1);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                // A failed poll ends the run: the error is kept for the next public call, and
+                // TaskDone releases WaitUntilDone and the waiting readers. Stop's abort is no error.
+                if (!(e is ThreadAbortException))
+                {
+                    _threadException.AppendThreadException(e as JYDriverException ??
+                        new JYDriverException((int)JYDriverExceptionPublic.UnKnown, e.Message));
+                    TaskDone = true;
+                    ActivateWaitEvents();
+                }
             }
 
             JYLog.Print("Fetch data Thread Exit!");
@@ -2145,6 +2158,7 @@ namespace JYPXI62022
                     catch (Exception e)
                     {
                         JYLog.Print(e.Message);
+                        throw;
                     }
 
                     if (1 == half_ready)

@@ -4,7 +4,8 @@
    a double-buffer half ready, once its samples' time has passed at the scan interval (80 MHz ticks);
    a single read takes sample 0 of the run configured last. The four DIO lines read back what was last
    written to them. A counter in mode 1 counts 1000 edges per read from its initial value, in a measure
-   mode (2, 3) it reads a period of 80000 ticks; the status reports the output done. Every call succeeds. */
+   mode (2, 3) it reads a period of 80000 ticks; the status reports the output done. Every call succeeds,
+   except that the AI polls return the error a test set with stub_fail_polls (not a driver call). */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -22,6 +23,7 @@ static struct
     uint64_t index, halves, next_buf;
     double t0;
 } ai;
+static short poll_error;
 static uint16_t lines;
 static uint16_t ctr_mode[2];
 static uint32_t ctr_count[2];
@@ -47,6 +49,8 @@ static void fill(int16_t *p, uint32_t scans)
             *p++ = wave(ai.index + i, ai.ch[k]);
     ai.index += scans;
 }
+
+void stub_fail_polls(short code) { poll_error = code; }
 
 short D2K_Register_Card(uint16_t type, uint16_t num) { return num == 0 ? CARD_ID : -1; }
 short D2K_Release_Card(uint16_t card) { return 0; }
@@ -95,6 +99,8 @@ short D2K_AI_ContReadMultiChannels(uint16_t card, uint16_t numChans, const uint1
 /* finite run: done once its scans' time has passed; the whole run then lands in the first buffer */
 short D2K_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 {
+    if (poll_error)
+        return poll_error;
     *stopped = scans_done() >= ai.read_count;
     *accessCnt = *stopped ? ai.read_count * ai.nch : 0;
     if (*stopped)
@@ -104,6 +110,8 @@ short D2K_AI_AsyncCheck(uint16_t card, uint8_t *stopped, uint32_t *accessCnt)
 
 short D2K_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t *stopFlag)
 {
+    if (poll_error)
+        return poll_error;
     *halfReady = *stopFlag = 0;
     if ((now() - ai.t0) * TIMEBASE_HZ / ai.scan_ticks < (double)(ai.halves + 1) * ai.read_count)
         return 0;
@@ -119,6 +127,8 @@ short D2K_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t 
    the other as their time passes, each call reports how many are in, and the run stops with the last */
 short D2K_AI_AsyncReTrigNextReadyEx(uint16_t card, uint8_t *ready, uint8_t *stopFlag, uint32_t *rdyTrigCnt)
 {
+    if (poll_error)
+        return poll_error;
     int two = ai.nbuf == 2;
     uint32_t rec = two || !ai.retrig_count ? ai.read_count : ai.read_count / ai.retrig_count;
     uint32_t done = two ? 0 : (uint32_t)fmin(scans_done() / rec, ai.retrig_count);
