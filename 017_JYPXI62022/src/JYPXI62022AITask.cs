@@ -1324,6 +1324,8 @@ namespace JYPXI62022
         /// </summary>
         private void ActivateWaitEvents()
         {
+            // Readers enqueue under the queue's own lock (WaitEvent.EnqueueWait), so this pass holds it too.
+            lock (EventQueue)
             {
                 // Each pass examines the waiting events once. Events whose condition holds, or all
                 // events once the task is done, are set and dropped. Unmet events are queued
