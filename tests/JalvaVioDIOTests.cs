@@ -279,16 +279,36 @@ namespace Tests
             df.Close();
         }
 
-        // The counter forms open on board 0, counter 0; closing one stops its task (its own FormClosing).
-        static Form OpenCounterForm(Type formType)
+        // The counter forms open on board 0, counter 0 unless given; closing one stops its task (its own FormClosing).
+        static Form OpenCounterForm(Type formType, int counter = 0)
         {
-            var form = (Form)Activator.CreateInstance(formType, (object)"0", 0);
+            var form = (Form)Activator.CreateInstance(formType, (object)"0", counter);
             form.Show();
             return form;
         }
 
         static void Click(Form form, string handler) => Call(form, handler, form, EventArgs.Empty);
         static string Text(Form form, string control) => Field<Control>(form, control).Text;
+
+        // Runs a handler; a message box it raises is closed and its text returned.
+        static string ClickShown(Form form, string handler)
+        {
+            string shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToArray())
+                {
+                    shown = string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try { Click(form, handler); }
+            finally { timer.Stop(); }
+            return shown;
+        }
 
         [Theory]
         [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CICounting))]
@@ -371,6 +391,26 @@ namespace Tests
             var task = new MELDALIA.JY5211CITask(0, 0);
             task.Start();
             task.Stop();
+        }
+
+        // A 5211 measure form reports a Start on a counter another task holds and keeps Start
+        // usable; a read that times out (the stand-in's counter 7 has no input) is reported once and
+        // ends the polling.
+        [Theory]
+        [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CIMeasure))]
+        [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CIMeasure))]
+        public void MeasureFailureReportedAndStartStaysUsable(Type formType)
+        {
+            var form = OpenCounterForm(formType, 7);
+            var busy = new MELDALIA.JY5211CITask(0, 7);
+            busy.Start();
+            Assert.Contains("reserved", ClickShown(form, "Start_Click"));
+            Assert.True(Field<Button>(form, "Start").Enabled);
+            busy.Stop();
+            Click(form, "Start_Click");
+            Assert.Contains("-10806", ClickShown(form, "timer1_Tick"));
+            Assert.False(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
+            form.Close();
         }
 
         // The 5211 forms write the pulse before Start and stop by themselves once the stand-in

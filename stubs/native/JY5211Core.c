@@ -1,8 +1,10 @@
 /* Stand-in for the 5211 counter card library JY5211Core (004 MELDALIA): one card, slot 0, with
-   eight counters and PFI lines. Every call succeeds.
+   eight counters and PFI lines. Every call succeeds but a measure read on counter 7 (below).
    Counts: sample n (from 0, running since CI_Start) of counter c reads init + (n+1)*(c+1), or
    init - (n+1)*(c+1) when counting down.
-   Measurements: counter c gives the pair (0.0004*(c+1), 0.0006*(c+1)) seconds, a steady signal.
+   Measurements: counter c gives the pair (0.0004*(c+1), 0.0006*(c+1)) seconds, a steady signal;
+   counter 7 has no input, so a single-point measure read on it fails at once with the measurement
+   timeout (-10806).
    CO: what is written is kept; status reports all written samples and pulses sent, and a train of a set
    pulse count (Single mode) its pulses sent at timebase / (high + low ticks) since CO_Start, up to that count.
    DI lines read back what DO last wrote on them. */
@@ -109,7 +111,7 @@ int MELDALIA_CI_ReadSingleMeasureValue(void *hDevice, uint32_t channel, double *
 {
     *measureValue1 = 0.0004 * (channel % COUNTERS + 1);
     *measureValue2 = 0.0006 * (channel % COUNTERS + 1);
-    return 0;
+    return channel % COUNTERS == 7 ? -10806 : 0;
 }
 
 int MELDALIA_CI_ReadCountValues(void *hDevice, uint32_t channel, uint32_t *countValues, uint32_t dataLength, int timeout, uint64_t *actualReadLength)

@@ -52,15 +52,24 @@ namespace JalvaVio.CIO.JYPCIe5211
             citask = new JY5211CITask(_boardNum, _counterNum);
 
             Start.Enabled = false;
-            measureValue = 0;
-            // The item text must be an exact CIType name, or Enum.Parse throws ArgumentException.
-            citask.Type = (CIType)Enum.Parse(typeof(CIType), this.cbMeasType.Text);
-            citask.Mode = CIMode.Single;
-            citask.Start();
-            Start.Enabled = true;
-            // timer1 has no Interval set, so it ticks at the forms timer default of 100 ms.
-            timer1.Enabled = true;
-
+            try
+            {
+                measureValue = 0;
+                // The item text must be an exact CIType name, or Enum.Parse throws ArgumentException.
+                citask.Type = (CIType)Enum.Parse(typeof(CIType), this.cbMeasType.Text);
+                citask.Mode = CIMode.Single;
+                citask.Start();
+                // timer1 has no Interval set, so it ticks at the forms timer default of 100 ms.
+                timer1.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                Start.Enabled = true;
+            }
         }
 
         private void Stop_Click(object sender, EventArgs e)
@@ -104,26 +113,35 @@ namespace JalvaVio.CIO.JYPCIe5211
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // These two types read a second value into readLowLevelTime; other types read one
-            // value.
-            if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
+            try
             {
-                citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
-                label1.Enabled = true;
-                textBox_LowDuration.Enabled = true;
-                if (frmDeviceList.formlanguage == "Chinese")
-                    label6.Name = "高电平持续时间(s)";
-                else if (frmDeviceList.formlanguage == "English")
-                    label6.Name = "HighLeveLDuration(s)";
-                this.textBox_LowDuration.Text = readLowLevelTime.ToString();
+                // These two types read a second value into readLowLevelTime; other types read one
+                // value.
+                if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
+                {
+                    citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
+                    label1.Enabled = true;
+                    textBox_LowDuration.Enabled = true;
+                    if (frmDeviceList.formlanguage == "Chinese")
+                        label6.Name = "高电平持续时间(s)";
+                    else if (frmDeviceList.formlanguage == "English")
+                        label6.Name = "HighLeveLDuration(s)";
+                    this.textBox_LowDuration.Text = readLowLevelTime.ToString();
+                }
+                else
+                {
+                    citask.ReadSinglePoint(out measureValue, 10000);
+                    label1.Enabled = false;
+                    textBox_LowDuration.Enabled = false;
+                }
+                this.textBox_measureValue.Text = measureValue.ToString();
             }
-            else
+            catch (Exception ex)
             {
-                citask.ReadSinglePoint(out measureValue, 10000);
-                label1.Enabled = false;
-                textBox_LowDuration.Enabled = false;
+                // A read that fails, e.g. timed out with no input signal, stops the polling.
+                timer1.Enabled = false;
+                MessageBox.Show(ex.Message);
             }
-            this.textBox_measureValue.Text = measureValue.ToString();
         }
 
         private System.ComponentModel.IContainer components = null;

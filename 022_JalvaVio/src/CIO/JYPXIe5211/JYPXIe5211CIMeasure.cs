@@ -52,19 +52,27 @@ namespace JalvaVio.CIO.JYPXIe5211
             citask = new JY5211CITask(_boardNum, _counterNum);
 
             Start.Enabled = false;
-            measureValue = 0;
+            try
+            {
+                measureValue = 0;
 
-            // The item text must equal a CIType member name exactly, case included. Any other text
-            // makes Enum.Parse throw.
-            citask.Type = (CIType)Enum.Parse(typeof(CIType), cbMeasType.Text, false);
-            citask.Mode = CIMode.Single;
-            citask.Start();
+                // The item text must equal a CIType member name exactly, case included. Any other text
+                // makes Enum.Parse throw.
+                citask.Type = (CIType)Enum.Parse(typeof(CIType), cbMeasType.Text, false);
+                citask.Mode = CIMode.Single;
+                citask.Start();
 
-            // The timer is enabled only after Start, so each tick reads a task that is running.
-            timer1.Enabled = true;
-
-            Start.Enabled = true;
-
+                // The timer is enabled only after Start, so each tick reads a task that is running.
+                timer1.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                Start.Enabled = true;
+            }
         }
         double measureValue = 0;
         double readLowLevelTime = 0;
@@ -115,29 +123,38 @@ namespace JalvaVio.CIO.JYPXIe5211
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // Pulse and TwoEdgeSeparation return two values, high time then low time. Every other
-            // type returns one.
-            if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
+            try
             {
-                citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
-                label1.Enabled = true;
-                textBox_LowDuration.Enabled = true;
+                // Pulse and TwoEdgeSeparation return two values, high time then low time. Every other
+                // type returns one.
+                if (citask.Type == CIType.Pulse || citask.Type == CIType.TwoEdgeSeparation)
+                {
+                    citask.ReadSinglePoint(out measureValue, out readLowLevelTime, 10000);
+                    label1.Enabled = true;
+                    textBox_LowDuration.Enabled = true;
 
-                if (frmDeviceList.formlanguage == "Chinese")
-                { label6.Name = "高电平持续时间(s)"; }
-                else if (frmDeviceList.formlanguage == "English")
-                { label6.Name = "HighLeveLDuration(s)"; }
+                    if (frmDeviceList.formlanguage == "Chinese")
+                    { label6.Name = "高电平持续时间(s)"; }
+                    else if (frmDeviceList.formlanguage == "English")
+                    { label6.Name = "HighLeveLDuration(s)"; }
 
-                textBox_LowDuration.Text = readLowLevelTime.ToString();
+                    textBox_LowDuration.Text = readLowLevelTime.ToString();
+                }
+                else
+                {
+                    citask.ReadSinglePoint(out measureValue, 10000);
+                    label1.Enabled = false;
+                    textBox_LowDuration.Enabled = false;
+                }
+
+                textBox_measureValue.Text = measureValue.ToString();
             }
-            else
+            catch (Exception ex)
             {
-                citask.ReadSinglePoint(out measureValue, 10000);
-                label1.Enabled = false;
-                textBox_LowDuration.Enabled = false;
+                // A read that fails, e.g. timed out with no input signal, stops the polling.
+                timer1.Enabled = false;
+                MessageBox.Show(ex.Message);
             }
-
-            textBox_measureValue.Text = measureValue.ToString();
         }
     }
 }

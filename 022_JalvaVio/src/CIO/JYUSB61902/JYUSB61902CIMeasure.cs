@@ -78,6 +78,10 @@ namespace JalvaVio.CIO.JYUSB61902
             citask.ReadMeasure(ref measureValue);
             textBox_measureValue.Text = measureValue.ToString();
             }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
             finally
             {
             Start.Enabled = true;
