@@ -52,15 +52,19 @@ namespace Tests
             Assert.Equal(Wave(499, 3) * 10, buf[249], 9);
         }
 
-        [Fact]
-        public void RecordWritesRawFileAndScalesPreview()
+        [Theory]
+        [InlineData(10000, 0.2, 2000, 1000)]
+        // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.
+        [InlineData(5, 1, 5, 1)]
+        public void RecordWritesRawFileAndScalesPreview(double rate, double seconds, int samples, int previewScans)
         {
             var task = NewAITask(AIMode.Record, 2.5, 0, 7);
+            task.SampleRate = rate;
             task.Record.FilePath = Path.Combine(Path.GetTempPath(), "valderix_record_" + Guid.NewGuid() + ".bin");
             task.Record.Mode = RecordMode.Finite;
-            task.Record.Length = 0.2;
+            task.Record.Length = seconds;
             task.Start();
-            var preview = new double[1000, 2];
+            var preview = new double[previewScans, 2];
             task.GetRecordPreviewData(ref preview, 5000);
             double length = 0;
             bool done = false;
@@ -71,17 +75,17 @@ namespace Tests
             }
             task.Stop();
             Assert.True(done);
-            Assert.Equal(0.2, length, 9);
+            Assert.Equal(seconds, length, 9);
             // 0.2 s at 10 kHz, two channels of Int16: the raw codes, interleaved by scan.
             byte[] file = File.ReadAllBytes(task.Record.FilePath);
             File.Delete(task.Record.FilePath);
-            Assert.Equal(2000 * 2 * 2, file.Length);
-            for (int k = 0; k < 2000; k += 97)
+            Assert.Equal(samples * 2 * 2, file.Length);
+            for (int k = 0; k < samples; k += 97)
             {
                 Assert.Equal((short)Math.Round(Wave(k, 7) * 32767), BitConverter.ToInt16(file, (k * 2 + 1) * 2));
             }
             // The preview is the first block, scaled by the part with the ±2.5 V gain.
-            for (int k = 0; k < 1000; k += 97)
+            for (int k = 0; k < previewScans; k += 97)
             {
                 Assert.Equal(Math.Round(Wave(k, 0) * 32767) / 32767 * 2.5, preview[k, 0], 9);
             }

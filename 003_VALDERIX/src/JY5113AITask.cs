@@ -1019,11 +1019,12 @@ namespace VALDERIX
 
                 // Record buffers are sized from the divided-down SampleRate, not the requested
                 // rate. A block is 0.1 s per channel: at 100 kHz that is 10000 samples, so
-                // _blockBuffer holds 40000 Int16 values for 4 channels.
-                _recordBlockSize = (int)Math.Floor(SampleRate / 10);
-                // The preview ring is created for 0.1 s of all channels, about one block (40000
-                // values in the example above).
-                _circularBuffer = new CircularBufferEx<Int16>((int)(SampleRate * Channels.Count * 0.1));
+                // _blockBuffer holds 40000 Int16 values for 4 channels. It is at least one
+                // sample, so a rate below 10 Hz still records.
+                _recordBlockSize = Math.Max((int)Math.Floor(SampleRate / 10), 1);
+                // The preview ring is created for 0.1 s of all channels, and at least one block
+                // (40000 values in the example above).
+                _circularBuffer = new CircularBufferEx<Int16>(Math.Max((int)(SampleRate * Channels.Count * 0.1), _recordBlockSize * Channels.Count));
                 _blockBuffer = new Int16[_recordBlockSize * Channels.Count];
 
                 // The file queue is created for 2 s of all channels: 100000 * 4 * 2 = 800000
