@@ -51,17 +51,20 @@ namespace Tests
             Assert.Equal(Raw(99, 2) / 32767.0 * 1.08, buf[49, 0], 9);
         }
 
-        [Fact]
-        public void RecordWritesTheRequestedLengthToFile()
+        [Theory]
+        [InlineData(10000, 0.5, 5000)]
+        // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.
+        [InlineData(5, 1, 5)]
+        public void RecordWritesTheRequestedLengthToFile(double rate, double length, int samples)
         {
             string path = Path.Combine(Path.GetTempPath(), "PRITATIXTests.bin");
             File.Delete(path);
             var task = new JY5310AITask(0);
             task.AddChannel(4);
             task.Mode = AIMode.Record;
-            task.SampleRate = 10000;
+            task.SampleRate = rate;
             task.Record.FilePath = path;
-            task.Record.Length = 0.5;
+            task.Record.Length = length;
             task.Start();
             double seconds;
             bool done;
@@ -73,11 +76,11 @@ namespace Tests
             } while (!done && watch.ElapsedMilliseconds < 5000);
             task.Stop();
             Assert.True(done);
-            Assert.Equal(0.5, seconds, 9);
+            Assert.Equal(length, seconds, 9);
             byte[] file = File.ReadAllBytes(path);
-            Assert.Equal(5000 * 2, file.Length);
+            Assert.Equal(samples * 2, file.Length);
             Assert.Equal(Raw(0, 4), BitConverter.ToInt16(file, 0));
-            Assert.Equal(Raw(4999, 4), BitConverter.ToInt16(file, file.Length - 2));
+            Assert.Equal(Raw(samples - 1, 4), BitConverter.ToInt16(file, file.Length - 2));
         }
 
         [Fact]

@@ -981,8 +981,9 @@ namespace PRITATIX
                 _threadException.ClearThreadExceptions();
                 _previewBufferLock = new Mutex();
                 // One block is a tenth of a second per channel, taken from the achievable rate. At
-                // 100,000 Hz that is 10,000 samples per channel per block.
-                _recordBlockSize = (int)(Math.Floor(this.SampleRate / 10));
+                // 100,000 Hz that is 10,000 samples per channel per block, and at least one sample,
+                // so a rate below 10 Hz still records.
+                _recordBlockSize = Math.Max((int)(Math.Floor(this.SampleRate / 10)), 1);
                 //创建为预览数据创建的节流缓存
                 _circularBuffer = new VALDERIX.CircularBufferEx<Int16>((int)this.SampleRate * Channels.Count * 2); //预览数据，留足两秒的数据量
                 // This is counted in samples per channel: Record.Length in seconds times the rate.
