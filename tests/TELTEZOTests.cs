@@ -45,8 +45,11 @@ namespace Tests
             Assert.Equal(Raw(10, 1) / (double)0x7FFFFFFF * 10.0, buf[0, 0], 9);
         }
 
-        [Fact]
-        public void RecordReplacesALongerFileAndPreviewScalesEachChannelByItsRange()
+        [Theory]
+        [InlineData(10000, 0.5, 5000, 10)]
+        // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.
+        [InlineData(5, 1, 5, 1)]
+        public void RecordReplacesALongerFileAndPreviewScalesEachChannelByItsRange(double rate, double length, int samples, int previewScans)
         {
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "TELTEZOTests.long.bin");
             System.IO.File.WriteAllBytes(path, new byte[100000]);
@@ -54,12 +57,12 @@ namespace Tests
             task.AddChannel(new[] { 1, 30 }, new[] { -10.0, -2.5 }, new[] { 10.0, 2.5 }, new[] { AIBandWidth._25KHz, AIBandWidth._25KHz });
             task.Mode = AIMode.Record;
             task.Stop();
-            task.SampleRate = 10000;
+            task.SampleRate = rate;
             task.Record.FilePath = path;
-            task.Record.Length = 0.5;
+            task.Record.Length = length;
             task.Start();
-            var preview = new double[20];
-            task.GetRecordPreviewData(ref preview, 10, 1000);
+            var preview = new double[previewScans * 2];
+            task.GetRecordPreviewData(ref preview, previewScans, 1000);
             double seconds;
             bool done;
             var watch = System.Diagnostics.Stopwatch.StartNew();
@@ -71,7 +74,7 @@ namespace Tests
             task.Stop();
             Assert.Equal(Raw(0, 1) / (double)0x7FFFFFFF * 10.0, preview[0], 9);
             Assert.Equal(Raw(0, 30) / (double)0x7FFFFFFF * 2.0, preview[1], 9);
-            Assert.Equal(5000 * 2 * 4, new System.IO.FileInfo(path).Length);
+            Assert.Equal(samples * 2 * 4, new System.IO.FileInfo(path).Length);
         }
 
         [Fact]

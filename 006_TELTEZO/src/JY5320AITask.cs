@@ -1104,20 +1104,20 @@ namespace TELTEZO
                 this._previewBufferLock = new Mutex();
                 // A record block is a tenth of a second of samples per channel. At an actual
                 // 100000 S/s this is 10000 samples, and with 4 channels a block holds 40000
-                // elements.
-                _recordBlockSize = (int)Math.Floor(this.SampleRate / 10);
+                // elements. It is at least one sample, so a rate below 10 S/s still records.
+                _recordBlockSize = Math.Max((int)Math.Floor(this.SampleRate / 10), 1);
                 if (_deviceHandle.SubCardADCType == 0)
                 {
-                    // The preview buffer holds about 0.1 s of interleaved samples, roughly one
+                    // The preview buffer holds about 0.1 s of interleaved samples, at least one
                     // block. The disk queue below holds about 2 s, which absorbs slow file writes.
-                    this._circularBuffer_U32 = new VALDERIX.CircularBufferEx<int>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
+                    this._circularBuffer_U32 = new VALDERIX.CircularBufferEx<int>(Math.Max((int)(this.SampleRate * Channels.Count * 0.1), _recordBlockSize * Channels.Count));//缓存0.1秒
                     this._blockBuffer_U32 = new int[_recordBlockSize * Channels.Count];
                     this._dataBuffer_U32 = new VALDERIX.CircularBufferEx<int>((int)this.SampleRate * Channels.Count * 2);//2秒
 
                 }
                 else
                 {
-                    this._circularBuffer_U16 = new VALDERIX.CircularBufferEx<short>((int)(this.SampleRate * Channels.Count * 0.1));//缓存0.1秒
+                    this._circularBuffer_U16 = new VALDERIX.CircularBufferEx<short>(Math.Max((int)(this.SampleRate * Channels.Count * 0.1), _recordBlockSize * Channels.Count));//缓存0.1秒
                     this._blockBuffer_U16 = new short[_recordBlockSize*Channels.Count];
                     this._dataBuffer_U16 = new VALDERIX.CircularBufferEx<short>((int)this.SampleRate * Channels.Count * 2);//2秒
                 }
