@@ -32,6 +32,31 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData(10000, 0.2, 2000)]
+        // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.
+        [InlineData(5, 1, 5)]
+        public void FiniteRecordWritesItsLengthAndEnds(double rate, double seconds, int samples)
+        {
+            var path = System.IO.Path.GetTempFileName();
+            var task = new AlsaDexAITask(0);
+            task.AddChannel(new[] { 2, 17 }, -10, 10, AITerminal.RSE);
+            task.Mode = AIMode.Record;
+            task.SampleRate = rate;
+            task.Record.FilePath = path;
+            task.Record.Length = seconds;
+            task.Start();
+            bool done = false;
+            for (var deadline = DateTime.Now.AddSeconds(seconds + 2); !done && DateTime.Now < deadline; Thread.Sleep(20))
+                task.GetRecordStatus(out double length, out done);
+            task.Stop();
+            Assert.True(done);
+            var data = System.IO.File.ReadAllBytes(path);
+            System.IO.File.Delete(path);
+            Assert.Equal(samples * 2 * 8, data.Length);
+            Assert.Equal(Volts(samples - 1, 17), BitConverter.ToDouble(data, data.Length - 8), 12);
+        }
+
         [Fact]
         public void RecordWriteErrorIsReportedByTheStatus()
         {

@@ -985,11 +985,12 @@ namespace AlsaDex
             }
             // Record mode setup happens only after the hardware has started. The circular buffer
             // holds one second of interleaved data (SampleRate * channel count). A write block is
-            // a tenth of a second per channel, e.g. 10000 Hz gives 1000 samples.
+            // a tenth of a second per channel, e.g. 10000 Hz gives 1000 samples, and at least one
+            // sample, so a rate below 10 Hz still records.
             if (Mode == AIMode.Record)
             {
                 _circularBuffer = new CircularBufferEx<double>((int)SampleRate * Channels.Count);
-                _recordBlockSize = (int)Math.Floor(SampleRate / 10);
+                _recordBlockSize = Math.Max((int)Math.Floor(SampleRate / 10), 1);
                 // With an external sample clock the internal rate does not describe the real
                 // timing, so the expected external rate sets the target length. For example, 50000
                 // Hz * 2 gives 100000 samples per channel.
