@@ -38,7 +38,7 @@ namespace Tests
         /// <summary>
         /// Clicks OK through the form's own handler; a message box it raises is closed and its text returned.
         /// </summary>
-        static string ClickOK(Form form, string handlerName = "btn_Check_Click")
+        internal static string ClickOK(Form form, string handlerName = "btn_Check_Click")
         {
             string shown = null;
             var timer = new Timer { Interval = 100 };

@@ -290,26 +290,6 @@ namespace Tests
         static void Click(Form form, string handler) => Call(form, handler, form, EventArgs.Empty);
         static string Text(Form form, string control) => Field<Control>(form, control).Text;
 
-        // Runs a handler; a message box it raises is closed and its text returned.
-        static string ClickShown(Form form, string handler)
-        {
-            string shown = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToArray())
-                {
-                    shown = string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
-                    box.Close();
-                }
-            };
-            timer.Start();
-            try { Click(form, handler); }
-            finally { timer.Stop(); }
-            return shown;
-        }
-
         [Theory]
         [InlineData(typeof(JalvaVio.CIO.JYPCIe5211.JYPCIe5211CICounting))]
         [InlineData(typeof(JalvaVio.CIO.JYPXIe5211.JYPXIe5211CICounting))]
@@ -404,11 +384,11 @@ namespace Tests
             var form = OpenCounterForm(formType, 7);
             var busy = new MELDALIA.JY5211CITask(0, 7);
             busy.Start();
-            Assert.Contains("reserved", ClickShown(form, "Start_Click"));
+            Assert.Contains("reserved", JalvaVioAIConfigTests.ClickOK(form, "Start_Click"));
             Assert.True(Field<Button>(form, "Start").Enabled);
             busy.Stop();
             Click(form, "Start_Click");
-            Assert.Contains("-10806", ClickShown(form, "timer1_Tick"));
+            Assert.Contains("-10806", JalvaVioAIConfigTests.ClickOK(form, "timer1_Tick"));
             Assert.False(Field<System.Windows.Forms.Timer>(form, "timer1").Enabled);
             form.Close();
         }
