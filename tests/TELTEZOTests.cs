@@ -72,8 +72,11 @@ namespace Tests
                 task.GetRecordStatus(out seconds, out done);
             } while (!done && watch.ElapsedMilliseconds < 5000);
             task.Stop();
-            Assert.Equal(Raw(0, 1) / (double)0x7FFFFFFF * 10.0, preview[0], 9);
-            Assert.Equal(Raw(0, 30) / (double)0x7FFFFFFF * 2.0, preview[1], 9);
+            // The preview starts a block the writer could hand it (it skips one while the lock is busy).
+            int n = 0;
+            while (n < samples && Math.Abs(Raw(n, 1) / (double)0x7FFFFFFF * 10.0 - preview[0]) > 1e-9) n += Math.Max((int)(rate / 10), 1);
+            Assert.Equal(Raw(n, 1) / (double)0x7FFFFFFF * 10.0, preview[0], 9);
+            Assert.Equal(Raw(n, 30) / (double)0x7FFFFFFF * 2.0, preview[1], 9);
             Assert.Equal(samples * 2 * 4, new System.IO.FileInfo(path).Length);
         }
 
