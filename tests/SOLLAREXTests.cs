@@ -133,6 +133,21 @@ namespace Tests
             System.IO.File.Delete(path);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = new JY6301AITask(0, RTDTerminal.FourWire);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.SampleRate = 800;
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.Throws<System.IO.DirectoryNotFoundException>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         // A setting the card refuses (stubs/native/JY6301Core.c) fails Start, whichever call of its step refused it.
         [Theory]
         [InlineData("external clock above 800 S/s")]

@@ -345,7 +345,17 @@ namespace SOLLAREX
                 _threadException = new JYDriverThreadExceptionManager();
                 _threadException.ClearThreadExceptions();
                 _thdWriteDataFile = new Thread(WriteFileThread);
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    // A file that cannot be created fails Start, so the started hardware is stopped again.
+                    JY6301Import.SOLLAREX_AI_Stop(_device.Handle);
+                    ReleaseOnboardItems();
+                    throw;
+                }
                 // _recordRuning must be true before the thread starts, because the thread loop
                 // exits as soon as it sees the flag false.
                 _recordRuning = true;

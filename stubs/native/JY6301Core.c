@@ -1,5 +1,6 @@
 /* Stand-in for the 6301 RTD card library JY6301Core.dll (008 SOLLAREX): one board, slot 0; every call succeeds, but
-   a sample rate outside 0.275 to 800 S/s, and a retrigger count set in a run that is not finite, are refused.
+   a sample rate outside 0.275 to 800 S/s, a retrigger count set in a run that is not finite, and a Start while its
+   run is going, are refused.
    Channel c at sample k is at 25 + 5 * (c + 1) * sin(2 pi k / 100) degrees C. Reads give that temperature, or
    (read data type 0) the resistance of a 100 ohm RTD of the set type at it: 100 (1 + A t + B t^2 + C (t - 100) t^3),
    the C term below 0 degrees only, with the coefficients of the part's own convertors. The driver's bools are 4 bytes.
@@ -20,7 +21,7 @@ static const double coefficients[5][3] = {
 };
 
 static struct {
-    int mode, count, rtdType, dataType;
+    int mode, count, running, rtdType, dataType;
     uint32_t ids[32];
     uint32_t samplesToAcquire;
     double sampleRate, t0;
@@ -107,8 +108,8 @@ int SOLLAREX_AI_SetSamplesToAcquire(intptr_t hDevice, uint32_t samples) { board.
 #define PACE_WAITS (board.mode == 0 || board.mode == 1)
 #include "pace.h"
 
-int SOLLAREX_AI_Start(intptr_t hDevice) { board.index = 0; board.t0 = now(); return 0; }
-int SOLLAREX_AI_Stop(intptr_t hDevice) { return 0; }
+int SOLLAREX_AI_Start(intptr_t hDevice) { if (board.running) return -10008; board.running = 1; board.index = 0; board.t0 = now(); return 0; }
+int SOLLAREX_AI_Stop(intptr_t hDevice) { board.running = 0; return 0; }
 
 int SOLLAREX_AI_SetExternalSampleClockTerminal(intptr_t hDevice, int terminal) { return 0; }
 int SOLLAREX_AI_SetStartTriggerType(intptr_t hDevice, int type) { return 0; }
