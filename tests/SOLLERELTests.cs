@@ -86,6 +86,20 @@ namespace Tests
             System.IO.File.Delete(path);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = new JY6302AITask(0);
+            task.AddChannel(0, ThermocoupleType.TypeK);
+            task.Mode = AIMode.Record;
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.Throws<System.IO.DirectoryNotFoundException>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         [Fact]
         public void AbsentBoardIsRefused()
         {

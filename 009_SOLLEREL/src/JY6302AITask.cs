@@ -1177,7 +1177,17 @@ namespace SOLLEREL
 				// thread's loop condition is already true and _fs already exists on its first
 				// pass.
 				_thdWriteDataFile = new Thread(new ThreadStart(WriteFileThread));
-				CreateRecordFile();
+				try
+				{
+					CreateRecordFile();
+				}
+				catch
+				{
+					// A file that cannot be created fails Start, so the started hardware is stopped again.
+					JY6302Import.SOLLEREL_AI_Stop(_device.Handle);
+					ReleaseOnboardItems();
+					throw;
+				}
 				_recordRuning = true;
 				_thdWriteDataFile.Start();
 				

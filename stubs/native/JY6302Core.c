@@ -1,5 +1,5 @@
 /* Stand-in for the 6302 thermocouple card library JY6302Core.dll (009 SOLLEREL): one board, slot 0; every call
-   succeeds and both terminal blocks are connected. Channel c at sample k reads the EMF 1e-4 * (c + 1) * (1 + sin(2 pi k / 100))
+   succeeds but a Start while its run is going, and both terminal blocks are connected. Channel c at sample k reads the EMF 1e-4 * (c + 1) * (1 + sin(2 pi k / 100))
    volts; its reference junction reads 25 + 0.1 * c degrees C from the board, or the user's temperature for it once
    user cold-junction data is enabled. The driver's bools (no MarshalAs) are 4 bytes. A finite or continuous run gets its
    samples at the sample rate since Start, a finite one up to its samples to acquire: a read, or the wait for a finite
@@ -10,7 +10,7 @@
 #include <time.h>
 
 static struct {
-    int mode, count, userCJ;
+    int mode, count, running, userCJ;
     uint32_t ids[32];
     double userRJ[32], maxBounce, invalidBounce;
     uint32_t samplesToAcquire;
@@ -96,8 +96,8 @@ int SOLLEREL_AI_SetUserRJTemperature(intptr_t hDevice, uint32_t index, double te
 #define PACE_WAITS (board.mode == 0 || board.mode == 1)
 #include "pace.h"
 
-int SOLLEREL_AI_Start(intptr_t hDevice) { board.index = board.rjIndex = 0; board.t0 = now(); return 0; }
-int SOLLEREL_AI_Stop(intptr_t hDevice) { return 0; }
+int SOLLEREL_AI_Start(intptr_t hDevice) { if (board.running) return -10008; board.running = 1; board.index = board.rjIndex = 0; board.t0 = now(); return 0; }
+int SOLLEREL_AI_Stop(intptr_t hDevice) { board.running = 0; return 0; }
 
 int SOLLEREL_AI_SetExternalSampleClockTerminal(intptr_t hDevice, int terminal) { return 0; }
 int SOLLEREL_AI_EnableNonTCMode(intptr_t hDevice, int32_t enable) { return 0; }
