@@ -52,6 +52,18 @@ namespace Tests
             Assert.Equal(Wave(499, 3) * 10, buf[249], 9);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = NewAITask(AIMode.Record, 2.5, 0);
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.ThrowsAny<Exception>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         [Theory]
         [InlineData(10000, 0.2, 2000, 1000)]
         // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.

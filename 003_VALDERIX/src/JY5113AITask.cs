@@ -1037,7 +1037,17 @@ namespace VALDERIX
 
                 // The file is opened before the threads start, because the writer uses _fs
                 // directly.
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    // A file that cannot be created fails Start, so the started hardware is stopped again.
+                    SignalExport.Reset();
+                    JY5113Import.VALDERIX_AI_Stop(_deviceHandle.Handle);
+                    throw;
+                }
 
                 this._thdReadData = new Thread(ReadDataThread);
                 this._thdWriteDataFile = new Thread(WriteFileThread);

@@ -7,7 +7,7 @@
    DI reads give back what DO last wrote. Counter k sees a (k + 1) kHz input with 25 % duty: each count sample adds k + 1 edges (counting down when asked), and
    measurements return its frequency and period, or its high and low times. A CO run reports every pulse it was
    given as sent; a single-point train of n pulses reports done once n periods have passed since Start. Every
-   call succeeds and every other task reports done. */
+   call succeeds but an AI Start while its run is going, and every other task reports done. */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -15,7 +15,7 @@
 
 static struct
 {
-    int nch, ch[64], mode;
+    int nch, ch[64], mode, running;
     double lo[64], hi[64], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 1000 };
@@ -148,7 +148,7 @@ int VALDERIX_AI_SetReTriggerCount(void *hDevice, uint64_t reTriggerCount) { retu
 int VALDERIX_AI_SetDSMode(void *hDevice, uint8_t enable) { return 0; }
 int VALDERIX_AI_SendSoftTrigger(void *hDevice, int triggerMode) { return 0; }
 int VALDERIX_DisableAICalibration(void *hDevice, int DisableCalibration) { return 0; }
-int VALDERIX_AI_Stop(void *hDevice) { return 0; }
+int VALDERIX_AI_Stop(void *hDevice) { ai.running = 0; return 0; }
 
 #define PACE_T0 ai.t0
 #define PACE_RATE ai.rate
@@ -159,6 +159,9 @@ int VALDERIX_AI_Stop(void *hDevice) { return 0; }
 
 int VALDERIX_AI_Start(void *hDevice)
 {
+    if (ai.running)
+        return -10008;
+    ai.running = 1;
     ai.index = 0;
     ai.t0 = now();
     return 0;
