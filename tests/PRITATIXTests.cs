@@ -98,6 +98,20 @@ namespace Tests
             Assert.Equal(Raw(10, 2) / 32767.0 * 1.08, buf[0, 0], 9);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = new JY5310AITask(0);
+            task.AddChannel(4);
+            task.Mode = AIMode.Record;
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.ThrowsAny<Exception>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         [Fact]
         public void RecordReplacesALongerFileAndPreviewScalesEachChannelByItsRange()
         {

@@ -992,7 +992,17 @@ namespace PRITATIX
                 _WriteDateLength = 0;
                 // The file is opened before the threads start because the writer thread writes
                 // through _fs.
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    // A file that cannot be created fails Start, so the started hardware is stopped again.
+                    SignalExport.Reset();
+                    JY5310Import.PRITATIX_AI_Stop(_devHandle.Handle);
+                    throw;
+                }
                 _thdReadData = new Thread(ReadDataThread);
                 _thdWriteDataFile = new Thread(WriteFileThread);
 

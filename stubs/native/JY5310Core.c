@@ -1,5 +1,5 @@
 /* Stand-in for the 5312/5315 card library JY5310Core (005 PRITATIX): one card, slot 0, sixteen AI
-   channels and eight DIO ports of two lines. Every call succeeds.
+   channels and eight DIO ports of two lines. Every call succeeds but an AI Start while its run is going.
    AI: sample n (from 0, running since AI_Start) of channel c is the raw code 1000*(c+1) + n%1000,
    or that code / 32767 * the channel's high range in volts. A finite or continuous task gets them at
    the sample rate since Start, a finite one up to its samples to acquire (a read waits for them, up to
@@ -13,7 +13,7 @@
 #define HANDLE ((void *)0x5310)
 #define PORTS 16
 
-static int ai_count, ai_ids[32], ai_mode;
+static int ai_count, ai_ids[32], ai_mode, ai_running;
 static double ai_high[32], ai_rate = 1, ai_t0;
 static uint32_t ai_samples;
 static uint64_t ai_n;
@@ -75,8 +75,8 @@ int PRITATIX_AI_SetSampleRate(void *hDevice, double sampleRate, double *actualSa
 
 int PRITATIX_AI_SetMode(void *hDevice, uint32_t mode) { ai_mode = mode; return 0; }
 int PRITATIX_AI_SetSamplesToAcquire(void *hDevice, uint32_t sampleToAcquire) { ai_samples = sampleToAcquire; return 0; }
-int PRITATIX_AI_Start(void *hDevice) { ai_n = 0; ai_t0 = now(); return 0; }
-int PRITATIX_AI_Stop(void *hDevice) { return 0; }
+int PRITATIX_AI_Start(void *hDevice) { if (ai_running) return -10008; ai_running = 1; ai_n = 0; ai_t0 = now(); return 0; }
+int PRITATIX_AI_Stop(void *hDevice) { ai_running = 0; return 0; }
 
 static int16_t raw(uint64_t n, int column) { return (int16_t)(1000 * (ai_ids[column] + 1) + n % 1000); }
 
