@@ -45,6 +45,20 @@ namespace Tests
             Assert.Equal(Raw(10, 1) / (double)0x7FFFFFFF * 10.0, buf[0, 0], 9);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = new JY5320AITask(0);
+            task.AddChannel(1);
+            task.Mode = AIMode.Record;
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.ThrowsAny<Exception>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         [Theory]
         [InlineData(10000, 0.5, 5000, 10)]
         // Below 10 S/s a tenth of a second is no whole sample: the record still takes its length.

@@ -1126,7 +1126,17 @@ namespace TELTEZO
                 // For example, 100000 S/s × a Length of 5 gives 500000.
                 _recordDataLength = (ulong)(this.SampleRate * this.Record.Length);//记录数据长度
                 _writeDateLength = 0;
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    // A file that cannot be created fails Start, so the started hardware is stopped again.
+                    SignalExport.Reset();
+                    JY5320Import.TELTEZO_AI_Stop(_deviceHandle.Handle);
+                    throw;
+                }
                 _thdReadData = new Thread(new ThreadStart(this.ReadDataThread));
                 _thdWriteDataFile = new Thread(new ThreadStart(this.WriteFileThread));
                 // _recordDone must be true before either thread starts, because both loops exit at

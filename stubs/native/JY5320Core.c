@@ -1,5 +1,6 @@
 /* Stand-in for the 5321-5324 card library JY5320Core (006 TELTEZO): one card, slot 0, a 32-channel
-   24-bit card (device ID 0x5321), two counters and eight DIO ports of two lines. Every call succeeds.
+   24-bit card (device ID 0x5321), two counters and eight DIO ports of two lines. Every call succeeds
+   but an AI Start while its run is going.
    AI: sample n (from 0, running since AI_Start) of channel c is the 16-bit code 1000*(c+1) + n%1000,
    the same code shifted up 16 bits in 32-bit reads, or that code / 32767 * the channel's high range
    in volts. A finite or continuous task gets them at the rate since Start, a finite one up to its samples
@@ -18,7 +19,7 @@
 #define COUNTERS 8
 #define PORTS 16
 
-static int ai_count, ai_ids[32], ai_mode;
+static int ai_count, ai_ids[32], ai_mode, ai_running;
 static double ai_high[32], ai_rate = 1, ai_t0;
 static uint32_t ai_samples;
 static uint64_t ai_n;
@@ -86,8 +87,8 @@ int TELTEZO_AI_SetSampleRate(void *hDevice, double sampleRate, double *actualSam
 int TELTEZO_AI_SetDSMode(void *hDevice, uint8_t enable) { return 0; }
 int TELTEZO_AI_SetMode(void *hDevice, uint32_t mode) { ai_mode = mode; return 0; }
 int TELTEZO_AI_SetSamplesToAcquire(void *hDevice, uint32_t sampleToAcquire) { ai_samples = sampleToAcquire; return 0; }
-int TELTEZO_AI_Start(void *hDevice) { ai_n = 0; ai_t0 = now(); return 0; }
-int TELTEZO_AI_Stop(void *hDevice) { return 0; }
+int TELTEZO_AI_Start(void *hDevice) { if (ai_running) return -10008; ai_running = 1; ai_n = 0; ai_t0 = now(); return 0; }
+int TELTEZO_AI_Stop(void *hDevice) { ai_running = 0; return 0; }
 
 static int16_t raw(uint64_t n, int column) { return (int16_t)(1000 * (ai_ids[column] + 1) + n % 1000); }
 
