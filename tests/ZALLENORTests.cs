@@ -58,6 +58,20 @@ namespace Tests
             Assert.Equal(Wave(samples - 1, 2), BitConverter.ToDouble(data, data.Length - 8), 12);
         }
 
+        // A record file that cannot be created fails Start and leaves the card stopped, so the next Start runs.
+        [Fact]
+        public void RecordFileThatCannotBeCreatedFailsStartAndStopsTheCard()
+        {
+            var task = new JY5500AITask(0);
+            task.AddChannel(0);
+            task.Mode = AIMode.Record;
+            task.Record.FilePath = "/no such folder/record.bin";
+            Assert.Throws<System.IO.DirectoryNotFoundException>(task.Start);
+            task.Mode = AIMode.Continuous;
+            task.Start();
+            task.Stop();
+        }
+
         [Fact]
         public void RecordWriteErrorIsReportedByTheStatus()
         {

@@ -898,7 +898,17 @@ namespace ZALLENOR
                 _thdWriteDataFile = new Thread(this.WriteFileThread);
                 // The file must be open before the writer thread starts, because the thread writes
                 // to _wt without checking it.
-                CreateRecordFile();
+                try
+                {
+                    CreateRecordFile();
+                }
+                catch
+                {
+                    // A file that cannot be created fails Start, so the started hardware is stopped again.
+                    SignalExport.Reset();
+                    JY5500Import.ZALLENOR_AI_Stop(_devHandle.Handle);
+                    throw;
+                }
                 // This must be set before the thread starts, or its loop ends at once and closes
                 // the file.
                 RecordDone = true;

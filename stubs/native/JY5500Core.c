@@ -1,5 +1,6 @@
 /* Stand-in for the 5500-series multifunction card library JY5500Core.dll (007 ZALLENOR): one board, slot 0 (name "Board0"),
-   device ID 0x5510, serial "5510000001"; every call succeeds and tasks report done.
+   device ID 0x5510, serial "5510000001"; every call succeeds but an AI Start while its run is going, and tasks
+   report done.
    AI: channel c at sample k reads 0.1 * (c + 1) * sin(2 pi k / 100) volts; raw codes are volts / 10 * 2147483647.
    A finite or continuous run gets its samples at the sample rate since Start, a finite one up to its samples to
    acquire: a read waits (up to its timeout) until they are there.
@@ -20,7 +21,7 @@
 
 static struct {
     /* AI */
-    int aiCount, aiMode;
+    int aiCount, aiMode, aiRunning;
     uint8_t aiIds[64];
     uint32_t aiSamples;
     double aiRate, aiT0;
@@ -139,8 +140,8 @@ int ZALLENOR_AI_SetAnalogWindowReferenceTrigger(intptr_t hDevice, uint32_t sourc
 int ZALLENOR_AI_SetDSMode(intptr_t hDevice, int32_t enable, int32_t powerFrequency) { return 0; }
 int ZALLENOR_DisableAICalibration(intptr_t hDevice, int32_t disable) { return 0; }
 int ZALLENOR_AI_SendSoftTrigger(intptr_t hDevice, int32_t triggerMode) { return 0; }
-int ZALLENOR_AI_Start(intptr_t hDevice) { board.aiIndex = 0; board.aiT0 = now(); return 0; }
-int ZALLENOR_AI_Stop(intptr_t hDevice) { return 0; }
+int ZALLENOR_AI_Start(intptr_t hDevice) { if (board.aiRunning) return -10008; board.aiRunning = 1; board.aiIndex = 0; board.aiT0 = now(); return 0; }
+int ZALLENOR_AI_Stop(intptr_t hDevice) { board.aiRunning = 0; return 0; }
 
 /* What has been produced since Start and not read. */
 int ZALLENOR_AI_CheckBufferStatusEx(intptr_t hDevice, uint64_t *available, uint64_t *transfered, int32_t *overrun)
