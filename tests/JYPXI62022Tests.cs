@@ -50,12 +50,14 @@ namespace Tests
         /// <summary>
         /// Retrigger with a fixed count: each record of 101 samples lies one rounded record length (block of 2, so
         /// 102 scans) after the last in the interleaved buffer; at 1 kHz the records come in one per poll, at
-        /// 250 kHz several between two polls.
+        /// 250 kHz several between two polls. The run is done with the stop, whether it comes with the last record or
+        /// (late stop) on a poll after it that brings no new record.
         /// </summary>
         [Theory]
-        [InlineData(1000, 3)]
-        [InlineData(250000, 20)]
-        public void RetriggerReadsEveryRecordFromItsPlace(double rate, int records)
+        [InlineData(1000, 3, false)]
+        [InlineData(250000, 20, false)]
+        [InlineData(1000, 3, true)]
+        public void RetriggerReadsEveryRecordFromItsPlace(double rate, int records, bool lateStop)
         {
             var task = new JYPXI62022AITask(0);
             task.AddChannel(new[] { 1, 4 }, -10, 10);
@@ -63,10 +65,14 @@ namespace Tests
             task.SamplesToAcquire = 101;
             task.Trigger.Type = AITriggerType.SoftWare;
             task.Trigger.ReTriggerCount = records;
+            stub_late_stop(lateStop ? 1 : 0);
             task.Start();
             var buf = new double[101 * records, 2];
             task.ReadData(ref buf, 101 * records, 5000);
+            var done = task.WaitUntilDone(2000);
+            stub_late_stop(0);
             task.Stop();
+            Assert.True(done);
             for (int n = 0; n < 101 * records; n++)
             {
                 Assert.Equal(Raw(n / 101 * 102 + n % 101, 1) / 32768.0 * 10, buf[n, 0], 9);
@@ -76,6 +82,9 @@ namespace Tests
 
         [DllImport("PXI62022Core.dll")]
         static extern void stub_fail_polls(short code);
+
+        [DllImport("PXI62022Core.dll")]
+        static extern void stub_late_stop(int on);
 
         /// <summary>
         /// A poll that fails (the single-buffer check of a finite run, the half-ready check of a continuous one) while

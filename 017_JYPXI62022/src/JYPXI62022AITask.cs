@@ -1175,7 +1175,9 @@ namespace JYPXI62022
             {
                 while (!TaskDone)
                 {
-                    if ((bytesGot = FetchBuffer(out rdyBuf, ref stopped, out retriggerReadBufferFirstSamp)) > 0)
+                    // A finite retriggered run may report its stop on a poll that brings no new
+                    // record, so the stop is handled below even without data.
+                    if ((bytesGot = FetchBuffer(out rdyBuf, ref stopped, out retriggerReadBufferFirstSamp)) > 0 || stopped)
                     {
                         // 重触发模式下
                         if (_enableRetrigger)

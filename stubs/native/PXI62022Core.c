@@ -5,7 +5,8 @@
    a single read takes sample 0 of the run configured last. The four DIO lines read back what was last
    written to them. A counter in mode 1 counts 1000 edges per read from its initial value, in a measure
    mode (2, 3) it reads a period of 80000 ticks; the status reports the output done. Every call succeeds,
-   except that the AI polls return the error a test set with stub_fail_polls (not a driver call). */
+   except that the AI polls return the error a test set with stub_fail_polls, and stub_late_stop holds a
+   retriggered run's stop back to a poll that brings no new record (neither is a driver call). */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -24,6 +25,7 @@ static struct
     double t0;
 } ai;
 static short poll_error;
+static int late_stop;
 static uint16_t lines;
 static uint16_t ctr_mode[2];
 static uint32_t ctr_count[2];
@@ -51,6 +53,7 @@ static void fill(int16_t *p, uint32_t scans)
 }
 
 void stub_fail_polls(short code) { poll_error = code; }
+void stub_late_stop(int on) { late_stop = on; }
 
 short D2K_Register_Card(uint16_t type, uint16_t num) { return num == 0 ? CARD_ID : -1; }
 short D2K_Release_Card(uint16_t card) { return 0; }
@@ -124,7 +127,8 @@ short D2K_AI_AsyncDblBufferHalfReady(uint16_t card, uint8_t *halfReady, uint8_t 
 
 /* retriggered run: with two buffers (endless retrigger) each call hands over the next buffer once its
    time has passed; with one buffer the records, read count / retrigger count scans each, land one after
-   the other as their time passes, each call reports how many are in, and the run stops with the last */
+   the other as their time passes, each call reports how many are in, and the run stops with the last
+   (with stub_late_stop, on the next call after it, as a card whose last record was already collected) */
 short D2K_AI_AsyncReTrigNextReadyEx(uint16_t card, uint8_t *ready, uint8_t *stopFlag, uint32_t *rdyTrigCnt)
 {
     if (poll_error)
@@ -137,11 +141,12 @@ short D2K_AI_AsyncReTrigNextReadyEx(uint16_t card, uint8_t *ready, uint8_t *stop
     if (two ? scans_done() < (double)(ai.halves + 1) * ai.read_count : done == 0)
         return 0;
     ai.halves++;
-    fill(two ? ai.buf[ai.next_buf] : ai.buf[0] + ai.index * ai.nch, two ? ai.read_count : done * rec - (uint32_t)ai.index);
+    uint32_t fresh = two ? ai.read_count : done * rec - (uint32_t)ai.index;
+    fill(two ? ai.buf[ai.next_buf] : ai.buf[0] + ai.index * ai.nch, fresh);
     *rdyTrigCnt = two ? (uint32_t)ai.next_buf : done;
     ai.next_buf = two ? (ai.next_buf + 1) % 2 : 0;
     *ready = 1;
-    *stopFlag = !two && done == ai.retrig_count;
+    *stopFlag = !two && done == ai.retrig_count && !(late_stop && fresh);
     return 0;
 }
 
