@@ -119,7 +119,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Record on three channels: every preview block starts at channel 0, so each column keeps its channel.
+        /// Record on three channels: every preview block starts at channel 0, so each column keeps its channel; stopped
+        /// before its 2 s, the file holds exactly the recorded samples.
         /// </summary>
         [Fact]
         public void RecordPreviewOnThreeChannelsKeepsEachChannelInItsColumn()
@@ -144,6 +145,8 @@ namespace Tests
                 }
             }
             task.Stop();
+            task.GetRecordStatus(out double length, out bool done);
+            Assert.Equal((long)Math.Round(length * 1e5) * 3 * 2, new System.IO.FileInfo(task.Record.FilePath).Length);
             System.IO.File.Delete(task.Record.FilePath);
         }
 

@@ -1517,11 +1517,15 @@ namespace IxviTra
                         buffSize = Math.Min(buffSize, _recordBlockSize);
                         _localBuffer.Dequeue(bufferPtr, 0, buffSize);
 
-                        WriteDataToFile(samplesBuffer, 0, buffSize * 2);
+                        // The unbuffered file takes only whole 512-byte sectors (a block is a whole
+                        // number of them), so a last part short of a block is written padded up to
+                        // a sector; SetLength below cuts the file back to the recorded samples.
+                        WriteDataToFile(samplesBuffer, 0, (buffSize * 2 + 511) / 512 * 512);
 
                         recordedLengthInSampleCount += buffSize;
                         _recordedLength = (double)recordedLengthInSampleCount / Channels.Count / _adjustedSampleRate;
                     }
+                    _fs.SetLength(recordedLengthInSampleCount * 2);
                 }
                 else if (Record.Mode == RecordMode.Infinite)
                 {
