@@ -96,6 +96,32 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A record stopped before its length writes what it fetched (500 samples a fetch, 512 a block), so it ends in a
+        /// part short of a block, written padded to whole sectors as the file is unbuffered: the file holds exactly the
+        /// recorded samples.
+        /// </summary>
+        [Fact]
+        public void RecordStoppedBeforeItsLengthHoldsExactlyTheRecordedSamples()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "JYUSB61210RecordStopped.bin");
+            var task = new JYUSB61210AITask(0);
+            task.AddChannel(1, -10, 10);
+            task.Mode = VALDERIX.AIMode.Record;
+            task.SampleRate = 10000;
+            task.Record.FilePath = path;
+            task.Record.Length = 10;
+            task.Start();
+            Thread.Sleep(300);
+            task.Stop();
+            task.GetRecordStatus(out double length, out bool done);
+            byte[] file = File.ReadAllBytes(path);
+            File.Delete(path);
+            Assert.NotEqual(0, file.Length % 1024);
+            Assert.Equal((int)Math.Round(length * 10000) * 2, file.Length);
+            Assert.Equal(Raw(file.Length / 2 - 1, 1), BitConverter.ToInt16(file, file.Length - 2));
+        }
+
         // Records 0.1 s of the given channels to path and returns the file (the task is stopped).
         static byte[] Record(JYUSB61210AITask task, string path)
         {

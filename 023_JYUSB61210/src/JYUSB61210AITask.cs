@@ -1304,16 +1304,21 @@ namespace JYUSB61210
                 {
                     var leftLen = _localBuffer.NumOfElement > (int)((Record.Length - _recordedLength) * _adjustedSampleRate) ?
                         (int)((Record.Length - _recordedLength) * _adjustedSampleRate) : _localBuffer.NumOfElement;
+                    long fileLength = _fs.Position + leftLen * 2L;
                     while (leftLen > 0)
                     {
                         var writeLen = Math.Min(leftLen, _recordBlockSize);
                         _localBuffer.Dequeue(ref readBufferS, writeLen);
                         Buffer.BlockCopy(readBufferS, 0, readBuffer, 0, writeLen * 2);
-                        WriteDataToFile(readBuffer, 0, writeLen * 2);
+                        // The unbuffered file takes only whole 512-byte sectors, so a last part short
+                        // of a block is written padded up to a sector (at most the block); SetLength
+                        // below cuts the file back to the recorded samples.
+                        WriteDataToFile(readBuffer, 0, Math.Min((writeLen * 2 + 511) / 512 * 512, readBuffer.Length));
 
                         _recordedLength += ((double)writeLen / Channels.Count / _adjustedSampleRate);
                         leftLen -= writeLen;
                     }
+                    _fs.SetLength(fileLength);
 
                 }
                 else if (Record.Mode == RecordMode.Infinite)
