@@ -1302,8 +1302,8 @@ namespace JYUSB61210
                 // length. In Infinite mode everything left in the buffer is written.
                 if (Record.Mode == RecordMode.Finite && _recordedLength < Record.Length && _localBuffer.NumOfElement > 0)
                 {
-                    var leftLen = _localBuffer.NumOfElement > (int)((Record.Length - _recordedLength) * _adjustedSampleRate) ?
-                        (int)((Record.Length - _recordedLength) * _adjustedSampleRate) : _localBuffer.NumOfElement;
+                    var leftLen = _localBuffer.NumOfElement > (int)((Record.Length - _recordedLength) * _adjustedSampleRate) * Channels.Count ?
+                        (int)((Record.Length - _recordedLength) * _adjustedSampleRate) * Channels.Count : _localBuffer.NumOfElement;
                     long fileLength = _fs.Position + leftLen * 2L;
                     while (leftLen > 0)
                     {
