@@ -44,12 +44,15 @@ namespace Tests
             var task = NewTask(AIMode.Continuous, 10, 1, 2);
             task.Start();
             var buf = new double[500];
+            var buf2 = new double[1000, 2];
             task.ReadData(ref buf, 10000);
+            task.ReadData(ref buf2, 30, 10000);
             task.ReadData(ref buf, 10000);
             task.Stop();
-            // 500 values are 250 scans of the two channels; the second read starts at scan 250.
-            Assert.Equal(Raw(250, 1) / 32768.0 * 10, buf[0], 12);
-            Assert.Equal(Raw(499, 2) / 32768.0 * 10, buf[499], 12);
+            // 500 values are 250 scans of the two channels, and the 2D read takes its 30 scans
+            // though its buffer holds 1000; the last read starts at scan 280.
+            Assert.Equal(Raw(280, 1) / 32768.0 * 10, buf[0], 12);
+            Assert.Equal(Raw(529, 2) / 32768.0 * 10, buf[499], 12);
         }
 
         [Fact]

@@ -673,10 +673,10 @@ namespace MELMETO
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "if user config 3 channels, the samples number must be aligned with 4");
             }
             // Buffer.BlockCopy moves 8 bytes per Double into the 2D array in row-major order, so
-            // flat index s * columns + c lands in buf[s, c]. The read size comes from the whole
-            // buffer, buf.Length / Channels.Count.
+            // flat index s * columns + c lands in buf[s, c]. samplesPerChannel rows are read; rows
+            // past them come back 0.
             Double[] buf1D = new Double[buf.Length];
-            ReadData(ref buf1D, buf.Length/ Channels.Count, timeout);
+            ReadData(ref buf1D, samplesPerChannel, timeout);
             Buffer.BlockCopy(buf1D, 0, buf, 0, buf.Length * 8);
             buf1D = null;
             GC.Collect();
