@@ -1085,7 +1085,7 @@ namespace MELMETO
                 {
                     _circularBuffer.Dequeue(ref _recordPreviewDataByte, samplesPerChannel * Channels.Count * 2);
                     Buffer.BlockCopy(_recordPreviewDataByte, 0, _recoredPreviewDataBuf1DTemp, 0, _recordPreviewDataByte.Length);  
-                    JY9818Import.MELMETO_AI_ScaleData(_devHandle.Handle, Channels.Count, _recoredPreviewDataBuf1DTemp, buf, _recoredPreviewDataBuf1DTemp.Length);
+                    JY9818Import.MELMETO_AI_ScaleData(_devHandle.Handle, Channels.Count, _recoredPreviewDataBuf1DTemp, buf, _recoredPreviewDataBuf1DTemp.Length / Channels.Count);
                     
                     _previewBufferLock.ReleaseMutex();
 
