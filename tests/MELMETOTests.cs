@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using MELMETO;
 using Xunit;
@@ -153,6 +154,42 @@ namespace Tests
             task.Stop();
             File.Delete(task.Record.FilePath);
             Assert.True(done);
+        }
+
+        [DllImport("JY9818Core.dll")]
+        static extern void stub_fail_reads(int code);
+
+        // A write the disk refuses (/dev/full) or a failed raw read ends the recording with its error.
+        [Theory]
+        [InlineData(true, 0)]
+        [InlineData(false, -10001)]
+        public void RecordReportsAFailedWriteOrRead(bool diskFull, int readError)
+        {
+            var task = NewTask(AIMode.Record, 2, 0);
+            task.Record.FilePath = diskFull ? "/dev/full" : Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Infinite;
+            stub_fail_reads(readError);
+            task.Start();
+            try
+            {
+                Assert.Throws<JYDriverException>(() =>
+                {
+                    for (int i = 0; i < 500; i++)
+                    {
+                        Thread.Sleep(10);
+                        task.GetRecordStatus(out double length, out bool done);
+                    }
+                });
+            }
+            finally
+            {
+                stub_fail_reads(0);
+                task.Stop();
+                if (!diskFull)
+                {
+                    File.Delete(task.Record.FilePath);
+                }
+            }
         }
 
         [Fact]

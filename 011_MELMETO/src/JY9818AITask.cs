@@ -1686,7 +1686,12 @@ namespace MELMETO
                         {
         
                             
-                            JY9818Import.MELMETO_AI_ReadRawData(_devHandle.Handle, recyclePtr, (uint)_samplesPerBlock, 10000, out nActualRead);
+                            ret = JY9818Import.MELMETO_AI_ReadRawData(_devHandle.Handle, recyclePtr, (uint)_samplesPerBlock, 10000, out nActualRead);
+                            // A failed read ends reading and is stored the same way; its block is not queued.
+                            if (ret != SolbeNorCode.Success)
+                            {
+                                throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                            }
                             // Ownership hand-off: every block pointer is in exactly one place at a
                             // time, either _queueRecycle, _queueStreaming, or the hands of one
                             // thread. The reader moves pointers from recycle to streaming, and the
@@ -1854,7 +1859,7 @@ namespace MELMETO
         }
 
         /// <summary>
-        /// write data.
+        /// write data. A failed or short write throws.
         /// </summary>
         /// <param name="data">the data need to write.</param>
         /// <param name="index">the offset of buffer.</param>
@@ -1862,7 +1867,10 @@ namespace MELMETO
         private void WriteDataToFile(IntPtr data, int index, int count)
         {
             uint writeTemp = 0;
-            WriteFile(_recordFileHandle, data, (uint)count, out writeTemp, 0);
+            if (!WriteFile(_recordFileHandle, data, (uint)count, out writeTemp, 0) || writeTemp != count)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "Write record file failed, {0} of {1} bytes written", writeTemp, count);
+            }
         }
 
         /// <summary>

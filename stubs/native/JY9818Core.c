@@ -4,7 +4,8 @@
    the sample index and the channel (see wave); scaled reads and ScaleData map them onto each channel's
    range. A finite, continuous or streaming run gets its samples at the set rate since Start, a finite one up to
    its samples to acquire (a read waits for them, up to its timeout). Every call succeeds, but a Start while the
-   board's run is going (not yet stopped) fails with -10008, resource reserved. */
+   board's run is going (not yet stopped) fails with -10008, resource reserved, and the raw reads return the
+   error a test set with stub_fail_reads (not a driver call). */
 #include <math.h>
 #include <stdint.h>
 #include <string.h>
@@ -16,6 +17,9 @@ static struct
     double lo[8], hi[8], rate, t0;
     uint64_t samples, index;
 } ai = { .rate = 2000 };
+static int read_error;
+
+void stub_fail_reads(int code) { read_error = code; }
 
 /* 1/4 full scale sine of period 100 samples, offset by channel * 1/32 full scale */
 static int16_t wave(uint64_t n, int channel)
@@ -144,6 +148,8 @@ int MELMETO_AI_CheckBufferStatus(void *dev, uint64_t *available, uint64_t *trans
 /* length: samples per channel */
 int MELMETO_AI_ReadRawData(void *dev, int16_t *buf, uint32_t length, int timeout, uint32_t *actual)
 {
+    if (read_error)
+        return read_error;
     wait_produced(ai.index + length, timeout);
     for (uint32_t s = 0; s < length; s++)
         for (int i = 0; i < ai.nch; i++)
