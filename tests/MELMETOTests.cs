@@ -139,7 +139,8 @@ namespace Tests
             Assert.InRange(System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64 - before, long.MinValue, 512L << 20);
         }
 
-        // A Record Start that the busy board refuses ends its writer, which closes the file.
+        // A Record Start that the busy board refuses ends its writer, which closes the file; a
+        // Start whose file cannot be created is refused too.
         [Fact]
         public void RefusedRecordStartEndsItsWriter()
         {
@@ -154,6 +155,8 @@ namespace Tests
             task.Stop();
             File.Delete(task.Record.FilePath);
             Assert.True(done);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_missing_" + Guid.NewGuid(), "record.bin");
+            Assert.Throws<JYDriverException>(() => task.Start());
         }
 
         [DllImport("JY9818Core.dll")]

@@ -1599,8 +1599,16 @@ namespace MELMETO
             _samplesAlreadyBeenRead = 0;
             _samplesAlreadyBeenWritten = 0;
             
-           //Create File.
-            CreateRecordFile(val);
+           //Create File. If it cannot be created, Start is refused before the threads start.
+            if (CreateRecordFile(val) != SolbeNorCode.Success)
+            {
+                foreach (IntPtr ptr in _bufferPtr)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+                _bufferPtr = null;
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Cannot create the record file {0}", this.Record.FilePath);
+            }
             ///Clear thread exception.
             _threadException.ClearThreadExceptions();
 
@@ -1855,7 +1863,7 @@ namespace MELMETO
             // recorded.
             _recordFileHandle = CreateFile(this.Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.Create, flag, IntPtr.Zero);
 
-            return SolbeNorCode.Success;
+            return _recordFileHandle.IsInvalid ? SolbeNorCode.ErrorParam : SolbeNorCode.Success;
         }
 
         /// <summary>
