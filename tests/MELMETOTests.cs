@@ -135,7 +135,11 @@ namespace Tests
                     before = System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64;
                 }
             }
+            // The file, unbuffered at this rate, holds all 125,000 samples (a tail of no whole sectors).
+            byte[] file = File.ReadAllBytes(task.Record.FilePath);
             File.Delete(task.Record.FilePath);
+            Assert.Equal(125000 * 2, file.Length);
+            Assert.Equal(Raw(124999, 0), BitConverter.ToInt16(file, 249998));
             Assert.InRange(System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64 - before, long.MinValue, 512L << 20);
         }
 

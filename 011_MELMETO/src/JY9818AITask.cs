@@ -1564,7 +1564,7 @@ namespace MELMETO
             //Malloc the memory to be use.
             _bufferPtr = new IntPtr[Record.Advanced.BlockCount];
             _bufferPtrAlignment = new IntPtr[Record.Advanced.BlockCount];
-            int sectorSize = 128;
+            int sectorSize = 512;
             // val is both the flag word handed to CreateFile and the switch for using
             // sector-aligned blocks.
             if (val > 0)
@@ -1573,8 +1573,8 @@ namespace MELMETO
                 {
                     _bufferPtr[i] = Marshal.AllocHGlobal((int)this.Record.Advanced.BlockSize + sectorSize);
                     // Rounds the allocation up to the next multiple of sectorSize. An address of
-                    // 1000 becomes 128 * ((1000 + 127) / 128) = 1024. The shift is at most 127
-                    // bytes, so BlockSize bytes still fit in the BlockSize + 128 allocated.
+                    // 1000 becomes 512 * ((1000 + 511) / 512) = 1024. The shift is at most 511
+                    // bytes, so BlockSize bytes still fit in the BlockSize + 512 allocated.
                     // _bufferPtr keeps the address AllocHGlobal returned; only the aligned address
                     // goes through the queues.
                     _bufferPtrAlignment[i] = new IntPtr(sectorSize * (((long)_bufferPtr[i] + sectorSize - 1) / sectorSize));
@@ -1778,12 +1778,18 @@ namespace MELMETO
                            
                             // The last partial block is cut to the remaining samples. With 300,000
                             // to record and 131,072 per block, 37,856 remain after two blocks;
-                            // they are written as 37,856 * 4 channels * 2 = 302,848 bytes. A
-                            // remainder exactly equal to a full block takes the else branch.
+                            // they are 37,856 * 4 channels * 2 = 302,848 bytes, written as whole
+                            // 512-byte sectors (303,104 bytes, as an unbuffered file needs; the
+                            // block has room), and the file is cut back by the 256 bytes of
+                            // padding. A remainder exactly equal to a full block takes the else
+                            // branch.
                             if (Record.Mode == RecordMode.Finite
                                 && (_samplesToBeRecorded - _samplesAlreadyBeenWritten) < _samplesPerBlock)
                             {
-                                WriteDataToFile(writePtr, 0, (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2);
+                                int tail = (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2;
+                                WriteDataToFile(writePtr, 0, (tail + 511) / 512 * 512);
+                                _fs = new FileStream(_recordFileHandle, FileAccess.Write);
+                                _fs.SetLength(_fs.Position - (tail + 511) / 512 * 512 + tail);
                                 _writting = false;
                                 _samplesAlreadyBeenWritten = _samplesToBeRecorded;
                             }
