@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using MELMETO;
 using Xunit;
@@ -44,12 +45,15 @@ namespace Tests
             var task = NewTask(AIMode.Continuous, 10, 1, 2);
             task.Start();
             var buf = new double[500];
+            var buf2 = new double[1000, 2];
             task.ReadData(ref buf, 10000);
+            task.ReadData(ref buf2, 30, 10000);
             task.ReadData(ref buf, 10000);
             task.Stop();
-            // 500 values are 250 scans of the two channels; the second read starts at scan 250.
-            Assert.Equal(Raw(250, 1) / 32768.0 * 10, buf[0], 12);
-            Assert.Equal(Raw(499, 2) / 32768.0 * 10, buf[499], 12);
+            // 500 values are 250 scans of the two channels, and the 2D read takes its 30 scans
+            // though its buffer holds 1000; the last read starts at scan 280.
+            Assert.Equal(Raw(280, 1) / 32768.0 * 10, buf[0], 12);
+            Assert.Equal(Raw(529, 2) / 32768.0 * 10, buf[499], 12);
         }
 
         [Fact]
@@ -131,11 +135,16 @@ namespace Tests
                     before = System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64;
                 }
             }
+            // The file, unbuffered at this rate, holds all 125,000 samples (a tail of no whole sectors).
+            byte[] file = File.ReadAllBytes(task.Record.FilePath);
             File.Delete(task.Record.FilePath);
+            Assert.Equal(125000 * 2, file.Length);
+            Assert.Equal(Raw(124999, 0), BitConverter.ToInt16(file, 249998));
             Assert.InRange(System.Diagnostics.Process.GetCurrentProcess().VirtualMemorySize64 - before, long.MinValue, 512L << 20);
         }
 
-        // A Record Start that the busy board refuses ends its writer, which closes the file.
+        // A Record Start that the busy board refuses ends its writer, which closes the file; a
+        // Start whose file cannot be created is refused too.
         [Fact]
         public void RefusedRecordStartEndsItsWriter()
         {
@@ -150,6 +159,44 @@ namespace Tests
             task.Stop();
             File.Delete(task.Record.FilePath);
             Assert.True(done);
+            task.Record.FilePath = Path.Combine(Path.GetTempPath(), "melmeto_missing_" + Guid.NewGuid(), "record.bin");
+            Assert.Throws<JYDriverException>(() => task.Start());
+        }
+
+        [DllImport("JY9818Core.dll")]
+        static extern void stub_fail_reads(int code);
+
+        // A write the disk refuses (/dev/full) or a failed raw read ends the recording with its error.
+        [Theory]
+        [InlineData(true, 0)]
+        [InlineData(false, -10001)]
+        public void RecordReportsAFailedWriteOrRead(bool diskFull, int readError)
+        {
+            var task = NewTask(AIMode.Record, 2, 0);
+            task.Record.FilePath = diskFull ? "/dev/full" : Path.Combine(Path.GetTempPath(), "melmeto_record_" + Guid.NewGuid() + ".bin");
+            task.Record.Mode = RecordMode.Infinite;
+            stub_fail_reads(readError);
+            task.Start();
+            try
+            {
+                Assert.Throws<JYDriverException>(() =>
+                {
+                    for (int i = 0; i < 500; i++)
+                    {
+                        Thread.Sleep(10);
+                        task.GetRecordStatus(out double length, out bool done);
+                    }
+                });
+            }
+            finally
+            {
+                stub_fail_reads(0);
+                task.Stop();
+                if (!diskFull)
+                {
+                    File.Delete(task.Record.FilePath);
+                }
+            }
         }
 
         [Fact]

@@ -673,10 +673,10 @@ namespace MELMETO
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "if user config 3 channels, the samples number must be aligned with 4");
             }
             // Buffer.BlockCopy moves 8 bytes per Double into the 2D array in row-major order, so
-            // flat index s * columns + c lands in buf[s, c]. The read size comes from the whole
-            // buffer, buf.Length / Channels.Count.
+            // flat index s * columns + c lands in buf[s, c]. samplesPerChannel rows are read; rows
+            // past them come back 0.
             Double[] buf1D = new Double[buf.Length];
-            ReadData(ref buf1D, buf.Length/ Channels.Count, timeout);
+            ReadData(ref buf1D, samplesPerChannel, timeout);
             Buffer.BlockCopy(buf1D, 0, buf, 0, buf.Length * 8);
             buf1D = null;
             GC.Collect();
@@ -1085,7 +1085,7 @@ namespace MELMETO
                 {
                     _circularBuffer.Dequeue(ref _recordPreviewDataByte, samplesPerChannel * Channels.Count * 2);
                     Buffer.BlockCopy(_recordPreviewDataByte, 0, _recoredPreviewDataBuf1DTemp, 0, _recordPreviewDataByte.Length);  
-                    JY9818Import.MELMETO_AI_ScaleData(_devHandle.Handle, Channels.Count, _recoredPreviewDataBuf1DTemp, buf, _recoredPreviewDataBuf1DTemp.Length);
+                    JY9818Import.MELMETO_AI_ScaleData(_devHandle.Handle, Channels.Count, _recoredPreviewDataBuf1DTemp, buf, _recoredPreviewDataBuf1DTemp.Length / Channels.Count);
                     
                     _previewBufferLock.ReleaseMutex();
 
@@ -1564,7 +1564,7 @@ namespace MELMETO
             //Malloc the memory to be use.
             _bufferPtr = new IntPtr[Record.Advanced.BlockCount];
             _bufferPtrAlignment = new IntPtr[Record.Advanced.BlockCount];
-            int sectorSize = 128;
+            int sectorSize = 512;
             // val is both the flag word handed to CreateFile and the switch for using
             // sector-aligned blocks.
             if (val > 0)
@@ -1573,8 +1573,8 @@ namespace MELMETO
                 {
                     _bufferPtr[i] = Marshal.AllocHGlobal((int)this.Record.Advanced.BlockSize + sectorSize);
                     // Rounds the allocation up to the next multiple of sectorSize. An address of
-                    // 1000 becomes 128 * ((1000 + 127) / 128) = 1024. The shift is at most 127
-                    // bytes, so BlockSize bytes still fit in the BlockSize + 128 allocated.
+                    // 1000 becomes 512 * ((1000 + 511) / 512) = 1024. The shift is at most 511
+                    // bytes, so BlockSize bytes still fit in the BlockSize + 512 allocated.
                     // _bufferPtr keeps the address AllocHGlobal returned; only the aligned address
                     // goes through the queues.
                     _bufferPtrAlignment[i] = new IntPtr(sectorSize * (((long)_bufferPtr[i] + sectorSize - 1) / sectorSize));
@@ -1599,8 +1599,16 @@ namespace MELMETO
             _samplesAlreadyBeenRead = 0;
             _samplesAlreadyBeenWritten = 0;
             
-           //Create File.
-            CreateRecordFile(val);
+           //Create File. If it cannot be created, Start is refused before the threads start.
+            if (CreateRecordFile(val) != SolbeNorCode.Success)
+            {
+                foreach (IntPtr ptr in _bufferPtr)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
+                _bufferPtr = null;
+                throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Cannot create the record file {0}", this.Record.FilePath);
+            }
             ///Clear thread exception.
             _threadException.ClearThreadExceptions();
 
@@ -1686,7 +1694,12 @@ namespace MELMETO
                         {
         
                             
-                            JY9818Import.MELMETO_AI_ReadRawData(_devHandle.Handle, recyclePtr, (uint)_samplesPerBlock, 10000, out nActualRead);
+                            ret = JY9818Import.MELMETO_AI_ReadRawData(_devHandle.Handle, recyclePtr, (uint)_samplesPerBlock, 10000, out nActualRead);
+                            // A failed read ends reading and is stored the same way; its block is not queued.
+                            if (ret != SolbeNorCode.Success)
+                            {
+                                throw new JYDriverException(ret, SolbeNor.GetErrorCodeMessage(ret));
+                            }
                             // Ownership hand-off: every block pointer is in exactly one place at a
                             // time, either _queueRecycle, _queueStreaming, or the hands of one
                             // thread. The reader moves pointers from recycle to streaming, and the
@@ -1765,12 +1778,18 @@ namespace MELMETO
                            
                             // The last partial block is cut to the remaining samples. With 300,000
                             // to record and 131,072 per block, 37,856 remain after two blocks;
-                            // they are written as 37,856 * 4 channels * 2 = 302,848 bytes. A
-                            // remainder exactly equal to a full block takes the else branch.
+                            // they are 37,856 * 4 channels * 2 = 302,848 bytes, written as whole
+                            // 512-byte sectors (303,104 bytes, as an unbuffered file needs; the
+                            // block has room), and the file is cut back by the 256 bytes of
+                            // padding. A remainder exactly equal to a full block takes the else
+                            // branch.
                             if (Record.Mode == RecordMode.Finite
                                 && (_samplesToBeRecorded - _samplesAlreadyBeenWritten) < _samplesPerBlock)
                             {
-                                WriteDataToFile(writePtr, 0, (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2);
+                                int tail = (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2;
+                                WriteDataToFile(writePtr, 0, (tail + 511) / 512 * 512);
+                                _fs = new FileStream(_recordFileHandle, FileAccess.Write);
+                                _fs.SetLength(_fs.Position - (tail + 511) / 512 * 512 + tail);
                                 _writting = false;
                                 _samplesAlreadyBeenWritten = _samplesToBeRecorded;
                             }
@@ -1850,11 +1869,11 @@ namespace MELMETO
             // recorded.
             _recordFileHandle = CreateFile(this.Record.FilePath, FileAccess.Write, FileShare.Read | FileShare.Write | FileShare.Delete, IntPtr.Zero, FileMode.Create, flag, IntPtr.Zero);
 
-            return SolbeNorCode.Success;
+            return _recordFileHandle.IsInvalid ? SolbeNorCode.ErrorParam : SolbeNorCode.Success;
         }
 
         /// <summary>
-        /// write data.
+        /// write data. A failed or short write throws.
         /// </summary>
         /// <param name="data">the data need to write.</param>
         /// <param name="index">the offset of buffer.</param>
@@ -1862,7 +1881,10 @@ namespace MELMETO
         private void WriteDataToFile(IntPtr data, int index, int count)
         {
             uint writeTemp = 0;
-            WriteFile(_recordFileHandle, data, (uint)count, out writeTemp, 0);
+            if (!WriteFile(_recordFileHandle, data, (uint)count, out writeTemp, 0) || writeTemp != count)
+            {
+                throw new JYDriverException(JYDriverExceptionPublic.UnKnown, "Write record file failed, {0} of {1} bytes written", writeTemp, count);
+            }
         }
 
         /// <summary>
