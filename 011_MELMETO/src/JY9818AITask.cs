@@ -1602,11 +1602,7 @@ namespace MELMETO
            //Create File. If it cannot be created, Start is refused before the threads start.
             if (CreateRecordFile(val) != SolbeNorCode.Success)
             {
-                foreach (IntPtr ptr in _bufferPtr)
-                {
-                    Marshal.FreeHGlobal(ptr);
-                }
-                _bufferPtr = null;
+                CleanUp();
                 throw new JYDriverException(JYDriverExceptionPublic.ErrorParam, "Cannot create the record file {0}", this.Record.FilePath);
             }
             ///Clear thread exception.
@@ -1787,9 +1783,10 @@ namespace MELMETO
                                 && (_samplesToBeRecorded - _samplesAlreadyBeenWritten) < _samplesPerBlock)
                             {
                                 int tail = (int)(_samplesToBeRecorded - _samplesAlreadyBeenWritten) * Channels.Count * 2;
-                                WriteDataToFile(writePtr, 0, (tail + 511) / 512 * 512);
+                                int sectors = (tail + 511) / 512 * 512;
+                                WriteDataToFile(writePtr, 0, sectors);
                                 _fs = new FileStream(_recordFileHandle, FileAccess.Write);
-                                _fs.SetLength(_fs.Position - (tail + 511) / 512 * 512 + tail);
+                                _fs.SetLength(_fs.Position - sectors + tail);
                                 _writting = false;
                                 _samplesAlreadyBeenWritten = _samplesToBeRecorded;
                             }
@@ -1843,7 +1840,8 @@ namespace MELMETO
             _queueRecycle = null;
             _queueStreaming = null;
             // A writer that was aborted may still be in a write, so its blocks stay allocated.
-            if (_bufferPtr != null && !_thdWriteDataFile.IsAlive)
+            // Before the first writer is made there is none.
+            if (_bufferPtr != null && (_thdWriteDataFile == null || !_thdWriteDataFile.IsAlive))
             {
                 foreach (IntPtr ptr in _bufferPtr)
                 {
